@@ -1,0 +1,28 @@
+using Android.Animation;
+using Android.Content.Res;
+using Android.Util;
+using Android.Views;
+using Android.Views.Animations;
+using NorreRex.Helpers;
+
+namespace NorreRex.UI.ControlLayer.Pages.Animations
+{
+  public class paSlide : AndroidPageAnimation
+  {
+		public paSlide() : base() {}
+
+
+		#region "Animation types"
+		/// <summary>
+		/// Left and Up play forward; Right and Down set the reverse flag, which flips direction.
+		/// </summary>
+		public enum Direction
+		{
+			Left,
+			Right,
+			Up,
+			Down,
+		}
+		#endregion
+  }
+}

@@ -1,0 +1,11 @@
+namespace NorreRex.DisconnectedAgent
+{
+    /// <summary>
+    /// Numbers are set explicitly; zero is Dismiss, the default value.
+    /// </summary>
+    public enum OnExceptionAction
+    {
+        Dismiss = 0,
+        Retry = 1
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace NorreRex.UI.Interfaces
+{
+    public interface IShowEntireConditionText
+    {
+        /// <summary>
+        /// Carries no event data beyond the sender.
+        /// </summary>
+        event EventHandler ShowEntireConditionText;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace NorreRex.Enums
+{
+    [Serializable]
+    [Flags]
+    public enum BiomeObjectTypeFlags
+    {
+        /// <summary>
+        /// Flag values are powers of two with 1 unused, so ChildLevel | SameLevel is 6.
+        /// </summary>
+        None = 0,
+        ChildLevel = 2,
+        SameLevel = 4
+    }
+}

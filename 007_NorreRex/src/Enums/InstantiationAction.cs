@@ -1,0 +1,14 @@
+using System;
+
+namespace NorreRex.Enums
+{
+    [Serializable]
+    public enum InstantiationAction
+    {
+        /// <summary>
+        /// SingleInstance is zero and is what an unset action holds.
+        /// </summary>
+        SingleInstance = 0,
+        InstancePerSave = 1
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using NorreRex.Objects;
+
+namespace NorreRex.Controllers.EventArguments
+{
+    /// <summary>
+    /// Carries the dictionary of inspections that were updated in the cache.
+    /// </summary>
+    public class InspectionUpdatedEventArgs : EventArgs
+    {
+        internal InspectionUpdatedEventArgs(NormelorDictionary<Inspection> inspections)
+        {
+            Inspections = inspections;
+        }
+
+        public NormelorDictionary<Inspection> Inspections { get; private set; }
+    }
+}

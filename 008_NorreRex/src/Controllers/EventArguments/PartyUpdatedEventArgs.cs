@@ -1,0 +1,18 @@
+using System;
+using NorreRex.Objects;
+
+namespace NorreRex.Controllers.EventArguments
+{
+    /// <summary>
+    /// Carries the dictionary of parties that were updated in the cache.
+    /// </summary>
+    public class PartyUpdatedEventArgs : EventArgs
+    {
+        internal PartyUpdatedEventArgs(NormelorDictionary<Party> parties)
+        {
+            Parties = parties;
+        }
+
+        public NormelorDictionary<Party> Parties { get; private set; }
+    }
+}

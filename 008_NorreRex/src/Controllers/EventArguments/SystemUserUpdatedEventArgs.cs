@@ -1,0 +1,18 @@
+using System;
+using NorreRex.Objects;
+
+namespace NorreRex.Controllers.EventArguments
+{
+    /// <summary>
+    /// Carries the dictionary of system users that were updated in the cache.
+    /// </summary>
+    public class SystemUserUpdatedEventArgs : EventArgs
+    {
+        internal SystemUserUpdatedEventArgs(NormelorDictionary<SystemUser> systemUsers)
+        {
+            SystemUsers = systemUsers;
+        }
+
+        public NormelorDictionary<SystemUser> SystemUsers { get; private set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace NorreRex.Plugin
+{
+    /// <summary>
+    /// OnDemandSuiteApplication reports Small unless overridden.
+    /// </summary>
+    public enum MetroTileSize
+    {
+        Large,
+        Small
+    }
+}
