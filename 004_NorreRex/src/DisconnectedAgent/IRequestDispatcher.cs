@@ -1,6 +1,6 @@
 namespace NorreRex.DisconnectedAgent
 {
-    using Library.RestAgents;
+    using NorreRex.RestAgents;
 
     public interface IRequestDispatcher
     {

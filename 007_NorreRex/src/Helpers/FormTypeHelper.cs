@@ -9,7 +9,7 @@ namespace NorreRex.Helpers
 		/// Passes null as the second argument, so no further filter or option is given to
 		/// QuestionHelper.
 		/// </summary>
-		public static NormelorDictionary<QuestionType> GetAllQuestionTypes(IQuestionTypeContainer _questionContainer)
+		public static BiomeDictionary<QuestionType> GetAllQuestionTypes(IQuestionTypeContainer _questionContainer)
 		{
 			return QuestionHelper.GetAllQuestionTypes(_questionContainer, null);
 		}

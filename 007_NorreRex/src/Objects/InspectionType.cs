@@ -2,7 +2,6 @@ using System.Linq;
 
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
-using NorreRex.ObjectCollections;
 
 namespace NorreRex.Objects
 {

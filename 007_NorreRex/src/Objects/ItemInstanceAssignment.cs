@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using NorreRex.Interfaces;
-using NorreRex.ObjectCollections;
 
 namespace NorreRex.Objects
 {

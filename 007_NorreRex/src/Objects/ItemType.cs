@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
-using NorreRex.ObjectCollections;
 
 namespace NorreRex.Objects
 {

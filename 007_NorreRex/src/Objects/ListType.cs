@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
-using NorreRex.ObjectCollections;
 using NorreRex.Objects.Constants;
 
 namespace NorreRex.Objects

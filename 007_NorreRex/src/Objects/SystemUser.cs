@@ -6,7 +6,7 @@ namespace NorreRex.Objects
 {
   [Serializable]
   [XmlRoot(Namespace = "http://melvedex.com/")]
-  public class SystemUser : Person, Interfaces.IDirectSettings, Interfaces.ISequenceObject, Library.Interfaces.IBonIdentified, Interfaces.IKeyedIdentifier
+  public class SystemUser : Person, Interfaces.IDirectSettings, Interfaces.ISequenceObject, NorreRex.Interfaces.IBonIdentified, Interfaces.IKeyedIdentifier
   {
     public SystemUser()
       : base()

@@ -35,7 +35,7 @@ namespace NorreRex.Controllers
         /// </summary>
         private string m_LastURL;
 
-        private NormelorTimer m_ConnectionStateWatcher;
+        private BiomeTimer m_ConnectionStateWatcher;
         private bool m_IsDisposed;
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace NorreRex.Controllers
 
                 // 10000 ms between checks; the timer is stopped during each check, so a slow
                 // server stretches the gap rather than stacking checks.
-                m_ConnectionStateWatcher = new NormelorTimer(10000);
+                m_ConnectionStateWatcher = new BiomeTimer(10000);
                 m_ConnectionStateWatcher.Elapsed += ConnectionStateWatcherElapsed;
                 m_ConnectionStateWatcher.AutoReset = true;
                 m_ConnectionStateWatcher.Enabled = true;

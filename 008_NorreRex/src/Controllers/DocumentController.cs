@@ -29,7 +29,7 @@ namespace NorreRex.Controllers
             return MobileCoreController.GetInstance().GetPosition();
         }
 
-        public override  NormelorDictionary<ListValue> GetListValuesByParentAndType( Guid? _parentGuid,  Guid _nListTypeGuid)
+        public override  BiomeDictionary<ListValue> GetListValuesByParentAndType( Guid? _parentGuid,  Guid _nListTypeGuid)
         {
             return MobileCoreController.GetInstance().ListManager.GetListValuesByParentAndType(_parentGuid, _nListTypeGuid);
         }
@@ -66,7 +66,7 @@ namespace NorreRex.Controllers
 
         public override BlobPointer CreateBarcode(string _value, QuestionType _questionType)
         {
-            return Library.Helpers.BarcodeHelper.CreateBarcode(_value, _questionType);
+            return NorreRex.Helpers.BarcodeHelper.CreateBarcode(_value, _questionType);
         }
 
         public override Guid GetCurrentSystemUserGuid()
@@ -140,7 +140,7 @@ namespace NorreRex.Controllers
             return MobileCoreController.GetInstance().DocInstanceManager.GetDocumentByChildAndType(_childGuid, _typeGuid);
         }
 
-        public override NormelorDictionary<ListValue> GetListValueByValueText( Guid _listTypeGuid, String _valueText)
+        public override BiomeDictionary<ListValue> GetListValueByValueText( Guid _listTypeGuid, String _valueText)
         {
             // Arguments go in the opposite order from this method's signature.
             return MobileCoreController.GetInstance().ListManager.GetListValuesByValue(_valueText, _listTypeGuid);
@@ -171,7 +171,7 @@ namespace NorreRex.Controllers
         /// </summary>
         /// <param name="_query">The _query.</param>
         /// <returns></returns>
-        protected override List<QueryResult> RunQuery(Library.Objects.Query _query)
+        protected override List<QueryResult> RunQuery(NorreRex.Objects.Query _query)
         {
             // Results are limited to 1000 rows from the local data cache.
             return new FilterSortQueryRunner(MobileCoreController.GetInstance().DataCacheManager, _query, 1000).Run();

@@ -50,10 +50,10 @@ namespace NorreRex.Controllers
 
         #region Member Variables
 
-        private NormelorTimer m_NormelorCachingControllerTimer = null;
-        private NormelorTimer m_PersistanceQueueControllerTimer = null;
-        private NormelorTimer m_ImageRequestQueueControllerTimer = null;
-        private NormelorTimer m_PositioningControllerTimer = null;
+        private BiomeTimer m_NormelorCachingControllerTimer = null;
+        private BiomeTimer m_PersistanceQueueControllerTimer = null;
+        private BiomeTimer m_ImageRequestQueueControllerTimer = null;
+        private BiomeTimer m_PositioningControllerTimer = null;
 
         private static string m_FirstControllerName; 
         private static readonly Dictionary<string, MobileCoreController> m_MobileCoreControllers = new Dictionary<string, MobileCoreController>();
@@ -151,7 +151,7 @@ namespace NorreRex.Controllers
 
             AbstractDesktopManager.ObjectPersisted += AbstractDesktopManager_ObjectPersisted;
 
-            NormelorDisconnectedAgentCallback.PersistBlob += NormelorDisconnectedAgentCallback_CompleteDBBlobPersistVirtual;   
+            BiomeDisconnectedAgentCallback.PersistBlob += NormelorDisconnectedAgentCallback_CompleteDBBlobPersistVirtual;   
         }
 
         #endregion
@@ -303,7 +303,7 @@ namespace NorreRex.Controllers
         /// Creates the queue controllers on first use. Any failure is logged and returns null, so
         /// callers must handle null.
         /// </summary>
-        public NormelorDisconnectedAgent DisconnectedAgent
+        public BiomeDisconnectedAgent DisconnectedAgent
         {
             get
             {
@@ -317,7 +317,7 @@ namespace NorreRex.Controllers
 
                     if (PersistanceQueueController != null)
                     {
-                        return PersistanceQueueController.DisconnectedAgent as NormelorDisconnectedAgent;
+                        return PersistanceQueueController.DisconnectedAgent as BiomeDisconnectedAgent;
                     }
                 }
                 catch (Exception exception)
@@ -540,7 +540,7 @@ namespace NorreRex.Controllers
 
         internal QueueController PersistanceQueueController { get; private set; }
 
-        public NormelorCachingController NormelorCachingController { get; private set; }
+        public BiomeCachingController BiomeCachingController { get; private set; }
 
         public bool IsLoggedInToServer { get; set; } 
 
@@ -1193,19 +1193,19 @@ namespace NorreRex.Controllers
         {
             try
             {
-                NormelorPowerManager.KeepDeviceAwake();
-                NormelorPowerManager.KeepDeviceAwake();
+                BiomePowerManager.KeepDeviceAwake();
+                BiomePowerManager.KeepDeviceAwake();
                 PublishCoreInfo(CoreInfo.LoadingCachedSettings);
                 MemoryCachedObjects.LoadSettingsObjects();
                 TraceFileHelper.Verbose("Loaded Cached Settings");
 
 
-                NormelorPowerManager.KeepDeviceAwake();
+                BiomePowerManager.KeepDeviceAwake();
                 PublishCoreInfo(CoreInfo.LoadingCachedClient);
                 Client client = MemoryCachedObjects.LoadClient();
                 TraceFileHelper.Verbose("Loaded Cached Client");
 
-                NormelorPowerManager.KeepDeviceAwake();
+                BiomePowerManager.KeepDeviceAwake();
                 PublishCoreInfo(CoreInfo.LoadingSystemUser);
                 MemoryCachedObjects.LoadCurrentUser(m_ValidationInfo, client);
                 TraceFileHelper.Verbose("Loaded Cached System User");
@@ -1222,18 +1222,18 @@ namespace NorreRex.Controllers
         /// </summary>
         private void StartCaching()
         {
-            if (NormelorCachingController == null)
+            if (BiomeCachingController == null)
             {
                 TraceFileHelper.Info("Starting Caching");
                 int serverCheckInterval = Settings.CachingSettings.ServerCheckInterval;
-                NormelorCachingController = new NormelorCachingController(this, serverCheckInterval);
-                NormelorCachingController.CachingInfoMessage += NormelorCachingControllerCachingInfoMessage;
+                BiomeCachingController = new BiomeCachingController(this, serverCheckInterval);
+                BiomeCachingController.CachingInfoMessage += NormelorCachingControllerCachingInfoMessage;
                 TraceFileHelper.Verbose("Event Handlers Rigged in Mobile Core Controller");
 
                 System.Threading.ThreadPriority priority = (System.Threading.ThreadPriority)Settings.CachingSettings.ThreadPriority;
                 TraceFileHelper.Verbose(string.Format("Thread priority for Caching is set to {0}", priority));
 
-                NormelorCachingController.Start();
+                BiomeCachingController.Start();
                 TraceFileHelper.Verbose("Caching Started ");
             }
         }
@@ -1259,11 +1259,11 @@ namespace NorreRex.Controllers
             {
                 TraceFileHelper.Info("Stopping Caching");
                 PublishCoreInfo(CoreInfo.StoppingCaching);
-                if (NormelorCachingController != null)
+                if (BiomeCachingController != null)
                 {
-                    NormelorCachingController.CachingInfoMessage -= NormelorCachingControllerCachingInfoMessage;
-                    NormelorCachingController.Dispose();
-                    NormelorCachingController = null;
+                    BiomeCachingController.CachingInfoMessage -= NormelorCachingControllerCachingInfoMessage;
+                    BiomeCachingController.Dispose();
+                    BiomeCachingController = null;
                     TraceFileHelper.Info("Caching Stopped");
                 }
             }
@@ -1835,7 +1835,7 @@ namespace NorreRex.Controllers
             {
                 System.Threading.Monitor.Enter(m_PositioningControllerTimerLock);
 
-                m_PositioningControllerTimer = new NormelorTimer(1000) { AutoReset = true };
+                m_PositioningControllerTimer = new BiomeTimer(1000) { AutoReset = true };
                 m_PositioningControllerTimer.Elapsed += PositioningControllerTimerElapsed;
                 m_PositioningControllerTimer.Start();
             }
@@ -1874,15 +1874,15 @@ namespace NorreRex.Controllers
         /// </summary>
         public void StartTimers(bool _startQueuingTimers)
         {
-            if (NormelorCachingController != null)
+            if (BiomeCachingController != null)
             {
-                NormelorCachingController.Resume();
+                BiomeCachingController.Resume();
             }
 
             try
             {
                 System.Threading.Monitor.Enter(m_NormelorCachingControllerTimerLock);
-                m_NormelorCachingControllerTimer = new NormelorTimer(2000) { AutoReset = true };
+                m_NormelorCachingControllerTimer = new BiomeTimer(2000) { AutoReset = true };
                 m_NormelorCachingControllerTimer.Elapsed += NormelorCachingControllerTimerElapsed;
                 m_NormelorCachingControllerTimer.Start();
             }
@@ -1900,7 +1900,7 @@ namespace NorreRex.Controllers
                     // they are missing.
                     PersistanceQueueManager.Instance.Agent = DisconnectedAgent;
                     System.Threading.Monitor.Enter(m_PersistanceQueueControllerTimerLock);
-                    m_PersistanceQueueControllerTimer = new NormelorTimer(2000) { AutoReset = true };
+                    m_PersistanceQueueControllerTimer = new BiomeTimer(2000) { AutoReset = true };
                     m_PersistanceQueueControllerTimer.Elapsed += PersistanceQueueControllerTimerElapsed;
                     m_PersistanceQueueControllerTimer.Start();
                 }
@@ -1912,7 +1912,7 @@ namespace NorreRex.Controllers
                 try
                 {
                     System.Threading.Monitor.Enter(m_ImageRequestQueueControllerTimerLock);
-                    m_ImageRequestQueueControllerTimer = new NormelorTimer(2000) { AutoReset = true };
+                    m_ImageRequestQueueControllerTimer = new BiomeTimer(2000) { AutoReset = true };
                     m_ImageRequestQueueControllerTimer.Elapsed += ImageRequestQueueControllerTimerElapsed;
                     m_ImageRequestQueueControllerTimer.Start();
                 }
@@ -1930,9 +1930,9 @@ namespace NorreRex.Controllers
         public void StopTimers()
         {
 
-            if (NormelorCachingController != null)
+            if (BiomeCachingController != null)
             {
-                NormelorCachingController.Pause();
+                BiomeCachingController.Pause();
             }
 
             try
@@ -2119,17 +2119,17 @@ namespace NorreRex.Controllers
         private void NormelorCachingControllerTimerElapsed(object _sender)
         {
             if (Running 
-                && NormelorCachingController != null 
-                && NormelorCachingController.Running 
-                && !NormelorCachingController.Processing 
-                && DateTime.Now > NormelorCachingController.NextExecuteTime
+                && BiomeCachingController != null 
+                && BiomeCachingController.Running 
+                && !BiomeCachingController.Processing 
+                && DateTime.Now > BiomeCachingController.NextExecuteTime
                 && IsLoggedInToServer && m_Connection.isConnected)
             {
                 try
                 {
                     m_NormelorCachingControllerTimer.Stop();
                     m_NormelorCachingControllerTimer.Enabled = false;
-                    NormelorCachingController.Tick(m_Connection.isConnected);
+                    BiomeCachingController.Tick(m_Connection.isConnected);
                 }
                 catch (Exception exception)
                 {
@@ -2158,9 +2158,9 @@ namespace NorreRex.Controllers
 
             PersistanceQueueManager.Instance.SyncNow();
 
-            if (NormelorCachingController != null)
+            if (BiomeCachingController != null)
             {
-                NormelorCachingController.CacheOnNextTick();
+                BiomeCachingController.CacheOnNextTick();
             }
 
             if (ImageQueueController != null)

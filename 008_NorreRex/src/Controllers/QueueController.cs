@@ -111,7 +111,7 @@ namespace NorreRex.Controllers
                 };
 
                 var persistanceRequest = m_RequestManager.RequestQueue;
-                m_Agent = new NormelorDisconnectedAgent(persistanceRequest);
+                m_Agent = new BiomeDisconnectedAgent(persistanceRequest);
             }
         }
 

@@ -35,7 +35,7 @@ namespace NorreRex.Data
 			{
 				ListType listType = m_dataProvider.GetListType(_listTypeGuid);
 
-				NormelorDictionary<ListValue> listValues = m_dataProvider.GetAllListValues(_listTypeGuid);
+				BiomeDictionary<ListValue> listValues = m_dataProvider.GetAllListValues(_listTypeGuid);
 
 				// ** Export List Type
 

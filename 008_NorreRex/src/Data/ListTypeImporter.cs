@@ -33,7 +33,7 @@ namespace NorreRex.Data
 			m_guidRemap = _guidRemap;
 		}
 
-		public ListType Import(NormelorDictionary<ListValue> _listValues, NormelorDictionary<ListTypeGroup> _listTypeGroups)
+		public ListType Import(BiomeDictionary<ListValue> _listValues, BiomeDictionary<ListTypeGroup> _listTypeGroups)
 		{
 			try
 			{
@@ -99,7 +99,7 @@ namespace NorreRex.Data
 		/// Adds each ancestor group once to _results, following parents until one is already
 		/// present or the chain ends.
 		/// </summary>
-		private void HandleListTypeGroup(Guid? _listGroupGuid, NormelorDictionary<ListTypeGroup> _results)
+		private void HandleListTypeGroup(Guid? _listGroupGuid, BiomeDictionary<ListTypeGroup> _results)
 		{
 			if(_listGroupGuid.HasValue)
 			{

@@ -531,8 +531,8 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
 
                 // get the list of doc types that are used for export.
                 MobileCoreController controller = MobileCoreController.GetInstance();
-                NormelorDictionary<IDocumentType> ttpDocTypes = new NormelorDictionary<IDocumentType>();
-                NormelorDictionary<IDocumentType> ttpDocTypeRoots = new NormelorDictionary<IDocumentType>();
+                BiomeDictionary<IDocumentType> ttpDocTypes = new BiomeDictionary<IDocumentType>();
+                BiomeDictionary<IDocumentType> ttpDocTypeRoots = new BiomeDictionary<IDocumentType>();
                 Dictionary<Guid, string> docTypeFolderNames = new Dictionary<Guid, string>();
                 Dictionary<Guid, string> docTypeSummaryFileNames = new Dictionary<Guid, string>();
                 ttpDocTypes.AddRange(controller.DocTypeManager.GetDocTypesLite<ItemType>());
@@ -625,13 +625,13 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
         }
 
         static void RecursiveLoadDocTypes(
-            NormelorDictionary<IDocumentType> _ttpDocTypes,
+            BiomeDictionary<IDocumentType> _ttpDocTypes,
             Dictionary<Guid, string> _docTypeFolderNames,
             Dictionary<Guid, string> _docTypeSummaryFileNames,
             Guid _parentGuid)
         {
             MobileCoreController controller = MobileCoreController.GetInstance();
-            NormelorDictionary<IDocumentTypeGroup> docTypeGroups = controller.DocTypeManager.GetDocTypeGroups(_parentGuid);
+            BiomeDictionary<IDocumentTypeGroup> docTypeGroups = controller.DocTypeManager.GetDocTypeGroups(_parentGuid);
             foreach (IDocumentTypeGroup docGroup in docTypeGroups.Values)
             {
                 if (docGroup.Active)
@@ -670,7 +670,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
 
         static void RecursiveProcessDocInstances(
             string _currentPath,
-            NormelorDictionary<IDocumentType> _ttpDocTypes,
+            BiomeDictionary<IDocumentType> _ttpDocTypes,
             Dictionary<Guid, string> _docTypeFolderNames,
             Dictionary<Guid, string> _docTypeSummaryFileNames,
             AbstractDocumentType _docType,
@@ -678,7 +678,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
             TTPExportXmlManager _parentAppender)
         {
             MobileCoreController controller = MobileCoreController.GetInstance();
-            NormelorDictionary<DataObject> instances = new NormelorDictionary<DataObject>();
+            BiomeDictionary<DataObject> instances = new BiomeDictionary<DataObject>();
             if (_docType != null)
             {
                 if (_docType is ItemType)
@@ -715,7 +715,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
                         AbstractDocumentType docType = (AbstractDocumentType)_ttpDocTypes[doc.InternalObjectTypeGuid];
 
                         AbstractDocument fullDoc = null;
-                        NormelorDictionary<Question> answers = null;
+                        BiomeDictionary<Question> answers = null;
                         string instanceFolderPath = _currentPath;
 
                         string summaryFilePath = null;
@@ -1017,7 +1017,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
             {
                 MobileCoreController controller = MobileCoreController.GetInstance();
                 BONHandler handler = new BONHandler(new LocalClientDataProvider(controller));
-                BonExpression exp = new BonExpression() { ExpectedDataType = typeof(string), InMemoryReferences = new Dictionary<string, INormelorObject>(), Expression = _expression };
+                BonExpression exp = new BonExpression() { ExpectedDataType = typeof(string), InMemoryReferences = new Dictionary<string, IBiomeObject>(), Expression = _expression };
                 // Expressions can refer to the document type by its BonIdentifier and, when a
                 // document is given, to that document as "Doc". Without a document, any "Doc"
                 // reference fails.

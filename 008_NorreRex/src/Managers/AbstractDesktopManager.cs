@@ -41,7 +41,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Null once Dispose has run, because Dispose clears the controller reference.
         /// </summary>
-        internal NormelorDisconnectedAgent Agent
+        internal BiomeDisconnectedAgent Agent
         {
             get
             {
@@ -86,7 +86,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Overload that raises the Persisted Event with the transaction used
         /// </summary>
-        public void OnObjectPersisted(INormelorObject _abstractObject, Data.IDbTransaction _transaction)
+        public void OnObjectPersisted(IBiomeObject _abstractObject, Data.IDbTransaction _transaction)
         {
             // The null check and the Invoke read the event twice, so a handler removed on another
             // thread in between can make Invoke throw.
@@ -104,7 +104,7 @@ namespace NorreRex.Managers
         /// Core call to raise the Persisted Event
         /// </summary>
         /// <param name="_abstractObject">persisted object</param>
-        public void OnObjectPersisted(INormelorObject _abstractObject)
+        public void OnObjectPersisted(IBiomeObject _abstractObject)
         {
             if (ObjectPersisted != null)
             {

@@ -764,7 +764,7 @@ namespace NorreRex.Managers
         }
         public virtual bool DownloadBlob(BlobPointer _blobPointer, ImageStoreFileType _blobType)
         {
-            NormelorFileDownload fileDownload = new NormelorFileDownload(_blobPointer, _blobType);
+            BiomeFileDownload fileDownload = new BiomeFileDownload(_blobPointer, _blobType);
 
             try
             {
@@ -1265,12 +1265,12 @@ namespace NorreRex.Managers
 
         #region download file methods
         #region fields
-        private Dictionary<Guid, NormelorFileDownload> m_currentDownloads = new Dictionary<Guid, NormelorFileDownload>();
+        private Dictionary<Guid, BiomeFileDownload> m_currentDownloads = new Dictionary<Guid, BiomeFileDownload>();
         #endregion
 
         #region methods
 
-        internal void CancelDownload(NormelorFileDownload _fileDownload)
+        internal void CancelDownload(BiomeFileDownload _fileDownload)
         {
             _fileDownload.UserCancelled = true;
             // Cancelling a download that was never registered here only sets the cancelled flag.
@@ -1313,7 +1313,7 @@ namespace NorreRex.Managers
                 return false;
             }
 
-            NormelorFileDownload fileDownload = new NormelorFileDownload(_blobPointer, _blobType);
+            BiomeFileDownload fileDownload = new BiomeFileDownload(_blobPointer, _blobType);
 
             try
             {
@@ -1329,7 +1329,7 @@ namespace NorreRex.Managers
         }
 
 
-        internal void DownloadFile(ref NormelorFileDownload _fileDownload)
+        internal void DownloadFile(ref BiomeFileDownload _fileDownload)
         {
             bool success = false;
             // A download that is already in progress for the same download guid returns without

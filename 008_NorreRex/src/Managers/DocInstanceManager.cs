@@ -28,13 +28,13 @@ namespace NorreRex.Managers
         /// </summary>
         private static readonly object m_LockObject = new object();
 
-        private NormelorBackgroundWorker m_incrementalSaveWorker = null;
+        private BiomeBackgroundWorker m_incrementalSaveWorker = null;
 
         /// <summary>
         /// Holds documents still being edited, keyed by guid, for lookups through GetDocument with
         /// _lookInTempCache set.
         /// </summary>
-        public NormelorDictionary<AbstractDocument> TempCache { get; private set; }
+        public BiomeDictionary<AbstractDocument> TempCache { get; private set; }
 
         #endregion
 
@@ -42,7 +42,7 @@ namespace NorreRex.Managers
 
         internal DocInstanceManager(MobileCoreController _mcc) : base(_mcc)
         {
-            TempCache = new NormelorDictionary<AbstractDocument>();
+            TempCache = new BiomeDictionary<AbstractDocument>();
         }
 
         #endregion
@@ -151,12 +151,12 @@ namespace NorreRex.Managers
         /// <param name="_parentGuid"></param>
         /// <param name="_internalObjectTypeGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocument> GetDocuments<T>(Guid _parentGuid, Guid _internalObjectTypeGuid) where T : IDocument
+        public BiomeDictionary<IDocument> GetDocuments<T>(Guid _parentGuid, Guid _internalObjectTypeGuid) where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(typeof(T), _parentGuid, _internalObjectTypeGuid, DataObjectGetType.Abstract);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     // Objects whose data does not yield a T are skipped, so the result can be
@@ -181,12 +181,12 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_internalObjectTypeGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocument> GetRootDocuments<T>(Guid _internalObjectTypeGuid) where T : IDocument
+        public BiomeDictionary<IDocument> GetRootDocuments<T>(Guid _internalObjectTypeGuid) where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetRootDataObjects(typeof(T), _internalObjectTypeGuid, DataObjectGetType.Abstract);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     T doc = d.GetObject<T>();
@@ -201,12 +201,12 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<IDocument> GetDocumentsByTypeGuid<T>(Guid _internalObjectTypeGuid) where T : IDocument
+        public BiomeDictionary<IDocument> GetDocumentsByTypeGuid<T>(Guid _internalObjectTypeGuid) where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjectsByTypeGuid(typeof(T), _internalObjectTypeGuid, DataObjectGetType.Abstract);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     T doc = d.GetObject<T>();
@@ -220,12 +220,12 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<DataObject> GetDocumentsUltraLiteByTypeGuid<T>(Guid _internalObjectTypeGuid) where T : IDocument
+        public BiomeDictionary<DataObject> GetDocumentsUltraLiteByTypeGuid<T>(Guid _internalObjectTypeGuid) where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjectsByTypeGuid(typeof(T), _internalObjectTypeGuid, DataObjectGetType.SkeletonWithData);
-                NormelorDictionary<DataObject> returnDocs = new NormelorDictionary<DataObject>();
+                BiomeDictionary<DataObject> returnDocs = new BiomeDictionary<DataObject>();
                 foreach(DataObject d in dos)
                 {
                     returnDocs.Add(d);
@@ -234,12 +234,12 @@ namespace NorreRex.Managers
             }
         }
 
-		public NormelorDictionary<IDocument> GetDocuments<T>(Guid _parentGuid) where T : IDocument
+		public BiomeDictionary<IDocument> GetDocuments<T>(Guid _parentGuid) where T : IDocument
 		{
 			lock(m_LockObject)
 			{
 				List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(typeof(T), _parentGuid, DataObjectGetType.Abstract);
-				NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+				BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
 				foreach(DataObject d in dos)
 				{
 					T doc = d.GetObject<T>();
@@ -252,12 +252,12 @@ namespace NorreRex.Managers
 			}
 		}
 
-        public NormelorDictionary<IDocument> GetDocuments<T>() where T : IDocument
+        public BiomeDictionary<IDocument> GetDocuments<T>() where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(typeof(T), DataObjectGetType.Abstract);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     T doc = d.GetObject<T>();
@@ -348,7 +348,7 @@ namespace NorreRex.Managers
         }
 
         #region Document Getters Lite
-        public NormelorDictionary<IDocument> GetDocumentsLite<T>(Guid _parentGuid, bool _bAggregate = false) where T : IDocument
+        public BiomeDictionary<IDocument> GetDocumentsLite<T>(Guid _parentGuid, bool _bAggregate = false) where T : IDocument
         {
             lock(m_LockObject)
             {
@@ -356,7 +356,7 @@ namespace NorreRex.Managers
                 if (_bAggregate)
                     getType = DataObjectGetType.LiteAggregateAndData;
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(typeof(T), _parentGuid, getType);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     T doc = d.GetObject<T>();
@@ -369,12 +369,12 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<IDocument> GetDocumentsLite<T>() where T : IDocument
+        public BiomeDictionary<IDocument> GetDocumentsLite<T>() where T : IDocument
         {
             lock(m_LockObject)
             {
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(typeof(T), DataObjectGetType.Lite);
-                NormelorDictionary<IDocument> returnDocs = new NormelorDictionary<IDocument>();
+                BiomeDictionary<IDocument> returnDocs = new BiomeDictionary<IDocument>();
                 foreach(DataObject d in dos)
                 {
                     T doc = d.GetObject<T>();
@@ -430,12 +430,12 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<DataObject> GetDocumentsUltraLite<T>(Guid _parentGuid, bool _bAggregate = false) where T : IDocument
+        public BiomeDictionary<DataObject> GetDocumentsUltraLite<T>(Guid _parentGuid, bool _bAggregate = false) where T : IDocument
         {
             return GetDocumentsUltraLite(typeof(T), _parentGuid, _bAggregate);
         }
 
-        public NormelorDictionary<DataObject> GetDocumentsUltraLite(Type _t, Guid _parentGuid, bool _bAggregate = false) 
+        public BiomeDictionary<DataObject> GetDocumentsUltraLite(Type _t, Guid _parentGuid, bool _bAggregate = false) 
         {
             lock(m_LockObject)
             {
@@ -443,7 +443,7 @@ namespace NorreRex.Managers
                 if (_bAggregate)
                     getType = DataObjectGetType.SkeletonWithDataAndAggregate;
                 List<DataObject> dos = DataCacheManager.DataObjectDAO.GetDataObjects(_t, _parentGuid, getType);
-                NormelorDictionary<DataObject> returnDocs = new NormelorDictionary<DataObject>();
+                BiomeDictionary<DataObject> returnDocs = new BiomeDictionary<DataObject>();
                 foreach(DataObject d in dos)
                 {
                     returnDocs.Add(d);
@@ -452,7 +452,7 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<DataObject> GetDocumentsUltraLite(Guid _parentGuid, bool _bAggregate = false)
+        public BiomeDictionary<DataObject> GetDocumentsUltraLite(Guid _parentGuid, bool _bAggregate = false)
         {
             lock(m_LockObject)
             {
@@ -460,7 +460,7 @@ namespace NorreRex.Managers
                 if (_bAggregate)
                     getType = DataObjectGetType.SkeletonWithDataAndAggregate;
                 List<DataObject> dos = DataCacheManager.GetDataObjectsByParent(_parentGuid, getType);
-                NormelorDictionary<DataObject> returnDocs = new NormelorDictionary<DataObject>();
+                BiomeDictionary<DataObject> returnDocs = new BiomeDictionary<DataObject>();
                 foreach(DataObject d in dos)
                 {
                     returnDocs.Add(d);
@@ -620,7 +620,7 @@ namespace NorreRex.Managers
                 //Getting to the end.  Instantiate the BackgroundWorker (if it doesn't exist)
                 if (m_incrementalSaveWorker == null)
                 {
-                    m_incrementalSaveWorker = new NormelorBackgroundWorker();
+                    m_incrementalSaveWorker = new BiomeBackgroundWorker();
                     m_incrementalSaveWorker.DoWork += IncrementalSaveWorker_DoWork;
                 }
 
@@ -854,7 +854,7 @@ namespace NorreRex.Managers
         /// This recurses through ChildQuestions so nested blob answers are copied as well. Each
         /// BlobPointer answer is replaced in place by the pointer returned from CopyBlob.
         /// </summary>
-        protected void DeepCopyQABlobs(NormelorDictionary<Question> _dicQuestions)
+        protected void DeepCopyQABlobs(BiomeDictionary<Question> _dicQuestions)
         {
             foreach (Question question in _dicQuestions.Values)
             {
@@ -871,7 +871,7 @@ namespace NorreRex.Managers
             }
         }
 
-        protected void PersistQABlobs(NormelorDictionary<Question> _dicQuestions, AbstractDocument _doc)
+        protected void PersistQABlobs(BiomeDictionary<Question> _dicQuestions, AbstractDocument _doc)
         {
             foreach (Question question in _dicQuestions.Values)
             {

@@ -23,7 +23,7 @@ namespace NorreRex.Managers
         /// Holds groups by Guid for GetDocTypeGroup to return before it reads storage, but only
         /// when the caller passes _lookInTempCache as true.
         /// </summary>
-        public NormelorDictionary<IDocumentTypeGroup> TempCache { get; private set; }
+        public BiomeDictionary<IDocumentTypeGroup> TempCache { get; private set; }
         #region Constructor
         /// <summary>
         /// Static, so the lock is shared by every DocTypeManager instance and not held per
@@ -35,7 +35,7 @@ namespace NorreRex.Managers
         internal DocTypeManager(MobileCoreController _mcc)
             : base(_mcc)
         {
-            TempCache = new NormelorDictionary<IDocumentTypeGroup>();
+            TempCache = new BiomeDictionary<IDocumentTypeGroup>();
         }
 
         #endregion
@@ -48,7 +48,7 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroups<T>(Guid _parentGuid)
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroups<T>(Guid _parentGuid)
             where T : IDocumentTypeGroup
         {
             try
@@ -57,7 +57,7 @@ namespace NorreRex.Managers
                 // finally still calls Exit, which then throws SynchronizationLockException.
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentTypeGroup>();
+                var list = new BiomeDictionary<IDocumentTypeGroup>();
                 // Loads full detail for children of this parent whose stored type is T; other
                 // child types are left out.
                 var dtgList =
@@ -82,7 +82,7 @@ namespace NorreRex.Managers
         /// </summary>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroups(Guid _parentGuid)
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroups(Guid _parentGuid)
         {
             return GetDocTypeGroups(_parentGuid, DataObjectGetType.Full);
         }
@@ -93,13 +93,13 @@ namespace NorreRex.Managers
         /// <param name="_parentGuid"></param>
         /// <param name="_getType"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroups(Guid _parentGuid, DataObjectGetType _getType)
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroups(Guid _parentGuid, DataObjectGetType _getType)
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentTypeGroup>();
+                var list = new BiomeDictionary<IDocumentTypeGroup>();
                 // Loads children of every type under this parent, so each entry has to be sorted
                 // by its stored type below.
                 var dataObjects = DataCacheManager.GetDataObjectsByParent(_parentGuid, _getType);
@@ -146,14 +146,14 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroups<T>()
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroups<T>()
             where T : IDocumentTypeGroup
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentTypeGroup>();
+                var list = new BiomeDictionary<IDocumentTypeGroup>();
                 // Every stored object of type T, whatever its parent.
                 var dtgList =
                     DataCacheManager.GetDataObjects(typeof(T),
@@ -182,14 +182,14 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentType> GetDocTypes<T>(Guid _parentGuid)
+        public BiomeDictionary<IDocumentType> GetDocTypes<T>(Guid _parentGuid)
             where T : IDocumentType
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentType>();
+                var list = new BiomeDictionary<IDocumentType>();
                 var dtList =
                     DataCacheManager.GetDataObjectsByParent(typeof(T),
                         _parentGuid, DataObjectGetType.Full);
@@ -207,14 +207,14 @@ namespace NorreRex.Managers
             }
         }
 
-        public NormelorDictionary<IDocumentType> GetDocTypes<T>(string _bonId, int _maxRows)
+        public BiomeDictionary<IDocumentType> GetDocTypes<T>(string _bonId, int _maxRows)
             where T: IDocumentType
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentType>();
+                var list = new BiomeDictionary<IDocumentType>();
                 // The search always spans item, inspection and form types, whatever T is; each
                 // match is then read as T, so T should be able to read every one of the three.
                 var dtList =
@@ -260,14 +260,14 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentType> GetDocTypes<T>()
+        public BiomeDictionary<IDocumentType> GetDocTypes<T>()
             where T : IDocumentType
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentType>();
+                var list = new BiomeDictionary<IDocumentType>();
                 var dtList =
                     DataCacheManager.GetDataObjects(typeof(T),
                         DataObjectGetType.Full);
@@ -375,14 +375,14 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroupsLite<T>(Guid _parentGuid)
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroupsLite<T>(Guid _parentGuid)
             where T : IDocumentTypeGroup
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentTypeGroup>();
+                var list = new BiomeDictionary<IDocumentTypeGroup>();
                 var dataList =
                     DataCacheManager.GetDataObjectsByParent(typeof(T),
                         _parentGuid, DataObjectGetType.Light);
@@ -405,14 +405,14 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentTypeGroup> GetDocTypeGroupsLite<T>()
+        public BiomeDictionary<IDocumentTypeGroup> GetDocTypeGroupsLite<T>()
             where T : IDocumentTypeGroup
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentTypeGroup>();
+                var list = new BiomeDictionary<IDocumentTypeGroup>();
                 var dataList =
                     DataCacheManager.GetDataObjects(typeof(T),
                         DataObjectGetType.Light);
@@ -438,14 +438,14 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentType> GetDocTypesLite<T>(Guid _parentGuid)
+        public BiomeDictionary<IDocumentType> GetDocTypesLite<T>(Guid _parentGuid)
             where T : IDocumentType
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentType>();
+                var list = new BiomeDictionary<IDocumentType>();
                 var dataList =
                     DataCacheManager.GetDataObjectsByParent(typeof(T),
                         _parentGuid, DataObjectGetType.Light);
@@ -468,14 +468,14 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<IDocumentType> GetDocTypesLite<T>()
+        public BiomeDictionary<IDocumentType> GetDocTypesLite<T>()
             where T : IDocumentType
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var list = new NormelorDictionary<IDocumentType>();
+                var list = new BiomeDictionary<IDocumentType>();
                 var dtList =
                     DataCacheManager.GetDataObjects(typeof(T),
                         DataObjectGetType.Light);
@@ -593,7 +593,7 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> FindAllDocTypesUltraLite<T>(Guid _parentGuid)
+        public BiomeDictionary<DataObject> FindAllDocTypesUltraLite<T>(Guid _parentGuid)
             where T : IDocumentType
         {
             return FindAllDocTypes<T>(_parentGuid, DataObjectGetType.UltraLight);
@@ -606,13 +606,13 @@ namespace NorreRex.Managers
         /// <param name="_parentGuid"></param>
         /// <param name="_loadType"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> FindAllDocTypes<T>(Guid _parentGuid, DataObjectGetType _loadType)
+        public BiomeDictionary<DataObject> FindAllDocTypes<T>(Guid _parentGuid, DataObjectGetType _loadType)
             where T : IDocumentType
         {
             // This method takes no lock itself; each helper it calls takes the lock for its own
             // step, so the tree can change between steps.
             var groups = GetDocTypeGroupsUltraLite<DocumentTypeGroup>(_parentGuid);
-            var listOfDocs = new NormelorDictionary<DataObject>();
+            var listOfDocs = new BiomeDictionary<DataObject>();
 
             // Doc types sit directly under this parent, and more may sit under nested groups
             // below.
@@ -639,7 +639,7 @@ namespace NorreRex.Managers
         /// <param name="_parentGuid"></param>
         /// <param name="_loadType"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> FindAllDocTypes(Guid _parentGuid, DataObjectGetType _loadType)
+        public BiomeDictionary<DataObject> FindAllDocTypes(Guid _parentGuid, DataObjectGetType _loadType)
         {
             // The three type searches each walk the group tree, so the groups are read three
             // times.
@@ -655,7 +655,7 @@ namespace NorreRex.Managers
         /// </summary>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> FindAllDocTypesUltraLite(Guid _parentGuid)
+        public BiomeDictionary<DataObject> FindAllDocTypesUltraLite(Guid _parentGuid)
         {
             return FindAllDocTypes(_parentGuid, DataObjectGetType.UltraLight);
         }
@@ -680,7 +680,7 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> GetDocTypesUltraLite<T>()
+        public BiomeDictionary<DataObject> GetDocTypesUltraLite<T>()
             where T : IDocumentType
         {
             // T is limited to IDocumentType here but passed to a method that needs
@@ -693,14 +693,14 @@ namespace NorreRex.Managers
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> GetDocTypeGroupsUltraLite<T>()
+        public BiomeDictionary<DataObject> GetDocTypeGroupsUltraLite<T>()
             where T : IDocumentTypeGroup
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var dictionary = new NormelorDictionary<DataObject>();
+                var dictionary = new BiomeDictionary<DataObject>();
                 var dataObjects =
                     DataCacheManager.GetDataObjects(typeof(T),
                         DataObjectGetType.UltraLight);
@@ -726,7 +726,7 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> GetDocTypesUltraLite<T>(Guid _parentGuid)
+        public BiomeDictionary<DataObject> GetDocTypesUltraLite<T>(Guid _parentGuid)
             where T : IDocumentType
         {
             return GetDocTypeGroupsUltraLite<T>(_parentGuid);
@@ -738,14 +738,14 @@ namespace NorreRex.Managers
         /// <typeparam name="T"></typeparam>
         /// <param name="_parentGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<DataObject> GetDocTypeGroupsUltraLite<T>(Guid _parentGuid)
+        public BiomeDictionary<DataObject> GetDocTypeGroupsUltraLite<T>(Guid _parentGuid)
             where T : IDocumentTypeGroup
         {
             try
             {
                 Monitor.Enter(m_LockObject);
 
-                var tempList = new NormelorDictionary<DataObject>();
+                var tempList = new BiomeDictionary<DataObject>();
                 var dataObjects =
                     DataCacheManager.GetDataObjectsByParent(typeof(T),
                         _parentGuid, DataObjectGetType.UltraLight);
@@ -794,34 +794,34 @@ namespace NorreRex.Managers
             try
             {
                 Monitor.Enter(m_LockObject);
-                Constants.NormelorObjectTypeID objTypeId;
+                Constants.BiomeObjectTypeID objTypeId;
 
                 // The check uses the exact runtime type, so a subclass of a listed type falls
                 // through to DOCUMENT_TYPE.
                 Type type = _docTypeGroup.GetType();
                 if (type == typeof(ItemType))
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.ITEM_TYPE;
+                    objTypeId = Constants.BiomeObjectTypeID.ITEM_TYPE;
                 }
                 else if (type == typeof(InspectionType))
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.INSPECTION_TYPE;
+                    objTypeId = Constants.BiomeObjectTypeID.INSPECTION_TYPE;
                 }
                 else if (type == typeof(FormType))
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.FORM_TYPE;
+                    objTypeId = Constants.BiomeObjectTypeID.FORM_TYPE;
                 }
                 else if (type == typeof(DocumentTypeGroup))
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.DOCUMENT_GROUP;
+                    objTypeId = Constants.BiomeObjectTypeID.DOCUMENT_GROUP;
                 }
                 else if (type == typeof(WorkflowType))
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.WORKFLOW_TYPE;
+                    objTypeId = Constants.BiomeObjectTypeID.WORKFLOW_TYPE;
                 }
                 else
                 {
-                    objTypeId = Constants.NormelorObjectTypeID.DOCUMENT_TYPE;
+                    objTypeId = Constants.BiomeObjectTypeID.DOCUMENT_TYPE;
                 }
 
                 // The parent Guid comes from the object itself, so it has to be set before caching

@@ -67,7 +67,7 @@ namespace NorreRex.Managers
       {
         // The list type is stored as owned by its ParentObjectGuid, which is the group it belongs
         // to.
-        DataCacheManager.Persist(_transaction, NormelorObjectTypeID.ListType, _listType, _listType.ParentObjectGuid);
+        DataCacheManager.Persist(_transaction, BiomeObjectTypeID.ListType, _listType, _listType.ParentObjectGuid);
       } // lock(m_LockObject)
     } // Cache(IDbTransaction, ListType)
 
@@ -97,8 +97,8 @@ namespace NorreRex.Managers
       {
         // Caching happens before the notification, so handlers see the value already stored.
         Cache(_transaction, _listValue);
-        // The cast picks the INormelorObject overload of OnObjectPersisted for list values.
-        OnObjectPersisted((INormelorObject)_listValue);
+        // The cast picks the IBiomeObject overload of OnObjectPersisted for list values.
+        OnObjectPersisted((IBiomeObject)_listValue);
       } // lock (m_LockObject)
     } // Persist(IDbTransaction, ListValue)
 
@@ -155,16 +155,16 @@ namespace NorreRex.Managers
     } // GetListType(Guid)
 
     /// <summary>
-    /// Returns a NormelorDictionary of specific ListTypes given their type's boninstance ids.
+    /// Returns a BiomeDictionary of specific ListTypes given their type's boninstance ids.
     /// </summary>
     /// <param name="_bonId">The bon Id for the ListType(s) being requested.</param>
     /// <param name="_maxRows">Max rows to return</param>
     /// <returns>The requested ListTypes</returns>
-    public NormelorDictionary<ListType> GetListTypesByBonId(string _bonId, int _maxRows)
+    public BiomeDictionary<ListType> GetListTypesByBonId(string _bonId, int _maxRows)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListType> listTypes = new NormelorDictionary<ListType>();
+        BiomeDictionary<ListType> listTypes = new BiomeDictionary<ListType>();
         // The literal "UserList" maps to the built-in user list type, the same way USER_LIST_TYPE
         // does by guid. In that case _maxRows is not applied.
         if (_bonId == "UserList")
@@ -187,10 +187,10 @@ namespace NorreRex.Managers
     #region Retrieving ListTypes
 
     /// <summary>
-    /// Returns all of the ListTypes as a NormelorDictionary Object
+    /// Returns all of the ListTypes as a BiomeDictionary Object
     /// </summary>
-    /// <returns>NormelorDictionary of all of the List Types</returns>
-    public NormelorDictionary<ListType> GetListTypes()
+    /// <returns>BiomeDictionary of all of the List Types</returns>
+    public BiomeDictionary<ListType> GetListTypes()
     {
       // This read takes no lock, unlike most reads in this class.
       return DataCacheManager.DataObjectDAO.GetDataObjects<ListType>();
@@ -200,10 +200,10 @@ namespace NorreRex.Managers
     #region Retrieving ListTypeGroups
 
     /// <summary>
-    /// Returns all of the list type groups as a NormelorDictionary object
+    /// Returns all of the list type groups as a BiomeDictionary object
     /// </summary>
-    /// <returns>NormelorDictionary of all of the list type groups</returns>
-    public NormelorDictionary<ListTypeGroup> GetListTypeGroups()
+    /// <returns>BiomeDictionary of all of the list type groups</returns>
+    public BiomeDictionary<ListTypeGroup> GetListTypeGroups()
     {
       // This read takes no lock, unlike most reads in this class.
       return DataCacheManager.DataObjectDAO.GetDataObjects<ListTypeGroup>();
@@ -233,7 +233,7 @@ namespace NorreRex.Managers
       lock (m_LockObject)
       {
         // List type groups are stored as owned by their PartyGuid, not by a parent object.
-        DataCacheManager.Persist(_transaction, NormelorObjectTypeID.ListTypeGroup, _listTypeGroup, _listTypeGroup.PartyGuid);
+        DataCacheManager.Persist(_transaction, BiomeObjectTypeID.ListTypeGroup, _listTypeGroup, _listTypeGroup.PartyGuid);
       } // lock (m_LockObject)
     } // Cache(IDbTransaction, ListTypeGroup)
 
@@ -281,14 +281,14 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_groups">The list type groups to be updated.</param>
     /// <param name="_listTypes">The list types to be put into their groups.</param>
-    public NormelorDictionary<ListTypeGroup> GetListTypeGroupsWithHierarchy(NormelorDictionary<ListTypeGroup> _groups, NormelorDictionary<ListType> _listTypes)
+    public BiomeDictionary<ListTypeGroup> GetListTypeGroupsWithHierarchy(BiomeDictionary<ListTypeGroup> _groups, BiomeDictionary<ListType> _listTypes)
     {
       lock (m_LockObject)
       {
         foreach (ListType listType in _listTypes.Values)
         {
           // Every list type passed in is expected to have a parent that is a key in _groups.
-          // Lookup behaviour for a missing parent depends on NormelorDictionary's indexer.
+          // Lookup behaviour for a missing parent depends on BiomeDictionary's indexer.
           ListTypeGroup group = _groups[listType.ParentObjectGuid];
           // Removing and then re-adding means the group ends up holding the instance passed in
           // _listTypes, not whatever copy it already held.
@@ -305,7 +305,7 @@ namespace NorreRex.Managers
         // copy.
         return _groups;
       } // lock (m_LockObject)
-    } // GetListTypeGroupsWithHierarchy(NormelorDictionary<ListTypeGroup>, NormelorDictionary<ListType>)
+    } // GetListTypeGroupsWithHierarchy(BiomeDictionary<ListTypeGroup>, BiomeDictionary<ListType>)
 
     /// <summary>
     /// Sets the parent for a real list type.  If this list type group does contain the list type it 
@@ -314,7 +314,7 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_groups">The list type groups to be updated.</param>
     /// <param name="_listTypes">The list types to be put into their groups.</param>
-    public NormelorDictionary<ListTypeGroup> GetSystemGroupsWithHierarchy(NormelorDictionary<ListTypeGroup> _groups, NormelorDictionary<ListType> _listTypes)
+    public BiomeDictionary<ListTypeGroup> GetSystemGroupsWithHierarchy(BiomeDictionary<ListTypeGroup> _groups, BiomeDictionary<ListType> _listTypes)
     {
       lock (m_LockObject)
       {
@@ -327,12 +327,12 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_groups">The list type groups to be updated.</param>
     /// <param name="_listTypes">The list types to be put into their groups.</param>
-    public NormelorDictionary<ListTypeGroup> GetUserGroupsWithHierarchy(NormelorDictionary<ListTypeGroup> _groups, NormelorDictionary<ListType> _listTypes)
+    public BiomeDictionary<ListTypeGroup> GetUserGroupsWithHierarchy(BiomeDictionary<ListTypeGroup> _groups, BiomeDictionary<ListType> _listTypes)
     {
 
       lock (m_LockObject)
       {
-        NormelorDictionary<ListTypeGroup> userGroups = new NormelorDictionary<ListTypeGroup>();
+        BiomeDictionary<ListTypeGroup> userGroups = new BiomeDictionary<ListTypeGroup>();
 
         foreach (ListTypeGroup group in _groups.Values)
         {
@@ -362,7 +362,7 @@ namespace NorreRex.Managers
 
         return userGroups;
       } // lock (m_LockObject)
-    } // GetUserGroupsWithHierarchy(NormelorDictionary<ListTypeGroup>, NormelorDictionary<ListType>)
+    } // GetUserGroupsWithHierarchy(BiomeDictionary<ListTypeGroup>, BiomeDictionary<ListType>)
 
     #endregion
     #region Retrieving ListValues
@@ -371,12 +371,12 @@ namespace NorreRex.Managers
     /// Retrieves a list of values from the database given the type guid
     /// </summary>
     /// <param name="_listTypeGuid">ListType guid to retrieve data for</param>
-    /// <returns>NormelorDictionary of list values with the type guid passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByType(Guid _listTypeGuid)
+    /// <returns>BiomeDictionary of list values with the type guid passed in</returns>
+    public BiomeDictionary<ListValue> GetListValuesByType(Guid _listTypeGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByType(_listTypeGuid);
         // A null result from the DAO gives an empty dictionary, never null. The other list value
         // lookups in this class follow the same rule.
@@ -412,11 +412,11 @@ namespace NorreRex.Managers
     /// <param name="_guids">List of guids of ListValues to retrieve data for</param>
     /// <param name="_listTypeGuid">Type of list values to retrieve</param>
     /// <returns>Dictionary of list values with the type guid passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesGuidInAndType(List<Guid> _guids, Guid _listTypeGuid)
+    public BiomeDictionary<ListValue> GetListValuesGuidInAndType(List<Guid> _guids, Guid _listTypeGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByGuidInAndType(_guids, _listTypeGuid);
         if (temp != null)
         {
@@ -433,11 +433,11 @@ namespace NorreRex.Managers
     /// Gets a collection of list values queried by a collection of list value GUID's
     /// </summary>
     /// <param name="_guids">The collection of list value GUID's to use to query the collection of list values.</param>
-    public NormelorDictionary<ListValue> GetListValuesGuidIn(List<Guid> _guids)
+    public BiomeDictionary<ListValue> GetListValuesGuidIn(List<Guid> _guids)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByGuidIn(_guids);
         if (temp != null)
         {
@@ -455,11 +455,11 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_id">External Id of a ListValue to retrieve data for</param>
     /// <returns>Dictionary of list values with the extenral id passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByExternalIdentifier(string _id)
+    public BiomeDictionary<ListValue> GetListValuesByExternalIdentifier(string _id)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByExternalIdentifier(_id);
         if (temp != null)
         {
@@ -480,8 +480,8 @@ namespace NorreRex.Managers
     /// <param name="_maxRows">Max rows to return</param>
     /// <param name="_stopColumn">The column to search until in hierarchical hidden fields.  If the Guid
     /// has been used it will not appear in a hierarchy extending to that point.</param>
-    /// <returns>NormelorDictionary of list values with the value passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesBySearch(string _value, Guid _nListTypeGuid, int _maxRows, Guid? _stopColumn)
+    /// <returns>BiomeDictionary of list values with the value passed in</returns>
+    public BiomeDictionary<ListValue> GetListValuesBySearch(string _value, Guid _nListTypeGuid, int _maxRows, Guid? _stopColumn)
     {
       return this.GetListValuesBySearch(_value, _nListTypeGuid, _maxRows, false, _stopColumn);
     } // GetListValuesByValue(string, int)
@@ -495,12 +495,12 @@ namespace NorreRex.Managers
     /// <param name="_bExact">Performs an exact search if true</param>
     /// <param name="_stopColumn">The column to search until in hierarchical hidden fields.  If the Guid
     /// has been used it will not appear in a hierarchy extending to that point.</param>
-    /// <returns>NormelorDictionary of list values with the value passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesBySearch(string _value, Guid _nListTypeGuid, int _maxRows, bool _bExact, Guid? _stopColumn)
+    /// <returns>BiomeDictionary of list values with the value passed in</returns>
+    public BiomeDictionary<ListValue> GetListValuesBySearch(string _value, Guid _nListTypeGuid, int _maxRows, bool _bExact, Guid? _stopColumn)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp;
         if (_bExact)
         {
@@ -528,12 +528,12 @@ namespace NorreRex.Managers
     /// Gets a list of values from the database given a search by extended value.
     /// </summary>
     /// <param name="_value">Value to search for</param>
-    /// <returns>NormelorDictionary of list values with the extended value passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByExtValue(string _value)
+    /// <returns>BiomeDictionary of list values with the extended value passed in</returns>
+    public BiomeDictionary<ListValue> GetListValuesByExtValue(string _value)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByExtendedValue(_value);
         if (temp != null)
         {
@@ -551,12 +551,12 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_value">Value to search for</param>
     /// <param name="_listTypeGuid">List type guid to search by</param>
-    /// <returns>NormelorDictionary of list values with the value passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByValue(string _value, Guid _listTypeGuid)
+    /// <returns>BiomeDictionary of list values with the value passed in</returns>
+    public BiomeDictionary<ListValue> GetListValuesByValue(string _value, Guid _listTypeGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByValue(_value, _listTypeGuid);
         if (temp != null)
         {
@@ -574,11 +574,11 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_parentGuid">Guid of the parent to search for</param>
     /// <returns>A dictionary of list values with the parent passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByParent(Guid _parentGuid)
+    public BiomeDictionary<ListValue> GetListValuesByParent(Guid _parentGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByParent(_parentGuid);
         if (temp != null)
         {
@@ -592,14 +592,14 @@ namespace NorreRex.Managers
     } // GetListValuesByParent(Guid)
 
     /// <summary>
-    /// Gets all SystemUser's as a NormelorDictionary of list values in sequenced order.
+    /// Gets all SystemUser's as a BiomeDictionary of list values in sequenced order.
     /// </summary>
-    /// <returns>A NormelorDictionary of ListValues for all SystemUser objects in sequenced order.</returns>
-    public NormelorDictionary<ListValue> GetAllSystemUsersAsListValues()
+    /// <returns>A BiomeDictionary of ListValues for all SystemUser objects in sequenced order.</returns>
+    public BiomeDictionary<ListValue> GetAllSystemUsersAsListValues()
     {
       // This method takes no lock of its own. When called from GetListValuesByParentAndType it
       // runs under that method's lock.
-      NormelorDictionary<ListValue> listValues = new NormelorDictionary<ListValue>();
+      BiomeDictionary<ListValue> listValues = new BiomeDictionary<ListValue>();
       List<SystemUser> users = new List<SystemUser>(DataCacheManager.DataObjectDAO.GetDataObjects<SystemUser>().Values);
       // Users are sorted before numbering so that sequence numbers follow name order.
       users.Sort(SystemUserComparison);
@@ -644,7 +644,7 @@ namespace NorreRex.Managers
     /// <param name="_parentGuid">Guid of the parent to search for</param>
     /// <param name="_nListTypeGuid">List type guid to search by</param>
     /// <returns>A dictionary of list values with the parent passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByParentAndType(Guid? _parentGuid, Guid _nListTypeGuid)
+    public BiomeDictionary<ListValue> GetListValuesByParentAndType(Guid? _parentGuid, Guid _nListTypeGuid)
     {
       lock (m_LockObject)
       {
@@ -654,7 +654,7 @@ namespace NorreRex.Managers
         {
           return GetAllSystemUsersAsListValues();
         } // if (_nListTypeGuid == GuidConstants.USER_LIST_TYPE)
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByParentAndType(_parentGuid, _nListTypeGuid);
         if (temp != null)
         {
@@ -676,11 +676,11 @@ namespace NorreRex.Managers
     /// </summary>
     /// <param name="_columnGuid">Guid of the column to search for</param>
     /// <returns>A dictionary of list values with the Column passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByColumn(Guid _columnGuid)
+    public BiomeDictionary<ListValue> GetListValuesByColumn(Guid _columnGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByColumn(_columnGuid);
         if (temp != null)
         {
@@ -699,11 +699,11 @@ namespace NorreRex.Managers
     /// <param name="_columnGuid">Guid of the column to search for</param>
     /// <param name="_parentGuid">Guid of the record to search within</param>
     /// <returns>A dictionary of list values with the Column passed in</returns>
-    public NormelorDictionary<ListValue> GetListValuesByColumnAndParent(Guid _columnGuid, Guid _parentGuid)
+    public BiomeDictionary<ListValue> GetListValuesByColumnAndParent(Guid _columnGuid, Guid _parentGuid)
     {
       lock (m_LockObject)
       {
-        NormelorDictionary<ListValue> values = new NormelorDictionary<ListValue>();
+        BiomeDictionary<ListValue> values = new BiomeDictionary<ListValue>();
         List<ListValue> temp = DataCacheManager.ListValueDAO.GetListValuesByColumnAndParent(_columnGuid, _parentGuid);
         if (temp != null)
         {
@@ -735,7 +735,7 @@ namespace NorreRex.Managers
     /// <param name="_listValueGuid">The guid of the parent list value.</param>
     /// <param name="_bonId">The bon id of the attached object.</param>
     /// <returns>The list value objects attached to the comon value object.</returns>
-    public NormelorDictionary<ListValue> GetListValuesByBonId(Guid _listValueGuid, string _bonId)
+    public BiomeDictionary<ListValue> GetListValuesByBonId(Guid _listValueGuid, string _bonId)
     {
       lock (m_LockObject)
       {
@@ -755,7 +755,7 @@ namespace NorreRex.Managers
     {
       // Each value is persisted separately with no transaction, so a failure partway through
       // leaves some values deactivated and the rest still active.
-      NormelorDictionary<ListValue> dictionary = GetListValuesByType(_listTypeGuid);
+      BiomeDictionary<ListValue> dictionary = GetListValuesByType(_listTypeGuid);
       foreach (ListValue item in dictionary.Values)
       {
         item.Active = false;
@@ -801,9 +801,9 @@ namespace NorreRex.Managers
     /// <param name="_listGuid">The guid of the list.</param>
     /// <param name="_depletionId">The depletion to check against.</param>
     /// <returns>The listValues which are not depleted.</returns>
-    public static NormelorDictionary<ListValue> FilterOutDepletedValues(NormelorDictionary<ListValue> _values, AbstractDocumentController _controller, Guid _listGuid, string _depletionId)
+    public static BiomeDictionary<ListValue> FilterOutDepletedValues(BiomeDictionary<ListValue> _values, AbstractDocumentController _controller, Guid _listGuid, string _depletionId)
     {
-      NormelorDictionary<ListValue> undepleted = new NormelorDictionary<ListValue>();
+      BiomeDictionary<ListValue> undepleted = new BiomeDictionary<ListValue>();
       // The input dictionary is not modified; a new dictionary holding only the values that are
       // not depleted is returned.
       foreach (ListValue value in _values.Values)

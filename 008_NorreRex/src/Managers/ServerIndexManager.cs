@@ -20,7 +20,7 @@ namespace NorreRex.Managers
         /// Returns null when offline, when the server returns no result file, or when any step
         /// throws; callers must treat null as "no answer" rather than as an empty result list.
         /// </summary>
-        public List<Library.QueryResult> GetServerIndexedPropertyLookup(
+        public List<NorreRex.QueryResult> GetServerIndexedPropertyLookup(
             string[] _scans,
             Guid _lookupDocTypeGuid,
             Guid _lookupQuestionTypeGuid
@@ -46,7 +46,7 @@ namespace NorreRex.Managers
                     {
                         TraceFileHelper.Verbose("Processing ServerIndexQuery results {0}", afp.FatFilePath);
 
-                        List<Library.QueryResult> results = ArchiveHelper.HandleAFPResults(
+                        List<NorreRex.QueryResult> results = ArchiveHelper.HandleAFPResults(
                             this.DataCacheManager,
                             afp,
                             MobileCoreController.MemoryCachedObjects.DocTypeGuids

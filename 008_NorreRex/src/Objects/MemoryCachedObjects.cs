@@ -16,11 +16,11 @@ namespace NorreRex.Objects
 
     public class MemoryCachedObjects : IDisposable
     {
-        private NormelorQueue<RecentlyViewedObject> m_RecentItems = new NormelorQueue<RecentlyViewedObject>();
-        private NormelorQueue<RecentlyViewedObject> m_RecentIncompleteItems = new NormelorQueue<RecentlyViewedObject>();
-        private NormelorQueue<RecentlyViewedObject> m_RecentInspections = new NormelorQueue<RecentlyViewedObject>();
-        private NormelorQueue<RecentlyViewedObject> m_RecentIncompleteInspections = new NormelorQueue<RecentlyViewedObject>();
-        private NormelorQueue<RecentlyViewedObject> m_RecentListValues = new NormelorQueue<RecentlyViewedObject>();
+        private BiomeQueue<RecentlyViewedObject> m_RecentItems = new BiomeQueue<RecentlyViewedObject>();
+        private BiomeQueue<RecentlyViewedObject> m_RecentIncompleteItems = new BiomeQueue<RecentlyViewedObject>();
+        private BiomeQueue<RecentlyViewedObject> m_RecentInspections = new BiomeQueue<RecentlyViewedObject>();
+        private BiomeQueue<RecentlyViewedObject> m_RecentIncompleteInspections = new BiomeQueue<RecentlyViewedObject>();
+        private BiomeQueue<RecentlyViewedObject> m_RecentListValues = new BiomeQueue<RecentlyViewedObject>();
 
         public bool IsWorkflowUIEnabled { get; private set; }
         public bool IsClientGeospatial { get; private set; }
@@ -33,9 +33,9 @@ namespace NorreRex.Objects
 
         private MobileCoreController m_MobileCoreController;
 
-        private NormelorSystem m_NormelorSystem;
-        private NormelorDictionary<NormelorApplication> m_Applications;
-        private NormelorDictionary<ObjectType> m_ObjectTypes;
+        private BiomeSystem m_NormelorSystem;
+        private BiomeDictionary<BiomeApplication> m_Applications;
+        private BiomeDictionary<ObjectType> m_ObjectTypes;
         private bool m_bAccountPortalLimited;
         public bool AccountPortalLimited
         {
@@ -67,14 +67,14 @@ namespace NorreRex.Objects
         public bool PartyA2EDisabled { get; private set; }
 
         public QuestionType CurrentQuestionType;
-        private NormelorDictionary<SettingType> m_SettingTypes;
+        private BiomeDictionary<SettingType> m_SettingTypes;
         private Dictionary<String, SettingType> m_SettingTypesByName;
 
-        public NormelorSystem System { get { return m_NormelorSystem; } }
-        public NormelorDictionary<NormelorApplication> Applications { get { return m_Applications; } }
-        public NormelorDictionary<ObjectType> ObjectTypes { get { return m_ObjectTypes; } }
+        public BiomeSystem System { get { return m_NormelorSystem; } }
+        public BiomeDictionary<BiomeApplication> Applications { get { return m_Applications; } }
+        public BiomeDictionary<ObjectType> ObjectTypes { get { return m_ObjectTypes; } }
 
-        public NormelorDictionary<SettingType> SettingTypes
+        public BiomeDictionary<SettingType> SettingTypes
         {
             get
             {
@@ -116,7 +116,7 @@ namespace NorreRex.Objects
 
         public Party CurrentParty { get; internal set; }
 
-        public NormelorDictionary<Setting> CurrentEffectiveUserSettings { get; internal set; }
+        public BiomeDictionary<Setting> CurrentEffectiveUserSettings { get; internal set; }
 
         internal MemoryCachedObjects(MobileCoreController _mcc)
         {
@@ -125,45 +125,45 @@ namespace NorreRex.Objects
             AbstractDesktopManager.ObjectPersisted += AbstractDesktopManagerObjectPersisted;
         }
 
-        public NormelorQueue<RecentlyViewedObject> RecentItems
+        public BiomeQueue<RecentlyViewedObject> RecentItems
         {
             get
             {
                 // Lazy re-creation keeps callers from getting null after a failed load. After
                 // Dispose it builds a fresh empty queue.
-                if (m_RecentItems == null) { m_RecentItems = new NormelorQueue<RecentlyViewedObject>(); }
+                if (m_RecentItems == null) { m_RecentItems = new BiomeQueue<RecentlyViewedObject>(); }
                 return m_RecentItems;
             }
         }
-        public NormelorQueue<RecentlyViewedObject> RecentListValues
+        public BiomeQueue<RecentlyViewedObject> RecentListValues
         {
             get
             {
-                if (m_RecentListValues == null) { m_RecentListValues = new NormelorQueue<RecentlyViewedObject>(); }
+                if (m_RecentListValues == null) { m_RecentListValues = new BiomeQueue<RecentlyViewedObject>(); }
                 return m_RecentListValues;
             }
         }
-        public NormelorQueue<RecentlyViewedObject> RecentInspections
+        public BiomeQueue<RecentlyViewedObject> RecentInspections
         {
             get
             {
-                if (m_RecentInspections == null) { m_RecentInspections = new NormelorQueue<RecentlyViewedObject>(); }
+                if (m_RecentInspections == null) { m_RecentInspections = new BiomeQueue<RecentlyViewedObject>(); }
                 return m_RecentInspections;
             }
         }
-        public NormelorQueue<RecentlyViewedObject> RecentIncompleteInspections
+        public BiomeQueue<RecentlyViewedObject> RecentIncompleteInspections
         {
             get
             {
-                if (m_RecentIncompleteInspections == null) { m_RecentIncompleteInspections = new NormelorQueue<RecentlyViewedObject>(); }
+                if (m_RecentIncompleteInspections == null) { m_RecentIncompleteInspections = new BiomeQueue<RecentlyViewedObject>(); }
                 return m_RecentIncompleteInspections;
             }
         }
-        public NormelorQueue<RecentlyViewedObject> RecentIncompleteItems
+        public BiomeQueue<RecentlyViewedObject> RecentIncompleteItems
         {
             get
             {
-                if (m_RecentIncompleteItems == null) { m_RecentIncompleteItems = new NormelorQueue<RecentlyViewedObject>(); }
+                if (m_RecentIncompleteItems == null) { m_RecentIncompleteItems = new BiomeQueue<RecentlyViewedObject>(); }
                 return m_RecentIncompleteItems;
             }
         }
@@ -193,7 +193,7 @@ namespace NorreRex.Objects
         /// return early. Party, Client and document-type objects fall through, so one object can
         /// match several of the later checks.
         /// </summary>
-        private void HandleAbstractObject(INormelorObject _ao)
+        private void HandleAbstractObject(IBiomeObject _ao)
         {
             if (_ao is SystemUser)
             {
@@ -247,7 +247,7 @@ namespace NorreRex.Objects
             }
 
             // rebuild the client type tree if we added a doctypegroup or if we just deleted one.
-            if (_ao is IDocumentTypeGroup || (_ao is DeletedObject && NormelorTypeHelper.IsTypeData(((DeletedObject)_ao).ObjectTypeID)))
+            if (_ao is IDocumentTypeGroup || (_ao is DeletedObject && BiomeTypeHelper.IsTypeData(((DeletedObject)_ao).ObjectTypeID)))
             {
                 lock (m_lockObject)
                 {
@@ -271,7 +271,7 @@ namespace NorreRex.Objects
         /// Removes only the first entry with the matching guid; further duplicates stay in the
         /// queue. Errors are logged and swallowed so a bad recent list never stops a save.
         /// </summary>
-        public void RemoveRecentObject(Guid _nObjectGuid, NormelorQueue<RecentlyViewedObject> _qObjects)
+        public void RemoveRecentObject(Guid _nObjectGuid, BiomeQueue<RecentlyViewedObject> _qObjects)
         {
             try
             {
@@ -384,7 +384,7 @@ namespace NorreRex.Objects
             {
                 // Used only when nothing is cached locally. A null or empty result from the server
                 // leaves the current value and raises no change event.
-                NormelorDictionary<Setting> settings = MobileCoreController.GetInstance().SettingManager.GetEffectiveSettingsFromServer();
+                BiomeDictionary<Setting> settings = MobileCoreController.GetInstance().SettingManager.GetEffectiveSettingsFromServer();
 
                 if (settings != null && settings.Count > 0)
                 {
@@ -421,17 +421,17 @@ namespace NorreRex.Objects
 
         public void LoadRecentLists()
         {
-            NormelorQueue<RecentlyViewedObject> recentItems = m_MobileCoreController.SettingManager.GetRecentItems();
+            BiomeQueue<RecentlyViewedObject> recentItems = m_MobileCoreController.SettingManager.GetRecentItems();
             // A missing stored list becomes an empty queue, so the getters never hand back null.
-            if (recentItems != null) { m_RecentItems = recentItems; } else { m_RecentItems = new NormelorQueue<RecentlyViewedObject>(); };
-            NormelorQueue<RecentlyViewedObject> recentIncompleteItems = m_MobileCoreController.SettingManager.GetRecentIncompleteItems();
-            if (recentIncompleteItems != null) { m_RecentIncompleteItems = recentIncompleteItems; } else { m_RecentIncompleteItems = new NormelorQueue<RecentlyViewedObject>(); };
-            NormelorQueue<RecentlyViewedObject> recentInspections = m_MobileCoreController.SettingManager.GetRecentInspections();
-            if (recentInspections != null) { m_RecentInspections = recentInspections; } else { m_RecentInspections = new NormelorQueue<RecentlyViewedObject>(); };
-            NormelorQueue<RecentlyViewedObject> recentIncompleteInspections = m_MobileCoreController.SettingManager.GetRecentIncompleteInspections();
-            if (recentIncompleteInspections != null) { m_RecentIncompleteInspections = recentIncompleteInspections; } else { m_RecentIncompleteInspections = new NormelorQueue<RecentlyViewedObject>(); };
-            NormelorQueue<RecentlyViewedObject> recentListValues = m_MobileCoreController.SettingManager.GetRecentListValues();
-            if (recentListValues != null) { m_RecentListValues = recentListValues; } else { m_RecentListValues = new NormelorQueue<RecentlyViewedObject>(); };
+            if (recentItems != null) { m_RecentItems = recentItems; } else { m_RecentItems = new BiomeQueue<RecentlyViewedObject>(); };
+            BiomeQueue<RecentlyViewedObject> recentIncompleteItems = m_MobileCoreController.SettingManager.GetRecentIncompleteItems();
+            if (recentIncompleteItems != null) { m_RecentIncompleteItems = recentIncompleteItems; } else { m_RecentIncompleteItems = new BiomeQueue<RecentlyViewedObject>(); };
+            BiomeQueue<RecentlyViewedObject> recentInspections = m_MobileCoreController.SettingManager.GetRecentInspections();
+            if (recentInspections != null) { m_RecentInspections = recentInspections; } else { m_RecentInspections = new BiomeQueue<RecentlyViewedObject>(); };
+            BiomeQueue<RecentlyViewedObject> recentIncompleteInspections = m_MobileCoreController.SettingManager.GetRecentIncompleteInspections();
+            if (recentIncompleteInspections != null) { m_RecentIncompleteInspections = recentIncompleteInspections; } else { m_RecentIncompleteInspections = new BiomeQueue<RecentlyViewedObject>(); };
+            BiomeQueue<RecentlyViewedObject> recentListValues = m_MobileCoreController.SettingManager.GetRecentListValues();
+            if (recentListValues != null) { m_RecentListValues = recentListValues; } else { m_RecentListValues = new BiomeQueue<RecentlyViewedObject>(); };
         }
         public void CacheRecentLists()
         {
@@ -452,7 +452,7 @@ namespace NorreRex.Objects
             HandleDocTypes(m_MobileCoreController.DocTypeManager.GetDocTypeGroupsUltraLite<FormType>());
         }
 
-        public void HandleDocTypes(NormelorDictionary<DataObject> _docTypes)
+        public void HandleDocTypes(BiomeDictionary<DataObject> _docTypes)
         {
             foreach (KeyValuePair<Guid, DataObject> docTypeGroup in _docTypes)
             {

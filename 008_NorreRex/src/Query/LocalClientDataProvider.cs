@@ -79,7 +79,7 @@ namespace NorreRex.Query
         /// <summary>
         /// IClientDataProvider All System Users
         /// </summary>
-        public NormelorDictionary<SystemUser> GetAllSystemUsers()
+        public BiomeDictionary<SystemUser> GetAllSystemUsers()
         {
             return m_mcc.PartyManager.GetAllSystemUsers();
         }
@@ -159,7 +159,7 @@ namespace NorreRex.Query
         /// </summary>
         /// <param name="_bonId">BonId</param>
         /// <returns></returns>
-        public NormelorDictionary<ListType> GetListTypesByBonId(string _bonId)
+        public BiomeDictionary<ListType> GetListTypesByBonId(string _bonId)
         {
             // The second argument 1 is passed through to the list manager as given.
             return m_mcc.ListManager.GetListTypesByBonId(_bonId, 1);
@@ -170,7 +170,7 @@ namespace NorreRex.Query
         /// </summary>
         /// <param name="_listTypeGuid"></param>
         /// <returns></returns>
-        public NormelorDictionary<ListValue> GetAllListValues(Guid _listTypeGuid)
+        public BiomeDictionary<ListValue> GetAllListValues(Guid _listTypeGuid)
         {
             return m_mcc.ListManager.GetListValuesByType(_listTypeGuid);
         }
@@ -192,12 +192,12 @@ namespace NorreRex.Query
         /// <param name="_listValueGuid">List Guid</param>
         /// <param name="_bonId">ListValue bon Id</param>
         /// <returns></returns>
-        public NormelorDictionary<ListValue> GetListValuesByBonId(Guid _listValueGuid, String _bonId)
+        public BiomeDictionary<ListValue> GetListValuesByBonId(Guid _listValueGuid, String _bonId)
         {
             return m_mcc.ListManager.GetListValuesByBonId(_listValueGuid, _bonId);
         }
 
-        public NormelorDictionary<ListValue> GetListValuesByValue(Guid _listTypeGuid, string _listValue)
+        public BiomeDictionary<ListValue> GetListValuesByValue(Guid _listTypeGuid, string _listValue)
         {
             // The list manager takes the value before the type guid, the reverse of this method's
             // parameter order.
@@ -228,7 +228,7 @@ namespace NorreRex.Query
         ///<summary>
         /// Get the current setting types.
         /// </summary>
-        public NormelorDictionary<SettingType> GetSettingTypes()
+        public BiomeDictionary<SettingType> GetSettingTypes()
         {
             return m_mcc.MemoryCachedObjects.SettingTypes;
         }
@@ -237,12 +237,12 @@ namespace NorreRex.Query
         /// Get the effective settings
         /// </summary>
         /// <returns></returns>
-        public NormelorDictionary<Setting> GetEffectiveSettings(SystemUser _systemUser)
+        public BiomeDictionary<Setting> GetEffectiveSettings(SystemUser _systemUser)
         {
             // Settings are resolved from the system defaults and then the user's party lineage by
             // SystemUser.GetEffectiveSettings.
-            NormelorDictionary<Party> parties = m_mcc.PartyManager.GetPartyLineage(_systemUser);
-            NormelorDictionary<Setting> settingDefaults = m_mcc.MemoryCachedObjects.System.DirectSettings;
+            BiomeDictionary<Party> parties = m_mcc.PartyManager.GetPartyLineage(_systemUser);
+            BiomeDictionary<Setting> settingDefaults = m_mcc.MemoryCachedObjects.System.DirectSettings;
 
             return _systemUser.GetEffectiveSettings(settingDefaults, parties);
         }
@@ -257,7 +257,7 @@ namespace NorreRex.Query
             return m_mcc.PartyManager.GetSystemUser(_systemUserGuid);
         }
 
-        public NormelorDictionary<SystemUser> GetSystemUsers(String _systemUsername)
+        public BiomeDictionary<SystemUser> GetSystemUsers(String _systemUsername)
         {
             // The second argument 1 is passed through as given.
             return m_mcc.PartyManager.GetSystemUsers(_systemUsername, 1);
@@ -298,7 +298,7 @@ namespace NorreRex.Query
         /// </summary>
         /// <param name="_id">document type bon identifier</param>
         /// <returns>document type objects</returns>
-        public NormelorDictionary<IDocumentType> GetDocumentTypesByBonId(string _id)
+        public BiomeDictionary<IDocumentType> GetDocumentTypesByBonId(string _id)
         {
             return this.m_mcc.DocTypeManager.GetDocTypes<IDocumentType>(_id, 1);
         }
@@ -309,7 +309,7 @@ namespace NorreRex.Query
         /// <param name="_typeId"></param>
         /// <param name="_objectGuid"></param>
         /// <return></return>
-        public object GetObject(Constants.NormelorObjectTypeID _typeId, Guid _objectGuid)
+        public object GetObject(Constants.BiomeObjectTypeID _typeId, Guid _objectGuid)
         {
             object obj = null;
             DataObject dataObject = m_mcc.DataCacheManager.GetDataObject(_objectGuid, DataObjectGetType.Data);
@@ -317,7 +317,7 @@ namespace NorreRex.Query
             // can be built.
             if (dataObject != null && dataObject.Data != null)
             {
-                obj = NormelorObjectFactory.GetObject(_typeId, dataObject.Data);
+                obj = BiomeObjectFactory.GetObject(_typeId, dataObject.Data);
             }
             return obj;
         }

@@ -219,7 +219,7 @@ namespace NorreRex.Reporting.Controllers
                 Guid = _request.LogGuid,
                 AbstractObjectGuid = b.Guid,
                 RowVersion = b.RowVersion,
-                TypeID = NormelorObjectTypeID.DBBlob,
+                TypeID = BiomeObjectTypeID.DBBlob,
                 Skipped = false,
                 Processed = false,
                 Retries = _request.Retries
@@ -249,7 +249,7 @@ namespace NorreRex.Reporting.Controllers
                 Guid = Guid.NewGuid(),
                 AbstractObjectGuid = _abstractObject.Guid,
                 RowVersion = _abstractObject.RowVersion,
-                TypeID = NormelorTypeHelper.GetNormelorObjectTypeID(_abstractObject.GetType()),
+                TypeID = BiomeTypeHelper.GetBiomeObjectTypeID(_abstractObject.GetType()),
                 Skipped = false,
                 Processed = false,
             };
@@ -300,7 +300,7 @@ namespace NorreRex.Reporting.Controllers
                     Guid = Guid.NewGuid(),
                     AbstractObjectGuid = req.BlobPointer.FileBlobGuid,
                     RowVersion = req.BlobPointer.RowVersion,
-                    TypeID = NormelorObjectTypeID.DBBlob,
+                    TypeID = BiomeObjectTypeID.DBBlob,
                     Skipped = false,
                     Processed = false
                 };
@@ -452,7 +452,7 @@ namespace NorreRex.Reporting.Controllers
 
         public List<ReportingMediaRequest> GetMediaRequests()
         {
-            List<ReportingPersistLog> logs = m_logDAO.GetUnprocessedByTypeID(NormelorObjectTypeID.DBBlob);
+            List<ReportingPersistLog> logs = m_logDAO.GetUnprocessedByTypeID(BiomeObjectTypeID.DBBlob);
             // Returns null, not an empty list, when nothing is pending, so callers must
             // null-check.
             if (logs == null || logs.Count == 0)

@@ -25,7 +25,7 @@ namespace NorreRex.Reporting.Controllers
 
         #endregion
 
-        public NormelorDictionary<ListValue> GetDynamicParam(ReportDynamicParameter _param)
+        public BiomeDictionary<ListValue> GetDynamicParam(ReportDynamicParameter _param)
         {
             return m_reportManager.GetDynamicParam(_param);
         }

@@ -97,11 +97,11 @@ namespace NorreRex.Reporting.Helpers
         {
             //first we need a trigger that has a condition to test against the parent question
             //and an action that modified the dependant param with the right query bits and an action that move the info from the parent question to the temp question
-            NormelorTrigger trigger = new NormelorTrigger();
+            BiomeTrigger trigger = new BiomeTrigger();
             _parentQuestionType.Triggers.Add(trigger);
             trigger.ParentObjectGuid = _parentQuestionType.Guid;
 
-            NormelorCondition<string> condition = new NormelorCondition<string>();
+            BiomeCondition<string> condition = new BiomeCondition<string>();
             trigger.Conditions.Add(condition);
             condition.ConditionTarget = typeof(Question);
             condition.ConditionTargetGuid = _parentQuestionType.Guid;
@@ -135,7 +135,7 @@ namespace NorreRex.Reporting.Helpers
         {
             QuestionType qt = new QuestionType();
             qt.ParentObjectGuid = _parentGuid;
-            qt.NormelorDataType = ParamToBDT(_requestParam);
+            qt.BiomeDataType = ParamToBDT(_requestParam);
             if (string.IsNullOrEmpty(_requestParam.Description))
             { qt.Name = _requestParam.Name; }
             else
@@ -153,7 +153,7 @@ namespace NorreRex.Reporting.Helpers
             { qt.Required = true; }
             if (_requestParam.ListValues != null && _requestParam.ListValues.Count > 0)
             {
-                ((AbstractPickListInputMethod)qt.NormelorDataType.InputMethod).StaticListValues = _requestParam.ListValues;
+                ((AbstractPickListInputMethod)qt.BiomeDataType.InputMethod).StaticListValues = _requestParam.ListValues;
                 // The lowest-sequence list value becomes the starting default. SetDefaults
                 // replaces it whenever the parameter's own defaults produce at least one value.
                 Answer firstListValue = ListHelper.GetListSortedBySequence<ListValue>(_requestParam.ListValues).First();
@@ -163,7 +163,7 @@ namespace NorreRex.Reporting.Helpers
             }
             else if (_requestParam.IsDynamicDependantParam)
             {
-                ((AbstractPickListInputMethod)qt.NormelorDataType.InputMethod).StaticListValues = new NormelorDictionary<ListValue>();
+                ((AbstractPickListInputMethod)qt.BiomeDataType.InputMethod).StaticListValues = new BiomeDictionary<ListValue>();
             }
             SetDefaults(qt, _requestParam);
             return qt;
@@ -222,19 +222,19 @@ namespace NorreRex.Reporting.Helpers
             {
                 // Replaces rather than adds to the defaults, so the first-list-value default set
                 // earlier is dropped here.
-                _qt.DefaultAnswers = new NormelorDictionary<Answer>();
+                _qt.DefaultAnswers = new BiomeDictionary<Answer>();
                 foreach (object val in defaults)
                 {
                     if (val == null)
                     { continue; }
-                    if (_qt.NormelorDataType.InputMethod is AbstractPickListInputMethod)
+                    if (_qt.BiomeDataType.InputMethod is AbstractPickListInputMethod)
                     {
-                        if (((AbstractPickListInputMethod)_qt.NormelorDataType.InputMethod).StaticListValues == null)
+                        if (((AbstractPickListInputMethod)_qt.BiomeDataType.InputMethod).StaticListValues == null)
                         { continue; }
                         // For pick lists a default must match an existing list value. Value is
                         // tried first and ExtendedValue second, both compared as strings. Defaults
                         // with no match are skipped.
-                        KeyValuePair<Guid, ListValue> match = ((AbstractPickListInputMethod)_qt.NormelorDataType.InputMethod).StaticListValues.FirstOrDefault(delegate(KeyValuePair<Guid, ListValue> lv)
+                        KeyValuePair<Guid, ListValue> match = ((AbstractPickListInputMethod)_qt.BiomeDataType.InputMethod).StaticListValues.FirstOrDefault(delegate(KeyValuePair<Guid, ListValue> lv)
                         {
                             return lv.Value.Value.ToString() == val.ToString();
                         });
@@ -242,7 +242,7 @@ namespace NorreRex.Reporting.Helpers
                         // is what this checks.
                         if (match.Value == null)
                         {
-                            match = ((AbstractPickListInputMethod)_qt.NormelorDataType.InputMethod).StaticListValues.FirstOrDefault(delegate(KeyValuePair<Guid, ListValue> lv)
+                            match = ((AbstractPickListInputMethod)_qt.BiomeDataType.InputMethod).StaticListValues.FirstOrDefault(delegate(KeyValuePair<Guid, ListValue> lv)
                             { //use the extended value?
                                 return lv.Value.ExtendedValue.ToString() == val.ToString();
                             });
@@ -269,15 +269,15 @@ namespace NorreRex.Reporting.Helpers
         private static void AddGrid(ReportRenderRequest _request, AbstractDocumentType _docType)
         {
             SummaryInputMethod grid = new SummaryInputMethod();
-            grid.DynamicTable = new NormelorTable();
-            grid.DynamicTable.Columns.Add(new NormelorColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 0, Name = "Padding Left", Width = 10 });
-            grid.DynamicTable.Columns.Add(new NormelorColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 1, Name = "Parameter Name", Width = 384 });
-            grid.DynamicTable.Columns.Add(new NormelorColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 2, Name = "Set Value", Width = 384 });
-            grid.DynamicTable.Columns.Add(new NormelorColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 3, Name = "Padding Right", Width = 10 });
-            grid.DynamicTable.Rows.Add(new NormelorRow() { SequenceNumber = 0, Height = 90 });
+            grid.DynamicTable = new BiomeTable();
+            grid.DynamicTable.Columns.Add(new BiomeColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 0, Name = "Padding Left", Width = 10 });
+            grid.DynamicTable.Columns.Add(new BiomeColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 1, Name = "Parameter Name", Width = 384 });
+            grid.DynamicTable.Columns.Add(new BiomeColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 2, Name = "Set Value", Width = 384 });
+            grid.DynamicTable.Columns.Add(new BiomeColumn() { ColumnIdentifier = Guid.NewGuid(), SequenceNumber = 3, Name = "Padding Right", Width = 10 });
+            grid.DynamicTable.Rows.Add(new BiomeRow() { SequenceNumber = 0, Height = 90 });
             grid.DynamicTable.Rows[0].Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[0].ColumnIdentifier));
-            grid.DynamicTable.Rows[0].Cells.Add(new NormelorCell() { CellValue = "Parameter Name", SequenceNumber = 0, Format = GetTopCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[1].ColumnIdentifier });
-            grid.DynamicTable.Rows[0].Cells.Add(new NormelorCell() { CellValue = "Set Value", SequenceNumber = 1, Format = GetTopCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[2].ColumnIdentifier });
+            grid.DynamicTable.Rows[0].Cells.Add(new BiomeCell() { CellValue = "Parameter Name", SequenceNumber = 0, Format = GetTopCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[1].ColumnIdentifier });
+            grid.DynamicTable.Rows[0].Cells.Add(new BiomeCell() { CellValue = "Set Value", SequenceNumber = 1, Format = GetTopCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[2].ColumnIdentifier });
             grid.DynamicTable.Rows[0].Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[3].ColumnIdentifier));
             // Only questions already in the form are listed, including dependants reached through
             // AllQuestionTypes, because the grid question is added after this loop.
@@ -287,28 +287,28 @@ namespace NorreRex.Reporting.Helpers
             {
                 // Each row's SequenceNumber is its position in Rows, so the header is 0 and the
                 // first question row is 1.
-                NormelorRow row = new NormelorRow() { SequenceNumber = grid.DynamicTable.Rows.Count, Height = 90 };
+                BiomeRow row = new BiomeRow() { SequenceNumber = grid.DynamicTable.Rows.Count, Height = 90 };
                 grid.DynamicTable.Rows.Add(row);
                 row.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[0].ColumnIdentifier));
-                row.Cells.Add(new NormelorCell() { CellValue = qt.Name, SequenceNumber = 0, Format = GetLeftCellFormat(qt.Required), ColumnIdentifier = grid.DynamicTable.Columns[1].ColumnIdentifier });
+                row.Cells.Add(new BiomeCell() { CellValue = qt.Name, SequenceNumber = 0, Format = GetLeftCellFormat(qt.Required), ColumnIdentifier = grid.DynamicTable.Columns[1].ColumnIdentifier });
                 // The expression is filled at display time with the answer of the question whose
                 // BonIdentifier matches. For example, a parameter named Region gives
                 // @Doc.Q[Region].Answer.Value.
                 string cellval = string.Format("@Doc.Q[{0}].Answer.Value", qt.BonIdentifier);
-                row.Cells.Add(new NormelorCell() { CellValue = cellval, SequenceNumber = 1, Format = GetRightCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[2].ColumnIdentifier });
+                row.Cells.Add(new BiomeCell() { CellValue = cellval, SequenceNumber = 1, Format = GetRightCellFormat(), ColumnIdentifier = grid.DynamicTable.Columns[2].ColumnIdentifier });
                 row.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[3].ColumnIdentifier));
                 seqNum++;
             }
-            NormelorRow bottomRow = new NormelorRow() { SequenceNumber = grid.DynamicTable.Rows.Count, Height = 10 };
+            BiomeRow bottomRow = new BiomeRow() { SequenceNumber = grid.DynamicTable.Rows.Count, Height = 10 };
             grid.DynamicTable.Rows.Add(bottomRow);
             bottomRow.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[0].ColumnIdentifier));
             bottomRow.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[1].ColumnIdentifier));
             bottomRow.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[2].ColumnIdentifier));
             bottomRow.Cells.Add(CreatePaddingCell(grid.DynamicTable.Columns[3].ColumnIdentifier));
-            NormelorDataType bdt = new NormelorDataType(grid);
+            BiomeDataType bdt = new BiomeDataType(grid);
             QuestionType docGrid = new QuestionType();
             docGrid.ParentObjectGuid = _docType.Guid;
-            docGrid.NormelorDataType = bdt;
+            docGrid.BiomeDataType = bdt;
             docGrid.Name = "Set Parameters";
             docGrid.Description = "Parameters";
             // Sequence 0 puts the grid ahead of every parameter question, since those start at 1.
@@ -317,19 +317,19 @@ namespace NorreRex.Reporting.Helpers
             _docType.QuestionTypes.Add(docGrid);
         }
 
-        private static NormelorCell CreatePaddingCell(Guid _columnId)
+        private static BiomeCell CreatePaddingCell(Guid _columnId)
         {
-            return new NormelorCell() { SequenceNumber = 1, Format = GetPaddingCellFormat(), ColumnIdentifier = _columnId };
+            return new BiomeCell() { SequenceNumber = 1, Format = GetPaddingCellFormat(), ColumnIdentifier = _columnId };
         }
 
-        private static NormelorCellFormat GetPaddingCellFormat()
+        private static BiomeCellFormat GetPaddingCellFormat()
         {
             // Colours are parsed from ARGB hex into a signed int. FF-prefixed values are above
             // int.MaxValue, so HexNumber parsing wraps them to negative ints.
             int foreColor = Int32.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber);
             int backColor = Int32.Parse("FF0033FF", System.Globalization.NumberStyles.HexNumber);
             int borderColor = Int32.Parse("FF0033FF", System.Globalization.NumberStyles.HexNumber);
-            return new NormelorCellFormat()
+            return new BiomeCellFormat()
             {
                 Bold = true,
                 FontSize = 12.0f,
@@ -338,16 +338,16 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 1,
                 BackgroundColor = backColor,
                 ForeColor = foreColor,
-                CellAlignment = NormelorCellFormat.Alignment.Default
+                CellAlignment = BiomeCellFormat.Alignment.Default
             };
         }
 
-        private static NormelorCellFormat GetTopCellFormat()
+        private static BiomeCellFormat GetTopCellFormat()
         {
             int foreColor = Int32.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber);
             int backColor = Int32.Parse("FF0033FF", System.Globalization.NumberStyles.HexNumber);
             int borderColor = Int32.Parse("FF000000", System.Globalization.NumberStyles.HexNumber);
-            return new NormelorCellFormat()
+            return new BiomeCellFormat()
             {
                 Bold = true,
                 FontSize = 12.0f,
@@ -356,11 +356,11 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 1,
                 BackgroundColor = backColor,
                 ForeColor = foreColor,
-                CellAlignment = NormelorCellFormat.Alignment.Default
+                CellAlignment = BiomeCellFormat.Alignment.Default
             };
         }
 
-        private static NormelorCellFormat GetLeftCellFormat(bool _bRequired)
+        private static BiomeCellFormat GetLeftCellFormat(bool _bRequired)
         {
             int foreColor = Int32.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber);
             bool flag = false;
@@ -374,7 +374,7 @@ namespace NorreRex.Reporting.Helpers
             int backColor = Int32.Parse("FF000000", System.Globalization.NumberStyles.HexNumber);
             int borderColor = Int32.Parse("FF444444", System.Globalization.NumberStyles.HexNumber);
 
-            return new NormelorCellFormat()
+            return new BiomeCellFormat()
             {
                 Bold = false,
                 FontSize = 12.0f,
@@ -383,18 +383,18 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 3,
                 BackgroundColor = backColor,
                 ForeColor = foreColor,
-                CellAlignment = NormelorCellFormat.Alignment.Default,
+                CellAlignment = BiomeCellFormat.Alignment.Default,
                 FlagCell = flag,
                 FlagCellColor = flagColor
             };
         }
 
-        private static NormelorCellFormat GetRightCellFormat()
+        private static BiomeCellFormat GetRightCellFormat()
         {
             int foreColor = Int32.Parse("FF000000", System.Globalization.NumberStyles.HexNumber);
             int backColor = Int32.Parse("FFFFFFFF", System.Globalization.NumberStyles.HexNumber);
             int borderColor = Int32.Parse("FF000000", System.Globalization.NumberStyles.HexNumber);
-            return new NormelorCellFormat()
+            return new BiomeCellFormat()
             {
                 Bold = false,
                 FontSize = 12.0f,
@@ -403,11 +403,11 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 3,
                 BackgroundColor = backColor,
                 ForeColor = foreColor,
-                CellAlignment = NormelorCellFormat.Alignment.Default
+                CellAlignment = BiomeCellFormat.Alignment.Default
             };
         }
 
-        private static void ConvertValuesToDefaultAnswers(NormelorDictionary<ListValue> _values, QuestionType _qt)
+        private static void ConvertValuesToDefaultAnswers(BiomeDictionary<ListValue> _values, QuestionType _qt)
         {
             foreach (ListValue li in _values.Values)
             {
@@ -420,7 +420,7 @@ namespace NorreRex.Reporting.Helpers
             foreach (string val in _values)
             {
                 Answer a = new Answer();
-                a.Value = StringToAnswer(val, _qt.NormelorDataType.InputMethod);
+                a.Value = StringToAnswer(val, _qt.BiomeDataType.InputMethod);
                 _qt.DefaultAnswers.Add(a);
             }
         }
@@ -429,7 +429,7 @@ namespace NorreRex.Reporting.Helpers
         /// A pick list wins over DataType whenever list values exist or the parameter is a dynamic
         /// dependant. MultiValue chooses between multi and single pick lists.
         /// </summary>
-        private static NormelorDataType ParamToBDT(ReportRequestParameter _requestParam)
+        private static BiomeDataType ParamToBDT(ReportRequestParameter _requestParam)
         {
             AbstractInputMethod method = null;
             if (_requestParam.IsDynamicDependantParam || (_requestParam.ListValues != null && _requestParam.ListValues.Count > 0))
@@ -470,7 +470,7 @@ namespace NorreRex.Reporting.Helpers
                         break;
                 }
             }
-            return new NormelorDataType(method);
+            return new BiomeDataType(method);
         }
 
         /// <summary>

@@ -376,7 +376,7 @@ namespace NorreRex.Reporting.Managers
                         {
                             BlobPointer = bp,
                             ParentGuid = val.Guid, 
-                            MediaType = Library.Enums.MediaType.Blob
+                            MediaType = NorreRex.Enums.MediaType.Blob
                         };
 
                         mediaDAO.UpdateServerMedia(null, bpwp);

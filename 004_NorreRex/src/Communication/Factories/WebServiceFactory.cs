@@ -24,7 +24,7 @@ namespace NorreRex.Communication.Factories
         {
             switch (_function)
             {
-                case WS_GET_BLOB: return _agent.GetBlob((Guid)_params[0], (Guid)_params[1], (Library.Enums.ImageStoreFileType)_params[2]);
+                case WS_GET_BLOB: return _agent.GetBlob((Guid)_params[0], (Guid)_params[1], (NorreRex.Enums.ImageStoreFileType)_params[2]);
                 case WS_PERSIST_ARCHIVE:
                     // A third argument is optional here; with only two, the archive is persisted
                     // with Guid.Empty in place of the third Guid.
@@ -34,7 +34,7 @@ namespace NorreRex.Communication.Factories
                         return _agent.PersistArchive((Guid)_params[0], (String)_params[1], Guid.Empty);
                 case WS_PERSIST_BLOB:
                     // Needs ten arguments in this order; fewer throws IndexOutOfRangeException.
-                    return _agent.PersistBlob((Guid)_params[0], (Guid)_params[1], (String)_params[2], (Library.Enums.ImageStoreFileType)_params[3], (String)_params[4],
+                    return _agent.PersistBlob((Guid)_params[0], (Guid)_params[1], (String)_params[2], (NorreRex.Enums.ImageStoreFileType)_params[3], (String)_params[4],
                                               (DateTime)_params[5], (Guid)_params[6], (BiomeObjectTypeID)_params[7], (String)_params[8], (String)_params[9]);
                 case WS_CHANGE_PWD:
                     _agent.ChangeSystemUserPassword((Guid)_params[0], (String)_params[1]);

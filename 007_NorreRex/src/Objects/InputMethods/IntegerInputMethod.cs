@@ -49,9 +49,9 @@ namespace NorreRex.Objects.InputMethods
 
         #region Overridden
 
-        public override NormelorType DataType
+        public override BiomeType DataType
         {
-            get { return new NormelorType(typeof(int)); }
+            get { return new BiomeType(typeof(int)); }
         }
 
         #endregion

@@ -31,10 +31,10 @@ namespace NorreRex.Objects.InputMethods
 
         #region Overridden
 
-        public override NormelorType DataType
+        public override BiomeType DataType
         {
             // The data type is reported as long.
-            get { return new NormelorType(typeof(long)); }
+            get { return new BiomeType(typeof(long)); }
         }
 
         #endregion

@@ -112,11 +112,11 @@ namespace NorreRex.Objects.InputMethods
             return new PhotoMathInputMethod(this);
         }
 
-        public override NormelorType DataType
+        public override BiomeType DataType
         {
             get
             {
-                return new NormelorType(typeof(BlobPointer));
+                return new BiomeType(typeof(BlobPointer));
             }
         }
 

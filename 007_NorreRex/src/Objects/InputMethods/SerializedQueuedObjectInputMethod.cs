@@ -48,10 +48,10 @@ namespace NorreRex.Objects.InputMethods
 			get { return "SQO"; }
 		}
 
-		public override NormelorType DataType
+		public override BiomeType DataType
 		{
 			// The data type is QueuedObject, which matches the XmlInclude on the class.
-			get { return new NormelorType(typeof(QueuedObject)); }
+			get { return new BiomeType(typeof(QueuedObject)); }
 		}
 
 		#region Utility Functions

@@ -13,12 +13,12 @@ namespace NorreRex.Objects.InputMethods
         /// The table to be viewed
         /// </summary>
         [Obsolete("Use DynamicTable, which is more efficient.") ]
-        public NormelorTable LegacyTable { get; set; }
+        public BiomeTable LegacyTable { get; set; }
 
         /// <summary>
         /// Dynamic Table
         /// </summary>
-        public NormelorTable DynamicTable { get; set; }
+        public BiomeTable DynamicTable { get; set; }
 
         /// <summary>
         /// BlobPointer
@@ -92,7 +92,7 @@ namespace NorreRex.Objects.InputMethods
 
             // The legacy table is read from the key "Table". DynamicTable is never queued or
             // loaded here.
-            LegacyTable = queuedObject.GetObject<NormelorTable>("Table");
+            LegacyTable = queuedObject.GetObject<BiomeTable>("Table");
             TableBlobPointer = queuedObject.GetObject<BlobPointer>("TableBlobPointer");
         }
 

@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class InspectionUpdatedEventArgs : EventArgs
     {
-        internal InspectionUpdatedEventArgs(NormelorDictionary<Inspection> inspections)
+        internal InspectionUpdatedEventArgs(BiomeDictionary<Inspection> inspections)
         {
             Inspections = inspections;
         }
 
-        public NormelorDictionary<Inspection> Inspections { get; private set; }
+        public BiomeDictionary<Inspection> Inspections { get; private set; }
     }
 }

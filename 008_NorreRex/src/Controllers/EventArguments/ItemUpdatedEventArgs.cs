@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class ItemUpdatedEventArgs : EventArgs
     {
-        internal ItemUpdatedEventArgs(NormelorDictionary<Item> items)
+        internal ItemUpdatedEventArgs(BiomeDictionary<Item> items)
         {
             Items = items;
         }
 
-        public NormelorDictionary<Item> Items { get; private set; }
+        public BiomeDictionary<Item> Items { get; private set; }
     }
 }

@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class ListTypeGroupUpdatedEventArgs : EventArgs
     {
-        internal ListTypeGroupUpdatedEventArgs(NormelorDictionary<ListTypeGroup> listTypeGroups)
+        internal ListTypeGroupUpdatedEventArgs(BiomeDictionary<ListTypeGroup> listTypeGroups)
         {
             ListTypeGroups = listTypeGroups;
         }
 
-        public NormelorDictionary<ListTypeGroup> ListTypeGroups { get; private set; }
+        public BiomeDictionary<ListTypeGroup> ListTypeGroups { get; private set; }
     }
 }

@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class ListTypeUpdatedEventArgs : EventArgs
     {
-        internal ListTypeUpdatedEventArgs(NormelorDictionary<ListType> listTypes)
+        internal ListTypeUpdatedEventArgs(BiomeDictionary<ListType> listTypes)
         {
             ListTypes = listTypes;
         }
 
-        public NormelorDictionary<ListType> ListTypes { get; private set; }
+        public BiomeDictionary<ListType> ListTypes { get; private set; }
     }
 }

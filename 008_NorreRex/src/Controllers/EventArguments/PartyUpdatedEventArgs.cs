@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class PartyUpdatedEventArgs : EventArgs
     {
-        internal PartyUpdatedEventArgs(NormelorDictionary<Party> parties)
+        internal PartyUpdatedEventArgs(BiomeDictionary<Party> parties)
         {
             Parties = parties;
         }
 
-        public NormelorDictionary<Party> Parties { get; private set; }
+        public BiomeDictionary<Party> Parties { get; private set; }
     }
 }

@@ -8,11 +8,11 @@ namespace NorreRex.Controllers.EventArguments
     /// </summary>
     public class SystemUserUpdatedEventArgs : EventArgs
     {
-        internal SystemUserUpdatedEventArgs(NormelorDictionary<SystemUser> systemUsers)
+        internal SystemUserUpdatedEventArgs(BiomeDictionary<SystemUser> systemUsers)
         {
             SystemUsers = systemUsers;
         }
 
-        public NormelorDictionary<SystemUser> SystemUsers { get; private set; }
+        public BiomeDictionary<SystemUser> SystemUsers { get; private set; }
     }
 }

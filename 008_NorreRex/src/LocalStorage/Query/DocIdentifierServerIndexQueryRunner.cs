@@ -159,7 +159,7 @@ namespace NorreRex.LocalStorage.Query
                             // the full document.
                             qr.InternalDocument.IncrementalPerist = true;
                             this.DataCacheManager.Persist(null,
-                                Constants.NormelorObjectTypeID.QUERY_RESULT, 
+                                Constants.BiomeObjectTypeID.QUERY_RESULT, 
                                 qr, 
                                 qr.InternalDocument.ParentObjectGuid, 
                                 null);

@@ -919,7 +919,7 @@ namespace NorreRex.LocalStorage.DAOs
             }
         }
 
-        public NormelorDictionary<ListValue> GetListValuesByBonId(string _bonId, Guid _listTypeGuid)
+        public BiomeDictionary<ListValue> GetListValuesByBonId(string _bonId, Guid _listTypeGuid)
         {
             DBParameterList parameterList = new DBParameterList(base.ParameterManager);
             try
@@ -930,9 +930,9 @@ namespace NorreRex.LocalStorage.DAOs
                 parameterList.Add("@BonIdentifier", 255, _bonId);
                 parameterList.AddNullableGuid("@ListTypeGuid", _listTypeGuid);
 
-                // The results are collected into a dictionary. Whatever keying NormelorDictionary
+                // The results are collected into a dictionary. Whatever keying BiomeDictionary
                 // applies decides how duplicates are handled.
-                NormelorDictionary<ListValue> results = new NormelorDictionary<ListValue>();
+                BiomeDictionary<ListValue> results = new BiomeDictionary<ListValue>();
                 List<ListValue> tempResults = base.GetList(GET_VALUES_BY_BONID, parameterList);
                 // A null list from the base class gives an empty dictionary, so only a null _bonId
                 // returns null.

@@ -219,7 +219,7 @@ namespace NorreRex.LocalStorage.Helpers
         /// </summary>
         /// <param name="_transaction">The active transaction.</param>
         /// <param name="_questionTypes">The QuestionTypeCollection to process.</param>
-        private void ProcessQuestionTypeCollection(IDbTransaction _transaction, NormelorDictionary<QuestionType> _questionTypes)
+        private void ProcessQuestionTypeCollection(IDbTransaction _transaction, BiomeDictionary<QuestionType> _questionTypes)
         {
             foreach (QuestionType oQuestionType in _questionTypes.Values)
             {
@@ -235,9 +235,9 @@ namespace NorreRex.LocalStorage.Helpers
         private void ProcessQuestionType(IDbTransaction _transaction, QuestionType _questionType)
         {
             this.EnqueueImageRequests(_transaction, this.m_DisconnectedAgent, _questionType.BlobPointers, "QuestionType");
-            if (_questionType.NormelorDataType != null)
+            if (_questionType.BiomeDataType != null)
             {
-                this.ProcessNormelorDataType(_transaction, _questionType.NormelorDataType);
+                this.ProcessNormelorDataType(_transaction, _questionType.BiomeDataType);
             }
             // Default answers may hold photo blob pointers, which are queued like answered photos.
             if (_questionType.DefaultAnswers != null && _questionType.DefaultAnswers.Count > 0)
@@ -250,11 +250,11 @@ namespace NorreRex.LocalStorage.Helpers
         }
 
         /// <summary>
-        /// Processes a <see cref="NormelorDataType"/>.
+        /// Processes a <see cref="BiomeDataType"/>.
         /// </summary>
         /// <param name="_transaction">The active transaction.</param>
-        /// <param name="_normelorDataType">The NormelorDataType to process.</param>
-        private void ProcessNormelorDataType(IDbTransaction _transaction, NormelorDataType _normelorDataType)
+        /// <param name="_normelorDataType">The BiomeDataType to process.</param>
+        private void ProcessNormelorDataType(IDbTransaction _transaction, BiomeDataType _normelorDataType)
         {
             if (_normelorDataType.InputMethod != null)
             {

@@ -104,8 +104,8 @@ namespace NorreRex.ServerData.DAOs
         public Guid WorkflowStepGuid { get; set; }
         public Guid SourceGuid { get; set; }
         public Guid DestinationGuid { get; set; }
-        public NormelorObjectTypeID SourceObjectTypeID { get; set; }
-        public NormelorObjectTypeID DestinationObjectTypeID { get; set; }
+        public BiomeObjectTypeID SourceObjectTypeID { get; set; }
+        public BiomeObjectTypeID DestinationObjectTypeID { get; set; }
 
         #endregion
 
@@ -302,8 +302,8 @@ namespace NorreRex.ServerData.DAOs
             link.WorkflowStepGuid = StaticRowHandler.GetStringAsGuid(_dataRow, "WorkflowStepGuid");
             link.SourceGuid = StaticRowHandler.GetStringAsGuid(_dataRow, "SourceGuid");
             link.DestinationGuid = StaticRowHandler.GetStringAsGuid(_dataRow, "DestinationGuid");
-            link.SourceObjectTypeID = (NormelorObjectTypeID)StaticRowHandler.GetInteger(_dataRow, "SourceObjectTypeID");
-            link.DestinationObjectTypeID = (NormelorObjectTypeID)StaticRowHandler.GetInteger(_dataRow, "DestinationObjectTypeID");
+            link.SourceObjectTypeID = (BiomeObjectTypeID)StaticRowHandler.GetInteger(_dataRow, "SourceObjectTypeID");
+            link.DestinationObjectTypeID = (BiomeObjectTypeID)StaticRowHandler.GetInteger(_dataRow, "DestinationObjectTypeID");
             return link;
         }
         #endregion Interfaces

@@ -10,7 +10,7 @@ namespace NorreRex.ServerData.Managers
     /// <summary>
     /// Typed facade over ServerObjectManager for item types, form types, inspection types and
     /// document type groups. Every call is scoped by the client Guid, and each method picks the
-    /// NormelorObjectTypeID, so callers never pass it.
+    /// BiomeObjectTypeID, so callers never pass it.
     /// </summary>
     public class ItemTemplateManager : AbstractManager
     {
@@ -40,7 +40,7 @@ namespace NorreRex.ServerData.Managers
 
         public ItemType GetItemType(Guid _clientGuid, Guid _itemTypeGuid)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.ItemType, _clientGuid, _itemTypeGuid);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.ItemType, _clientGuid, _itemTypeGuid);
             // GetObject turns the generic row into the typed object. The type id above must match
             // the generic argument, or the conversion works on the wrong kind of row.
             return ServerObjectManager.GetObject<ItemType>(serverObject);
@@ -52,13 +52,13 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public ItemType GetItemType(Guid _clientGuid, string _itemTypeName)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.ItemType, _clientGuid, _itemTypeName);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.ItemType, _clientGuid, _itemTypeName);
             return ServerObjectManager.GetObject<ItemType>(serverObject);
         }
 
-        public NormelorDictionary<ItemType> GetItemTypes(Guid _clientGuid)
+        public BiomeDictionary<ItemType> GetItemTypes(Guid _clientGuid)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.ItemType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.ItemType, _clientGuid);
             // GetDictionary builds the typed dictionary from the full list, so duplicate Guids are
             // handled there, not here.
             return ServerObjectManager.GetDictionary<ItemType>(serverObjects);
@@ -68,54 +68,54 @@ namespace NorreRex.ServerData.Managers
         /// Incremental fetch: only rows whose row version is past _lastRowVer come back, so a
         /// caller can keep the highest version it has seen and ask for changes since then.
         /// </summary>
-        public NormelorDictionary<ItemType> GetItemTypes(Guid _clientGuid, UInt64 _lastRowVer)
+        public BiomeDictionary<ItemType> GetItemTypes(Guid _clientGuid, UInt64 _lastRowVer)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.ItemType, _clientGuid, _lastRowVer);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.ItemType, _clientGuid, _lastRowVer);
             return ServerObjectManager.GetDictionary<ItemType>(serverObjects);
         }
 
-        public NormelorDictionary<FormType> GetFormTypes(Guid _clientGuid)
+        public BiomeDictionary<FormType> GetFormTypes(Guid _clientGuid)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.FormType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.FormType, _clientGuid);
             return ServerObjectManager.GetDictionary<FormType>(serverObjects);
         }
 
         /// <summary>
         /// _rowVer plays the same role as _lastRowVer in the other incremental getters.
         /// </summary>
-        public NormelorDictionary<FormType> GetFormTypes(Guid _clientGuid, UInt64 _rowVer)
+        public BiomeDictionary<FormType> GetFormTypes(Guid _clientGuid, UInt64 _rowVer)
         {
-            List<ServerObject> results = m_SOM.GetServerObjects(Library.Objects.Constants.NormelorObjectTypeID.FormType, _clientGuid, _rowVer);
+            List<ServerObject> results = m_SOM.GetServerObjects(NorreRex.Objects.Constants.BiomeObjectTypeID.FormType, _clientGuid, _rowVer);
             return ServerObjectManager.GetDictionary<FormType>(results);
         }
 
-        public NormelorDictionary<InspectionType> GetInspectionTypes(Guid _clientGuid)
+        public BiomeDictionary<InspectionType> GetInspectionTypes(Guid _clientGuid)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.InspectionType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.InspectionType, _clientGuid);
             return ServerObjectManager.GetDictionary<InspectionType>(serverObjects);
         }
 
-        public NormelorDictionary<InspectionType> GetInspectionTypes(Guid _clientGuid, UInt64 _lastRowVer)
+        public BiomeDictionary<InspectionType> GetInspectionTypes(Guid _clientGuid, UInt64 _lastRowVer)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.InspectionType, _clientGuid, _lastRowVer);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.InspectionType, _clientGuid, _lastRowVer);
             return ServerObjectManager.GetDictionary<InspectionType>(serverObjects);
         }
 
-        public NormelorDictionary<DocumentTypeGroup> GetDocumentTypeGroups(Guid _clientGuid)
+        public BiomeDictionary<DocumentTypeGroup> GetDocumentTypeGroups(Guid _clientGuid)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.DocumentTypeGroup, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.DocumentTypeGroup, _clientGuid);
             return ServerObjectManager.GetDictionary<DocumentTypeGroup>(serverObjects);
         }
 
-        public NormelorDictionary<DocumentTypeGroup> GetDocumentTypeGroups(Guid _clientGuid, UInt64 _lastRowVer)
+        public BiomeDictionary<DocumentTypeGroup> GetDocumentTypeGroups(Guid _clientGuid, UInt64 _lastRowVer)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(Library.Objects.Constants.NormelorObjectTypeID.DocumentTypeGroup, _clientGuid, _lastRowVer);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentTypeGroup, _clientGuid, _lastRowVer);
             return ServerObjectManager.GetDictionary<DocumentTypeGroup>(serverObjects);
         }
 
         public List<Guid> GetItemTypeGuids(Guid _clientGuid)
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.ItemType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.ItemType, _clientGuid);
 
             // Guids are collected in first-seen order; Contains makes the dedupe a linear scan, so
             // the cost grows with the square of the row count.
@@ -137,7 +137,7 @@ namespace NorreRex.ServerData.Managers
         public List<Guid> GetInspectionTypeGuids(Guid _clientGuid)
         {
             // Same Guid dedupe as GetItemTypeGuids, applied to inspection types.
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.InspectionType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.InspectionType, _clientGuid);
 
             List<Guid> guids = new List<Guid>();
 
@@ -155,7 +155,7 @@ namespace NorreRex.ServerData.Managers
         public List<Guid> GetDocumentGroupGuids(Guid _clientGuid)
         {
             // Same Guid dedupe, applied to document type groups.
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.DocumentTypeGroup, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.DocumentTypeGroup, _clientGuid);
 
             List<Guid> guids = new List<Guid>();
 
@@ -173,7 +173,7 @@ namespace NorreRex.ServerData.Managers
         public List<Guid> GetFormTypeGuids(Guid _clientGuid)
         {
             // Same Guid dedupe, applied to form types.
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects(NormelorObjectTypeID.FormType, _clientGuid);
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects(BiomeObjectTypeID.FormType, _clientGuid);
 
             List<Guid> guids = new List<Guid>();
 
@@ -200,13 +200,13 @@ namespace NorreRex.ServerData.Managers
 
         public FormType GetFormType(Guid _clientGuid, Guid _formTypeGuid)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.FormType, _clientGuid, _formTypeGuid);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.FormType, _clientGuid, _formTypeGuid);
             return ServerObjectManager.GetObject<FormType>(serverObject);
         }
 
         public FormType GetFormType(Guid _clientGuid, string _formTypeName)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.FormType, _clientGuid, _formTypeName);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.FormType, _clientGuid, _formTypeName);
             return ServerObjectManager.GetObject<FormType>(serverObject);
         }
 
@@ -216,19 +216,19 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public DocumentTypeGroup GetDocumentTypeGroup(Guid _clientGuid, Guid _documentGroup)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.DocumentTypeGroup, _clientGuid, _documentGroup);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.DocumentTypeGroup, _clientGuid, _documentGroup);
             return ServerObjectManager.GetObject<DocumentTypeGroup>(serverObject);
         }
 
         public InspectionType GetInspectionType(Guid _clientGuid, Guid _inspectionTypeGuid)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.InspectionType, _clientGuid, _inspectionTypeGuid);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.InspectionType, _clientGuid, _inspectionTypeGuid);
             return ServerObjectManager.GetObject<InspectionType>(serverObject);
         }
 
         public InspectionType GetInspectionType(Guid _clientGuid, string _inspectionTypeName)
         {
-            ServerObject serverObject = m_SOM.GetServerObject(NormelorObjectTypeID.InspectionType, _clientGuid, _inspectionTypeName);
+            ServerObject serverObject = m_SOM.GetServerObject(BiomeObjectTypeID.InspectionType, _clientGuid, _inspectionTypeName);
             return ServerObjectManager.GetObject<InspectionType>(serverObject);
         }
     }

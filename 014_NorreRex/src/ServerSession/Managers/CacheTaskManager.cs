@@ -225,7 +225,7 @@ namespace NorreRex.ServerSession.Managers
         {
             // Only facilities with a parent are checked; the parent guid is compared with the
             // library indicator.
-            if (_recipient.ObjectType == NormelorObjectTypeID.Facility && !GuidHelper.IsNullOrEmpty(_recipient.ParentGuid))
+            if (_recipient.ObjectType == BiomeObjectTypeID.Facility && !GuidHelper.IsNullOrEmpty(_recipient.ParentGuid))
             {
                 return _recipient.ParentGuid == GuidConstants.LIBRARY_ENT_INDICATOR;
             }
@@ -233,7 +233,7 @@ namespace NorreRex.ServerSession.Managers
         }
         public static bool IsRecipientAppStore(ServerObject _recipient)
         {
-            if (_recipient.ObjectType == NormelorObjectTypeID.Facility && !GuidHelper.IsNullOrEmpty(_recipient.ParentGuid))
+            if (_recipient.ObjectType == BiomeObjectTypeID.Facility && !GuidHelper.IsNullOrEmpty(_recipient.ParentGuid))
             {
                 return _recipient.ParentGuid == GuidConstants.APP_STORE_ENT_INDICATOR;
             }

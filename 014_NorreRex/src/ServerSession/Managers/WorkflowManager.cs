@@ -34,9 +34,9 @@ namespace NorreRex.ServerSession.Managers
 		private BlobManager                  m_blobManager;
 
 		// Performance Caches
-		private NormelorDictionary<Client>    m_cachedClients;
-		private NormelorDictionary<ServerObject> m_cachedClientServerObjects;
-		private Dictionary<Guid, NormelorDictionary<IDocumentType>> m_clientBONCache;
+		private BiomeDictionary<Client>    m_cachedClients;
+		private BiomeDictionary<ServerObject> m_cachedClientServerObjects;
+		private Dictionary<Guid, BiomeDictionary<IDocumentType>> m_clientBONCache;
 		
 		#endregion Private Members
 
@@ -73,9 +73,9 @@ namespace NorreRex.ServerSession.Managers
 			m_serverObjectManager = new ServerObjectManager(_dbConfig, true);
 			m_blobManager         = new BlobManager(_dbConfig);
 
-			m_cachedClients = new NormelorDictionary<Client>();
-			m_cachedClientServerObjects = new NormelorDictionary<ServerObject>();
-			m_clientBONCache = new Dictionary<Guid, NormelorDictionary<IDocumentType>>();
+			m_cachedClients = new BiomeDictionary<Client>();
+			m_cachedClientServerObjects = new BiomeDictionary<ServerObject>();
+			m_clientBONCache = new Dictionary<Guid, BiomeDictionary<IDocumentType>>();
 		}
 
         #endregion Constructor
@@ -371,14 +371,14 @@ namespace NorreRex.ServerSession.Managers
 
         public WorkflowType GetWorkflowType(Guid _keysetGuid, Guid _typeGuid)
         {
-            return ServerObjectManager.GetObject<WorkflowType>(m_serverObjectManager.GetServerObject((NormelorObjectTypeID.WorkflowType), _keysetGuid, _typeGuid));
+            return ServerObjectManager.GetObject<WorkflowType>(m_serverObjectManager.GetServerObject((BiomeObjectTypeID.WorkflowType), _keysetGuid, _typeGuid));
         }
 
-        public NormelorDictionary<WorkflowType> GetChildWorkflowTypes(Guid _keysetGuid, Guid _parentTypeGuid)
+        public BiomeDictionary<WorkflowType> GetChildWorkflowTypes(Guid _keysetGuid, Guid _parentTypeGuid)
         {
-            var result = new NormelorDictionary<WorkflowType>();
+            var result = new BiomeDictionary<WorkflowType>();
 
-            foreach (var row in m_serverObjectManager.GetServerObjects(NormelorObjectTypeID.WorkflowType, _keysetGuid, _parentTypeGuid))
+            foreach (var row in m_serverObjectManager.GetServerObjects(BiomeObjectTypeID.WorkflowType, _keysetGuid, _parentTypeGuid))
             {
                 result.Add(ServerObjectManager.GetObject<WorkflowType>(row));
             }
@@ -439,11 +439,11 @@ namespace NorreRex.ServerSession.Managers
             if (result == null)
             {
                 // Pull the client
-                clientSO = m_serverObjectManager.GetServerObject(NormelorObjectTypeID.Client, _clientGuid, _clientGuid);
+                clientSO = m_serverObjectManager.GetServerObject(BiomeObjectTypeID.Client, _clientGuid, _clientGuid);
             }
             else
             {
-                clientSO = m_serverObjectManager.GetServerObject(NormelorObjectTypeID.Client, _clientGuid, _clientGuid, result.RowVersion);
+                clientSO = m_serverObjectManager.GetServerObject(BiomeObjectTypeID.Client, _clientGuid, _clientGuid, result.RowVersion);
             }
 
             if (clientSO != null)
@@ -484,7 +484,7 @@ namespace NorreRex.ServerSession.Managers
             if (IsClientUsingCustomWorkflow(_primerWorkflow.RootPartyGuid) && !IsAutoPersist(_primerWorkflow.WorkflowPrimerObject, _primerWorkflow.RootPartyGuid))
             {
                 var parentGuid = GetParentGuidForWorkflow(_primerWorkflow.RootPartyGuid);
-                var wfTypeSOs = m_serverObjectManager.GetServerObjects(NormelorObjectTypeID.WorkflowType, _primerWorkflow.RootPartyGuid, parentGuid);
+                var wfTypeSOs = m_serverObjectManager.GetServerObjects(BiomeObjectTypeID.WorkflowType, _primerWorkflow.RootPartyGuid, parentGuid);
                 foreach (var serverObject in wfTypeSOs)
                 {
                     if (serverObject.Active)
@@ -539,9 +539,9 @@ namespace NorreRex.ServerSession.Managers
             return (messageObject is SystemUserPosition);
         }
 
-        public bool IsDiscardedObject(NormelorObjectTypeID _objectTypeId)
+        public bool IsDiscardedObject(BiomeObjectTypeID _objectTypeId)
         {
-            return (_objectTypeId == NormelorObjectTypeID.SystemUserPosition);
+            return (_objectTypeId == BiomeObjectTypeID.SystemUserPosition);
         }
 
         private bool IsAutoPersist(IQueueSerializable _obj, Guid _clientGuid)
@@ -587,9 +587,9 @@ namespace NorreRex.ServerSession.Managers
                 try
                 {
                     //If the condition is satisfied, we will direct the workflow
-                    var auxiliaries = new Dictionary<string, INormelorObject>()
+                    var auxiliaries = new Dictionary<string, IBiomeObject>()
                     {
-                        {"Primer", primer as INormelorObject}
+                        {"Primer", primer as IBiomeObject}
                     };
 
                     wfTypeSatisfied = _workflowType.Conditions.IsConditionSatisfied(conditionEvaluatorProvider, auxiliaries);
@@ -853,7 +853,7 @@ namespace NorreRex.ServerSession.Managers
 
         private WorkflowProcess GetWorkflowProcess(QuestionType _questionType, object _primer)
         {
-            return ((AbstractWorkflowStep)_questionType.NormelorDataType.InputMethod).WorkflowProcess;
+            return ((AbstractWorkflowStep)_questionType.BiomeDataType.InputMethod).WorkflowProcess;
         }
 
         private void ArchiveWorkflow(Guid _workflowGuid)

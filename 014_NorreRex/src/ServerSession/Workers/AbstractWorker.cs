@@ -20,7 +20,7 @@ namespace NorreRex.ServerSession.Workers
         /// <summary>
         /// Main worker timer that drives the work.
         /// </summary>
-        protected NormelorTimer m_timer;
+        protected BiomeTimer m_timer;
         /// <summary>
         /// Name of the worker.
         /// </summary>
@@ -77,13 +77,13 @@ namespace NorreRex.ServerSession.Workers
             // Configs are loaded once per worker instance; the "Logging" and "Discovery" configs
             // may come back null, which is why only the logging one is null-checked before
             // tracing.
-            DataDBConfig = Library.Configuration.ConfigurationManager.GetDatabaseConfig("Data");
-            LoggingDBConfig = Library.Configuration.ConfigurationManager.GetDatabaseConfig("Logging");
-            DiscoveryDBConfig = Library.Configuration.ConfigurationManager.GetDatabaseConfig("Discovery");
+            DataDBConfig = NorreRex.Configuration.ConfigurationManager.GetDatabaseConfig("Data");
+            LoggingDBConfig = NorreRex.Configuration.ConfigurationManager.GetDatabaseConfig("Logging");
+            DiscoveryDBConfig = NorreRex.Configuration.ConfigurationManager.GetDatabaseConfig("Discovery");
 
             // The elastic log host is read only so it can be traced here; an empty or missing
             // setting is simply not logged.
-            string elasticLogHost = Library.Helpers.Config.GetSettingValue("ElasticLogHost");
+            string elasticLogHost = NorreRex.Helpers.Config.GetSettingValue("ElasticLogHost");
 
             TraceFileHelper.Verbose("Database config for worker {0}", this.ToString());
             TraceFileHelper.Verbose("Data DB Config: " + DataDBConfig);
@@ -116,7 +116,7 @@ namespace NorreRex.ServerSession.Workers
             // subclass must allow for that.
             if (!string.IsNullOrEmpty(_dataDb))
             {
-                this.DataDBConfig = Library.Configuration.ConfigurationManager.GetDatabaseConfig(_dataDb);
+                this.DataDBConfig = NorreRex.Configuration.ConfigurationManager.GetDatabaseConfig(_dataDb);
                 TraceFileHelper.Verbose("Data DB Config: " + DataDBConfig);
             }
         }
@@ -143,7 +143,7 @@ namespace NorreRex.ServerSession.Workers
             {
                 // Each Start builds a fresh timer, because Stop() disposes the old one and sets
                 // the field to null.
-                m_timer = new NormelorTimer(m_timerInterval)
+                m_timer = new BiomeTimer(m_timerInterval)
                 {
                     AutoReset = m_bAutoReset
                 };
@@ -195,7 +195,7 @@ namespace NorreRex.ServerSession.Workers
                     // Only background threads get per-thread log defaults, and the finally block
                     // clears them again, so values do not carry over into the next use of a pooled
                     // thread.
-                    Library.Helpers.TraceFileHelper.DefaultLogValues = new Library.Helpers.TraceFileHelper.SystemLog
+                    NorreRex.Helpers.TraceFileHelper.DefaultLogValues = new NorreRex.Helpers.TraceFileHelper.SystemLog
                     {
                         WorkerId = m_strWorkerName
                     };
@@ -238,7 +238,7 @@ namespace NorreRex.ServerSession.Workers
                 // Clear only what the try block set, which was only on background threads.
                 if (System.Threading.Thread.CurrentThread.IsBackground)
                 {
-                    Library.Helpers.TraceFileHelper.DefaultLogValues = null;
+                    NorreRex.Helpers.TraceFileHelper.DefaultLogValues = null;
                 }
 
                 // Restart the timer.

@@ -74,7 +74,7 @@ namespace NorreRex.ServerSession.Workers
             // Step time limit in seconds; BeginPerformWork turns it into a TimeSpan, so the
             // default of 600 allows 10 minutes.
             this.m_stepTimeout = Config.GetIntegerValue("WorkerStepTimeout", 600);
-            // Overrides the base default of 60000. The value is passed straight to NormelorTimer,
+            // Overrides the base default of 60000. The value is passed straight to BiomeTimer,
             // so whether 15 means seconds or milliseconds depends on that class.
             this.m_timerInterval = Config.GetIntegerValue("WorkerCheckInterval", 15);
 
@@ -324,11 +324,11 @@ namespace NorreRex.ServerSession.Workers
                     {
                         if (stepType != null)
                         {
-                            if (stepType.NormelorDataType != null)
+                            if (stepType.BiomeDataType != null)
                             {
-                                if (stepType.NormelorDataType.InputMethod is AbstractWorkflowStep)
+                                if (stepType.BiomeDataType.InputMethod is AbstractWorkflowStep)
                                 {
-                                    if (((AbstractWorkflowStep)stepType.NormelorDataType.InputMethod).Suspend)
+                                    if (((AbstractWorkflowStep)stepType.BiomeDataType.InputMethod).Suspend)
                                     {
                                         TraceFileHelper.Info("Skipping suspended step {0} for workflow {1}.",
                                             stepType.Name, _workflow.GenerateDescription());
@@ -398,9 +398,9 @@ namespace NorreRex.ServerSession.Workers
         /// <param name="_workflow">Workflow instance.</param>
         /// <param name="_inputMethod">Abstract workflow step instance.</param>
         /// <returns>Normelor dictionary of questions.</returns>
-        protected NormelorDictionary<Question> GetReferenceQuestions(Workflow _workflow, AbstractWorkflowStep _inputMethod)
+        protected BiomeDictionary<Question> GetReferenceQuestions(Workflow _workflow, AbstractWorkflowStep _inputMethod)
         {
-            NormelorDictionary<Question> referenceQuestions = new NormelorDictionary<Question>();
+            BiomeDictionary<Question> referenceQuestions = new BiomeDictionary<Question>();
             Question question = null;
 
             if (_inputMethod.ReferenceSteps != null)
@@ -461,7 +461,7 @@ namespace NorreRex.ServerSession.Workers
         protected void InitializeBlobManager()
         {
             SystemManager systemManager = new SystemManager(DataDBConfig);
-            NormelorSystem mySystem = systemManager.GetSystem();
+            BiomeSystem mySystem = systemManager.GetSystem();
 
             // The storage type comes from system info and defaults to "FileSystem"; parsing is
             // case-sensitive, and a name that does not match the enum throws ArgumentException.
@@ -501,7 +501,7 @@ namespace NorreRex.ServerSession.Workers
         {
             TraceFileHelper.Verbose("Initializing Amazon S3");
             SystemManager systemManager = new SystemManager(DataDBConfig);
-            NormelorSystem mySystem = systemManager.GetSystem();
+            BiomeSystem mySystem = systemManager.GetSystem();
 
             // Check if any config is missing.
             string accessKey = systemManager.GetSysInfoString(mySystem.Guid, GuidConstants.SYS_INFO_S3_ACCESS_KEY, null);
