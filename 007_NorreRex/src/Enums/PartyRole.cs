@@ -28,6 +28,9 @@ namespace NorreRex.Enums
         Client = 1,
         Customer = 2,
         Vendor = 3,
-        Department = 4
+        Department = 4,
+        HumanContractor = 5,
+        HumanConstruction = 6,
+        PartyRoleTypeID_Client = Client
     }
 }

@@ -10,6 +10,7 @@ namespace NorreRex.Enums
         /// </summary>
         Setting = 1,
         FunctionalSecurity = 2,
-        ObjectSecurity = 3
+        ObjectSecurity = 3,
+        External = 4
     }
 }

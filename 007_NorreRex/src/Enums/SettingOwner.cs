@@ -9,6 +9,7 @@ namespace NorreRex.Enums
         /// Application is zero and is what a default value gives.
         /// </summary>
         Application = 0,
-        Object = 1
+        Object = 1,
+        Party = 2
     }
 }
