@@ -9,5 +9,23 @@ public enum DataLayerTypes
     VistaDB,
     SQLite,
     EffiProz,
-    SQLExpressLocalDB
+    SQLExpressLocalDB,
+    /// <summary>
+    /// No database type configured.
+    /// </summary>
+    Unknown,
+    /// <summary>
+    /// Data fetched encrypted through the REST agents.
+    /// </summary>
+    EncryptedREST,
+    /// <summary>
+    /// The server's primary data store, used when a request names no type.
+    /// </summary>
+    PrimaryDataLayer,
+
+    // Other spellings the callers use for the values above.
+    SQLServerCE = SQLServerCe,
+    sqlServerCe = SQLServerCe,
+    MSSqlCompact = SQLServerCe,
+    sqlServer = SQLServer
 }

@@ -48,6 +48,37 @@ namespace NorreRex.Database
         /// <summary>
         /// Indicates the data is a Timestamp blob. 
         /// </summary>
-        chTimestamp
+        chTimestamp,
+        /// <summary>
+        /// Indicates the data is a Guid.
+        /// </summary>
+        Guid,
+
+        // Names the DAOs use for the types above.
+        Integer = chInteger,
+        Int = chInteger,
+        INT32 = chInteger,
+        Long = chLong,
+        BigInt = chLong,
+        BIGINT = chLong,
+        INT64 = chLong,
+        Numeric = chLong,
+        Double = chDouble,
+        Decimal = chDouble,
+        String = chString,
+        STRING = chString,
+        NVarChar = chString,
+        VarChar255 = chString,
+        String255 = chString,
+        Char = chString,
+        Date = chDate,
+        DateTime = chDateTime,
+        DATETIME = chDateTime,
+        DateTimeNullable = chDateTime,
+        Boolean = chBoolean,
+        Binary = chBinary,
+        BINARY = chBinary,
+        LargeBinary = chBinary,
+        LargeBinaryData = chBinary
     }
 }

@@ -16,6 +16,30 @@ namespace NorreRex.Enums
         FailureCachedCredentialsDoNotMatch = 5,
         FailedDueToException = 6,
         SuccessBadVersion = 7,
-        SuccessNoCache = 8
+        SuccessNoCache = 8,
+        InvalidNetworkSetting = 9,
+        NonBiomeUser = 10,
+        ContractExpired = 11,
+        LicenseMeteringEnforced = 12,
+        DatabaseNotFound = 13,
+
+        /// <summary>
+        /// Other names the client and server code use for the values above: the server sends the
+        /// number and the client compares it under its own name.
+        /// </summary>
+        OK = Success,
+        LoggedIn = Success,
+        LOGIN_SUCCESS = Success,
+        BadCredentials = Failure,
+        BadLoginCredentials = Failure,
+        BadPassword = Failure,
+        LOGIN_ERROR_INVALID_PASSWORD = Failure,
+        NoConnectivity = NoConnection,
+        ExceptionEncountered = FailedDueToException,
+        Error = FailedDueToException,
+        InternalError = FailedDueToException,
+        UnknownError = FailedDueToException,
+        BadVersion = SuccessBadVersion,
+        NoCache = SuccessNoCache
     }
 }

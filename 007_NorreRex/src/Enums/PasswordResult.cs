@@ -36,6 +36,37 @@ namespace NorreRex.Enums
         /// <summary>
         /// This indicates that the server didn't get a chance to validate password because it wasn't valid as the first place
         /// </summary>
-        PasswordValidationFailed = 5
+        PasswordValidationFailed = 5,
+
+        /// <summary>
+        /// The server changed the password.
+        /// </summary>
+        PasswordChangedToServer = 6,
+
+        /// <summary>
+        /// The new password may be set (it meets the password constraint).
+        /// </summary>
+        Allow = 7,
+        PasswordMeetsRequirements = Allow,
+
+        /// <summary>
+        /// The new password does not meet the password constraint.
+        /// </summary>
+        PasswordFailsMinRequirements = 8,
+
+        /// <summary>
+        /// The new password is empty or the same as the current one.
+        /// </summary>
+        InvalidPassword = 9,
+
+        /// <summary>
+        /// Other names the callers use for the values above.
+        /// </summary>
+        UnknownFailure = Failure,
+        ErrorResult = Failure,
+        LostConnection = ConnectionError,
+        FailedToConnect = ConnectionError,
+        WrongCredentialsAtServer = PasswordIncorrect,
+        ValidationFailed = PasswordValidationFailed
     }
 }
