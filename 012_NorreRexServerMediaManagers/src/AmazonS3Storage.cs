@@ -112,7 +112,7 @@ namespace NorreRex.ServerMedia.Managers
                         // Set marker to request next set of objects
                         request.Marker = response.NextMarker;
 
-                    } while (response.IsTruncated);
+                    } while (response.IsTruncated == true);
                 }
                 catch (System.Exception)
                 {

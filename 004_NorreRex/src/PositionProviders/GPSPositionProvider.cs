@@ -3,7 +3,6 @@ using System.Threading;
 using GeoFramework;
 using GeoFramework.Gps;
 using GeoFramework.Gps.Nmea;
-using GeoFramework.IO;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Objects;

@@ -10,8 +10,6 @@ using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 using NorreRex.Objects.InputMethods;
 using NorreRex.Serializer;
-using bcParser.NET.Values;
-using bcParser.NET.Types.Mathematical;
 using Biome.meParseLibrary.Parser;
 using System.Text.RegularExpressions;
 

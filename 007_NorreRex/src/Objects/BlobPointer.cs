@@ -11,7 +11,6 @@ namespace NorreRex.Objects
 	using NorreRex.Objects.Css;
 	using NorreRex.Objects.Constants;
 	using NorreRex.Objects.InputMethods;
-	using MelveDex.Strings;
 
 	/// <summary>
 	/// One captured photo, drawing or document: four media references (original, drawing and a

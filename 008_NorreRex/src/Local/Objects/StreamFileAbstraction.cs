@@ -7,7 +7,7 @@ namespace NorreRex.Local.Objects
     /// Class is used to satisfy requirements for TagLib File Abstraction for 
     ///     metadata saving while streaming.
     /// </summary>
-    public class StreamFileAbstraction : File.IFileAbstraction
+    public class StreamFileAbstraction : TagLib.File.IFileAbstraction
     {
         /// <summary>
         /// One stream serves both reading and writing, so the caller must supply a seekable,

@@ -25,7 +25,7 @@ namespace NorreRex.ServerData.Managers
         private const string DOC_USAGE_TABLE_NAME = "{0}_DocInstanceUsage";
 
         // ReSharper disable once FieldCanBeMadeReadOnly.Local
-        private BatchWrite<APDocInstanceUsage> m_docBatch;
+        private IBatchWrite<APDocInstanceUsage> m_docBatch;
 
         /**
          * DynamoDB .NET Documentation Here:
@@ -186,7 +186,7 @@ namespace NorreRex.ServerData.Managers
             {
                 DynamoDBOperationConfig config = new DynamoDBOperationConfig();
                 config.OverrideTableName = UserTableName;
-                BatchGet<APUser> batchGet = m_context.CreateBatchGet<APUser>(config);
+                IBatchGet<APUser> batchGet = m_context.CreateBatchGet<APUser>(config);
 
                 foreach (APAccount.AccountUser accountUser in _account.Users)
                 {
@@ -224,7 +224,7 @@ namespace NorreRex.ServerData.Managers
             {
                 DynamoDBOperationConfig config = new DynamoDBOperationConfig();
                 config.OverrideTableName = UserTableName;
-                BatchGet<APUser> batchGet = m_context.CreateBatchGet<APUser>(config);
+                IBatchGet<APUser> batchGet = m_context.CreateBatchGet<APUser>(config);
                 batchGet.AddKey(_account.OwnerIdentifier);   // Always need the owner object
 
                 if (_account.Users != null)
