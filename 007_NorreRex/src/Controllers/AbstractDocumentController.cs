@@ -542,12 +542,12 @@ namespace NorreRex.Controllers
         /// NextGeneration and PrevGeneration bracket one nesting level. Groups pass false, so their
         /// questions continue numbering at the group's level instead of starting a new one.
         /// </summary>
-        protected void UpdateGroupAndQuestions(BiomeDictionary<Question> _questions, System.Collections.IEnumerable _lSortedTypes, Question _updatedQuestion, QuestionNumber _qNum, Question _parentQuestion, ref DocumentProcessResult _result, bool _bIncrementGeneration)
+        protected void UpdateGroupAndQuestions(BiomeDictionary<Question> _questions, System.Collections.IEnumerable _lSortedTypes, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNum, Question _parentQuestion, ref DocumentProcessResult _result, bool _bIncrementGeneration)
 		{
             // Phase 1 - recursively update questions.
 			if (_qNum == null)
 			{
-				_qNum = new QuestionNumber();
+				_qNum = new NorreRex.Local.Objects.QuestionNumber();
 			}
 
 			if (_bIncrementGeneration)
@@ -618,7 +618,7 @@ namespace NorreRex.Controllers
             
         }
 
-        protected void UpdateQuestion(BiomeDictionary<Question> _questions, QuestionType _questionType, Question _updatedQuestion, QuestionNumber _qNumber, Question _parentQuestion, ref DocumentProcessResult _result)
+        protected void UpdateQuestion(BiomeDictionary<Question> _questions, QuestionType _questionType, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNumber, Question _parentQuestion, ref DocumentProcessResult _result)
         {
             bool bQuestionChanged = false;
 
@@ -1888,7 +1888,7 @@ namespace NorreRex.Controllers
         protected const int MAX_QUESTION_ADDS = 10000;
 
         private bool m_bDisposed = false;
-        protected abstract List<QueryResult> RunQuery(Query _query);
+        protected abstract List<QueryResult> RunQuery(NorreRex.Objects.Query _query);
         
         public void Dispose()
         {

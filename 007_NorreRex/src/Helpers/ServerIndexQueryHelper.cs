@@ -336,7 +336,7 @@ namespace NorreRex.Helpers
         /// <param name="_query">Query object.</param>
         /// <param name="_maxCount">Maximum results to return.</param>
         /// <returns></returns>
-        public static string GetDefaultFilterSortQuery(Query _query, int _maxCount, Dictionary<Guid, string> _docTypeGuids)
+        public static string GetDefaultFilterSortQuery(NorreRex.Objects.Query _query, int _maxCount, Dictionary<Guid, string> _docTypeGuids)
         {
             string fromSize = _maxCount == 0 ? string.Empty : string.Format(FROM_SIZE, _maxCount);
 
@@ -354,7 +354,7 @@ namespace NorreRex.Helpers
         /// <param name="_query">Query object.</param>
         /// <param name="_maxResults">Maximum results to return, zero for all (unlimited).</param>
         /// <returns>Query to use.</returns>
-        public static string GetQuery(Query _query, Dictionary<Guid, string> _docTypeGuids, int _maxResults = 100)
+        public static string GetQuery(NorreRex.Objects.Query _query, Dictionary<Guid, string> _docTypeGuids, int _maxResults = 100)
         {
             // The first doc type's identifier is used for all dynamic sort placeholders; with no
             // doc types it is null.
@@ -397,7 +397,7 @@ namespace NorreRex.Helpers
         /// <param name="_query"></param>
         /// <param name="_docTypeBids"></param>
         /// <returns></returns>
-        private static string GetDocTypeFilter(Query _query, Dictionary<Guid, string> _docTypeBids)
+        private static string GetDocTypeFilter(NorreRex.Objects.Query _query, Dictionary<Guid, string> _docTypeBids)
         {
             string filter = null;
 
@@ -424,7 +424,7 @@ namespace NorreRex.Helpers
         /// <param name="_query">Query</param>
         /// <param name="_docTypeBid">Doc type BON</param>
         /// <returns>Sorted string</returns>
-        private static string GetSort(Query _query, string _docTypeBid)
+        private static string GetSort(NorreRex.Objects.Query _query, string _docTypeBid)
         {
             // Returning null lets GetQuery leave the sort section and its separating comma out.
             if (_query.SortCriteria.Count == 0)
@@ -478,7 +478,7 @@ namespace NorreRex.Helpers
         /// <param name="_query"></param>
         /// <param name="_docTypeBids"></param>
         /// <returns></returns>
-        private static string GetFilter(Query _query, Dictionary<Guid, string> _docTypeBids)
+        private static string GetFilter(NorreRex.Objects.Query _query, Dictionary<Guid, string> _docTypeBids)
         {
             // With no criteria, no doc types, an All query type and no parent, there is nothing to
             // restrict and the frame gets no query section at all.

@@ -693,7 +693,7 @@ namespace NorreRex.Managers
 
         #region SavedSearches
 
-        public void Persist(Query _query)
+        public void Persist(NorreRex.Objects.Query _query)
         {
             try
             {
@@ -750,7 +750,7 @@ namespace NorreRex.Managers
         /// SavedSearch to a party but, not to a systemUser
         /// </summary>
         /// <param name="_query">The Query to be Saved</param>
-        public void PersistQuery(Query _query)
+        public void PersistQuery(NorreRex.Objects.Query _query)
         {
             try
             {
@@ -783,7 +783,7 @@ namespace NorreRex.Managers
         /// </summary>
         /// <param name="_queries"></param>
         /// <param name="_query"></param>
-        public void RemoveDuplicate(BiomeDictionary<Query> _queries, Query _query)
+        public void RemoveDuplicate(BiomeDictionary<NorreRex.Objects.Query> _queries, NorreRex.Objects.Query _query)
         {
             foreach (var item in _queries.Values.Where(q => q.Name == _query.Name).ToList())
             {
@@ -798,7 +798,7 @@ namespace NorreRex.Managers
         /// Cache the indicated query.
         /// </summary>
         /// <param name="_query">The query.</param>
-        internal void Cache(Query _query)
+        internal void Cache(NorreRex.Objects.Query _query)
         {
             try
             {
@@ -811,7 +811,7 @@ namespace NorreRex.Managers
             }
         }
 
-        public Query GetQuery(Guid _queryGuid)
+        public NorreRex.Objects.Query GetQuery(Guid _queryGuid)
         {
             Guid currentUserGuid = MobileCoreController.GetInstance().ValidationInfo.Credentials.CurrentUserGuid;
             SystemUser userSystemUser = GetSystemUser(currentUserGuid);
@@ -822,7 +822,7 @@ namespace NorreRex.Managers
             }
             return null;
         }
-        public BiomeDictionary<Query> GetQueries()
+        public BiomeDictionary<NorreRex.Objects.Query> GetQueries()
         {
             Guid currentUserGuid = MobileCoreController.GetInstance().ValidationInfo.Credentials.CurrentUserGuid;
             SystemUser userSystemUser = GetSystemUser(currentUserGuid);

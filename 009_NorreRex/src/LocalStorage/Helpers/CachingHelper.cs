@@ -402,7 +402,7 @@ namespace NorreRex.LocalStorage.Helpers
         /// <summary>
         /// Saves the query under its own Guid, with a "Name" key so it can be found by name.
         /// </summary>
-        public static void Cache(DataCacheManager _cacheManager, Query _query)
+        public static void Cache(DataCacheManager _cacheManager, NorreRex.Objects.Query _query)
         {
             byte[] byteData = null;
             QueuedObject queuedObject = _query.GetQueuedObject();
@@ -434,7 +434,7 @@ namespace NorreRex.LocalStorage.Helpers
         /// The delete runs inside the caller's transaction, so it becomes permanent only when that
         /// transaction commits.
         /// </summary>
-        public static void Delete(System.Data.IDbTransaction _transaction, DataCacheManager _cacheManager, Query _query)
+        public static void Delete(System.Data.IDbTransaction _transaction, DataCacheManager _cacheManager, NorreRex.Objects.Query _query)
         {
             _cacheManager.Delete(_transaction, _query.Guid, false);
             TraceFileHelper.Verbose(string.Format("Query deleted. (Guid - {0})", _query.Guid));

@@ -28,16 +28,16 @@ namespace NorreRex.LocalStorage.Interfaces
 
         #region Counting query results in Dictionary
 
-        List<DataObjectCount> GetCountQueryResultsItem(Query query, int maxRows);
-        List<DataObjectCount> GetCountQueryResultsInspection(Query query, int maxRows);
+        List<DataObjectCount> GetCountQueryResultsItem(NorreRex.Objects.Query query, int maxRows);
+        List<DataObjectCount> GetCountQueryResultsInspection(NorreRex.Objects.Query query, int maxRows);
         #endregion
 
 
 
         #region Query Results in dataobjects
 
-        List<QueryResult> GetQueryResultsItem(Query query, int maxRows);
-        List<QueryResult> GetQueryResultsInspection(Query query, int maxRows);
+        List<QueryResult> GetQueryResultsItem(NorreRex.Objects.Query query, int maxRows);
+        List<QueryResult> GetQueryResultsInspection(NorreRex.Objects.Query query, int maxRows);
 
         #endregion
 

@@ -215,7 +215,7 @@ namespace NorreRex.ServerData.Controllers {
         /// </summary>
         /// <param name="_query"></param>
         /// <returns></returns>
-        protected override List<QueryResult> RunQuery(Query _query)
+        protected override List<QueryResult> RunQuery(NorreRex.Objects.Query _query)
         {
             // Always empty, so query-driven logic run on the server finds no matches.
             return new List<QueryResult>();

@@ -536,7 +536,7 @@ namespace NorreRex.ServerData.Validator
         /// parsed as the status number, e.g. "2" gives (Constants.Status)2. Every operator other
         /// than NotEqual is treated as Equal.
         /// </summary>
-        private bool TestStatus(Constants.Status _status, Filter _filter)
+        private bool TestStatus(NorreRex.Objects.Constants.Status _status, Filter _filter)
         {
             object filterValue = _filter.Values[0].Value;
             Constants.Status filterStatus;

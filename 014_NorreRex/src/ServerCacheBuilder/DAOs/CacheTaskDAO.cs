@@ -719,7 +719,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// <summary>
         /// Returns the single task the procedure hands out for this operation.
         /// </summary>
-        public CacheTask GetWork(String _operation, Constants.Status _statusOld, Constants.Status _statusNew)
+        public CacheTask GetWork(String _operation, NorreRex.Objects.Constants.Status _statusOld, NorreRex.Objects.Constants.Status _statusNew)
         {
             DBParameterList DBParams = new DBParameterList(ParameterManager);
             try

@@ -249,9 +249,9 @@ namespace NorreRex.ServerData.DAOs
         /// not what runs here.
         /// </summary>
         public void UpdateStatus(System.Data.IDbTransaction _transaction, Guid _workflowGuid, Guid _userGuid,
-                                 WorkflowProcess _process, Constants.Status _workflowStatus,
+                                 WorkflowProcess _process, NorreRex.Objects.Constants.Status _workflowStatus,
                                  DateTime _statusTime, DateTime _statusExpirationTime,
-                                 Constants.Status _stepStatus, DateTime _stepStatusTime, DateTime _stepStatusExpirationTime)
+                                 NorreRex.Objects.Constants.Status _stepStatus, DateTime _stepStatusTime, DateTime _stepStatusExpirationTime)
         {
             DBParameterList parameters = new DBParameterList(ParameterManager);
             try
@@ -562,7 +562,7 @@ namespace NorreRex.ServerData.DAOs
         /// Hands one pending workflow to a worker. The procedure receives both the status to look
         /// for and the status to set, so selection and status change happen in one database call.
         /// </summary>
-        public Workflow GetWork(IDbTransaction _transaction, Guid? _keysetGuid, WorkflowProcess _process, Constants.Status _workflowStatus, Constants.Status _newWorkflowStatus)
+        public Workflow GetWork(IDbTransaction _transaction, Guid? _keysetGuid, WorkflowProcess _process, NorreRex.Objects.Constants.Status _workflowStatus, NorreRex.Objects.Constants.Status _newWorkflowStatus)
         {
             DBParameterList parameters = new DBParameterList(ParameterManager);
 
