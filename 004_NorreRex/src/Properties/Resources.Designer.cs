@@ -71,5 +71,14 @@ namespace NorreRex.Properties {
                 return ResourceManager.GetString("ExceptionOnReturnCallback", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to A string cannot be empty..
+        /// </summary>
+        internal static string StringCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("StringCannotBeEmpty", resourceCulture);
+            }
+        }
     }
 }

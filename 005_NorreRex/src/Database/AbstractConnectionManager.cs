@@ -87,17 +87,17 @@ namespace NorreRex.Database
         /// <summary>
         /// Boolean to determine if a specific DB is present
         /// </summary>
-        public abstract bool IsDBPresent(string _configDBName);
+        public virtual bool IsDBPresent(string _configDBName) { throw new NotSupportedException(); }
 
         /// <summary>
         /// Build the database based on parameters given
         /// </summary>
-        public abstract void BuildDatabase(string _configDBName);
+        public virtual void BuildDatabase(string _configDBName) { throw new NotSupportedException(); }
 
         /// <summary>
         /// Check existence of a database, and ensure it's built, if not already.
         /// </summary>
-        public abstract void CheckAndBuildDatabase(string _configDBName);
+        public virtual void CheckAndBuildDatabase(string _configDBName) { throw new NotSupportedException(); }
 
 
 
@@ -205,7 +205,7 @@ namespace NorreRex.Database
             DatabaseConfig config = GetConfiguration(_configDBName);
             // When no stored configuration exists but the app configuration lists database
             // configs, a default configuration with empty values is created under this name.
-            if (config == null && Library.Configuration.ConfigurationManager.GetConfiguration().DatabaseConfigs != null)
+            if (config == null && NorreRex.Configuration.ConfigurationManager.GetConfiguration().DatabaseConfigs != null)
                 config = new DatabaseConfig(_configDBName, "", 0, "", "", "", "", false);
 
             return config;

@@ -178,9 +178,9 @@ namespace NorreRex.Database
         /// <summary>
         /// Builds up a list for dictionary
         /// </summary>
-        protected virtual NormelorDictionary<U> buildDictionary()
+        protected virtual BiomeDictionary<U> buildDictionary()
         {
-            return new NormelorDictionary<U>();
+            return new BiomeDictionary<U>();
         }
 
         /// <summary>
@@ -285,11 +285,11 @@ namespace NorreRex.Database
             }
         }
 
-        protected NormelorDictionary<U> GetDictionary(string sql)
+        protected BiomeDictionary<U> GetDictionary(string sql)
         {
             lock (this)
             {
-                NormelorDictionary<U> dictionary = buildDictionary();
+                BiomeDictionary<U> dictionary = buildDictionary();
                 DataSet ds = GetDataSetManager().GetDataSet(sql);
                 if (ds.Tables.Count > 0)
                 {
@@ -298,7 +298,7 @@ namespace NorreRex.Database
                         U adding = Populate(row);
                         // Every populated item must implement INormelorObject, since its Guid is
                         // the dictionary key; a failed cast throws.
-                        INormelorObject rowType = (INormelorObject)adding;
+                        IBiomeObject rowType = (IBiomeObject)adding;
                         // Whether a repeated guid throws or replaces the entry depends on
                         // NormelorDictionary.Add.
                         dictionary.Add(rowType.Guid, adding);
@@ -326,18 +326,18 @@ namespace NorreRex.Database
             }
         }
 
-        protected virtual NormelorDictionary<U> GetDictionary(string sql, DBParameterList parameters)
+        protected virtual BiomeDictionary<U> GetDictionary(string sql, DBParameterList parameters)
         {
             lock (this)
             {
-                NormelorDictionary<U> dictionary = buildDictionary();
+                BiomeDictionary<U> dictionary = buildDictionary();
                 DataSet ds = GetDataSetManager().GetDataSet(sql, parameters);
                 if (ds.Tables.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)
                     {
                         U adding = Populate(row);
-                        INormelorObject rowType = (INormelorObject)adding;
+                        IBiomeObject rowType = (IBiomeObject)adding;
                         dictionary.Add(rowType.Guid, adding);
                     }
                 }
@@ -377,7 +377,7 @@ namespace NorreRex.Database
                 // Dates are clamped into the range the database accepts; for example a date before
                 // MinDate becomes MinDate.
                 if (dateTime < NamedDateValues.MinDate) { return NamedDateValues.MinDate; }
-                else if (dateTime > Library.Enums.NamedDateValues.MaxDate) { return NamedDateValues.MaxDate; }
+                else if (dateTime > NorreRex.Enums.NamedDateValues.MaxDate) { return NamedDateValues.MaxDate; }
                 return dateTime;
             }
         }
@@ -392,7 +392,7 @@ namespace NorreRex.Database
                 // A null date passes through as null rather than being clamped.
                 if (dateTime == null) { return null; }
                 else if (dateTime < NamedDateValues.MinDate) { return NamedDateValues.MinDate; }
-                else if (dateTime > Library.Enums.NamedDateValues.MaxDate) { return NamedDateValues.MaxDate; }
+                else if (dateTime > NorreRex.Enums.NamedDateValues.MaxDate) { return NamedDateValues.MaxDate; }
                 return dateTime;
             }
         }
@@ -529,18 +529,18 @@ namespace NorreRex.Database
 
 
 
-        protected NormelorDictionary<U> GetDictionary(string sql, IDataParameter param)
+        protected BiomeDictionary<U> GetDictionary(string sql, IDataParameter param)
         {
             lock (this)
             {
-                NormelorDictionary<U> dictionary = buildDictionary();
+                BiomeDictionary<U> dictionary = buildDictionary();
                 DataSet ds = GetDataSetManager().GetDataSet(sql, param);
                 if (ds.Tables.Count > 0)
                 {
                     foreach (System.Data.DataRow row in ds.Tables[0].Rows)
                     {
                         U adding = Populate(row);
-                        INormelorObject rowType = (INormelorObject)adding;
+                        IBiomeObject rowType = (IBiomeObject)adding;
                         dictionary.Add(rowType.Guid, adding);
                     }
                 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using NorreRex.Database.Configuration;
-using NorreRex.Database.StaticHandlers;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;

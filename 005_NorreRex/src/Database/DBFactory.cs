@@ -6,9 +6,9 @@ using NorreRex.Database.Configuration;
 using NorreRex.Database.SQLite;
 using NorreRex.Helpers;
 
-using Mono.Data.Sqlcipher;
-using SQLiteConnection=Mono.Data.Sqlcipher.SqliteConnection;
-using SQLiteCommand=Mono.Data.Sqlcipher.SqliteCommand;
+using Mono.Data.Sqlite;
+using SQLiteConnection=Mono.Data.Sqlite.SqliteConnection;
+using SQLiteCommand=Mono.Data.Sqlite.SqliteCommand;
 
 
 namespace NorreRex.Database

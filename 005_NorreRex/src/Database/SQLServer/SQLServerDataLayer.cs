@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using NorreRex.Database.Configuration;
-using NorreRex.Database.Queries;
-using NorreRex.Extensions;
 using NorreRex.Helpers;
 
 namespace NorreRex.Database.SQLServer

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.Diagnostics;
 using NorreRex.Database.Configuration;
-using NorreRex.Database.Queries;
 using NorreRex.Helpers;
 
 namespace NorreRex.Database.SQLServerCe

@@ -5,8 +5,6 @@ using System.Data.SqlTypes;
 using System.Data.SqlServerCe;
 using System.IO;
 using NorreRex.Database.Configuration;
-using NorreRex.Database.Queries;
-using NorreRex.Extensions;
 using NorreRex.Helpers;
 
 namespace NorreRex.Database.SQLServerCe

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Data.SqlServerCe;
 using NorreRex.Database.Configuration;
-using NorreRex.Extensions;
 using NorreRex.Helpers;
 
 namespace NorreRex.Database.SQLServerCe

@@ -3,7 +3,7 @@ using System.Data;
 using System.Text.RegularExpressions;
 using NorreRex.Database.Configuration;
 using NorreRex.Helpers;
-using Mono.Data.Sqlcipher;
+using Mono.Data.Sqlite;
 
 namespace NorreRex.Database.SQLite
 {

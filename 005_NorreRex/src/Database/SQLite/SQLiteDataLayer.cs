@@ -8,7 +8,7 @@ using System.Text;
 using NorreRex.Database.Configuration;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
-using Mono.Data.Sqlcipher;
+using Mono.Data.Sqlite;
 
 #endregion
 
