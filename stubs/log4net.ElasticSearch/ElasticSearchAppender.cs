@@ -11,6 +11,7 @@ namespace log4net.ElasticSearch
     using log4net.Core;
 
     using Newtonsoft.Json;
+    using Newtonsoft.Json.Serialization;
 
     public class ElasticSearchAppender : BufferingAppenderSkeleton
     {
@@ -18,6 +19,13 @@ namespace log4net.ElasticSearch
         int m_port = 9200;
         string m_index = "logs";
         bool m_rolling;
+
+        /// <summary>camelCase field names, as NEST maps the logEvent type.</summary>
+        static readonly JsonSerializerSettings s_json = new JsonSerializerSettings
+        {
+            ContractResolver = new CamelCasePropertyNamesContractResolver(),
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+        };
 
         /// <summary>
         /// "Server=host;Index=name;Port=9200;rolling=true"; with rolling the day (yyyy.MM.dd) is
@@ -52,7 +60,7 @@ namespace log4net.ElasticSearch
             {
                 string index = m_rolling ? string.Format("{0}-{1:yyyy.MM.dd}", m_index, e.TimeStampUtc) : m_index;
                 body.Append(JsonConvert.SerializeObject(new { index = new { _index = index, _type = "logEvent" } })).Append('\n');
-                body.Append(JsonConvert.SerializeObject(ToDocument(e))).Append('\n');
+                body.Append(JsonConvert.SerializeObject(ToDocument(e), s_json)).Append('\n');
             }
 
             try
