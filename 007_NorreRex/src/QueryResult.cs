@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
-using NorreRex.Utility;
 
 namespace NorreRex
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using NorreRex.Attributes;
 using NorreRex.Enums;
 using NorreRex.Handlers;
 using NorreRex.Helpers;
@@ -1578,7 +1577,7 @@ namespace NorreRex.Controllers
         /// This runs on every pass for every visible question. Active triggers collect child types,
         /// and inactive triggers remove their existing child questions and request another pass.
         /// </summary>
-        protected void CheckFrequentActions(QuestionType _aqtQuestion, Question _aqQuestion, Question _updatedQuestion, QuestionNumber _qNum, ref DocumentProcessResult _result)
+        protected void CheckFrequentActions(QuestionType _aqtQuestion, Question _aqQuestion, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNum, ref DocumentProcessResult _result)
         {
             BiomeDictionary<QuestionType> addedQuestions = new BiomeDictionary<QuestionType>();
             foreach (BiomeTrigger trigger in _aqtQuestion.Triggers.Values)

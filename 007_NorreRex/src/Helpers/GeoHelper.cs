@@ -4,10 +4,7 @@ using System.Linq;
 
 using NorreRex.Enums;
 using NorreRex.Objects;
-using NorreRex.Delegates;
-using NorreRex.Interop;
 using NorreRex.Interfaces;
-using NorreRex.Binary;
 
 namespace NorreRex.Helpers;
 

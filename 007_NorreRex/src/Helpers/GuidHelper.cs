@@ -3,9 +3,6 @@ using System.Text;
 using System.Linq;
 
 using NorreRex.Objects;
-using NorreRex.Delegates;
-using NorreRex.Interop;
-using NorreRex.Binary;
 using System.Security.Cryptography;
 
 namespace NorreRex.Helpers;

@@ -7,7 +7,6 @@ using NorreRex.Objects;
 using NorreRex.Enums;
 using NorreRex.Interfaces.Actions;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.DataTypes;
 namespace NorreRex.Helpers
 {
     public static class QuestionHelper

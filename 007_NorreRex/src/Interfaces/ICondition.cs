@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using NorreRex.Enums;
 using NorreRex.Objects;
-using NorreRex.Rules;
 
 namespace NorreRex.Interfaces
 {

@@ -8,7 +8,6 @@ namespace NorreRex.Objects
 	using NorreRex.Enums;
 	using NorreRex.Helpers;
 	using NorreRex.Interfaces;
-	using NorreRex.Objects.Css;
 	using NorreRex.Objects.Constants;
 	using NorreRex.Objects.InputMethods;
 

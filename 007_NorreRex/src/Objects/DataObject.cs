@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using NorreRex.Database;
 using NorreRex.Helpers;
-using NorreRex.Mapping;
 using NorreRex.Objects.Constants;
 using NorreRex.Interfaces;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using NorreRex.Models;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
-using NorreRex.Structs;
 using NorreRex.Enums;
 
 namespace NorreRex.Objects
@@ -204,6 +202,22 @@ namespace NorreRex.Objects
                 BottomLeft.Latitude,
                 BottomRight.Longitude,
                 BottomRight.Latitude);
+        }
+
+        public void ParseGeometryText(string _geometryText)
+        {
+            // The box spans the points of the polygon text that GetGeometryText writes.
+            string[] points = _geometryText.Substring(_geometryText.IndexOf('(')).Trim('(', ')', ' ').Split(',');
+            double minLat = double.MaxValue, maxLat = double.MinValue, minLon = double.MaxValue, maxLon = double.MinValue;
+            foreach (string point in points)
+            {
+                string[] xy = point.Trim(' ', '(', ')').Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                double lon = double.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture);
+                double lat = double.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture);
+                minLat = Math.Min(minLat, lat); maxLat = Math.Max(maxLat, lat);
+                minLon = Math.Min(minLon, lon); maxLon = Math.Max(maxLon, lon);
+            }
+            SetPositions(new Position(maxLat, minLon), new Position(minLat, maxLon));
         }
 
         public Distance Width

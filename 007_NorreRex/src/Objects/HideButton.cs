@@ -1,5 +1,4 @@
 using System;
-using NorreRex.Models;
 using System.Collections.Generic;
 using NorreRex.Interfaces;
 

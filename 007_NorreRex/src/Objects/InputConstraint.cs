@@ -1,4 +1,3 @@
-using NorreRex.Models;
 using NorreRex.Interfaces;
 using NorreRex.Enums;
 

@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
-using NorreRex.BonMessageHandler;
 
 namespace NorreRex.Objects
 {

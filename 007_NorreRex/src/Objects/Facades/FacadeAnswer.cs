@@ -1,6 +1,5 @@
 using System;
 
-using NorreRex.Forms;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Objects.Constants;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using NorreRex.Objects.Queries;
 
 namespace NorreRex.Objects.InputMethods
 {
