@@ -9,6 +9,7 @@ namespace NorreRex.Enums
         /// Ascending is zero, so an unset order reads as Ascending.
         /// </summary>
         Ascending = 0,
-        Decending = 1
+        Decending = 1,
+        Descending = Decending
     }
 }

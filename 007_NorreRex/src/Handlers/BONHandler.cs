@@ -10,7 +10,6 @@ using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 using NorreRex.Objects.InputMethods;
 using NorreRex.Serializer;
-using Biome.meParseLibrary.Parser;
 using System.Text.RegularExpressions;
 
 namespace NorreRex.Handlers

@@ -174,6 +174,14 @@ namespace NorreRex.Objects
             return ConvertValue<T>(Get(_key));
         }
 
+        /// <summary>
+        /// The value as the given type (an enum stored as its number comes back as the enum).
+        /// </summary>
+        public object GetObject(string _key, Type _type)
+        {
+            return ConvertValue(Get(_key), _type);
+        }
+
         public string GetString(string _key)
         {
             object value = Get(_key);
