@@ -69,6 +69,7 @@ namespace DevExpress.XtraEditors
             }
         }
         private void ApplyToolTip() { s_toolTip.SetToolTip(this, m_toolTip); }
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); Appearance.ApplyTo(this); }
     }
 
     public class LabelControl : Label
@@ -99,6 +100,7 @@ namespace DevExpress.XtraEditors
                 if (value == LabelAutoSizeMode.Vertical) { MaximumSize = new Size(Width, 0); AutoSize = true; }
             }
         }
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyAppearance(); }
         private void ApplyAppearance()
         {
             Appearance.ApplyTo(this);
@@ -222,6 +224,7 @@ namespace DevExpress.XtraEditors
         }
 
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); m_props.RaiseLeave(this); }
+        protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ApplyProperties(); }
         protected override void OnEnabledChanged(EventArgs e) { base.OnEnabledChanged(e); Inner.Enabled = Enabled; }
         protected override void OnFontChanged(EventArgs e) { base.OnFontChanged(e); Inner.Font = Font; }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); if (!Inner.Focused) Inner.Focus(); }
@@ -337,9 +340,13 @@ namespace DevExpress.XtraEditors
     public class ComboBoxEdit : BaseEdit
     {
         private bool m_filling;
+        private bool m_itemsDirty = true;
         public ComboBoxEdit() : this(new RepositoryItemComboBox()) { }
         protected internal ComboBoxEdit(RepositoryItemComboBox props) : base(props, new ComboBox())
         {
+            // The items are copied into the list box when they are next needed, not on every single change.
+            props.Items.CollectionChanged += delegate { m_itemsDirty = true; };
+            Box.DropDown += delegate { SyncItems(); };
             Box.DrawMode = DrawMode.Normal;
             Box.SelectedIndexChanged += delegate
             {
@@ -353,14 +360,15 @@ namespace DevExpress.XtraEditors
 
         protected ComboBox Box { get { return (ComboBox)Inner; } }
         public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
-        public int SelectedIndex { get { return Box.SelectedIndex; } set { Box.SelectedIndex = value; } }
-        public object SelectedItem { get { return Box.SelectedItem; } set { Box.SelectedItem = value; } }
+        public int SelectedIndex { get { SyncItems(); return Box.SelectedIndex; } set { SyncItems(); Box.SelectedIndex = value; } }
+        public object SelectedItem { get { SyncItems(); return Box.SelectedItem; } set { SyncItems(); Box.SelectedItem = value; } }
         public override string Text { get { return Box.Text; } set { Box.Text = value; } }
         public override object EditValue
         {
-            get { return Box.SelectedItem ?? (Box.Text.Length > 0 ? Box.Text : null); }
+            get { SyncItems(); return Box.SelectedItem ?? (Box.Text.Length > 0 ? Box.Text : null); }
             set
             {
+                SyncItems();
                 int i = value == null ? -1 : Box.Items.IndexOf(value);
                 if (i >= 0 || value == null) Box.SelectedIndex = i;
                 else { Box.SelectedIndex = -1; Box.Text = value.ToString(); OnEditValueChanged(); }
@@ -379,6 +387,16 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
             var p = base.Properties as RepositoryItemComboBox;
             if (p == null) return;
+            Box.DropDownStyle = p.TextEditStyle == TextEditStyles.Standard && !p.ReadOnly ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+            Box.MaxDropDownItems = Math.Max(1, p.DropDownRows);
+        }
+
+        /// <summary>Copies Properties.Items into the list box if they changed, keeping the selected item when it is still there.</summary>
+        private void SyncItems()
+        {
+            if (!m_itemsDirty) return;
+            m_itemsDirty = false;
+            var p = Properties;
             object selected = Box.SelectedItem;
             string text = Box.Text;
             m_filling = true;
@@ -386,19 +404,17 @@ namespace DevExpress.XtraEditors
             Box.Items.Clear();
             foreach (object o in p.Items) Box.Items.Add(o);
             Box.EndUpdate();
-            Box.DropDownStyle = p.TextEditStyle == TextEditStyles.Standard && !p.ReadOnly ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            Box.MaxDropDownItems = Math.Max(1, p.DropDownRows);
             int i = selected == null ? -1 : Box.Items.IndexOf(selected);
             if (i >= 0) Box.SelectedIndex = i;
             else if (Box.DropDownStyle == ComboBoxStyle.DropDown) Box.Text = text;
             m_filling = false;
             if (i < 0 && selected != null) { OnSelectedIndexChanged(EventArgs.Empty); OnEditValueChanged(); }
-            Box.DrawMode = DrawItem != null ? DrawMode.OwnerDrawFixed : DrawMode.Normal;
         }
 
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            SyncItems();
             if (DrawItem != null)
             {
                 Box.DrawMode = DrawMode.OwnerDrawFixed;
@@ -407,7 +423,9 @@ namespace DevExpress.XtraEditors
                     if (de.Index < 0) return;
                     var le = new ListBoxDrawItemEventArgs(de.Graphics, de.Font, de.Bounds, de.Index, Box.Items[de.Index], de.State);
                     DrawItem(this, le);
-                    if (!le.Handled) { le.DrawBackground(); TextRenderer.DrawText(de.Graphics, Box.GetItemText(Box.Items[de.Index]), de.Font, de.Bounds, le.Appearance.Options.UseForeColor ? le.Appearance.ForeColor : de.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter); }
+                    // The item is drawn with the appearance the handler chose.
+                    le.DrawBackground();
+                    TextRenderer.DrawText(de.Graphics, Box.GetItemText(Box.Items[de.Index]), le.Appearance.Font ?? de.Font, de.Bounds, le.Appearance.Options.UseForeColor ? le.Appearance.ForeColor : de.ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
                 };
             }
         }
@@ -538,11 +556,17 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A progress bar; the text over it shows the percentage or the value.</summary>
+    /// <summary>A progress bar; with ShowTitle a caption beside it shows the percentage, the value or the CustomDisplayText.</summary>
     public class ProgressBarControl : BaseEdit
     {
+        private readonly Label m_title = new Label { Dock = DockStyle.Right, AutoSize = true, TextAlign = ContentAlignment.MiddleCenter, Visible = false };
         public ProgressBarControl() : this(new RepositoryItemProgressBar()) { }
-        protected internal ProgressBarControl(RepositoryItemProgressBar props) : base(props, new ProgressBar()) { Bar.Paint += delegate { }; ApplyProperties(); }
+        protected internal ProgressBarControl(RepositoryItemProgressBar props) : base(props, new ProgressBar())
+        {
+            Controls.Add(m_title);
+            m_title.SendToBack();
+            ApplyProperties();
+        }
         protected ProgressBar Bar { get { return (ProgressBar)Inner; } }
         public new RepositoryItemProgressBar Properties { get { return (RepositoryItemProgressBar)base.Properties; } }
         public int Position
@@ -553,7 +577,7 @@ namespace DevExpress.XtraEditors
                 int v = Math.Max(Bar.Minimum, Math.Min(Bar.Maximum, value));
                 if (v == Bar.Value) return;
                 Bar.Value = v;
-                base.Text = Properties.DisplayTextFor(this, v);
+                m_title.Text = Properties.DisplayTextFor(this, v);
                 if (PositionChanged != null) PositionChanged(this, EventArgs.Empty);
                 OnEditValueChanged();
             }
@@ -571,6 +595,7 @@ namespace DevExpress.XtraEditors
             if (p == null) return;
             Bar.Minimum = Math.Min(p.Minimum, p.Maximum); Bar.Maximum = p.Maximum; Bar.Step = p.Step;
             Bar.Style = p.ProgressViewStyle == ProgressViewStyle.Broken ? ProgressBarStyle.Blocks : ProgressBarStyle.Continuous;
+            if (m_title != null) { m_title.Visible = p.ShowTitle; m_title.Text = p.DisplayTextFor(this, Bar.Value); }
         }
     }
 
@@ -601,13 +626,11 @@ namespace DevExpress.XtraEditors
     {
         private readonly DrawItemState m_state;
         internal ListBoxDrawItemEventArgs(Graphics g, Font font, Rectangle bounds, int index, object item, DrawItemState state)
-        { Graphics = g; Bounds = bounds; Index = index; Item = item; m_state = state; Appearance = new AppearanceObject(); Appearance.Font = font; }
+        { Graphics = g; Bounds = bounds; Item = item; m_state = state; Appearance = new AppearanceObject(); Appearance.Font = font; }
         internal Graphics Graphics { get; private set; }
         internal Rectangle Bounds { get; private set; }
-        internal int Index { get; private set; }
         public object Item { get; private set; }
         public AppearanceObject Appearance { get; private set; }
-        internal bool Handled { get; set; }
         internal void DrawBackground()
         {
             Color c = (m_state & DrawItemState.Selected) != 0 ? SystemColors.Highlight : Appearance.Options.UseBackColor ? Appearance.BackColor : SystemColors.Window;
@@ -616,7 +639,7 @@ namespace DevExpress.XtraEditors
     }
     public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
-    /// <summary>A list of items on a WinForms ListBox; DrawItem lets the caller paint each item.</summary>
+    /// <summary>A list of items: a WinForms ListBox.</summary>
     public class ListBoxControl : ListBox
     {
     }

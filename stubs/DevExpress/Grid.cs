@@ -137,6 +137,7 @@ namespace DevExpress.XtraGrid
             else AutoGenerateColumns = true;
             ApplyViewOptions();
             base.DataSource = m_dataSource;
+            if (view != null) view.ApplySort();
             ApplyRowFilter();
             if (focused >= 0 && focused < Rows.Count && Columns.Count > 0)
             {
@@ -597,9 +598,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
+        /// <summary>Sorts the rows by the first sort column, when the data source can be sorted.</summary>
         internal void ApplySort()
         {
             if (Grid == null || SortInfo.Count == 0) return;
+            var bl = GridControl.List as IBindingList;
+            if (bl == null || !bl.SupportsSorting) return;
             var info = SortInfo[0];
             foreach (DataGridViewColumn c in Grid.Columns)
                 if (c.Tag == info.Column) { Grid.Sort(c, ListSortDirection.Ascending); return; }

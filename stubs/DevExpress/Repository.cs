@@ -208,7 +208,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
         internal override BaseEdit CreateEditor() { return new ComboBoxEdit(this); }
-        public RepositoryItemComboBox() { Items = new ComboBoxItemCollection(); DropDownRows = 7; Items.CollectionChanged += delegate { OnPropertiesChanged(); }; }
+        public RepositoryItemComboBox() { Items = new ComboBoxItemCollection(); DropDownRows = 7; }
         public ComboBoxItemCollection Items { get; private set; }
         public int DropDownRows { get; set; }
     }

@@ -495,7 +495,7 @@ namespace DevExpress.XtraTreeList
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
-            HideEditor();
+            PostEditor();
             var now = e.Node as TreeListNode;
             if (now == m_lastFocused) return;
             var old = m_lastFocused;
