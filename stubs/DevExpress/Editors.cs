@@ -108,8 +108,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         private BorderStyles m_border;
         public new BorderStyles BorderStyle
         {
@@ -118,8 +120,10 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         public GroupControl() { AppearanceCaption = new AppearanceObject(); }
         public AppearanceObject AppearanceCaption { get; private set; }
         public Locations CaptionLocation { get; set; }
@@ -163,8 +167,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Base of the editors: a control that holds one inner WinForms control filling it.</summary>
-    public class BaseControl : Control
+    public class BaseControl : Control, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
+        public BaseControl() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         private ToolTipController m_controller;
         private string m_toolTip;
 
@@ -640,7 +647,9 @@ namespace DevExpress.XtraEditors
     public delegate void ListBoxDrawItemEventHandler(object sender, ListBoxDrawItemEventArgs e);
 
     /// <summary>A list of items: a WinForms ListBox.</summary>
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
     }
 }

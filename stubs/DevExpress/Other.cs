@@ -15,8 +15,10 @@ namespace DevExpress.XtraTab
     {
     }
 
-    public class XtraTabControl : TabControl
+    public class XtraTabControl : TabControl, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit() { }
+        void ISupportInitialize.EndInit() { }
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
     }
 }
@@ -207,6 +209,7 @@ namespace DevExpress.XtraWaitForm
 
         public ProgressPanel()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             Appearance = new AppearanceObject(); AppearanceCaption = new AppearanceObject(); AppearanceDescription = new AppearanceObject();
             Controls.Add(m_description); Controls.Add(m_caption); Controls.Add(m_bar);
             Appearance.Changed += delegate { Appearance.ApplyTo(this); };

@@ -135,14 +135,14 @@ namespace DevExpress.XtraEditors.Repository
     public enum ScrollThumbStyle { Rectangle, ArrowDownRight }
 
     /// <summary>Settings of an editor, shared by the editor itself and by grid/tree cells that use it.</summary>
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
         private bool m_readOnly;
         internal event EventHandler PropertiesChanged;
 
         public RepositoryItem()
         {
-            Appearance = new AppearanceObject(); AppearanceFocused = new AppearanceObject();
+            Appearance = new AppearanceObject(); AppearanceFocused = new AppearanceObject(); AppearanceReadOnly = new AppearanceObject();
             LookAndFeel = new UserLookAndFeel(); DisplayFormat = new FormatInfo(); EditFormat = new FormatInfo();
             AutoHeight = true;
             Appearance.Changed += delegate { OnPropertiesChanged(); };

@@ -65,7 +65,11 @@ namespace DevExpress.Utils
         internal void ApplyTo(Control c)
         {
             if (c == null) return;
-            if (Options.UseBackColor && !m_back.IsEmpty) c.BackColor = m_back;
+            if (Options.UseBackColor && !m_back.IsEmpty)
+            {
+                // A control that cannot show a see-through back colour keeps its own.
+                try { c.BackColor = m_back; } catch (ArgumentException) { }
+            }
             if (Options.UseForeColor && !m_fore.IsEmpty) c.ForeColor = m_fore;
             if (Options.UseFont && m_font != null) c.Font = m_font;
         }
