@@ -32,15 +32,13 @@ namespace Resco.Controls.AdvancedComboBox
 
     public class CellEventArgs : EventArgs
     {
-        public CellEventArgs(Cell cell, int itemIndex, int offset)
+        public CellEventArgs(Cell cell, int offset)
         {
             Cell = cell;
-            ItemIndex = itemIndex;
             Offset = offset;
         }
 
         public Cell Cell { get; private set; }
-        public int ItemIndex { get; private set; }
 
         /// <summary>The top of the item in the combo box's client area.</summary>
         public int Offset { get; private set; }
@@ -102,11 +100,6 @@ namespace Resco.Controls.AdvancedComboBox
                 if (values != null)
                     return column >= 0 && column < values.Length ? values[column] : null;
                 return column == 0 ? item : null;
-            }
-
-            public int ColumnOf(string name)
-            {
-                return -1;
             }
         }
     }

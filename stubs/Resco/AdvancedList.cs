@@ -23,11 +23,6 @@ namespace Resco.Controls.AdvancedList
             this.names = names ?? new string[0];
         }
 
-        public int Count
-        {
-            get { return names.Length; }
-        }
-
         /// <summary>The column of a name, or -1.</summary>
         public int this[string name]
         {
@@ -125,11 +120,6 @@ namespace Resco.Controls.AdvancedList
             set { this[mapping[name]] = value; }
         }
 
-        public int Index
-        {
-            get { return Owner == null ? -1 : Owner.DataRows.IndexOf(this); }
-        }
-
         public bool Selected
         {
             get { return Owner != null && Owner.ActiveRow == this; }
@@ -154,11 +144,6 @@ namespace Resco.Controls.AdvancedList
         {
             return this[column];
         }
-
-        int IRecord.ColumnOf(string name)
-        {
-            return mapping[name];
-        }
     }
 
     public class RowCollection : IEnumerable<Row>
@@ -181,39 +166,10 @@ namespace Resco.Controls.AdvancedList
             get { return rows[index]; }
         }
 
-        public int IndexOf(Row row)
-        {
-            return rows.IndexOf(row);
-        }
-
         public void Add(Row row)
         {
-            Insert(rows.Count, row);
-        }
-
-        public void Insert(int index, Row row)
-        {
-            rows.Insert(index, row);
+            rows.Add(row);
             row.Owner = owner;
-            owner.RowsChanged();
-        }
-
-        public bool Remove(Row row)
-        {
-            var index = rows.IndexOf(row);
-            if (index < 0)
-                return false;
-            RemoveAt(index);
-            return true;
-        }
-
-        public void RemoveAt(int index)
-        {
-            var row = rows[index];
-            if (owner.ActiveRow == row)
-                owner.ActiveRowIndex = -1;
-            rows.RemoveAt(index);
-            row.Owner = null;
             owner.RowsChanged();
         }
 

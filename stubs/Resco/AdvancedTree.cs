@@ -186,11 +186,6 @@ namespace Resco.Controls.AdvancedTree
         {
             return this[column];
         }
-
-        int IRecord.ColumnOf(string name)
-        {
-            return mapping[name];
-        }
     }
 
     public class NodeCollection : IEnumerable<Node>
@@ -221,11 +216,6 @@ namespace Resco.Controls.AdvancedTree
             return native.Add(node);
         }
 
-        public void Insert(int index, Node node)
-        {
-            native.Insert(index, node);
-        }
-
         public void Remove(Node node)
         {
             native.Remove(node);
@@ -234,11 +224,6 @@ namespace Resco.Controls.AdvancedTree
         public void Clear()
         {
             native.Clear();
-        }
-
-        public int IndexOf(Node node)
-        {
-            return native.IndexOf(node);
         }
 
         public IEnumerator<Node> GetEnumerator()

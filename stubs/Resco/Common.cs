@@ -12,10 +12,9 @@ namespace Resco.Controls
     internal interface IRecord
     {
         object GetValue(int column);
-        int ColumnOf(string name);
     }
 
-    /// <summary>Where a cell takes its value: a column of the record (by index or name) or constant text.</summary>
+    /// <summary>Where a cell takes its value: a column of the record or constant text.</summary>
     public class CellSource
     {
         public CellSource()
@@ -24,18 +23,12 @@ namespace Resco.Controls
         }
 
         public int ColumnIndex { get; set; }
-        public string ColumnName { get; set; }
         public string ConstantData { get; set; }
 
         internal object Resolve(IRecord record)
         {
-            if (record != null)
-            {
-                if (ColumnIndex >= 0)
-                    return record.GetValue(ColumnIndex);
-                if (!string.IsNullOrEmpty(ColumnName))
-                    return record.GetValue(record.ColumnOf(ColumnName));
-            }
+            if (record != null && ColumnIndex >= 0)
+                return record.GetValue(ColumnIndex);
             return ConstantData;
         }
     }
@@ -199,13 +192,6 @@ namespace Resco.Controls
             changed();
         }
 
-        public bool Remove(TCell cell)
-        {
-            var removed = cells.Remove(cell);
-            changed();
-            return removed;
-        }
-
         public int IndexOf(TCell cell)
         {
             return cells.IndexOf(cell);
@@ -247,11 +233,6 @@ namespace Resco.Controls
         {
             templates.Add(template);
             added(template);
-        }
-
-        public int IndexOf(TTemplate template)
-        {
-            return templates.IndexOf(template);
         }
 
         public IEnumerator<TTemplate> GetEnumerator()

@@ -7,16 +7,11 @@ using System.Windows.Forms;
 
 namespace Resco.Controls.SmartGrid
 {
-    /// <summary>
-    /// A named look for grid cells. The grid's first style is its default cell style; the others
-    /// are kept for the cells that name them.
-    /// </summary>
+    /// <summary>A look for grid cells. The grid's first style is its default cell style.</summary>
     public class Style
     {
         private Font font;
         internal SmartGrid Owner;
-
-        public string Name { get; set; }
 
         public Color ForeColor { get; set; }
 
@@ -54,11 +49,6 @@ namespace Resco.Controls.SmartGrid
             get { return styles[index]; }
         }
 
-        public Style this[string name]
-        {
-            get { return styles.Find(s => s.Name == name); }
-        }
-
         public void Add(Style style)
         {
             styles.Add(style);
@@ -77,21 +67,17 @@ namespace Resco.Controls.SmartGrid
         }
     }
 
-    /// <summary>A grid cell's place: its row, column and box in the grid's client area.</summary>
+    /// <summary>A grid cell's box in the grid's client area.</summary>
     public class Cell
     {
-        internal Cell(int row, int column, Rectangle bounds)
+        internal Cell(Rectangle bounds)
         {
-            Row = row;
-            Column = column;
             X = bounds.X;
             Y = bounds.Y;
             Width = bounds.Width;
             Height = bounds.Height;
         }
 
-        public int Row { get; private set; }
-        public int Column { get; private set; }
         public int X { get; private set; }
         public int Y { get; private set; }
         public int Width { get; private set; }
@@ -140,7 +126,7 @@ namespace Resco.Controls.SmartGrid
             base.OnCellClick(e);
             var handler = CellClick;
             if (handler != null && e.RowIndex >= 0 && e.ColumnIndex >= 0)
-                handler(this, new CellEventArgs(new Cell(e.RowIndex, e.ColumnIndex, GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false))));
+                handler(this, new CellEventArgs(new Cell(GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false))));
         }
     }
 }

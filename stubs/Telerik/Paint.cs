@@ -8,23 +8,12 @@ namespace Telerik.WinControls
     public enum GradientStyles
     {
         Solid,
-        Linear,
-        Radial,
-        Glass,
-        OfficeGlass,
-        OfficeGlassRect,
-        Vista,
-        Gel
+        Linear
     }
 
-    /// <summary>A piece of text with its layout, as handed to IGraphics.DrawString.</summary>
+    /// <summary>A piece of text with its layout; named only in IGraphics implementations' signatures.</summary>
     public class TextParams
     {
-        public string text;
-        public Font font;
-        public Color foreColor;
-        public RectangleF paintingRectangle;
-        public StringFormat stringFormat;
     }
 }
 
@@ -33,7 +22,6 @@ namespace Telerik.WinControls.Layouts
     /// <summary>An element with a border box, used by the border-drawing overloads of IGraphics.</summary>
     public interface IBoxElement
     {
-        float Width { get; }
     }
 }
 
@@ -47,11 +35,9 @@ namespace Telerik.WinControls.Primitives
 
 namespace Telerik.WinControls.Paint
 {
-    /// <summary>A text shadow: its offset and colour.</summary>
+    /// <summary>A text shadow; named only in IGraphics implementations' signatures.</summary>
     public class ShadowSettings
     {
-        public Point Depth { get; set; }
-        public Color ShadowColor { get; set; }
     }
 
     /// <summary>

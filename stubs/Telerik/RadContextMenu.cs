@@ -30,12 +30,5 @@ namespace Telerik.WinControls.UI
 
     public class RadMenuItem : ToolStripMenuItem
     {
-        public RadMenuItem()
-        {
-        }
-
-        public RadMenuItem(string text) : base(text)
-        {
-        }
     }
 }

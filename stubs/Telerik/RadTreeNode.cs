@@ -130,18 +130,6 @@ namespace Telerik.WinControls.UI
             }
         }
 
-        public bool Expanded
-        {
-            get { return IsExpanded; }
-            set
-            {
-                if (value)
-                    Expand();
-                else
-                    Collapse();
-            }
-        }
-
         /// <summary>The node's row in the tree's content (scrolled rows above counted in).</summary>
         public new Rectangle Bounds
         {
@@ -201,13 +189,6 @@ namespace Telerik.WinControls.UI
         public bool Contains(RadTreeNode node)
         {
             return items.Contains(node);
-        }
-
-        public RadTreeNode Add(string text)
-        {
-            var node = new RadTreeNode(text);
-            Add(node);
-            return node;
         }
 
         public void Add(RadTreeNode node)

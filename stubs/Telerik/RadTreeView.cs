@@ -19,9 +19,7 @@ namespace Telerik.WinControls.UI
     public enum Direction
     {
         Up,
-        Down,
-        Left,
-        Right
+        Down
     }
 
     public delegate void DrawTreeViewNodeEventHandler(object sender, DrawTreeViewNodeEventArgs e);
@@ -101,11 +99,6 @@ namespace Telerik.WinControls.UI
             set { owner.ForeColor = value; }
         }
 
-        public Color BackColor
-        {
-            get { return owner.BackColor; }
-            set { owner.BackColor = value; }
-        }
     }
 
     /// <summary>The selected nodes of a tree, in the order they were picked.</summary>
@@ -187,8 +180,6 @@ namespace Telerik.WinControls.UI
 
         public delegate void TreeViewMouseEventHandler(object sender, RadTreeViewMouseEventArgs e);
 
-        public delegate void TreeViewCancelEventHandler(object sender, RadTreeViewCancelEventArgs e);
-
         public RadTreeView()
         {
             nodes = new RadTreeNodeCollection(this);
@@ -201,8 +192,6 @@ namespace Telerik.WinControls.UI
         public new event DrawTreeViewNodeEventHandler DrawNode;
 
         public event TreeViewEventHandler NodeExpandedChanged;
-
-        public event TreeViewCancelEventHandler NodeExpandedChanging;
 
         public event TreeViewMouseEventHandler NodeMouseDown;
 
@@ -240,10 +229,6 @@ namespace Telerik.WinControls.UI
         public bool AllowMultiselect { get; set; }
 
         public ToggleMode ToggleMode { get; set; }
-
-        public Image ExpandedImage { get; set; }
-
-        public Image CollapsedImage { get; set; }
 
         public bool ShowExpandCollapse
         {
@@ -335,28 +320,26 @@ namespace Telerik.WinControls.UI
             base.SelectedNode = null;
         }
 
+        /// <summary>Called before a node expands or collapses; setting e.Cancel stops the change.</summary>
         protected virtual void OnNodeExpandedChanging(object sender, RadTreeViewCancelEventArgs e)
         {
-            var handler = NodeExpandedChanging;
-            if (handler != null)
-                handler(sender, e);
         }
 
-        protected virtual void OnNodeExpandedChanged(RadTreeViewEventArgs e)
+        private void OnNodeExpandedChanged(RadTreeViewEventArgs e)
         {
             var handler = NodeExpandedChanged;
             if (handler != null)
                 handler(this, e);
         }
 
-        protected virtual void OnNodeMouseDown(RadTreeViewMouseEventArgs e)
+        private void OnNodeMouseDown(RadTreeViewMouseEventArgs e)
         {
             var handler = NodeMouseDown;
             if (handler != null)
                 handler(this, e);
         }
 
-        protected virtual void OnNodeMouseUp(RadTreeViewMouseEventArgs e)
+        private void OnNodeMouseUp(RadTreeViewMouseEventArgs e)
         {
             var handler = NodeMouseUp;
             if (handler != null)
@@ -478,7 +461,7 @@ namespace Telerik.WinControls.UI
                 g.FillRectangle(back, row);
 
             if (ShowPlusMinus && node.Nodes.Count > 0)
-                DrawExpandSign(g, node, new Rectangle(Math.Max(0, nodeX - Indent), row.Y, Math.Min(Indent, nodeX), row.Height));
+                DrawExpandSign(g, node.IsExpanded, new Rectangle(Math.Max(0, nodeX - Indent), row.Y, Math.Min(Indent, nodeX), row.Height));
 
             var state = g.Save();
             g.TranslateTransform(nodeX, row.Y);
@@ -492,20 +475,14 @@ namespace Telerik.WinControls.UI
             g.Restore(state);
         }
 
-        private void DrawExpandSign(Graphics g, RadTreeNode node, Rectangle area)
+        private void DrawExpandSign(Graphics g, bool expanded, Rectangle area)
         {
-            var image = node.IsExpanded ? ExpandedImage : CollapsedImage;
-            if (image != null)
-            {
-                g.DrawImage(image, area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
-                return;
-            }
             var box = new Rectangle(area.X + (area.Width - 9) / 2, area.Y + (area.Height - 9) / 2, 8, 8);
             using (var pen = new Pen(LineColor.IsEmpty ? SystemColors.GrayText : LineColor))
             {
                 g.DrawRectangle(pen, box);
                 g.DrawLine(pen, box.Left + 2, box.Top + 4, box.Right - 2, box.Top + 4);
-                if (!node.IsExpanded)
+                if (!expanded)
                     g.DrawLine(pen, box.Left + 4, box.Top + 2, box.Left + 4, box.Bottom - 2);
             }
         }
