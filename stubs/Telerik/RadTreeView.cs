@@ -440,12 +440,29 @@ namespace Telerik.WinControls.UI
                 e.Node.Toggle();
         }
 
-        protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
+        /// <summary>
+        /// A left double-click is handled here rather than by the WinForms tree: the DoubleClick
+        /// handlers run first, then the node under the mouse toggles if ToggleMode says so.
+        /// </summary>
+        protected override void WndProc(ref Message m)
         {
-            base.OnNodeMouseDoubleClick(e);
-            // The WinForms tree toggles on a double-click of its own; other modes undo it.
-            if (ToggleMode != ToggleMode.DoubleClick && e.Button == MouseButtons.Left && e.Node.Nodes.Count > 0)
-                e.Node.Toggle();
+            const int WM_LBUTTONDBLCLK = 0x0203;
+            if (m.Msg != WM_LBUTTONDBLCLK)
+            {
+                base.WndProc(ref m);
+                return;
+            }
+            var lParam = m.LParam.ToInt64();
+            var point = new Point((short)(lParam & 0xFFFF), (short)((lParam >> 16) & 0xFFFF));
+            var args = new MouseEventArgs(MouseButtons.Left, 2, point.X, point.Y, 0);
+            OnDoubleClick(args);
+            OnMouseDoubleClick(args);
+            var node = GetNodeAt(point);
+            if (node == null)
+                return;
+            OnNodeMouseDoubleClick(new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, point.X, point.Y));
+            if (ToggleMode == ToggleMode.DoubleClick && node.Nodes.Count > 0)
+                node.Toggle();
         }
 
         protected override void OnDrawNode(DrawTreeNodeEventArgs e)
