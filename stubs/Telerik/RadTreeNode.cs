@@ -43,7 +43,8 @@ namespace Telerik.WinControls.UI
 
         public bool ShowCheckBox { get; set; }
 
-        public bool AllowDrop { get; set; }
+        /// <summary>Whether other nodes may be dropped on this one.</summary>
+        public bool AllowDrop { get; set; } = true;
 
         /// <summary>Shown by the tree when the node is right-clicked.</summary>
         public new RadContextMenu ContextMenu { get; set; }

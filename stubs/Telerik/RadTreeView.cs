@@ -175,6 +175,7 @@ namespace Telerik.WinControls.UI
         private readonly SelectedTreeNodeCollection selectedNodes;
         private RootRadElement rootElement;
         private bool multiSelectClick;
+        private RadTreeNode draggedNode;
 
         public delegate void TreeViewEventHandler(object sender, RadTreeViewEventArgs e);
 
@@ -236,6 +237,7 @@ namespace Telerik.WinControls.UI
             set { ShowPlusMinus = value; }
         }
 
+        /// <summary>With this set, a node can be dragged onto another node of this tree (one whose AllowDrop is set) and becomes its last child.</summary>
         public bool AllowDragDrop { get; set; }
 
         public bool AllowDragDropBetweenTreeViews { get; set; }
@@ -463,6 +465,56 @@ namespace Telerik.WinControls.UI
             OnNodeMouseDoubleClick(new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, point.X, point.Y));
             if (ToggleMode == ToggleMode.DoubleClick && node.Nodes.Count > 0)
                 node.Toggle();
+        }
+
+        protected override void OnItemDrag(ItemDragEventArgs e)
+        {
+            base.OnItemDrag(e);
+            var node = e.Item as RadTreeNode;
+            if (!AllowDragDrop || e.Button != MouseButtons.Left || node == null || !node.Enabled)
+                return;
+            draggedNode = node;
+            try
+            {
+                DoDragDrop(node, DragDropEffects.Move);
+            }
+            finally
+            {
+                draggedNode = null;
+            }
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            if (draggedNode != null)
+                e.Effect = DropTarget(e) != null ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            var target = DropTarget(e);
+            if (target == null)
+                return;
+            var node = draggedNode;
+            target.Nodes.Add(node);
+            target.Expand();
+            SelectedNode = node;
+        }
+
+        /// <summary>The node under the mouse that the dragged node may be dropped on, or null.</summary>
+        private RadTreeNode DropTarget(DragEventArgs e)
+        {
+            if (draggedNode == null)
+                return null;
+            var target = GetNodeAt(PointToClient(new Point(e.X, e.Y))) as RadTreeNode;
+            if (target == null || !target.AllowDrop || !target.Enabled)
+                return null;
+            for (var node = target; node != null; node = node.Parent)
+                if (node == draggedNode)
+                    return null;
+            return target;
         }
 
         protected override void OnDrawNode(DrawTreeNodeEventArgs e)
