@@ -838,7 +838,7 @@ namespace NorreRex.Database
 
         protected U GetItem(string _sql, DBParameterList _pl)
         {
-            return GetItem(null, _sql, _pl);
+            return GetItem((IDbTransaction)null, _sql, _pl);
         }
 
         protected U GetItem(string _sql)

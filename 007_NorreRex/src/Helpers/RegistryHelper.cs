@@ -61,6 +61,18 @@ namespace NorreRex.Helpers
 		}
 
 
+		/// <summary>
+		/// True when the machine registry (HKEY_LOCAL_MACHINE) holds the key, such as an installed
+		/// product's key.
+		/// </summary>
+		public static bool IsSoftwareKeyPresent( string _strKeyPath )
+		{
+			using ( var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey( _strKeyPath ) )
+			{
+				return key != null;
+			}
+		}
+
 		static void WritePreference(string _keyName, string _location, string _value)
 		{
 			// Writes are silently dropped until Initialize has been called.
