@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Text;
 using System.Collections.Concurrent;
 
-using NorreRex.MethodCallbacks;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
 using NorreRex.Helpers;

@@ -6,6 +6,8 @@ namespace NorreRex.DisconnectedAgent
     public enum OnExceptionAction
     {
         Dismiss = 0,
-        Retry = 1
+        Retry = 1,
+
+        Default = Dismiss
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NorreRex.Configuration;
 using NorreRex.Endpoints.Configuration;
-using NorreRex.Resources;
 
 namespace NorreRex.Endpoints
 {

@@ -1,6 +1,5 @@
 using NorreRex.DisconnectedAgent;
 using NorreRex.Factories;
-using NorreRex.Forms;
 using NorreRex.Handlers;
 using NorreRex.Objects;
 

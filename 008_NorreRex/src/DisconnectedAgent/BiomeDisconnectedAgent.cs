@@ -77,10 +77,9 @@ namespace NorreRex.DisconnectedAgent
         public Guid PersistArchive(IDbTransaction _trans, string _path, System.Guid _cacheInstanceId, int _priority, OfflineBehavior _behavior)
         {
             // Both callbacks are overwritten here, so callbacks set on a caller's behavior are
-            // never used; the names, trailing space included, must match the callback method names
-            // as they are stored.
-            _behavior.ReturnCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveReturn ");
-            _behavior.ExceptionCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveException ");
+            // never used; the names must match the callback method names.
+            _behavior.ReturnCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveReturn");
+            _behavior.ExceptionCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveException");
 
             // An empty or null path throws before anything is written, so no row is queued for it.
             if (!string.IsNullOrEmpty(_path))
@@ -99,8 +98,8 @@ namespace NorreRex.DisconnectedAgent
         public static OfflineBehavior PersistBiomeArchiveDefaultBehavior()
         {
             OfflineBehavior returnValue = GetAgentDefaultBehavior();
-			returnValue.ReturnCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveReturn ");
-			returnValue.ExceptionCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveException ");
+			returnValue.ReturnCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveReturn");
+			returnValue.ExceptionCallback = new CommandCallback(typeof(BiomeDisconnectedAgentCallback), "OnPersistArchiveException");
             // Unlike the GetBlob default, archive persistence sets DataAgentType.Both.
             returnValue.DataAgentType = DataAgentType.Both;
 			return returnValue;

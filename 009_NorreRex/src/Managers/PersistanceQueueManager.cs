@@ -5,7 +5,6 @@ using NorreRex.LocalStorage.LocalStorage;
 using NorreRex.Application;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.QueueManagement.QueueObjects;
 using NorreRex.Security;
 using NorreRex.Factories;
 

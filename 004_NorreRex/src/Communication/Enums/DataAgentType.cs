@@ -7,6 +7,8 @@ namespace NorreRex.Communication.Enums
     {
         Soap = 0,
 
-        Rest = 1
+        Rest = 1,
+
+        Both = 2
     }
 }

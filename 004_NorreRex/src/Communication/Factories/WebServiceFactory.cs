@@ -2,7 +2,7 @@ namespace NorreRex.Communication.Factories
 {
     using System;
     using Constants;
-    using Objects.Constants;
+    using NorreRex.Objects.Constants;
     using RestAgents;
 
     /// <summary>

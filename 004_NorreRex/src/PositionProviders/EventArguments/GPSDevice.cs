@@ -4,7 +4,6 @@ using Android;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.PositionProviders.Snapshots;
 using Location = Android.Locations.Location;
 using Timer = NorreRex.Application.BiomeTimer;
 

@@ -1,6 +1,5 @@
 using System;
 using NorreRex.Exceptions;
-using NorreRex.Extensions;
 using NorreRex.Database;
 using NorreRex.Objects;
 using NorreRex.Database.Configuration;

@@ -1,6 +1,4 @@
 using NorreRex.Objects;
-using NorreRex.Helpers.DateTimeHelpers;
-using NorreRex.Enums.Database;
 
 namespace NorreRex.LocalStorage.DataCache
 {

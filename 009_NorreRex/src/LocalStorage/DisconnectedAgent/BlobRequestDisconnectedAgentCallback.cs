@@ -4,9 +4,7 @@ using NorreRex.DisconnectedAgent;
 using NorreRex.DisconnectedAgent.EventArguments;
 using System.Net;
 using NorreRex.Enums;
-using NorreRex.Helpers.FileHelpers;
 using NorreRex.Communication.DisconnectedAgent.EventArguments;
-using NorreRex.Helpers.ImageHelpers;
 
 
 namespace NorreRex.LocalStorage.DisconnectedAgent

@@ -4,12 +4,10 @@ using System;
 using System.Collections.Generic;
 using NorreRex.Enums;
 using NorreRex.Exceptions;
-using NorreRex.Extensions;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
-using NorreRex.Utilities;
 
 #endregion
 

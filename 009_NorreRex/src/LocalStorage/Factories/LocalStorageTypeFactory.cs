@@ -1,27 +1,6 @@
 using System;
 using NorreRex.Objects.EventArguments;
 using NorreRex.Communication.Enums;
-using NorreRex.Communication.Enums.Message;
-using NorreRex.Communication.Enums.Message.Email;
-using NorreRex.Communication.Enums.Message.Web;
-using NorreRex.Communication.Email;
-using NorreRex.Communication.Messageing;
-using NorreRex.Communication.Messageing.Email;
-using NorreRex.Communication.Messageing.Email.Configuration;
-using NorreRex.Communication.Messageing.Serialization;
-using NorreRex.Communication.Messageing.Serialization.Factories;
-using NorreRex.Communication.Messageing.Serialization.Serializers;
-using NorreRex.Communication.Messageing.Serialization.Serializers.PropertyExclusion;
-using NorreRex.Communication.Messageing.Web.Configuration;
-using NorreRex.Communication.Messageing.Web.Header;
-using NorreRex.Communication.Messageing.Web.Request;
-using NorreRex.Communication.Messageing.Web.Request.SerializeableParsedParameters;
-using NorreRex.Communication.Messageing.Web.Response;
-using NorreRex.Communication.Messageing.Web.Response.Parser;
-using NorreRex.Communication.Requests;
-using NorreRex.Communication.Requests.Collections;
-using NorreRex.Communication.Responses;
-using NorreRex.Communication.Web.Versioning;
 using NorreRex.Communication.Factories;
 using NorreRex.LocalStorage.DisconnectedAgent;
 

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NorreRex.Collections;
-using NorreRex.DataLayers.SqlDataLayer;
-using NorreRex.Database.Utilities;
-using NorreRex.Extensions;
-using NorreRex.Handlers.MajorUI.C3.Manager;
 using NorreRex.Objects;
-using NorreRex.Objects.Execution;
 
 namespace NorreRex.LocalStorage.Query
 {
