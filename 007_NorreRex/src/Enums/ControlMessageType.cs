@@ -6,6 +6,8 @@ namespace NorreRex.Enums
         /// Starts at 1, so zero is not a defined message type.
         /// </summary>
         Ping = 1,
-        Republish = 2
+        Republish = 2,
+
+        INCOMING = 3
     }
 }

@@ -123,7 +123,7 @@ namespace NorreRex.LocalStorage.MapStore
         /// <param name="_tileImage">Tile image to be archived.</param>
         /// <param name="_tileName">Name of tile to be added.</param>
         /// <param name="_imageFormat">The requested image format for the tile.</param>
-        public void AddTile(string _tileName, Bitmap _tileImage, ImageFormat _imageFormat)
+        public void AddTile(string _tileName, Bitmap _tileImage, NorreRex.Helpers.ImageFormat _imageFormat)
         {
             using (var _stream = new MemoryStream())
             {
