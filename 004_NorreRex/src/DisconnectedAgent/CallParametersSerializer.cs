@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NorreRex.Factories;
 
@@ -27,7 +29,7 @@ namespace NorreRex.DisconnectedAgent
                     array.Add(item);
                 }
             }
-            return array.ToString(Newtonsoft.Json.Formatting.None);
+            return array.ToString(Formatting.None);
         }
 
         public static object[] Deserialize(string _json)
@@ -37,7 +39,12 @@ namespace NorreRex.DisconnectedAgent
                 return new object[0];
             }
 
-            JArray array = JArray.Parse(_json);
+            // Strings stay strings: dates are read back only where the stored type is DateTime.
+            JArray array;
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(_json)) { DateParseHandling = DateParseHandling.None })
+            {
+                array = JArray.Load(reader);
+            }
             object[] parameters = new object[array.Count];
             for (int i = 0; i < array.Count; i++)
             {

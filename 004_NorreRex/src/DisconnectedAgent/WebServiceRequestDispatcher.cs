@@ -48,7 +48,11 @@ namespace NorreRex.DisconnectedAgent
                     OnExceptionAction action = OnExceptionAction.Dismiss;
                     if (request.Behavior != null && request.Behavior.ExceptionCallback != null)
                     {
-                        action = (OnExceptionAction)Call(request.Behavior.ExceptionCallback, request, cause);
+                        object answer = Call(request.Behavior.ExceptionCallback, request, cause);
+                        if (answer is OnExceptionAction)
+                        {
+                            action = (OnExceptionAction)answer;
+                        }
                     }
 
                     if (action == OnExceptionAction.Retry && request.Behavior != null && retries < request.Behavior.MaxRetries)
