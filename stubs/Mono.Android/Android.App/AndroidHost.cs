@@ -57,6 +57,20 @@ namespace Android.App
         /// <summary>Called with each toast text and each line the host wants a person to see.</summary>
         public static Action<string> Notice { get; set; } = s => Console.WriteLine(s);
 
+        static readonly List<Dialog> dialogs = new List<Dialog>();
+        /// <summary>The dialogs that are showing, oldest first.</summary>
+        public static IReadOnlyList<Dialog> Dialogs { get { lock (dialogs) return dialogs.ToList(); } }
+        internal static void DialogShown(Dialog d, bool showing) { lock (dialogs) { dialogs.Remove(d); if (showing) dialogs.Add(d); } }
+
+        /// <summary>The last toasts shown (newest last).</summary>
+        public static IReadOnlyList<string> Toasts { get { lock (toasts) return toasts.ToList(); } }
+        static readonly List<string> toasts = new List<string>();
+        internal static void ShowToast(Android.Widget.Toast toast)
+        {
+            lock (toasts) { toasts.Add(toast.Text); if (toasts.Count > 20) toasts.RemoveAt(0); }
+            Notice?.Invoke("[toast] " + toast.Text);
+        }
+
         /// <summary>Creates the application class (or a plain Application), makes it the application context and runs OnCreate.
         /// The calling thread becomes the main thread.</summary>
         public static Application CreateApplication(Type applicationType = null)

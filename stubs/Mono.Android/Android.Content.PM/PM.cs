@@ -17,7 +17,7 @@ namespace Android.Content.PM
     }
 
     [Flags]
-    public enum PackageInfoFlags { Activities = 1, Receivers = 2, Services = 4, Providers = 8, Instrumentation = 16, Intents = 32, Signatures = 64, MetaData = 128, Gids = 256, Permissions = 4096, MatchDefaultOnly = 65536 }
+    public enum PackageInfoFlags { Activities = 1, Receivers = 2, Services = 4, Providers = 8, Instrumentation = 16, Intents = 32, Signatures = 64, MetaData = 128, Gids = 256, Permissions = 4096, MatchDefaultOnly = 65536, MatchAll = 131072 }
 
     public class PackageInfo : Java.Lang.Object
     {
@@ -85,6 +85,7 @@ namespace Android.Content.PM
             if (t != null) list.Add(new ResolveInfo { ActivityInfo = new ActivityInfo { Name = t.FullName, PackageName = AndroidHost.PackageName } });
             return list;
         }
+        public IList<ResolveInfo> QueryBroadcastReceivers(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
         public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) { var l = QueryIntentActivities(intent, flags); return l.Count > 0 ? l[0] : null; }
         public Intent GetLaunchIntentForPackage(string packageName) => packageName == AndroidHost.PackageName ? new Intent(Intent.ActionMain) : null;
         public bool HasSystemFeature(string name) => false;

@@ -46,9 +46,8 @@ namespace Android.Content.Res
 
     public class Resources : Java.Lang.Object
     {
-        internal static readonly Resources System = new Resources();
+        public static Resources System { get; } = new Resources();
         static readonly Dictionary<int, object> values = new Dictionary<int, object>();
-        public static Resources Instance => System;
 
         /// <summary>Host side: the value a resource id stands for (string, Color, Drawable, dimension float or int).</summary>
         public static void Register(int id, object value) { lock (values) values[id] = value; }
@@ -77,13 +76,11 @@ namespace Android.Content.Res
         public sealed class Theme : Java.Lang.Object { public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs) => false; }
     }
 
-    public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
     [Flags] public enum ScreenLayout { SizeUndefined = 0, SizeSmall = 1, SizeNormal = 2, SizeLarge = 3, SizeXlarge = 4, SizeMask = 15 }
     public enum UiMode { TypeNormal = 1, NightNo = 16, NightYes = 32, NightMask = 48 }
 
     public class Configuration : Java.Lang.Object
     {
-        public Orientation Orientation { get; set; }
         public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
         public int ScreenWidthDp { get; set; }
         public int ScreenHeightDp { get; set; }
@@ -97,7 +94,6 @@ namespace Android.Content.Res
             var m = DisplayMetrics.Current();
             return new Configuration
             {
-                Orientation = m.WidthPixels > m.HeightPixels ? Orientation.Landscape : Orientation.Portrait,
                 ScreenWidthDp = (int)(m.WidthPixels / m.Density), ScreenHeightDp = (int)(m.HeightPixels / m.Density),
                 SmallestScreenWidthDp = (int)(Math.Min(m.WidthPixels, m.HeightPixels) / m.Density), DensityDpi = (int)m.DensityDpi
             };

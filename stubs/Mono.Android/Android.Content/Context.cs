@@ -81,6 +81,8 @@ namespace Android.Content
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => AndroidHost.CheckPermission(permission);
         public virtual Android.Content.PM.Permission CheckCallingOrSelfPermission(string permission) => AndroidHost.CheckPermission(permission);
         public virtual string GetString(int resId) => Resources.GetString(resId);
+        public virtual void GrantUriPermission(string toPackage, Android.Net.Uri uri, ActivityFlags modeFlags) { }
+        public virtual void RevokeUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
         public virtual Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
         public virtual Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
     }

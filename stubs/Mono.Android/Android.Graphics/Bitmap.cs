@@ -39,6 +39,25 @@ namespace Android.Graphics
             for (int j = 0; j < height; j++) for (int i = 0; i < width; i++) Image.SetPixel(x + i, y + j, SD.Color.FromArgb(pixels[offset + j * stride + i]));
         }
         public void EraseColor(Color c) { using (var g = SD.Graphics.FromImage(Image)) g.Clear(c.ToSystem()); }
+        /// <summary>Pixels from a buffer of 4-byte RGBA pixels, row by row.</summary>
+        public void CopyPixelsFromBuffer(Java.Nio.Buffer src)
+        {
+            var b = src as Java.Nio.ByteBuffer;
+            if (b == null) return;
+            var bytes = b.ToArray(); int i = b.Position();
+            for (int y = 0; y < Height; y++) for (int x = 0; x < Width && i + 3 < bytes.Length; x++, i += 4)
+                Image.SetPixel(x, y, SD.Color.FromArgb(bytes[i + 3], bytes[i], bytes[i + 1], bytes[i + 2]));
+            b.Position(i);
+        }
+        public void CopyPixelsToBuffer(Java.Nio.Buffer dst)
+        {
+            var b = dst as Java.Nio.ByteBuffer;
+            if (b == null) return;
+            var bytes = b.ToArray(); int i = b.Position();
+            for (int y = 0; y < Height; y++) for (int x = 0; x < Width && i + 3 < bytes.Length; x++, i += 4)
+            { var c = Image.GetPixel(x, y); bytes[i] = c.R; bytes[i + 1] = c.G; bytes[i + 2] = c.B; bytes[i + 3] = c.A; }
+            b.Position(i);
+        }
         public Bitmap Copy(Config config, bool isMutable) => new Bitmap(new SD.Bitmap(Image)) { IsMutable = isMutable };
         public Bitmap ExtractAlpha() => Copy(Config.Alpha8, true);
         public int GetScaledWidth(int targetDensity) => Width * targetDensity / Density;

@@ -361,6 +361,9 @@ namespace Android.Graphics
         public void Transform(Matrix matrix, Path dst) { dst.Set(this); dst.P.Transform(matrix.M); }
         public void ComputeBounds(RectF bounds, bool exact) { var b = P.GetBounds(); bounds.Set(b.Left, b.Top, b.Right, b.Bottom); }
         public void SetLastPoint(float x, float y) => last = new SD.PointF(x, y);
+        bool inverse;
+        public bool IsInverseFillType => inverse;
+        public void ToggleInverseFillType() => inverse = !inverse;
 
         public enum Direction { Cw = 0, Ccw = 1 }
         public enum FillType { Winding = 0, EvenOdd = 1, InverseWinding = 2, InverseEvenOdd = 3 }

@@ -85,6 +85,7 @@ namespace Android.OS
             public static string Release { get; set; } = "11";
             public static string Sdk => ((int)SdkInt).ToString();
             public static string Incremental { get; set; } = "0";
+            public static string Codename { get; set; } = "REL";
         }
     }
 }

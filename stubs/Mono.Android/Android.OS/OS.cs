@@ -37,6 +37,8 @@ namespace Android.OS
         public bool IsInteractive => true;
         public bool IsPowerSaveMode => false;
         public bool IsIgnoringBatteryOptimizations(string packageName) => true;
+        public long LastUserActivity { get; private set; }
+        public void UserActivity(long when, bool noChangeLights) => LastUserActivity = when;
         public WakeLock NewWakeLock(WakeLockFlags levelAndFlags, string tag) => new WakeLock(tag);
 
         public sealed class WakeLock : Java.Lang.Object

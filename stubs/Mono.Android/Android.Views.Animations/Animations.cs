@@ -90,6 +90,7 @@ namespace Android.Views.Animations
             Looper.MainLooper.Enqueue(() =>
             {
                 if (!running) return;
+                target.RaiseAnimationStart();
                 Listener?.OnAnimationStart(this);
                 AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
                 Looper.MainLooper.Enqueue(() => { if (running) { running = false; Finish(); } }, StartOffset + Duration * (RepeatCount < 0 ? 1 : RepeatCount + 1));
@@ -102,6 +103,7 @@ namespace Android.Views.Animations
             ApplyTransformation(1f, t);
             HasEnded = true;
             if (target != null && target.Animation == this && !FillAfter) target.SetAnimation(null);
+            target?.RaiseAnimationEnd();
             Listener?.OnAnimationEnd(this);
             AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
         }

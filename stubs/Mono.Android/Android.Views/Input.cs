@@ -67,7 +67,7 @@ namespace Android.Views
         Top = 48, Bottom = 80, Left = 3, Right = 5, CenterVertical = 16, FillVertical = 112, CenterHorizontal = 1, FillHorizontal = 7,
         Center = 17, Fill = 119, ClipVertical = 128, ClipHorizontal = 8, HorizontalGravityMask = 7, VerticalGravityMask = 112,
         DisplayClipVertical = 268435456, DisplayClipHorizontal = 16777216, RelativeLayoutDirection = 8388608,
-        Start = 8388611, End = 8388613, RelativeHorizontalGravityMask = 8388615
+        Start = 8388611, End = 8388613, RelativeHorizontalGravityMask = 8388615, BottomRight = Bottom | Right
     }
 
     public static class Gravity

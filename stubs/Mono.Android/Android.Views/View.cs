@@ -73,6 +73,18 @@ namespace Android.Views
         public void SetX(float x) => TranslationX = x - Left;
         public void SetY(float y) => TranslationY = y - Top;
         public int ScrollX { get; set; }
+        public virtual void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
+        public virtual void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
+        public void SetFadingEdgeLength(int length) { }
+        public bool ScrollContainer { get; private set; }
+        public void SetScrollContainer(bool isScrollContainer) => ScrollContainer = isScrollContainer;
+        /// <summary>The whole host screen is visible.</summary>
+        public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, Display.ScreenWidth, Display.ScreenHeight);
+        public void BringToFront() => (Parent as ViewGroup)?.BringChildToFront(this);
+        protected virtual void OnAnimationStart() { }
+        protected virtual void OnAnimationEnd() { }
+        internal void RaiseAnimationStart() => OnAnimationStart();
+        internal void RaiseAnimationEnd() => OnAnimationEnd();
         public int ScrollY { get; set; }
         public string ContentDescription { get; set; }
         public int MinimumWidth { get; set; }
@@ -91,7 +103,10 @@ namespace Android.Views
 
         public Drawable Background { get; set; }
         public void SetBackgroundDrawable(Drawable d) => Background = d;
-        public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
+        public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
+        public int[] GetDrawableState() => new int[0];
+        public void RefreshDrawableState() => DrawableStateChanged();
+        protected virtual void DrawableStateChanged() { Background?.SetState(GetDrawableState()); }
         public void SetBackgroundResource(int resid) => Background = Context?.Resources.GetDrawable(resid);
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }

@@ -132,6 +132,7 @@ namespace Android.Views
         readonly Context context;
         LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
+        public static LayoutInflater FromContext(Context context) => From(context);
         public Context Context => context;
         /// <summary>Host side: registers the view a layout id builds.</summary>
         public static void RegisterLayout(int layoutId, Func<Context, View> build) => layouts[layoutId] = build;

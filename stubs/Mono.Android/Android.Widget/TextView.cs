@@ -58,7 +58,7 @@ namespace Android.Widget
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, DisplayMetrics.Current());
         public Color CurrentTextColor { get; private set; } = Color.Black;
         public Android.Content.Res.ColorStateList TextColors => Android.Content.Res.ColorStateList.ValueOf(CurrentTextColor);
-        public void SetTextColor(Color color) => CurrentTextColor = color;
+        public virtual void SetTextColor(Color color) => CurrentTextColor = color;
         public void SetTextColor(Android.Content.Res.ColorStateList colors) => CurrentTextColor = colors?.DefaultColor ?? Color.Black;
         public Color CurrentHintTextColor { get; private set; } = Color.Gray;
         public void SetHintTextColor(Color color) => CurrentHintTextColor = color;
@@ -82,6 +82,10 @@ namespace Android.Widget
         public void SetSingleLine() => SetSingleLine(true);
         public void SetSingleLine(bool singleLine) { if (singleLine) MaxLines = 1; }
         public void SetMaxWidth(int maxpixels) => MaxWidth = maxpixels;
+        public void SetWidth(int pixels) => LayoutParameters = new ViewGroup.LayoutParams(pixels, LayoutParameters?.Height ?? ViewGroup.LayoutParams.WrapContent);
+        public void SetHeight(int pixels) => LayoutParameters = new ViewGroup.LayoutParams(LayoutParameters?.Width ?? ViewGroup.LayoutParams.WrapContent, pixels);
+        public bool SelectAllOnFocus { get; private set; }
+        public void SetSelectAllOnFocus(bool selectAllOnFocus) => SelectAllOnFocus = selectAllOnFocus;
         public void SetMaxHeight(int maxpixels) => MaxHeight = maxpixels;
         public void SetMinWidth(int minpixels) => MinimumWidth = minpixels;
         public void SetMinHeight(int minpixels) => MinimumHeight = minpixels;

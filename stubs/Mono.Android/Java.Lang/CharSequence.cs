@@ -31,6 +31,9 @@ namespace Java.Lang
         public long FreeMemory() => System.Math.Max(0, MaxMemory() - TotalMemory());
         public int AvailableProcessors() => System.Environment.ProcessorCount;
         public void Gc() => System.GC.Collect();
+        /// <summary>Ends the program: the host's main loop stops.</summary>
+        public void Exit(int status) { System.Environment.ExitCode = status; Android.App.AndroidHost.Quit(); }
+        public static void RunFinalizersOnExit(bool value) { }
     }
 
     public static class JavaSystem

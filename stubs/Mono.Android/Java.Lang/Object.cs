@@ -83,6 +83,68 @@ namespace Java.Lang
 
         public static implicit operator Object(string value) => value == null ? null : new String(value);
         public static explicit operator string(Object value) => value?.ToString();
+        public static implicit operator Object(bool value) => new Boolean(value);
+        public static implicit operator Object(int value) => new Integer(value);
+        public static implicit operator Object(long value) => new Long(value);
+        public static implicit operator Object(float value) => new Float(value);
+        public static implicit operator Object(double value) => new Double(value);
+        public static explicit operator bool(Object value) => ((Boolean)value).BooleanValue();
+        public static explicit operator int(Object value) => ((Integer)value).IntValue();
+        public static explicit operator long(Object value) => value is Integer i ? i.IntValue() : ((Long)value).LongValue();
+        public static explicit operator float(Object value) => ((Float)value).FloatValue();
+        public static explicit operator double(Object value) => value is Float f ? f.FloatValue() : ((Double)value).DoubleValue();
+    }
+
+    /// <summary>Boxed Java primitives (what the implicit conversions to Java.Lang.Object make).</summary>
+    public sealed class Integer : Object
+    {
+        readonly int value;
+        public Integer(int value) { this.value = value; }
+        public int IntValue() => value;
+        public static Integer ValueOf(int i) => new Integer(i);
+        public override string ToString() => value.ToString();
+        public override bool Equals(object o) => o is Integer i && i.value == value;
+        public override int GetHashCode() => value;
+    }
+
+    public sealed class Long : Object
+    {
+        readonly long value;
+        public Long(long value) { this.value = value; }
+        public long LongValue() => value;
+        public override string ToString() => value.ToString();
+        public override bool Equals(object o) => o is Long l && l.value == value;
+        public override int GetHashCode() => value.GetHashCode();
+    }
+
+    public sealed class Boolean : Object
+    {
+        readonly bool value;
+        public Boolean(bool value) { this.value = value; }
+        public bool BooleanValue() => value;
+        public override string ToString() => value ? "true" : "false";
+        public override bool Equals(object o) => o is Boolean b && b.value == value;
+        public override int GetHashCode() => value ? 1231 : 1237;
+    }
+
+    public sealed class Float : Object
+    {
+        readonly float value;
+        public Float(float value) { this.value = value; }
+        public float FloatValue() => value;
+        public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        public override bool Equals(object o) => o is Float f && f.value == value;
+        public override int GetHashCode() => value.GetHashCode();
+    }
+
+    public sealed class Double : Object
+    {
+        readonly double value;
+        public Double(double value) { this.value = value; }
+        public double DoubleValue() => value;
+        public override string ToString() => value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        public override bool Equals(object o) => o is Double d && d.value == value;
+        public override int GetHashCode() => value.GetHashCode();
     }
 
     public class String : Object, ICharSequence
