@@ -151,7 +151,9 @@ namespace Android.Views
         }
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
-        public virtual void RequestLayout() { }
+        /// <summary>Asks for a layout pass of this view's window (run once on the main loop).</summary>
+        public virtual void RequestLayout() { if (RootView is Window.Decor d) d.Owner.ScheduleLayout(); }
+        public void ForceLayout() => RequestLayout();
         public bool IsLayoutRequested => false;
         public bool IsShown { get { View v = this; while (v != null) { if (v.Visibility != ViewStates.Visible) return false; v = v.Parent as View; } return true; } }
         public bool IsAttachedToWindow => RootView is Window.Decor;

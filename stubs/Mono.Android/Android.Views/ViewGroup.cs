@@ -70,9 +70,49 @@ namespace Android.Views
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
         public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => GenerateDefaultLayoutParams();
 
+        /// <summary>The spec a child gets from its layout params and what the parent offers (Android's rules).</summary>
+        public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
+        {
+            var mode = MeasureSpec.GetMode(spec); int size = Math.Max(0, MeasureSpec.GetSize(spec) - padding);
+            if (childDimension >= 0) return MeasureSpec.MakeMeasureSpec(childDimension, MeasureSpecMode.Exactly);
+            if (childDimension == LayoutParams.MatchParent) return MeasureSpec.MakeMeasureSpec(size, mode == MeasureSpecMode.Unspecified ? MeasureSpecMode.Unspecified : MeasureSpecMode.Exactly);
+            return MeasureSpec.MakeMeasureSpec(size, mode == MeasureSpecMode.Unspecified ? MeasureSpecMode.Unspecified : MeasureSpecMode.AtMost);
+        }
+        protected virtual void MeasureChild(View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec)
+        {
+            var lp = child.LayoutParameters ?? GenerateDefaultLayoutParams();
+            int mh = 0, mv = 0;
+            if (lp is MarginLayoutParams m) { mh = m.LeftMargin + m.RightMargin; mv = m.TopMargin + m.BottomMargin; }
+            child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight + mh, lp.Width),
+                          GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom + mv, lp.Height));
+        }
+        protected void MeasureChildren(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            foreach (var c in children) if (c.Visibility != ViewStates.Gone) MeasureChild(c, widthMeasureSpec, heightMeasureSpec);
+        }
+        protected static int SizeFor(int content, int spec)
+        {
+            var mode = MeasureSpec.GetMode(spec); int size = MeasureSpec.GetSize(spec);
+            return mode == MeasureSpecMode.Exactly ? size : mode == MeasureSpecMode.AtMost ? Math.Min(content, size) : content;
+        }
+        /// <summary>Children are measured; the group takes the largest child (within what it is offered).</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            MeasureChildren(widthMeasureSpec, heightMeasureSpec);
+            int w = 0, h = 0;
+            foreach (var c in children) if (c.Visibility != ViewStates.Gone) { w = Math.Max(w, c.MeasuredWidth); h = Math.Max(h, c.MeasuredHeight); }
+            SetMeasuredDimension(SizeFor(Math.Max(w + PaddingLeft + PaddingRight, MinimumWidth), widthMeasureSpec), SizeFor(Math.Max(h + PaddingTop + PaddingBottom, MinimumHeight), heightMeasureSpec));
+        }
+        /// <summary>Children sit at the top left (inside padding and margins) with their measured size.</summary>
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
-            foreach (var c in children) c.Layout(0, 0, r - l, b - t);
+            foreach (var c in children)
+            {
+                if (c.Visibility == ViewStates.Gone) continue;
+                int x = PaddingLeft, y = PaddingTop;
+                if (c.LayoutParameters is MarginLayoutParams m) { x += m.LeftMargin; y += m.TopMargin; }
+                c.Layout(x, y, x + c.MeasuredWidth, y + c.MeasuredHeight);
+            }
         }
         protected override void DispatchDraw(Android.Graphics.Canvas canvas)
         {

@@ -57,7 +57,28 @@ namespace Android.Views
         internal static void SetFocus(View v) { var old = focused; focused = v; if (old != null && old != v) old.RaiseFocusChange(false); v?.RaiseFocusChange(true); }
 
         readonly Decor decor;
-        internal Window(Context context) { Context = context; decor = new Decor(context); }
+        internal Window(Context context) { Context = context; decor = new Decor(context, this); }
+        bool layoutScheduled, inLayout;
+
+        /// <summary>Measures the views at the host's screen size and lays them out (as Android's traversal does).</summary>
+        public void PerformLayout()
+        {
+            layoutScheduled = false;
+            int w = Display.ScreenWidth, h = Display.ScreenHeight;
+            inLayout = true;
+            try
+            {
+                decor.Measure(View.MeasureSpec.MakeMeasureSpec(w, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(h, MeasureSpecMode.Exactly));
+                decor.Layout(0, 0, w, h);
+            }
+            finally { inLayout = false; }
+        }
+        internal void ScheduleLayout()
+        {
+            if (layoutScheduled || inLayout || decor.ChildCount == 0) return;
+            layoutScheduled = true;
+            Android.OS.Looper.MainLooper.Enqueue(() => { if (layoutScheduled && decor.ChildCount > 0) PerformLayout(); }, 0);
+        }
         public Context Context { get; }
         public View DecorView => decor;
         public View ContentView => decor.ChildCount > 0 ? decor.GetChildAt(0) : null;
@@ -93,7 +114,8 @@ namespace Android.Views
 
         internal sealed class Decor : Android.Widget.FrameLayout
         {
-            public Decor(Context c) : base(c) { }
+            public Decor(Context c, Window owner) : base(c) { Owner = owner; }
+            public Window Owner { get; }
         }
     }
 

@@ -48,19 +48,57 @@ namespace Android.Widget
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
             => Orientation == Orientation.Horizontal ? new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent) : new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
-        /// <summary>Children are stacked along the orientation with their exact sizes (match/wrap take the rest of the line).</summary>
-        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        /// <summary>Children are measured along the orientation; what is left over is shared by weight.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            int pos = 0, w = r - l, h = b - t;
+            bool vertical = Orientation == Orientation.Vertical;
+            int used = 0, cross = 0; float weights = 0;
             for (int i = 0; i < ChildCount; i++)
             {
                 var c = GetChildAt(i);
                 if (c.Visibility == ViewStates.Gone) continue;
-                var p = c.LayoutParameters;
-                int cw = p == null || p.Width < 0 ? (Orientation == Orientation.Horizontal ? Math.Max(c.MeasuredWidth, 0) : w) : p.Width;
-                int ch = p == null || p.Height < 0 ? (Orientation == Orientation.Vertical ? Math.Max(c.MeasuredHeight, 0) : h) : p.Height;
-                if (Orientation == Orientation.Horizontal) { c.Layout(pos, 0, pos + cw, ch); pos += cw; }
-                else { c.Layout(0, pos, cw, pos + ch); pos += ch; }
+                var lp = c.LayoutParameters as LayoutParams;
+                if (lp != null && lp.Weight > 0) weights += lp.Weight;
+                MeasureChild(c, widthMeasureSpec, heightMeasureSpec);
+                used += (vertical ? c.MeasuredHeight : c.MeasuredWidth) + Margins(c, vertical);
+                cross = Math.Max(cross, (vertical ? c.MeasuredWidth : c.MeasuredHeight) + Margins(c, !vertical));
+            }
+            int mainSpec = vertical ? heightMeasureSpec : widthMeasureSpec;
+            int avail = MeasureSpec.GetSize(mainSpec) - (vertical ? PaddingTop + PaddingBottom : PaddingLeft + PaddingRight);
+            if (weights > 0 && MeasureSpec.GetMode(mainSpec) != MeasureSpecMode.Unspecified)
+            {
+                float total = WeightSum > 0 ? WeightSum : weights; int extra = avail - used;
+                for (int i = 0; i < ChildCount; i++)
+                {
+                    var c = GetChildAt(i);
+                    if (c.Visibility == ViewStates.Gone || !(c.LayoutParameters is LayoutParams lp) || lp.Weight <= 0) continue;
+                    int size = Math.Max(0, (vertical ? c.MeasuredHeight : c.MeasuredWidth) + (int)(extra * lp.Weight / total));
+                    int exact = MeasureSpec.MakeMeasureSpec(size, MeasureSpecMode.Exactly);
+                    if (vertical) c.Measure(MeasureSpec.MakeMeasureSpec(c.MeasuredWidth, MeasureSpecMode.Exactly), exact);
+                    else c.Measure(exact, MeasureSpec.MakeMeasureSpec(c.MeasuredHeight, MeasureSpecMode.Exactly));
+                }
+                used = Math.Max(used, avail);
+            }
+            int pw = PaddingLeft + PaddingRight, ph = PaddingTop + PaddingBottom;
+            SetMeasuredDimension(SizeFor(Math.Max((vertical ? cross : used) + pw, MinimumWidth), widthMeasureSpec),
+                                 SizeFor(Math.Max((vertical ? used : cross) + ph, MinimumHeight), heightMeasureSpec));
+        }
+        static int Margins(View c, bool vertical)
+            => c.LayoutParameters is MarginLayoutParams m ? (vertical ? m.TopMargin + m.BottomMargin : m.LeftMargin + m.RightMargin) : 0;
+
+        /// <summary>Children are stacked along the orientation with their measured sizes and margins.</summary>
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            bool vertical = Orientation == Orientation.Vertical;
+            int pos = vertical ? PaddingTop : PaddingLeft;
+            for (int i = 0; i < ChildCount; i++)
+            {
+                var c = GetChildAt(i);
+                if (c.Visibility == ViewStates.Gone) continue;
+                var m = c.LayoutParameters as MarginLayoutParams;
+                int ml = m?.LeftMargin ?? 0, mt = m?.TopMargin ?? 0, mr = m?.RightMargin ?? 0, mb = m?.BottomMargin ?? 0;
+                if (vertical) { pos += mt; c.Layout(PaddingLeft + ml, pos, PaddingLeft + ml + c.MeasuredWidth, pos + c.MeasuredHeight); pos += c.MeasuredHeight + mb; }
+                else { pos += ml; c.Layout(pos, PaddingTop + mt, pos + c.MeasuredWidth, PaddingTop + mt + c.MeasuredHeight); pos += c.MeasuredWidth + mr; }
             }
         }
 

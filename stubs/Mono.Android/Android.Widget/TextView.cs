@@ -120,6 +120,16 @@ namespace Android.Widget
 
         public override string ToString() => GetType().Name + " \"" + text + "\"";
 
+        /// <summary>Wrapped size: the widest line by the paint's measure, one line height per line, plus padding.</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            var lines = (text.Length == 0 && Hint != null ? Hint : text).Split('\n');
+            float w = 0; foreach (var l in lines) w = Math.Max(w, Paint.MeasureText(l));
+            int n = Math.Max(MinLines, Math.Min(MaxLines, lines.Length));
+            SetMeasuredDimension(ResolveSize(Math.Max((int)Math.Ceiling(w) + PaddingLeft + PaddingRight, MinimumWidth), widthMeasureSpec),
+                                 ResolveSize(Math.Max(n * LineHeight + PaddingTop + PaddingBottom, MinimumHeight), heightMeasureSpec));
+        }
+
         public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
 
         public class EditorActionEventArgs : EventArgs
