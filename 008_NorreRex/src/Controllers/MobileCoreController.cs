@@ -12,7 +12,6 @@ using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Local.Enums;
 using NorreRex.Local.Factories;
-using NorreRex.Local.Managers;
 using NorreRex.Local.Objects;
 using NorreRex.LocalStorage.LocalStorage;
 using NorreRex.LocalStorage.Managers;
@@ -26,7 +25,6 @@ using NorreRex.Interfaces;
 using BlobPointer = NorreRex.Objects.BlobPointer;
 using PersistEventArgs = NorreRex.DisconnectedAgent.EventArguments.PersistEventArgs;
 using System.Collections;
-using NorreRex.Local.Entities;
 using NorreRex.Configuration;
 using NorreRex.Database.Configuration;
 using NorreRex.Application;
@@ -533,6 +531,8 @@ namespace NorreRex.Controllers
         }
 
         public bool Running { get; private set; }
+
+        public DateTime NextExecuteTime { get; private set; }
 
         public bool Stopping { get; private set; }
 

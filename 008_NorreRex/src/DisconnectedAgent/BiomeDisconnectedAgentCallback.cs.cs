@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using NorreRex.Communication.DisconnectedAgent;
 using NorreRex.Communication.DisconnectedAgent.EventArguments;
-using NorreRex.Data.Documents;
-using NorreRex.Data.Persistence;
 using NorreRex.DisconnectedAgent.EventArguments;
 using NorreRex.Helpers;
 

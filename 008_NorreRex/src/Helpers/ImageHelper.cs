@@ -7,7 +7,6 @@ using NorreRex.Enums;
 using NorreRex.Objects;
 using NorreRex.Local.Objects;
 using NorreRex.Managers;
-using NorreRex.Objects.Settings;
 
 using Android.Graphics;
 using Java.Nio;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Cryptography;
 
 using NorreRex.Controllers;
-using NorreRex.Extensions;
 using NorreRex.Security;
 
 namespace NorreRex.Helpers

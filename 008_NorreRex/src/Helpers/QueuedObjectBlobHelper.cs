@@ -6,9 +6,7 @@ using NorreRex.Handlers;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
-using NorreRex.Objects.Expressions;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.Skins;
 
 namespace NorreRex.Helpers
 {

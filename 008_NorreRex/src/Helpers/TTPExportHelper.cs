@@ -12,7 +12,6 @@ using System.IO;
 using NorreRex.Enums;
 using NorreRex.Converters;
 using System.Threading;
-using NorreRex.Optimizer;
 
 namespace NorreRex.Helpers
 {

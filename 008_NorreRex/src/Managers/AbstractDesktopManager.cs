@@ -86,7 +86,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Overload that raises the Persisted Event with the transaction used
         /// </summary>
-        public void OnObjectPersisted(IBiomeObject _abstractObject, Data.IDbTransaction _transaction)
+        public void OnObjectPersisted(IBiomeObject _abstractObject, System.Data.IDbTransaction _transaction)
         {
             // The null check and the Invoke read the event twice, so a handler removed on another
             // thread in between can make Invoke throw.
@@ -133,7 +133,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Offers the ability to run a DB transaction thru the Manager API, or manage your own (delete), through the Manager API
         /// </summary>
-        public virtual Data.IDbTransaction BeginTransaction(Data.IDbConnection _connection)
+        public virtual System.Data.IDbTransaction BeginTransaction(System.Data.IDbConnection _connection)
         {
             // Fails with a null reference once Dispose has cleared DataCacheManager.
             return (DataCacheManager.BeginDOTransaction(_connection));
@@ -142,7 +142,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Offers the ability to commit a DB transaction thru the Manager API, or manage your own (delete), through the Manager API
         /// </summary>
-        public virtual void CommitTransaction(Data.IDbTransaction _transaction)
+        public virtual void CommitTransaction(System.Data.IDbTransaction _transaction)
         {
             DataCacheManager.CommitDOTransaction(_transaction);
         }
@@ -150,7 +150,7 @@ namespace NorreRex.Managers
         /// <summary>
         /// Offers the ability to rollback a DB transaction thru the Manager API, or manage your own (delete), through the Manager API
         /// </summary>
-        public virtual void RollBackTransaction(Data.IDbTransaction _transaction)
+        public virtual void RollBackTransaction(System.Data.IDbTransaction _transaction)
         {
             DataCacheManager.RollbackDOTransaction(_transaction);
         }

@@ -7,29 +7,17 @@ namespace NorreRex.Managers
 	using System.IO;
 
 	using NorreRex;
-	using NorreRex.Connectors;
 	using NorreRex.Controllers;
-	using NorreRex.Colors;
-	using NorreRex.ExceptionLocalization;
 	using NorreRex.Helpers;
 	using NorreRex.Managers;
 	using NorreRex.Objects;
-	using NorreRex.Objects.Binders;
 	using NorreRex.Objects.Constants;
 	using NorreRex.Objects.EventArguments;
-	using NorreRex.Objects.RDF;
-	using NorreRex.RDFConversion;
 	using NorreRex.Security;
-	using NorreRex.Settings;
-	using NorreRex.Repositories;
-	using NorreRex.ToolBox;
-	using NorreRex.Queries;
 	using NorreRex.WebServiceAgents;
 	using NorreRex.Data;
 	using NorreRex.Enums;
-	using NorreRex.Windows.UI.Controls;
 	using NorreRex.Factories;
-	using NorreRex.Database.Connections;
 	using NorreRex.Interfaces;
     using NorreRex.Local.Objects;
 

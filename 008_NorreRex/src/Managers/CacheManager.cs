@@ -6,27 +6,17 @@ namespace NorreRex.Managers
     using System.Collections.Generic;
 
     using NorreRex.LocalStorage.DataCache;
-    using NorreRex.LocalStorage.DAOs.DataObjects;
-    using NorreRex.Object_Security;
     using NorreRex.Controllers;
-    using NorreRex.DataFactory;
     using NorreRex.Objects;
     using NorreRex.Objects.Constants;
-    using NorreRex.Objects.BiomeSearchOptions;
-    using NorreRex.Objects.BiomeSearchFilters;
     using NorreRex.Objects.EventArguments;
     using NorreRex.Helpers;
     using NorreRex.Factories;
     using NorreRex.Exceptions;
-    using NorreRex.Conventions;
-    using NorreRex.AdditionalDataManager;
     using System.Threading;
     using NorreRex.LocalStorage.LocalStorage;
-    using NorreRex.ToolBox;
     using System.Diagnostics;
     using NorreRex.WebServiceAgents;
-    using NorreRex.ToolBox.Settings;
-    using NorreRex.ToolBox.Settings.ApplicationSettings;
     using NorreRex.Security;
     using NorreRex.Local.Objects;
     using NorreRex.Local.Enums;

@@ -1,23 +1,12 @@
 namespace NorreRex.Managers
 {
-    using NorreRex.Connectors;
     using NorreRex.Database;
-    using NorreRex.ExceptionLocalization;
     using NorreRex.Helpers;
     using NorreRex.LocalStorage;
     using NorreRex.LocalStorage.DAOs;
     using NorreRex.LocalStorage.DataCache;
     using NorreRex.Objects;
-    using NorreRex.RDFConversion;
-    using NorreRex.Settings;
-    using NorreRex.Windows.UI.Controls;
     using NorreRex.Enums;
-    using NorreRex.Wrappers;
-    using NorreRex.LicenseServer.DataObjects;
-    using NorreRex.LocalStorage.DAOs.DataObjects;
-    using NorreRex.ToolBox;
-    using NorreRex.ToolBox.Settings;
-    using NorreRex.ToolBox.Settings.ApplicationSettings;
     using System.Data.Common;
     using NorreRex.Interfaces;
     using NorreRex.Data;

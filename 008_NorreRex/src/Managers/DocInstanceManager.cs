@@ -7,7 +7,6 @@ using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.LocalStorage.DAOs;
 using NorreRex.LocalStorage.Factories;
-using NorreRex.LocalStorage.Queries;
 using NorreRex.Objects;
 using System;
 using System.Collections.Generic;

@@ -794,34 +794,34 @@ namespace NorreRex.Managers
             try
             {
                 Monitor.Enter(m_LockObject);
-                Constants.BiomeObjectTypeID objTypeId;
+                NorreRex.Objects.Constants.BiomeObjectTypeID objTypeId;
 
                 // The check uses the exact runtime type, so a subclass of a listed type falls
                 // through to DOCUMENT_TYPE.
                 Type type = _docTypeGroup.GetType();
                 if (type == typeof(ItemType))
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.ITEM_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.ITEM_TYPE;
                 }
                 else if (type == typeof(InspectionType))
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.INSPECTION_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.INSPECTION_TYPE;
                 }
                 else if (type == typeof(FormType))
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.FORM_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.FORM_TYPE;
                 }
                 else if (type == typeof(DocumentTypeGroup))
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.DOCUMENT_GROUP;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.DOCUMENT_GROUP;
                 }
                 else if (type == typeof(WorkflowType))
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.WORKFLOW_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.WORKFLOW_TYPE;
                 }
                 else
                 {
-                    objTypeId = Constants.BiomeObjectTypeID.DOCUMENT_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.DOCUMENT_TYPE;
                 }
 
                 // The parent Guid comes from the object itself, so it has to be set before caching

@@ -41,6 +41,16 @@ namespace NorreRex.Managers
 		{
 		}
 
+		protected override void CopyInMemoryObjectReference(object _original, MIMETypes _mimeType, out MediaReference _copy)
+		{
+			_copy = null;
+		}
+
+		protected override System.IO.Stream GetStreamFromInMemoryObject(object _obj, MIMETypes _mimeType)
+		{
+			return null;
+		}
+
 		protected override void Adjust(BlobPointer _ptr, ImageStoreFileType _type, int _maxRes, int _quality, string _stampExpression)
 		{
 		}

@@ -10,7 +10,6 @@ using NorreRex.Managers;
 using NorreRex.Controllers;
 using NorreRex.Objects;
 using NorreRex.Helpers;
-using NorreRex.Core.Objects.Sections;
 
 namespace NorreRex.Managers
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using NorreRex.Controllers;
-using NorreRex.Core;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Managers;
@@ -260,7 +259,7 @@ namespace NorreRex.Objects
         {
             // Only incomplete inspections are dropped from the incomplete list. A completed one
             // stays until something else removes it.
-            if (_inspection.Status != Constants.Status.Complete)
+            if (_inspection.Status != NorreRex.Objects.Constants.Status.Complete)
             {
                 RemoveRecentObject(_inspection.Guid, this.RecentIncompleteInspections);
             }

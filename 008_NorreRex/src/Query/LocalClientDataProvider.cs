@@ -4,12 +4,10 @@ using System.Linq;
 using NorreRex.Controllers;
 using NorreRex.Enums;
 using NorreRex.Exceptions;
-using NorreRex.HelperServices;
 using NorreRex.Interfaces;
 using NorreRex.LocalStorage.DAOs;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
-using NorreRex.Objects.ListObject;
 using NorreRex.Factories;
 using NorreRex.Helpers;
 using NorreRex.Security;
@@ -309,7 +307,7 @@ namespace NorreRex.Query
         /// <param name="_typeId"></param>
         /// <param name="_objectGuid"></param>
         /// <return></return>
-        public object GetObject(Constants.BiomeObjectTypeID _typeId, Guid _objectGuid)
+        public object GetObject(NorreRex.Objects.Constants.BiomeObjectTypeID _typeId, Guid _objectGuid)
         {
             object obj = null;
             DataObject dataObject = m_mcc.DataCacheManager.GetDataObject(_objectGuid, DataObjectGetType.Data);

@@ -13,7 +13,6 @@ using NorreRex.Local.Objects;
 using NorreRex.LocalStorage.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.EventArguments;
-using NorreRex.Objects.Office;
 using NorreRex.RestAgents;
 using NorreRex.Security;
 using NorreRex.Workers.EventArguments;

@@ -347,7 +347,7 @@ namespace NorreRex.Workers
                             {
                                 // The header is "typeId|subtypeGuid"; a value that does not parse
                                 // throws and counts as a failed attempt.
-                                var objectTypeId = (Constants.BiomeObjectTypeID)int.Parse(headerParts[0]);
+                                var objectTypeId = (NorreRex.Objects.Constants.BiomeObjectTypeID)int.Parse(headerParts[0]);
                                 Guid? subType = new Guid(headerParts[1]);
                                 AbstractDocumentType docType = null;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using Android.OS;
 using NorreRex.Helpers;
-using NorreRex.Helpers.Exceptions;
 
 namespace seldaVel.Controllers
 {
