@@ -45,7 +45,7 @@ namespace Android.App
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
         public ActionBar ActionBar => null;
 
-        /// <summary>The root of this activity's views (what SetContentView put there).</summary>
+        /// <summary>For the host: the root of this activity's views (what SetContentView put there).</summary>
         public View ContentView => Window.ContentView;
 
         public virtual void SetContentView(View view) => Window.SetContentView(view);

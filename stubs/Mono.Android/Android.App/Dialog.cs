@@ -22,12 +22,13 @@ namespace Android.App
         public Activity OwnerActivity { get; set; }
         public Window Window => window ?? (window = new Window(Context));
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
+        /// <summary>Whether the dialog is up (the host lists the showing ones).</summary>
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
         public bool CanceledOnTouchOutside { get; private set; } = true;
         public View CurrentFocus => Window.CurrentFocus;
         public string Title { get; private set; }
-        /// <summary>The root of the dialog's views.</summary>
+        /// <summary>For the host: the root of the dialog's views.</summary>
         public View ContentView => Window.ContentView;
 
         public event EventHandler DismissEvent;
