@@ -26,7 +26,7 @@ namespace DalviTor.PresentationLayer
         public event ScanResultDelegate OnScanResult;
 
         private static bool m_singletonSet = false;
-        UgiRfidConfiguration m_configuration = UgiRfidConfiguration.ConfigWithInventoryType(UgiRfidConfiguration.InventoryTypes.Locate);
+        UgiRfidConfiguration m_configuration = UgiRfidConfiguration.ConfigWithInventoryType(UgiRfidConfiguration.InventoryTypes.LocateDistance);
 
         private bool m_bScanning = false;
         private bool m_bSingleScan = true;
@@ -181,7 +181,7 @@ namespace DalviTor.PresentationLayer
         public void ResetConfiguration()
         {
             AutoStartScanning = false;
-            m_configuration = UgiRfidConfiguration.ConfigWithInventoryType(UgiRfidConfiguration.InventoryTypes.Locate);
+            m_configuration = UgiRfidConfiguration.ConfigWithInventoryType(UgiRfidConfiguration.InventoryTypes.LocateDistance);
 
             // With a null string no settings change, and auto start was cleared above, so this
             // call does not start the scanner.
@@ -299,11 +299,11 @@ namespace DalviTor.PresentationLayer
 
         public void InventoryDidStop(UgiInventory.InventoryResults result)
         {
-            if (result != UgiInventory.InventoryResults.Success)
+            if (result != UgiInventory.InventoryResults.Ok)
             {
                 string message = null;
 
-                if (result == UgiInventory.InventoryResults.BatteryLevelLow)
+                if (result == UgiInventory.InventoryResults.BatteryTooLow)
                 {
                     message = "Battery level too low\nPlease charge the Grokker";
                 }
@@ -315,11 +315,11 @@ namespace DalviTor.PresentationLayer
                 {
                     message = "Grokker is not provisioned";
                 }
-                else if (result == UgiInventory.InventoryResults.Region)
+                else if (result == UgiInventory.InventoryResults.RegionNotSet)
                 {
                     message = "Region is not set";
                 }
-                else if (result == UgiInventory.InventoryResults.ProtocolError)
+                else if (result == UgiInventory.InventoryResults.ErrorSending)
                 {
                     message = "Error communicating with Grokker";
                 }

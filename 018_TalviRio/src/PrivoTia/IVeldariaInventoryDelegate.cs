@@ -11,7 +11,7 @@ namespace PrivoTia
     // an inventoryTagChanged can occur within the same read cycle.. this happens if a tag is mutated during the read cycle. Sometimes a tag will occur one cycle but not
     // another if it is heavily occluded. Sometimes a tag can have a new EPC if it is remagneitzed. This can all occur simultaneously in the same read cycle.
     // Given the architecture of the underlying system, the delegate is automatically called by the inventory system.
-    public interface IVeldariaInventoryDelegate
+    public interface IUgiInventoryDelegate
     {
         /// <summary>
         /// This interface is called when the underlying inventory mechanism starts).
@@ -23,7 +23,7 @@ namespace PrivoTia
         /// or if the app is shutting down.. or if the connection to the hardware is lost.
         /// </summary>
         /// <param name="result">Indicates the output of inventory stop exactly.</param>
-        void InventoryDidStop (VeldariaInventory.InventoryResults result);
+        void InventoryDidStop (UgiInventory.InventoryResults result);
 
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace PrivoTia
         /// as if the underlying inventory didn't perceive the tag at all. The default behavior is that all tags are allowed, and 
         /// it isn't necessary to override this property unless you want to set some filtering conditions.</returns>
         /// <param name="epc">the tag specific EPC number as UTF8-encoded NSString.</param>
-        bool InventoryFilter (VeldariaEpc epc);
+        bool InventoryFilter (UgiEpc epc);
 
         /// <summary>
         /// This interface is called after the underlying inventory mechanism starts, and under most circumstances if the
@@ -67,7 +67,7 @@ namespace PrivoTia
         /// Most applications might filter on a firstFind versus a subsequentFind, but the inverse can also be true--an application might
         /// filter this to handle most situations with a firstFind, and then treat subsequentFinds as somewhat edge cases.. which also depends
         /// upon the way inventory is being call.. inventoryOnce, continuous inventory, and so on.</param>
-        void InventoryTagChanged (VeldariaTag tag, bool firstFind);
+        void InventoryTagChanged (UgiTag tag, bool firstFind);
 
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace PrivoTia
         /// is configured for N number of channels, you could in that system see channel counts go 1,2,3....100 a well.. depending upon the system.
         /// Usually this library configures a grokkerRFID with just two channels per read.. so channel counts increase to just 2 per read in the
         /// output...</param>
-        void InventoryTagFound (VeldariaTag tag, VeldariaDetailedPerReadData[] detailedPerReadData);
+        void InventoryTagFound (UgiTag tag, UgiDetailedPerReadData[] detailedPerReadData);
 
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace PrivoTia
         /// things.
         /// </summary>
         /// <param name="tag">the tag</param>
-        void InventoryTagSubsequentFinds (VeldariaTag tag, int count, VeldariaDetailedPerReadData[] detailedPerReadData);
+        void InventoryTagSubsequentFinds (UgiTag tag, int count, UgiDetailedPerReadData[] detailedPerReadData);
 
         /// <summary>
         /// Called after a given number of hardware cycles has been run. Timing of this interval is controlled by (VeldariaInventory) setHistoryIntervalTime
@@ -141,8 +141,8 @@ namespace PrivoTia
 namespace TalviRio
 {
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryDidStartListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryDidStartListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryDidStartListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryDidStartListener", "", "TalviRio.IUgiInventoryDelegateInventoryDidStartListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryDidStartListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The Register attribute binds this method to the Java method inventoryDidStart with the
@@ -150,95 +150,95 @@ namespace TalviRio
         /// invoker type and the assembly ZalbeBex, so renaming either stops the runtime from
         /// finding the handler.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryDidStart", "()V", "GetInventoryDidStartHandler:TalviRio.IVeldariaInventoryDelegateInventoryDidStartListenerInvoker, ZalbeBex")]
+        [global::Android.Runtime.Register("inventoryDidStart", "()V", "GetInventoryDidStartHandler:TalviRio.IUgiInventoryDelegateInventoryDidStartListenerInvoker, ZalbeBex")]
         void InventoryDidStart();
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryDidStopListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryDidStopListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryDidStopListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryDidStopListener", "", "TalviRio.IUgiInventoryDelegateInventoryDidStopListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryDidStopListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The signature "(I)V" means the Java side passes a plain int. The C# delegate uses
         /// VeldariaInventory.InventoryResults instead, so the int must be turned into that type
         /// somewhere before it reaches the delegate.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryDidStop", "(I)V", "GetInventoryDidStop_IHandler:TalviRio.IVeldariaInventoryDelegateInventoryDidStopListenerInvoker, ZalbeBex")]
+        [global::Android.Runtime.Register("inventoryDidStop", "(I)V", "GetInventoryDidStop_IHandler:TalviRio.IUgiInventoryDelegateInventoryDidStopListenerInvoker, ZalbeBex")]
         void InventoryDidStop(int p0);
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryFilterListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryFilterListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryFilterListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryFilterListener", "", "TalviRio.IUgiInventoryDelegateInventoryFilterListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryFilterListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The signature "(Lcom/dratanex/api/VeldariaEpc;)Z" takes a VeldariaEpc object and returns
         /// a boolean. That boolean decides whether the tag is kept or ignored.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryFilter", "(Lcom/dratanex/api/VeldariaEpc;)Z", "GetInventoryFilter_Lcom_dratanex_api_VeldariaEpc_Handler:TalviRio.IVeldariaInventoryDelegateInventoryFilterListenerInvoker, ZalbeBex")]
-        bool InventoryFilter(VeldariaEpc p0);
+        [global::Android.Runtime.Register("inventoryFilter", "(Lcom/dratanex/api/UgiEpc;)Z", "GetInventoryFilter_Lcom_dratanex_api_UgiEpc_Handler:TalviRio.IUgiInventoryDelegateInventoryFilterListenerInvoker, ZalbeBex")]
+        bool InventoryFilter(UgiEpc p0);
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryFilterLowLevelListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryFilterLowLevelListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryFilterLowLevelListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryFilterLowLevelListener", "", "TalviRio.IUgiInventoryDelegateInventoryFilterLowLevelListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryFilterLowLevelListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The signature "([B)Z" takes a raw byte array and returns a boolean. This is a
         /// lower-level filter than InventoryFilter: it works on bytes, not a VeldariaEpc. Nothing
         /// in the C# IVeldariaInventoryDelegate matches it.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryFilterLowLevel", "([B)Z", "GetInventoryFilterLowLevel_arrayBHandler:TalviRio.IVeldariaInventoryDelegateInventoryFilterLowLevelListenerInvoker, ZalbeBex")]
+        [global::Android.Runtime.Register("inventoryFilterLowLevel", "([B)Z", "GetInventoryFilterLowLevel_arrayBHandler:TalviRio.IUgiInventoryDelegateInventoryFilterLowLevelListenerInvoker, ZalbeBex")]
         bool InventoryFilterLowLevel(byte[] p0);
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryHistoryIntervalListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryHistoryIntervalListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryHistoryIntervalListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryHistoryIntervalListener", "", "TalviRio.IUgiInventoryDelegateInventoryHistoryIntervalListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryHistoryIntervalListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The signature "()V" takes no data. The callback only marks that a history interval has
         /// passed.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryHistoryInterval", "()V", "GetInventoryHistoryIntervalHandler:TalviRio.IVeldariaInventoryDelegateInventoryHistoryIntervalListenerInvoker, ZalbeBex")]
+        [global::Android.Runtime.Register("inventoryHistoryInterval", "()V", "GetInventoryHistoryIntervalHandler:TalviRio.IUgiInventoryDelegateInventoryHistoryIntervalListenerInvoker, ZalbeBex")]
         void InventoryHistoryInterval();
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryTagChangedListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryTagChangedListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryTagChangedListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryTagChangedListener", "", "TalviRio.IUgiInventoryDelegateInventoryTagChangedListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryTagChangedListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The signature "(Lcom/dratanex/api/VeldariaTag;Z)V" takes the tag and a boolean, which
         /// maps to firstFind in IVeldariaInventoryDelegate.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryTagChanged", "(Lcom/dratanex/api/VeldariaTag;Z)V", "GetInventoryTagChanged_Lcom_dratanex_api_VeldariaTag_ZHandler:TalviRio.IVeldariaInventoryDelegateInventoryTagChangedListenerInvoker, ZalbeBex")]
-        void InventoryTagChanged(VeldariaTag p0, bool p1);
+        [global::Android.Runtime.Register("inventoryTagChanged", "(Lcom/dratanex/api/UgiTag;Z)V", "GetInventoryTagChanged_Lcom_dratanex_api_UgiTag_ZHandler:TalviRio.IUgiInventoryDelegateInventoryTagChangedListenerInvoker, ZalbeBex")]
+        void InventoryTagChanged(UgiTag p0, bool p1);
         
     }
 
     // -------------------------------
-	[Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryTagFoundListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryTagFoundListenerInvoker")]
-	public interface IVeldariaInventoryDelegateInventoryTagFoundListener : IJavaObject, IDisposable
+	[Register("com/dratanex/api/UgiInventoryDelegate$InventoryTagFoundListener", "", "TalviRio.IUgiInventoryDelegateInventoryTagFoundListenerInvoker")]
+	public interface IUgiInventoryDelegateInventoryTagFoundListener : IJavaObject, IDisposable
     {
         /// <summary>
         /// The "[L...;" part of the signature is a Java array of objects. The "$" in
         /// VeldariaInventory$DetailedPerReadData marks a class nested inside VeldariaInventory. The
         /// array order follows what the Java side sends.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryTagFound", "(Lcom/dratanex/api/VeldariaTag;[Lcom/dratanex/api/VeldariaInventory$DetailedPerReadData;)V", "GetInventoryTagFound_Lcom_dratanex_api_VeldariaTag_arrayLcom_dratanex_api_VeldariaInventory_DetailedPerReadData_Handler:TalviRio.IVeldariaInventoryDelegateInventoryTagFoundListenerInvoker, ZalbeBex")]
-        void InventoryTagFound(VeldariaTag p0, VeldariaInventory.DetailedPerReadData [] p1);
+        [global::Android.Runtime.Register("inventoryTagFound", "(Lcom/dratanex/api/UgiTag;[Lcom/dratanex/api/UgiInventory$DetailedPerReadData;)V", "GetInventoryTagFound_Lcom_dratanex_api_UgiTag_arrayLcom_dratanex_api_UgiInventory_DetailedPerReadData_Handler:TalviRio.IUgiInventoryDelegateInventoryTagFoundListenerInvoker, ZalbeBex")]
+        void InventoryTagFound(UgiTag p0, UgiInventory.DetailedPerReadData [] p1);
         
     }
 
     // -------------------------------
-    [Register("com/dratanex/api/VeldariaInventoryDelegate$InventoryTagSubsequentFindsListener", "", "TalviRio.IVeldariaInventoryDelegateInventoryTagSubsequentFindsListenerInvoker")]
-    public interface IVeldariaInventoryDelegateInventoryTagSubsequentFindsListener : IJavaObject, IDisposable
+    [Register("com/dratanex/api/UgiInventoryDelegate$InventoryTagSubsequentFindsListener", "", "TalviRio.IUgiInventoryDelegateInventoryTagSubsequentFindsListenerInvoker")]
+    public interface IUgiInventoryDelegateInventoryTagSubsequentFindsListener : IJavaObject, IDisposable
     {
 
         /// <summary>
@@ -246,8 +246,8 @@ namespace TalviRio
         /// the per-read data array, in that order. The C# parameters must stay in the same order
         /// for the binding to match.
         /// </summary>
-        [global::Android.Runtime.Register("inventoryTagSubsequentFinds", "(Lcom/dratanex/api/VeldariaTag;I[Lcom/dratanex/api/VeldariaInventory$DetailedPerReadData;)V", "GetInventoryTagSubsequentFinds_Lcom_dratanex_api_VeldariaTag_IarrayLcom_dratanex_api_VeldariaInventory_DetailedPerReadData_Handler:TalviRio.IVeldariaInventoryDelegateInventoryTagSubsequentFindsListenerInvoker, ZalbeBex")]
-        void InventoryTagSubsequentFinds(VeldariaTag p0, int p1, VeldariaInventory.DetailedPerReadData [] p2);
+        [global::Android.Runtime.Register("inventoryTagSubsequentFinds", "(Lcom/dratanex/api/UgiTag;I[Lcom/dratanex/api/UgiInventory$DetailedPerReadData;)V", "GetInventoryTagSubsequentFinds_Lcom_dratanex_api_UgiTag_IarrayLcom_dratanex_api_UgiInventory_DetailedPerReadData_Handler:TalviRio.IUgiInventoryDelegateInventoryTagSubsequentFindsListenerInvoker, ZalbeBex")]
+        void InventoryTagSubsequentFinds(UgiTag p0, int p1, UgiInventory.DetailedPerReadData [] p2);
         
     }
 }

@@ -22,17 +22,17 @@ namespace PrivoTia
         {
             // A null handler goes to the base as null rather than wrapped in a RunnableHelper, so
             // no wrapper is built around a missing action.
-            base.SetLeft(text, (handler != null) ? new global::UgiUiUtil.RunnableHelper(handler) : null);
+            base.SetLeft(text, (handler != null) ? new UgiUiUtil.RunnableHelper(handler) : null);
         }
 
         public void SetCenter(string text, Action handler)
         {
-            base.SetCenter(text, (handler != null) ? new global::UgiUiUtil.RunnableHelper(handler) : null);
+            base.SetCenter(text, (handler != null) ? new UgiUiUtil.RunnableHelper(handler) : null);
         }
 
         public void SetRight(string text, Action handler)
         {
-            base.SetRight(text, (handler != null) ? new global::UgiUiUtil.RunnableHelper(handler) : null);
+            base.SetRight(text, (handler != null) ? new UgiUiUtil.RunnableHelper(handler) : null);
         }
 
         /// <summary>

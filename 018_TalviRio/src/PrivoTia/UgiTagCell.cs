@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 
 using TalviRio;
-using UgiWebUtil;
 using static Android.Widget.TextView;
 
 namespace PrivoTia

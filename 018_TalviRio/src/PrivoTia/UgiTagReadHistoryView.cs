@@ -11,7 +11,6 @@ using Android.Widget;
 
 
 using TalviRio;
-using UgiWebUtil;
 using static Android.Widget.TextView;
 
 namespace PrivoTia

@@ -14,8 +14,7 @@ using Android.Widget;
 using Java.Lang;
 using static Android.Widget.TextView;
 using TalviRio;
-using com.dratanex.privotia;
-using UgiUiUtil;
+using static PrivoTia.UgiUiUtil;
 
 namespace PrivoTia
 {

@@ -21,7 +21,7 @@ namespace PrivoTia
 {
 	// -------------------
     // This class is used as a portability layer from C# code to native code for our UI Activity
-    public class VeldariaUiActivity : global::TalviRio.VeldariaUiActivity
+    public class VeldariaUiActivity : global::TalviRio.UgiUiActivity
     {
         /// <summary>
         /// Return true here to allow the UI to be characeristically fixed in landscape and portrait in appropriate situations,
@@ -30,11 +30,11 @@ namespace PrivoTia
         /// characeristically be fixed wither landscape or portait sensitve
         /// </summary>
         /// <returns>true</returns>
-        public override bool VeldariaShouldHandleRotation()
+        public override bool UgiShouldHandleRotation()
         {
             // Kept as an override so a subclass can change the rotation rule here. Until then the
             // base class decides, and this adds nothing to it.
-            return base.VeldariaShouldHandleRotation();
+            return base.UgiShouldHandleRotation();
         }
 
         /// <summary>
@@ -45,11 +45,11 @@ namespace PrivoTia
         /// should work properly no matter how the user rotates the tablet.
         /// </summary>
         /// <returns>false</returns>
-        public override bool VeldariaAllowRotationOnTablet()
+        public override bool UgiAllowRotationOnTablet()
         {
             // Passes through to the base class, so the default comes from there. Override this
             // method to change whether a tablet may rotate.
-            return base.VeldariaAllowRotationOnTablet();
+            return base.UgiAllowRotationOnTablet();
         }
 
 
@@ -218,11 +218,11 @@ namespace PrivoTia
         /// Just call this as a one-liner in view did load :)
         /// </summary>
         /// <param name="titleView">The TitleView defined.</param>
-        public void ConfigureTitleViewNavigation(VeldariaTitleView titleView)
+        public void ConfigureTitleViewNavigation(UgiTitleView titleView)
         {
             // The cast hands the base class its own title view type. A VeldariaTitleView that
             // cannot be converted to it makes this cast throw at runtime.
-            base.ConfigureTitleViewNavigation((global::TalviRio.VeldariaTitleView)titleView);
+            base.ConfigureTitleViewNavigation((global::TalviRio.UgiTitleView)titleView);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace PrivoTia
         /// Turns a managed Action into the Java completion interface that
         /// StartActivityWithTransition expects.
         /// </summary>
-        private class StartActivityWithTransitionCompletionHelper: Java.Lang.Object, global::TalviRio.VeldariaUiActivity.IStartActivityWithTransitionCompletion
+        private class StartActivityWithTransitionCompletionHelper: Java.Lang.Object, global::TalviRio.UgiUiActivity.IStartActivityWithTransitionCompletion
         {
 		    private readonly Action<Object> completion;
 

@@ -22,6 +22,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHasBattery;
 #pragma warning disable 0169
 		/// <summary>
 		/// The delegate is created once and cached in a static field. The runtime hands a native
@@ -62,6 +63,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getDeviceInitializedSuccessfully;
 #pragma warning disable 0169
 		static Delegate GetGetDeviceInitializedSuccessfullyHandler ()
 		{
@@ -88,6 +90,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHasBarcodeReader;
 #pragma warning disable 0169
 		static Delegate GetGetHasBarcodeReaderHandler ()
 		{
@@ -114,6 +117,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHasHfReader;
 #pragma warning disable 0169
 		static Delegate GetGetHasHfReaderHandler ()
 		{
@@ -156,6 +160,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getDoAutoRotationCheck;
 #pragma warning disable 0169
 		static Delegate GetGetDoAutoRotationCheckHandler ()
 		{
@@ -171,6 +176,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_setDoAutoRotationCheck_Z;
 #pragma warning disable 0169
 		static Delegate GetSetDoAutoRotationCheck_ZHandler ()
 		{
@@ -211,6 +217,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getDoAutomaticConfiguration;
 #pragma warning disable 0169
 		static Delegate GetGetDoAutomaticConfigurationHandler ()
 		{
@@ -226,6 +233,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_setDoAutomaticConfiguration_Z;
 #pragma warning disable 0169
 		static Delegate GetSetDoAutomaticConfiguration_ZHandler ()
 		{
@@ -262,6 +270,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getEnforceRegionSetting;
 #pragma warning disable 0169
 		static Delegate GetGetEnforceRegionSettingHandler ()
 		{
@@ -277,6 +286,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_setEnforceRegionSetting_Z;
 #pragma warning disable 0169
 		static Delegate GetSetEnforceRegionSetting_ZHandler ()
 		{
@@ -308,6 +318,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getFirmwareVersionBuild;
 #pragma warning disable 0169
 		static Delegate GetGetFirmwareVersionBuildHandler ()
 		{
@@ -334,6 +345,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getFirmwareVersionMajor;
 #pragma warning disable 0169
 		static Delegate GetGetFirmwareVersionMajorHandler ()
 		{
@@ -360,6 +372,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getFirmwareVersionMinor;
 #pragma warning disable 0169
 		/// <summary>
 		/// The same lazy delegate caching as the other handlers. The field stays null until Java
@@ -390,6 +403,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getFlashIsUnlocked;
 #pragma warning disable 0169
 		static Delegate GetGetFlashIsUnlockedHandler ()
 		{
@@ -418,6 +432,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHfVersionBuild;
 #pragma warning disable 0169
 		static Delegate GetGetHfVersionBuildHandler ()
 		{
@@ -444,6 +459,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHfVersionMajor;
 #pragma warning disable 0169
 		static Delegate GetGetHfVersionMajorHandler ()
 		{
@@ -470,6 +486,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getHfVersionMinor;
 #pragma warning disable 0169
 		static Delegate GetGetHfVersionMinorHandler ()
 		{
@@ -498,6 +515,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isAnythingPluggedIntoAudioJack;
 #pragma warning disable 0169
 		static Delegate GetIsAnythingPluggedIntoAudioJackHandler ()
 		{
@@ -526,6 +544,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isConnected;
 #pragma warning disable 0169
 		static Delegate GetIsConnectedHandler ()
 		{
@@ -554,6 +573,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isGrokkerAuthenticationRequired;
 #pragma warning disable 0169
 		static Delegate GetIsGrokkerAuthenticationRequiredHandler ()
 		{
@@ -580,6 +600,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isInOpenConnection;
 #pragma warning disable 0169
 		static Delegate GetIsInOpenConnectionHandler ()
 		{
@@ -636,6 +657,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isUpdateInProgress;
 #pragma warning disable 0169
 		static Delegate GetIsUpdateInProgressHandler ()
 		{
@@ -662,6 +684,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_isUpdateRequired;
 #pragma warning disable 0169
 		static Delegate GetIsUpdateRequiredHandler ()
 		{
@@ -732,6 +755,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getLoggingStatus;
 #pragma warning disable 0169
 		static Delegate GetGetLoggingStatusHandler ()
 		{
@@ -747,6 +771,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_setLoggingStatus_I;
 #pragma warning disable 0169
 		static Delegate GetSetLoggingStatus_IHandler ()
 		{
@@ -783,6 +808,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getLoggingTimestamp;
 #pragma warning disable 0169
 		static Delegate GetGetLoggingTimestampHandler ()
 		{
@@ -798,6 +824,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_setLoggingTimestamp_Z;
 #pragma warning disable 0169
 		static Delegate GetSetLoggingTimestamp_ZHandler ()
 		{
@@ -828,6 +855,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getMaxPower;
 #pragma warning disable 0169
 		static Delegate GetGetMaxPowerHandler ()
 		{
@@ -856,6 +884,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_getMaxSensitivity;
 #pragma warning disable 0169
 		static Delegate GetGetMaxSensitivityHandler ()
 		{
@@ -871,6 +900,7 @@ namespace TalviRio
 		}
 #pragma warning restore 0169
 
+		static Delegate cb_getMaxTonesInSound;
 #pragma warning disable 0169
 		/// <summary>
 		/// This connector handler wires Java overrides of getMaxTonesInSound to the MaxTonesInSound

@@ -26,6 +26,7 @@ namespace TalviRio {
 			GC.KeepAlive (p0);
 		}
 
+		static Delegate cb_addActiveStatusListener_Lcom_dratanex_api_Ugi_ActiveStatusListener_;
 #pragma warning disable 0169
 		/// <summary>
 		/// Looked up by name from the Register attribute below when a Java subclass overrides this
@@ -70,6 +71,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_addConnectionStateListener_Lcom_dratanex_api_Ugi_ConnectionStateListener_;
 #pragma warning disable 0169
 		static Delegate GetAddConnectionStateListener_Lcom_dratanex_api_Ugi_ConnectionStateListener_Handler ()
 		{
@@ -98,6 +100,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_addInventoryStateListener_Ljava_lang_Runnable_;
 #pragma warning disable 0169
 		static Delegate GetAddInventoryStateListener_Ljava_lang_Runnable_Handler ()
 		{
@@ -130,6 +133,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_addOnCurrentActivityChangedListener_Ljava_lang_Runnable_;
 #pragma warning disable 0169
 		static Delegate GetAddOnCurrentActivityChangedListener_Ljava_lang_Runnable_Handler ()
 		{
@@ -158,6 +162,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_addOnPD67TriggerButtonChangedListener_Lcom_dratanex_api_Ugi_PD67TriggerButtonChangedListener_;
 #pragma warning disable 0169
 		static Delegate GetAddOnPD67TriggerButtonChangedListener_Lcom_dratanex_api_Ugi_PD67TriggerButtonChangedListener_Handler ()
 		{
@@ -186,6 +191,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_appOrServiceIsActive;
 #pragma warning disable 0169
 		static Delegate GetAppOrServiceIsActiveHandler ()
 		{
@@ -210,6 +216,7 @@ namespace TalviRio {
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, null);
 		}
 
+		static Delegate cb_appOrServiceIsNotActive;
 #pragma warning disable 0169
 		static Delegate GetAppOrServiceIsNotActiveHandler ()
 		{
@@ -233,6 +240,7 @@ namespace TalviRio {
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, null);
 		}
 
+		static Delegate cb_authenticateGrokker_Ljava_lang_String_Lcom_dratanex_api_Ugi_SetGrokkerPasswordCompletion_;
 #pragma warning disable 0169
 		static Delegate GetAuthenticateGrokker_Ljava_lang_String_Lcom_dratanex_api_Ugi_SetGrokkerPasswordCompletion_Handler ()
 		{
@@ -275,6 +283,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_automaticCheckForFirmwareUpdate_Lcom_dratanex_api_Ugi_AutomaticCheckForFirmwareUpdateCompletion_;
 #pragma warning disable 0169
 		static Delegate GetAutomaticCheckForFirmwareUpdate_Lcom_dratanex_api_Ugi_AutomaticCheckForFirmwareUpdateCompletion_Handler ()
 		{
@@ -302,6 +311,7 @@ namespace TalviRio {
 			GC.KeepAlive (p0);
 		}
 
+		static Delegate cb_barcodeScan_Lcom_dratanex_api_UgiBarcodeConfiguration_Lcom_dratanex_api_Ugi_BarcodeScanCompletion_;
 #pragma warning disable 0169
 		static Delegate GetBarcodeScan_Lcom_dratanex_api_UgiBarcodeConfiguration_Lcom_dratanex_api_Ugi_BarcodeScanCompletion_Handler ()
 		{
@@ -373,6 +383,7 @@ namespace TalviRio {
 			_members.StaticMethods.InvokeVoidMethod (__id, __args);
 		}
 
+		static Delegate cb_cancelBarcodeScan;
 #pragma warning disable 0169
 		static Delegate GetCancelBarcodeScanHandler ()
 		{
@@ -398,6 +409,7 @@ namespace TalviRio {
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, null);
 		}
 
+		static Delegate cb_closeConnection;
 #pragma warning disable 0169
 		static Delegate GetCloseConnectionHandler ()
 		{
@@ -457,6 +469,7 @@ namespace TalviRio {
 			return __ret;
 		}
 
+		static Delegate cb_debug_getForceFirmwareUpdateToPreviousVersion;
 #pragma warning disable 0169
 		static Delegate GetDebug_getForceFirmwareUpdateToPreviousVersionHandler ()
 		{
@@ -485,6 +498,7 @@ namespace TalviRio {
 			return _members.InstanceMethods.InvokeVirtualBooleanMethod (__id, this, null);
 		}
 
+		static Delegate cb_debug_setBatteryPercentageAdjustment_ILcom_dratanex_api_Ugi_DebugBattTempCompletion_;
 #pragma warning disable 0169
 		static Delegate GetDebug_setBatteryPercentageAdjustment_ILcom_dratanex_api_Ugi_DebugBattTempCompletion_Handler ()
 		{

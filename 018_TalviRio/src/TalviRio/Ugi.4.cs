@@ -40,6 +40,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_setProvisioningMode_Z;
 		/// <summary>
 		/// Builds the callback delegate once and caches it in the static field; later calls reuse
 		/// the same delegate so it stays reachable for Java.
@@ -73,6 +74,7 @@ namespace TalviRio
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, __args);
 		}
 
+		static Delegate cb_setRegion_Ljava_lang_String_Lcom_dratanex_api_Ugi_SetRegionCompletion_;
 #pragma warning disable 0169
 		static Delegate GetSetRegion_Ljava_lang_String_Lcom_dratanex_api_Ugi_SetRegionCompletion_Handler ()
 		{
@@ -112,6 +114,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_setUserHasSetRegion_ZILcom_dratanex_api_Ugi_ProvisionCompletion_;
 #pragma warning disable 0169
 		static Delegate GetSetUserHasSetRegion_ZILcom_dratanex_api_Ugi_ProvisionCompletion_Handler ()
 		{
@@ -143,6 +146,7 @@ namespace TalviRio
 			GC.KeepAlive (p2);
 		}
 
+		static Delegate cb_startContinuousModulation_IZZIDDLjava_lang_Runnable_;
 #pragma warning disable 0169
 		static Delegate GetStartContinuousModulation_IZZIDDLjava_lang_Runnable_Handler ()
 		{
@@ -179,6 +183,7 @@ namespace TalviRio
 			GC.KeepAlive (p6);
 		}
 
+		static Delegate cb_startInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_;
 #pragma warning disable 0169
 		static Delegate GetStartInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Handler ()
 		{
@@ -219,6 +224,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_startInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Lcom_dratanex_api_UgiEpc_;
 #pragma warning disable 0169
 		static Delegate GetStartInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Lcom_dratanex_api_UgiEpc_Handler ()
 		{
@@ -258,6 +264,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_startInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Ljava_util_List_;
 #pragma warning disable 0169
 		static Delegate GetStartInventory_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Ljava_util_List_Handler ()
 		{
@@ -305,6 +312,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_startInventoryIgnoringEpcs_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Ljava_util_List_;
 #pragma warning disable 0169
 		static Delegate GetStartInventoryIgnoringEpcs_Lcom_dratanex_api_UgiInventoryDelegate_Lcom_dratanex_api_UgiRfidConfiguration_Ljava_util_List_Handler ()
 		{
@@ -349,6 +357,7 @@ namespace TalviRio
 			}
 		}
 
+		static Delegate cb_stopContinuousModulation;
 		static Delegate GetStopContinuousModulationHandler ()
 		{
 			if (cb_stopContinuousModulation == null)
@@ -371,6 +380,7 @@ namespace TalviRio
 			_members.InstanceMethods.InvokeVirtualVoidMethod (__id, this, null);
 		}
 
+		static Delegate cb_testConnection_Lcom_dratanex_api_AudioConnectionParams_ILcom_dratanex_api_Ugi_TestConnectionProgressCompletion_Lcom_dratanex_api_Ugi_TestConnectionCompletion_;
 #pragma warning disable 0169
 		static Delegate GetTestConnection_Lcom_dratanex_api_AudioConnectionParams_ILcom_dratanex_api_Ugi_TestConnectionProgressCompletion_Lcom_dratanex_api_Ugi_TestConnectionCompletion_Handler ()
 		{

@@ -6,7 +6,7 @@ namespace TalviRio
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='UgiTitleView']"
 	[global::Android.Runtime.Register ("com/dratanex/api/UgiTitleView", DoNotGenerateAcw=true)]
-	public class UgiTitleView : global::Android.Widget.LinearLayout, global::UgiUiUtil.IUgiThemeColored {
+	public class UgiTitleView : global::Android.Widget.LinearLayout, global::TalviRio.UgiUiUtil.IUgiThemeColored {
 
 		/// <summary>
 		/// All JNI lookups for this class go through this one cache, keyed by the Java class name;

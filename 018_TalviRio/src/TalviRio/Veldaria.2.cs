@@ -5,18 +5,19 @@ using Android.Runtime;
 
 using Java.Interop;
 namespace TalviRio {
-	public partial class Veldaria : global::Java.Lang.Object {
+	public partial class Ugi : global::Java.Lang.Object {
 
+		static Delegate cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_;
 		/// <summary>
 		/// Builds the delegate once and caches it in a static field. Java keeps a native pointer to
 		/// it, so the field must hold it for the life of the process. Two threads racing here may
 		/// each create one; either works, and the last one stored is kept.
 		/// </summary>
-		static Delegate GetGetDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_Handler ()
+		static Delegate GetGetDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_Handler ()
 		{
-			if (cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_ == null)
-				cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, bool, IntPtr>) n_GetDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_);
-			return cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_;
+			if (cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_ == null)
+				cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, bool, IntPtr>) n_GetDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_);
+			return cb_getDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_;
 		}
 
 		/// <summary>
@@ -24,13 +25,13 @@ namespace TalviRio {
 		/// handles are local references owned by the JNI caller, so they are wrapped with
 		/// DoNotTransfer and never released here.
 		/// </summary>
-		static void n_GetDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_ (IntPtr jnienv, IntPtr native__this, bool p0, IntPtr native_p1)
+		static void n_GetDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_ (IntPtr jnienv, IntPtr native__this, bool p0, IntPtr native_p1)
 		{
 			// Looks up the managed peer for the Java object so managed overrides of
 			// GetDetailedAntennaTuning are honoured.
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A null Java callback arrives as a zero handle and becomes a null p1.
-			global::TalviRio.Veldaria.IGetDetailedAntennaTuningCompletion p1 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetDetailedAntennaTuningCompletion> (native_p1, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.IGetDetailedAntennaTuningCompletion p1 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetDetailedAntennaTuningCompletion> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.GetDetailedAntennaTuning (p0, p1);
 		}
 
@@ -38,12 +39,12 @@ namespace TalviRio {
 		/// The name and JNI signature must match the Java method exactly or binding fails at run
 		/// time. The third argument names the static method that supplies the callback delegate.
 		/// </summary>
-		[Register ("getDetailedAntennaTuning", "(ZLcom/dratanex/api/Veldaria$GetDetailedAntennaTuningCompletion;)V", "GetGetDetailedAntennaTuning_ZLcom_dratanex_api_Veldaria_GetDetailedAntennaTuningCompletion_Handler")]
-		public unsafe virtual void GetDetailedAntennaTuning (bool p0, global::TalviRio.Veldaria.IGetDetailedAntennaTuningCompletion p1)
+		[Register ("getDetailedAntennaTuning", "(ZLcom/dratanex/api/Ugi$GetDetailedAntennaTuningCompletion;)V", "GetGetDetailedAntennaTuning_ZLcom_dratanex_api_Ugi_GetDetailedAntennaTuningCompletion_Handler")]
+		public unsafe virtual void GetDetailedAntennaTuning (bool p0, global::TalviRio.Ugi.IGetDetailedAntennaTuningCompletion p1)
 		{
 			// The id is the Java method name followed by its JNI signature. It is the key used to
 			// look up and cache the method ID.
-			const string __id = "getDetailedAntennaTuning.(ZLcom/dratanex/api/Veldaria$GetDetailedAntennaTuningCompletion;)V";
+			const string __id = "getDetailedAntennaTuning.(ZLcom/dratanex/api/Ugi$GetDetailedAntennaTuningCompletion;)V";
 			try {
 				// One slot per Java parameter, in declaration order. The count must match the
 				// signature.
@@ -60,6 +61,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getFoundItemSound;
 		static Delegate GetGetFoundItemSoundHandler ()
 		{
 			if (cb_getFoundItemSound == null)
@@ -71,21 +73,22 @@ namespace TalviRio {
 		{
 			// Copies the managed array into a new Java array and hands Java a local reference to
 			// it. A null result becomes a Java null.
-			return JNIEnv.NewArray (global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetFoundItemSound ());
+			return JNIEnv.NewArray (global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetFoundItemSound ());
 		}
 
-		[Register ("getFoundItemSound", "()[Lcom/dratanex/api/Veldaria$SpeakerTone;", "GetGetFoundItemSoundHandler")]
-		public unsafe virtual global::TalviRio.Veldaria.SpeakerTone[] GetFoundItemSound ()
+		[Register ("getFoundItemSound", "()[Lcom/dratanex/api/Ugi$SpeakerTone;", "GetGetFoundItemSoundHandler")]
+		public unsafe virtual global::TalviRio.Ugi.SpeakerTone[] GetFoundItemSound ()
 		{
-			const string __id = "getFoundItemSound.()[Lcom/dratanex/api/Veldaria$SpeakerTone;";
+			const string __id = "getFoundItemSound.()[Lcom/dratanex/api/Ugi$SpeakerTone;";
 			try {
 				// TransferLocalRef lets the conversion take over and release the returned local
 				// reference. The elements are copied into a managed SpeakerTone array.
-				return (global::TalviRio.Veldaria.SpeakerTone[]) JNIEnv.GetArray (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Veldaria.SpeakerTone));
+				return (global::TalviRio.Ugi.SpeakerTone[]) JNIEnv.GetArray (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Ugi.SpeakerTone));
 			} finally {
 			}
 		}
 
+		static Delegate cb_getFoundLastItemSound;
 		static Delegate GetGetFoundLastItemSoundHandler ()
 		{
 			if (cb_getFoundLastItemSound == null)
@@ -97,20 +100,21 @@ namespace TalviRio {
 		{
 			// Same conversion as GetFoundItemSound: the result goes back to Java as a freshly
 			// created array.
-			return JNIEnv.NewArray (global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetFoundLastItemSound ());
+			return JNIEnv.NewArray (global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetFoundLastItemSound ());
 		}
 
-		[Register ("getFoundLastItemSound", "()[Lcom/dratanex/api/Veldaria$SpeakerTone;", "GetGetFoundLastItemSoundHandler")]
-		public unsafe virtual global::TalviRio.Veldaria.SpeakerTone[] GetFoundLastItemSound ()
+		[Register ("getFoundLastItemSound", "()[Lcom/dratanex/api/Ugi$SpeakerTone;", "GetGetFoundLastItemSoundHandler")]
+		public unsafe virtual global::TalviRio.Ugi.SpeakerTone[] GetFoundLastItemSound ()
 		{
-			const string __id = "getFoundLastItemSound.()[Lcom/dratanex/api/Veldaria$SpeakerTone;";
+			const string __id = "getFoundLastItemSound.()[Lcom/dratanex/api/Ugi$SpeakerTone;";
 			try {
 				// The returned local reference is owned and released by the array conversion.
-				return (global::TalviRio.Veldaria.SpeakerTone[]) JNIEnv.GetArray (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Veldaria.SpeakerTone));
+				return (global::TalviRio.Ugi.SpeakerTone[]) JNIEnv.GetArray (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Ugi.SpeakerTone));
 			} finally {
 			}
 		}
 
+		static Delegate cb_getGeigerCounterSound;
 		static Delegate GetGetGeigerCounterSoundHandler ()
 		{
 			if (cb_getGeigerCounterSound == null)
@@ -122,40 +126,41 @@ namespace TalviRio {
 		{
 			// Returns a new local reference to the peer's Java object, which the JNI caller then
 			// owns. A null result returns a zero handle.
-			return JNIEnv.ToLocalJniHandle (global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetGeigerCounterSound ());
+			return JNIEnv.ToLocalJniHandle (global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetGeigerCounterSound ());
 		}
 
-		[Register ("getGeigerCounterSound", "()Lcom/dratanex/api/Veldaria$GeigerCounterSound;", "GetGetGeigerCounterSoundHandler")]
-		public unsafe virtual global::TalviRio.Veldaria.GeigerCounterSound GetGeigerCounterSound ()
+		[Register ("getGeigerCounterSound", "()Lcom/dratanex/api/Ugi$GeigerCounterSound;", "GetGetGeigerCounterSoundHandler")]
+		public unsafe virtual global::TalviRio.Ugi.GeigerCounterSound GetGeigerCounterSound ()
 		{
-			const string __id = "getGeigerCounterSound.()Lcom/dratanex/api/Veldaria$GeigerCounterSound;";
+			const string __id = "getGeigerCounterSound.()Lcom/dratanex/api/Ugi$GeigerCounterSound;";
 			try {
 				// TransferLocalRef hands the returned local reference to the wrapper, so it is not
 				// leaked. A Java null yields a null result.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.GeigerCounterSound> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.GeigerCounterSound> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 			}
 		}
 
-		static Delegate GetGetJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_Handler ()
+		static Delegate cb_getJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_;
+		static Delegate GetGetJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_Handler ()
 		{
-			if (cb_getJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_ == null)
-				cb_getJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_GetJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_);
-			return cb_getJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_;
+			if (cb_getJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_ == null)
+				cb_getJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_GetJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_);
+			return cb_getJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_;
 		}
 
-		static void n_GetJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+		static void n_GetJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A null Java callback becomes a null p0.
-			global::TalviRio.Veldaria.IGetJackOnTopCompletion p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetJackOnTopCompletion> (native_p0, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.IGetJackOnTopCompletion p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetJackOnTopCompletion> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.GetJackOnTop (p0);
 		}
 
-		[Register ("getJackOnTop", "(Lcom/dratanex/api/Veldaria$GetJackOnTopCompletion;)V", "GetGetJackOnTop_Lcom_dratanex_api_Veldaria_GetJackOnTopCompletion_Handler")]
-		public unsafe virtual void GetJackOnTop (global::TalviRio.Veldaria.IGetJackOnTopCompletion p0)
+		[Register ("getJackOnTop", "(Lcom/dratanex/api/Ugi$GetJackOnTopCompletion;)V", "GetGetJackOnTop_Lcom_dratanex_api_Ugi_GetJackOnTopCompletion_Handler")]
+		public unsafe virtual void GetJackOnTop (global::TalviRio.Ugi.IGetJackOnTopCompletion p0)
 		{
-			const string __id = "getJackOnTop.(Lcom/dratanex/api/Veldaria$GetJackOnTopCompletion;)V";
+			const string __id = "getJackOnTop.(Lcom/dratanex/api/Ugi$GetJackOnTopCompletion;)V";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null completion is passed to Java as a null reference.
@@ -167,6 +172,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getLocalizedRegionName_Ljava_lang_String_;
 		static Delegate GetGetLocalizedRegionName_Ljava_lang_String_Handler ()
 		{
 			if (cb_getLocalizedRegionName_Ljava_lang_String_ == null)
@@ -176,7 +182,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetLocalizedRegionName_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Copies the Java string into a managed string without taking over the caller's
 			// reference. A Java null gives a null string.
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -205,26 +211,27 @@ namespace TalviRio {
 			}
 		}
 
-		static Delegate GetGetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_Handler ()
+		static Delegate cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_;
+		static Delegate GetGetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_Handler ()
 		{
-			if (cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_ == null)
-				cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, bool, bool, int, IntPtr, IntPtr>) n_GetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_);
-			return cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_;
+			if (cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_ == null)
+				cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, bool, bool, int, IntPtr, IntPtr>) n_GetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_);
+			return cb_getRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_;
 		}
 
-		static void n_GetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_ (IntPtr jnienv, IntPtr native__this, bool p0, bool p1, int p2, IntPtr native_p3, IntPtr native_p4)
+		static void n_GetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_ (IntPtr jnienv, IntPtr native__this, bool p0, bool p1, int p2, IntPtr native_p3, IntPtr native_p4)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Copies the Java string. The caller keeps ownership of native_p3.
 			string p3 = JNIEnv.GetString (native_p3, JniHandleOwnership.DoNotTransfer);
-			global::TalviRio.Veldaria.IGetRegionNamesCompletion p4 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetRegionNamesCompletion> (native_p4, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.IGetRegionNamesCompletion p4 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetRegionNamesCompletion> (native_p4, JniHandleOwnership.DoNotTransfer);
 			__this.GetRegionNames (p0, p1, p2, p3, p4);
 		}
 
-		[Register ("getRegionNames", "(ZZILjava/lang/String;Lcom/dratanex/api/Veldaria$GetRegionNamesCompletion;)V", "GetGetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Veldaria_GetRegionNamesCompletion_Handler")]
-		public unsafe virtual void GetRegionNames (bool p0, bool p1, int p2, string p3, global::TalviRio.Veldaria.IGetRegionNamesCompletion p4)
+		[Register ("getRegionNames", "(ZZILjava/lang/String;Lcom/dratanex/api/Ugi$GetRegionNamesCompletion;)V", "GetGetRegionNames_ZZILjava_lang_String_Lcom_dratanex_api_Ugi_GetRegionNamesCompletion_Handler")]
+		public unsafe virtual void GetRegionNames (bool p0, bool p1, int p2, string p3, global::TalviRio.Ugi.IGetRegionNamesCompletion p4)
 		{
-			const string __id = "getRegionNames.(ZZILjava/lang/String;Lcom/dratanex/api/Veldaria$GetRegionNamesCompletion;)V";
+			const string __id = "getRegionNames.(ZZILjava/lang/String;Lcom/dratanex/api/Ugi$GetRegionNamesCompletion;)V";
 			// Created before the try so the finally always has a reference to free.
 			IntPtr native_p3 = JNIEnv.NewString (p3);
 			try {
@@ -243,6 +250,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getUserMustSetRegion_Z;
 		static Delegate GetGetUserMustSetRegion_ZHandler ()
 		{
 			if (cb_getUserMustSetRegion_Z == null)
@@ -253,7 +261,7 @@ namespace TalviRio {
 		static bool n_GetUserMustSetRegion_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 		{
 			// Returns the managed result directly as a JNI boolean.
-			return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetUserMustSetRegion (p0);
+			return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GetUserMustSetRegion (p0);
 		}
 
 		[Register ("getUserMustSetRegion", "(Z)Z", "GetGetUserMustSetRegion_ZHandler")]
@@ -269,6 +277,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_grokkerPasswordExists;
 		static Delegate GetGrokkerPasswordExistsHandler ()
 		{
 			if (cb_grokkerPasswordExists == null)
@@ -279,7 +288,7 @@ namespace TalviRio {
 		static bool n_GrokkerPasswordExists (IntPtr jnienv, IntPtr native__this)
 		{
 			// Resolves the peer so managed overrides answer the Java call.
-			return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GrokkerPasswordExists ();
+			return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).GrokkerPasswordExists ();
 		}
 
 		[Register ("grokkerPasswordExists", "()Z", "GetGrokkerPasswordExistsHandler")]
@@ -293,6 +302,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_invokeAudioJackLocation;
 		static Delegate GetInvokeAudioJackLocationHandler ()
 		{
 			if (cb_invokeAudioJackLocation == null)
@@ -303,7 +313,7 @@ namespace TalviRio {
 		static void n_InvokeAudioJackLocation (IntPtr jnienv, IntPtr native__this)
 		{
 			// No arguments and no result; this only routes the Java call to the managed override.
-			global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeAudioJackLocation ();
+			global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeAudioJackLocation ();
 		}
 
 		[Register ("invokeAudioJackLocation", "()V", "GetInvokeAudioJackLocationHandler")]
@@ -317,6 +327,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_invokeAudioReconfiguration;
 		static Delegate GetInvokeAudioReconfigurationHandler ()
 		{
 			if (cb_invokeAudioReconfiguration == null)
@@ -326,7 +337,7 @@ namespace TalviRio {
 
 		static void n_InvokeAudioReconfiguration (IntPtr jnienv, IntPtr native__this)
 		{
-			global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeAudioReconfiguration ();
+			global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeAudioReconfiguration ();
 		}
 
 		[Register ("invokeAudioReconfiguration", "()V", "GetInvokeAudioReconfigurationHandler")]
@@ -339,6 +350,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_invokeSetRegion_Z;
 		static Delegate GetInvokeSetRegion_ZHandler ()
 		{
 			if (cb_invokeSetRegion_Z == null)
@@ -349,7 +361,7 @@ namespace TalviRio {
 		static void n_InvokeSetRegion_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 		{
 			// Forwards the flag unchanged to the managed override.
-			global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeSetRegion (p0);
+			global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).InvokeSetRegion (p0);
 		}
 
 		[Register ("invokeSetRegion", "(Z)V", "GetInvokeSetRegion_ZHandler")]
@@ -364,28 +376,29 @@ namespace TalviRio {
 			}
 		}
 
-		static Delegate GetLoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_Handler ()
+		static Delegate cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_;
+		static Delegate GetLoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_Handler ()
 		{
-			if (cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_ == null)
-				cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr, IntPtr>) n_LoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_);
-			return cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_;
+			if (cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_ == null)
+				cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr, IntPtr>) n_LoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_);
+			return cb_loadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_;
 		}
 
-		static void n_LoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, IntPtr native_p2)
+		static void n_LoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, IntPtr native_p2)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Both strings are copied without taking over the caller's references.
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 			string p1 = JNIEnv.GetString (native_p1, JniHandleOwnership.DoNotTransfer);
 			// A null Java callback becomes a null p2.
-			global::TalviRio.Veldaria.ILoadUpdateWithNameCompletion p2 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.ILoadUpdateWithNameCompletion> (native_p2, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.ILoadUpdateWithNameCompletion p2 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.ILoadUpdateWithNameCompletion> (native_p2, JniHandleOwnership.DoNotTransfer);
 			__this.LoadUpdate (p0, p1, p2);
 		}
 
-		[Register ("loadUpdate", "(Ljava/lang/String;Ljava/lang/String;Lcom/dratanex/api/Veldaria$LoadUpdateWithNameCompletion;)V", "GetLoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdateWithNameCompletion_Handler")]
-		public unsafe virtual void LoadUpdate (string p0, string p1, global::TalviRio.Veldaria.ILoadUpdateWithNameCompletion p2)
+		[Register ("loadUpdate", "(Ljava/lang/String;Ljava/lang/String;Lcom/dratanex/api/Ugi$LoadUpdateWithNameCompletion;)V", "GetLoadUpdate_Ljava_lang_String_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdateWithNameCompletion_Handler")]
+		public unsafe virtual void LoadUpdate (string p0, string p1, global::TalviRio.Ugi.ILoadUpdateWithNameCompletion p2)
 		{
-			const string __id = "loadUpdate.(Ljava/lang/String;Ljava/lang/String;Lcom/dratanex/api/Veldaria$LoadUpdateWithNameCompletion;)V";
+			const string __id = "loadUpdate.(Ljava/lang/String;Ljava/lang/String;Lcom/dratanex/api/Ugi$LoadUpdateWithNameCompletion;)V";
 			// Both local strings are created before the try so the finally can always delete them.
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			IntPtr native_p1 = JNIEnv.NewString (p1);
@@ -405,26 +418,27 @@ namespace TalviRio {
 			}
 		}
 
-		static Delegate GetLoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_Handler ()
+		static Delegate cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_;
+		static Delegate GetLoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_Handler ()
 		{
-			if (cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_ == null)
-				cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_LoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_);
-			return cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_;
+			if (cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_ == null)
+				cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, IntPtr>) n_LoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_);
+			return cb_loadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_;
 		}
 
-		static void n_LoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
+		static void n_LoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Copies the Java string. A Java null gives a null p0.
 			string p0 = JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
-			global::TalviRio.Veldaria.ILoadUpdatesFromChannelCompletion p1 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.ILoadUpdatesFromChannelCompletion> (native_p1, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.ILoadUpdatesFromChannelCompletion p1 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.ILoadUpdatesFromChannelCompletion> (native_p1, JniHandleOwnership.DoNotTransfer);
 			__this.LoadUpdatesFromChannel (p0, p1);
 		}
 
-		[Register ("loadUpdatesFromChannel", "(Ljava/lang/String;Lcom/dratanex/api/Veldaria$LoadUpdatesFromChannelCompletion;)V", "GetLoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Veldaria_LoadUpdatesFromChannelCompletion_Handler")]
-		public unsafe virtual void LoadUpdatesFromChannel (string p0, global::TalviRio.Veldaria.ILoadUpdatesFromChannelCompletion p1)
+		[Register ("loadUpdatesFromChannel", "(Ljava/lang/String;Lcom/dratanex/api/Ugi$LoadUpdatesFromChannelCompletion;)V", "GetLoadUpdatesFromChannel_Ljava_lang_String_Lcom_dratanex_api_Ugi_LoadUpdatesFromChannelCompletion_Handler")]
+		public unsafe virtual void LoadUpdatesFromChannel (string p0, global::TalviRio.Ugi.ILoadUpdatesFromChannelCompletion p1)
 		{
-			const string __id = "loadUpdatesFromChannel.(Ljava/lang/String;Lcom/dratanex/api/Veldaria$LoadUpdatesFromChannelCompletion;)V";
+			const string __id = "loadUpdatesFromChannel.(Ljava/lang/String;Lcom/dratanex/api/Ugi$LoadUpdatesFromChannelCompletion;)V";
 			// Created before the try so the finally only frees a reference that exists.
 			IntPtr native_p0 = JNIEnv.NewString (p0);
 			try {
@@ -481,6 +495,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_openConnection;
 		static Delegate GetOpenConnectionHandler ()
 		{
 			if (cb_openConnection == null)
@@ -491,7 +506,7 @@ namespace TalviRio {
 		static void n_OpenConnection (IntPtr jnienv, IntPtr native__this)
 		{
 			// Routes the Java call to the managed OpenConnection, including any managed override.
-			global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).OpenConnection ();
+			global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).OpenConnection ();
 		}
 
 		[Register ("openConnection", "()V", "GetOpenConnectionHandler")]
@@ -504,25 +519,26 @@ namespace TalviRio {
 			}
 		}
 
-		static Delegate GetProvisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_Handler ()
+		static Delegate cb_provisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_;
+		static Delegate GetProvisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_Handler ()
 		{
-			if (cb_provisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_ == null)
-				cb_provisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, long, long, int, IntPtr>) n_ProvisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_);
-			return cb_provisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_;
+			if (cb_provisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_ == null)
+				cb_provisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, long, long, int, IntPtr>) n_ProvisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_);
+			return cb_provisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_;
 		}
 
-		static void n_ProvisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_ (IntPtr jnienv, IntPtr native__this, long p0, long p1, int p2, IntPtr native_p3)
+		static void n_ProvisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_ (IntPtr jnienv, IntPtr native__this, long p0, long p1, int p2, IntPtr native_p3)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A null Java callback becomes a null p3.
-			global::TalviRio.Veldaria.IProvisionCompletion p3 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IProvisionCompletion> (native_p3, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.IProvisionCompletion p3 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IProvisionCompletion> (native_p3, JniHandleOwnership.DoNotTransfer);
 			__this.ProvisionRegister (p0, p1, p2, p3);
 		}
 
-		[Register ("provisionRegister", "(JJILcom/dratanex/api/Veldaria$ProvisionCompletion;)V", "GetProvisionRegister_JJILcom_dratanex_api_Veldaria_ProvisionCompletion_Handler")]
-		public unsafe virtual void ProvisionRegister (long p0, long p1, int p2, global::TalviRio.Veldaria.IProvisionCompletion p3)
+		[Register ("provisionRegister", "(JJILcom/dratanex/api/Ugi$ProvisionCompletion;)V", "GetProvisionRegister_JJILcom_dratanex_api_Ugi_ProvisionCompletion_Handler")]
+		public unsafe virtual void ProvisionRegister (long p0, long p1, int p2, global::TalviRio.Ugi.IProvisionCompletion p3)
 		{
-			const string __id = "provisionRegister.(JJILcom/dratanex/api/Veldaria$ProvisionCompletion;)V";
+			const string __id = "provisionRegister.(JJILcom/dratanex/api/Ugi$ProvisionCompletion;)V";
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [4];
 				// Longs are passed as 64-bit jlong values and keep their full range.
@@ -538,20 +554,21 @@ namespace TalviRio {
 			}
 		}
 
-		static Delegate GetProvisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_Handler ()
+		static Delegate cb_provisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_;
+		static Delegate GetProvisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_Handler ()
 		{
 			// The delegate signature mirrors (IILcom/.../ProvisionCompletion;)V: two jints and an
 			// object handle.
-			if (cb_provisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_ == null)
-				cb_provisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, int, int, IntPtr>) n_ProvisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_);
-			return cb_provisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_;
+			if (cb_provisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_ == null)
+				cb_provisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, int, int, IntPtr>) n_ProvisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_);
+			return cb_provisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_;
 		}
 
-		static void n_ProvisionSetStatus_IILcom_dratanex_api_Veldaria_ProvisionCompletion_ (IntPtr jnienv, IntPtr native__this, int p0, int p1, IntPtr native_p2)
+		static void n_ProvisionSetStatus_IILcom_dratanex_api_Ugi_ProvisionCompletion_ (IntPtr jnienv, IntPtr native__this, int p0, int p1, IntPtr native_p2)
 		{
-			global::TalviRio.Veldaria __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A null Java callback becomes a null p2.
-			global::TalviRio.Veldaria.IProvisionCompletion p2 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IProvisionCompletion> (native_p2, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.Ugi.IProvisionCompletion p2 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IProvisionCompletion> (native_p2, JniHandleOwnership.DoNotTransfer);
 			// Dispatches to the managed ProvisionSetStatus, so a managed override runs for Java
 			// callers too.
 			__this.ProvisionSetStatus (p0, p1, p2);

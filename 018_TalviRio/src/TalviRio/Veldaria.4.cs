@@ -21,7 +21,7 @@ using IOnCompletionListener = Android.Media.MediaPlayer.IOnCompletionListener;
 namespace TalviRio {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']"
-	public partial class Veldaria : global::Java.Lang.Object {
+	public partial class Ugi : global::Java.Lang.Object {
 
 		internal partial class IFirmwareUpdateDelegateInvoker : global::Java.Lang.Object, IFirmwareUpdateDelegate {
 
@@ -30,20 +30,20 @@ namespace TalviRio {
 			/// so the string must match the Java nested class name exactly, including the '$'
 			/// separator.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$FirmwareUpdateDelegate", typeof (IFirmwareUpdateDelegateInvoker));
+			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$FirmwareUpdateDelegate", typeof (IFirmwareUpdateDelegateInvoker));
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateDelegateImpl']"
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$FirmwareUpdateDelegateImpl", DoNotGenerateAcw=true)]
-		public class FirmwareUpdateDelegateImpl : global::Java.Lang.Object, global::TalviRio.Veldaria.IFirmwareUpdateDelegate {
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$FirmwareUpdateDelegateImpl", DoNotGenerateAcw=true)]
+		public class FirmwareUpdateDelegateImpl : global::Java.Lang.Object, global::TalviRio.Ugi.IFirmwareUpdateDelegate {
 
 			/// <summary>
 			/// Every static and instance member of this wrapper resolves fields and methods through
 			/// this table. The type name and every JNI signature string below must stay in step
 			/// with the Java class, or the lookups fail at run time rather than at build time.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Veldaria$FirmwareUpdateDelegateImpl", typeof (FirmwareUpdateDelegateImpl));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Ugi$FirmwareUpdateDelegateImpl", typeof (FirmwareUpdateDelegateImpl));
 
 			internal static IntPtr class_ref {
 				// This is the JNI class handle shared by all instances, looked up once per type
@@ -72,44 +72,44 @@ namespace TalviRio {
 			{
 			}
 
-			static Delegate cb_firmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I;
+			static Delegate cb_firmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I;
 #pragma warning disable 0169
 			/// <summary>
 			/// This handler is found by name through the Register attribute on
 			/// FirmwareUpdateCompleted. Renaming it breaks the Java-to-managed callback. The
 			/// delegate is built on the first request and reused afterwards.
 			/// </summary>
-			static Delegate GetFirmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_IHandler ()
+			static Delegate GetFirmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_IHandler ()
 			{
-				if (cb_firmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I == null)
-					cb_firmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, int>) n_FirmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I);
-				return cb_firmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I;
+				if (cb_firmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I == null)
+					cb_firmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr, int>) n_FirmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I);
+				return cb_firmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I;
 			}
 
 			/// <summary>
 			/// Java calls this when the native side invokes firmwareUpdateCompleted. It then
 			/// dispatches to the managed override of FirmwareUpdateCompleted.
 			/// </summary>
-			static void n_FirmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_I (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1)
+			static void n_FirmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_I (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, int p1)
 			{
 				// DoNotTransfer is used because the JNI references in a callback belong to the
 				// calling Java frame. Taking ownership here would release them a second time.
-				global::TalviRio.Veldaria.FirmwareUpdateDelegateImpl __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateDelegateImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				global::TalviRio.Ugi.FirmwareUpdateDelegateImpl __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateDelegateImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 				// A null native_p0 arrives here as a null wrapper, and it is passed on to the
 				// override unchanged.
-				global::TalviRio.Veldaria.FirmwareUpdateReturnValues p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (native_p0, JniHandleOwnership.DoNotTransfer);
+				global::TalviRio.Ugi.FirmwareUpdateReturnValues p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (native_p0, JniHandleOwnership.DoNotTransfer);
 				__this.FirmwareUpdateCompleted (p0, p1);
 			}
 #pragma warning restore 0169
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateDelegateImpl']/method[@name='firmwareUpdateCompleted' and count(parameter)=2 and parameter[1][@type='com.dratanex.api.Veldaria.FirmwareUpdateReturnValues'] and parameter[2][@type='int']]"
-			[Register ("firmwareUpdateCompleted", "(Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;I)V", "GetFirmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_IHandler")]
-			public virtual unsafe void FirmwareUpdateCompleted (global::TalviRio.Veldaria.FirmwareUpdateReturnValues p0, int p1)
+			[Register ("firmwareUpdateCompleted", "(Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;I)V", "GetFirmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_IHandler")]
+			public virtual unsafe void FirmwareUpdateCompleted (global::TalviRio.Ugi.FirmwareUpdateReturnValues p0, int p1)
 			{
 				// The id joins the Java method name and its signature. The signature
 				// (Lcom/...FirmwareUpdateReturnValues;I)V means one enum object and one int,
 				// returning void.
-				const string __id = "firmwareUpdateCompleted.(Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;I)V";
+				const string __id = "firmwareUpdateCompleted.(Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;I)V";
 				// The argument block sits on the stack and is valid only for this synchronous
 				// call. It must not be stored or used after the method returns.
 				JniArgumentValue* __args = stackalloc JniArgumentValue [2];
@@ -146,7 +146,7 @@ namespace TalviRio {
 			/// </summary>
 			static bool n_FirmwareUpdateProgress_IIZ (IntPtr jnienv, IntPtr native__this, int p0, int p1, bool p2)
 			{
-				global::TalviRio.Veldaria.FirmwareUpdateDelegateImpl __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateDelegateImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				global::TalviRio.Ugi.FirmwareUpdateDelegateImpl __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateDelegateImpl> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 				bool __ret = __this.FirmwareUpdateProgress (p0, p1, p2);
 				return __ret;
 			}
@@ -171,123 +171,123 @@ namespace TalviRio {
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']"
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$FirmwareUpdateReturnValues", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$FirmwareUpdateReturnValues", DoNotGenerateAcw=true)]
 		public sealed class FirmwareUpdateReturnValues : global::Java.Lang.Enum {
 
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='BAD_FILE']"
 			[Register ("BAD_FILE")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues BadFile {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues BadFile {
 				get {
 					// The id is the Java static field name plus the enum's type descriptor. Each
 					// getter call reads the field again through JNI; the value is not cached on
 					// the managed side.
-					const string __id = "BAD_FILE.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "BAD_FILE.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
 					// TransferLocalRef lets the wrapper take over the local reference returned by
 					// the field read, so it is released and does not pile up in the JNI local
 					// reference table.
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='BATTERY_TOO_LOW']"
 			[Register ("BATTERY_TOO_LOW")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues BatteryTooLow {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues BatteryTooLow {
 				get {
-					const string __id = "BATTERY_TOO_LOW.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "BATTERY_TOO_LOW.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='CANCELLED']"
 			[Register ("CANCELLED")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues Cancelled {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues Cancelled {
 				get {
-					const string __id = "CANCELLED.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "CANCELLED.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='CANT_RECONNECT']"
 			[Register ("CANT_RECONNECT")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues CantReconnect {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues CantReconnect {
 				get {
-					const string __id = "CANT_RECONNECT.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "CANT_RECONNECT.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='CRC_MISMATCH']"
 			[Register ("CRC_MISMATCH")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues CrcMismatch {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues CrcMismatch {
 				get {
-					const string __id = "CRC_MISMATCH.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "CRC_MISMATCH.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='INCOMPATIBLE_HARDWARE']"
 			[Register ("INCOMPATIBLE_HARDWARE")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues IncompatibleHardware {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues IncompatibleHardware {
 				get {
-					const string __id = "INCOMPATIBLE_HARDWARE.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "INCOMPATIBLE_HARDWARE.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='INCOMPATIBLE_VERSION']"
 			[Register ("INCOMPATIBLE_VERSION")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues IncompatibleVersion {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues IncompatibleVersion {
 				get {
-					const string __id = "INCOMPATIBLE_VERSION.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "INCOMPATIBLE_VERSION.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='NO_FILE']"
 			[Register ("NO_FILE")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues NoFile {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues NoFile {
 				get {
-					const string __id = "NO_FILE.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "NO_FILE.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='PROTOCOL_FAILURE']"
 			[Register ("PROTOCOL_FAILURE")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues ProtocolFailure {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues ProtocolFailure {
 				get {
-					const string __id = "PROTOCOL_FAILURE.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "PROTOCOL_FAILURE.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/field[@name='SUCCESS']"
 			[Register ("SUCCESS")]
-			public static global::TalviRio.Veldaria.FirmwareUpdateReturnValues Success {
+			public static global::TalviRio.Ugi.FirmwareUpdateReturnValues Success {
 				get {
-					const string __id = "SUCCESS.Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;";
+					const string __id = "SUCCESS.Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;";
 			
 					var __v = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__v.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -295,7 +295,7 @@ namespace TalviRio {
 			/// The getters above read their static fields through this table. Those getters can
 			/// only run once this static initializer has completed.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Veldaria$FirmwareUpdateReturnValues", typeof (FirmwareUpdateReturnValues));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Ugi$FirmwareUpdateReturnValues", typeof (FirmwareUpdateReturnValues));
 
 			internal static IntPtr class_ref {
 				get { return _members.JniPeerType.PeerReference.Handle; }
@@ -322,8 +322,8 @@ namespace TalviRio {
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;", "")]
-			public static unsafe global::TalviRio.Veldaria.FirmwareUpdateReturnValues ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;", "")]
+			public static unsafe global::TalviRio.Ugi.FirmwareUpdateReturnValues ValueOf (string p0)
 			{
 				// This creates a JNI local reference to a new Java string. It has to be deleted by
 				// hand, which the finally block does.
@@ -333,8 +333,8 @@ namespace TalviRio {
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
-					var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;", __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.FirmwareUpdateReturnValues> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;", __args);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.FirmwareUpdateReturnValues> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 					// This runs after GetObject has taken over the result reference, so only the
 					// argument string is deleted here.
@@ -343,18 +343,18 @@ namespace TalviRio {
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.FirmwareUpdateReturnValues']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;", "")]
-			public static unsafe global::TalviRio.Veldaria.FirmwareUpdateReturnValues[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;", "")]
+			public static unsafe global::TalviRio.Ugi.FirmwareUpdateReturnValues[] Values ()
 			{
 				// Each call builds a new managed array from the Java array that values() returns,
 				// so changing the returned array has no effect on the enum.
-				return (global::TalviRio.Veldaria.FirmwareUpdateReturnValues[]) JNIEnv.GetArray (_members.StaticMethods.InvokeObjectMethod ("values.()[Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;", null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Veldaria.FirmwareUpdateReturnValues));
+				return (global::TalviRio.Ugi.FirmwareUpdateReturnValues[]) JNIEnv.GetArray (_members.StaticMethods.InvokeObjectMethod ("values.()[Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;", null).Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.Ugi.FirmwareUpdateReturnValues));
 			}
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='Veldaria']/class[@name='Veldaria.GeigerCounterSound']"
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$GeigerCounterSound", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$GeigerCounterSound", DoNotGenerateAcw=true)]
 		public class GeigerCounterSound : global::Java.Lang.Object {
 
 
@@ -431,7 +431,7 @@ namespace TalviRio {
 			/// The field accessors above depend on this table, which is bound to the Java nested
 			/// class name.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Veldaria$GeigerCounterSound", typeof (GeigerCounterSound));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Ugi$GeigerCounterSound", typeof (GeigerCounterSound));
 
 			internal static IntPtr class_ref {
 				get { return _members.JniPeerType.PeerReference.Handle; }
@@ -477,7 +477,7 @@ namespace TalviRio {
 
 		}
 
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$GetAntennaTuningCompletion", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$GetAntennaTuningCompletion", DoNotGenerateAcw=true)]
 		internal class IGetAntennaTuningCompletionInvoker : global::Java.Lang.Object, IGetAntennaTuningCompletion {
 
 			/// <summary>
@@ -499,7 +499,7 @@ namespace TalviRio {
 			{
 				if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
 					throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.GetAntennaTuningCompletion"));
+							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.GetAntennaTuningCompletion"));
 				return handle;
 			}
 
@@ -547,7 +547,7 @@ namespace TalviRio {
 			/// </summary>
 			static void n_Exec_ZII (IntPtr jnienv, IntPtr native__this, bool p0, int p1, int p2)
 			{
-				global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetAntennaTuningCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).Exec (p0, p1, p2);
+				global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetAntennaTuningCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).Exec (p0, p1, p2);
 			}
 #pragma warning restore 0169
 
@@ -567,7 +567,7 @@ namespace TalviRio {
 				JNIEnv.CallVoidMethod  (Handle, id_exec_ZII, __args);
 			}
 
-			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$GetAntennaTuningCompletion", typeof (IGetAntennaTuningCompletionInvoker));
+			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$GetAntennaTuningCompletion", typeof (IGetAntennaTuningCompletionInvoker));
 
 			/// <summary>
 			/// This is the declared interface class used by Validate. It differs from class_ref,
@@ -595,7 +595,7 @@ namespace TalviRio {
 
 		}
 
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$GetAutoRotateIsOffCompletion", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$GetAutoRotateIsOffCompletion", DoNotGenerateAcw=true)]
 		internal class IGetAutoRotateIsOffCompletionInvoker : global::Java.Lang.Object, IGetAutoRotateIsOffCompletion {
 
 			IntPtr class_ref;
@@ -611,7 +611,7 @@ namespace TalviRio {
 				// handle throws before the base constructor runs.
 				if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
 					throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.GetAutoRotateIsOffCompletion"));
+							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.GetAutoRotateIsOffCompletion"));
 				return handle;
 			}
 
@@ -646,7 +646,7 @@ namespace TalviRio {
 			/// </summary>
 			static void n_Exec_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetAutoRotateIsOffCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).Exec (p0);
+				global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetAutoRotateIsOffCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer).Exec (p0);
 			}
 #pragma warning restore 0169
 
@@ -661,7 +661,7 @@ namespace TalviRio {
 				JNIEnv.CallVoidMethod  (Handle, id_exec_Z, __args);
 			}
 
-			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$GetAutoRotateIsOffCompletion", typeof (IGetAutoRotateIsOffCompletionInvoker));
+			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$GetAutoRotateIsOffCompletion", typeof (IGetAutoRotateIsOffCompletionInvoker));
 
 			static IntPtr java_class_ref {
 				get { return _members.JniPeerType.PeerReference.Handle; }
@@ -681,7 +681,7 @@ namespace TalviRio {
 
 		}
 
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$GetBatteryInfoCompletion", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$GetBatteryInfoCompletion", DoNotGenerateAcw=true)]
 		internal class IGetBatteryInfoCompletionInvoker : global::Java.Lang.Object, IGetBatteryInfoCompletion {
 
 			IntPtr class_ref;
@@ -695,7 +695,7 @@ namespace TalviRio {
 			{
 				if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
 					throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.GetBatteryInfoCompletion"));
+							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.GetBatteryInfoCompletion"));
 				return handle;
 			}
 
@@ -714,41 +714,41 @@ namespace TalviRio {
 				JNIEnv.DeleteLocalRef (local_ref);
 			}
 
-			static Delegate cb_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_;
+			static Delegate cb_exec_Lcom_dratanex_api_Ugi_BatteryInfo_;
 #pragma warning disable 0169
-			static Delegate GetExec_Lcom_dratanex_api_Veldaria_BatteryInfo_Handler ()
+			static Delegate GetExec_Lcom_dratanex_api_Ugi_BatteryInfo_Handler ()
 			{
-				if (cb_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_ == null)
-					cb_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_Exec_Lcom_dratanex_api_Veldaria_BatteryInfo_);
-				return cb_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_;
+				if (cb_exec_Lcom_dratanex_api_Ugi_BatteryInfo_ == null)
+					cb_exec_Lcom_dratanex_api_Ugi_BatteryInfo_ = JNINativeWrapper.CreateDelegate ((Action<IntPtr, IntPtr, IntPtr>) n_Exec_Lcom_dratanex_api_Ugi_BatteryInfo_);
+				return cb_exec_Lcom_dratanex_api_Ugi_BatteryInfo_;
 			}
 
 			/// <summary>
 			/// This is the managed entry point for exec with a BatteryInfo object. Neither
 			/// reference is owned by this method.
 			/// </summary>
-			static void n_Exec_Lcom_dratanex_api_Veldaria_BatteryInfo_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static void n_Exec_Lcom_dratanex_api_Ugi_BatteryInfo_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.Veldaria.IGetBatteryInfoCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.IGetBatteryInfoCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+				global::TalviRio.Ugi.IGetBatteryInfoCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.IGetBatteryInfoCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 				// If Java passes null, it is delivered to the handler as a null BatteryInfo.
-				global::TalviRio.Veldaria.BatteryInfo p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.BatteryInfo> (native_p0, JniHandleOwnership.DoNotTransfer);
+				global::TalviRio.Ugi.BatteryInfo p0 = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.BatteryInfo> (native_p0, JniHandleOwnership.DoNotTransfer);
 				__this.Exec (p0);
 			}
 #pragma warning restore 0169
 
-			IntPtr id_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_;
-			public unsafe void Exec (global::TalviRio.Veldaria.BatteryInfo p0)
+			IntPtr id_exec_Lcom_dratanex_api_Ugi_BatteryInfo_;
+			public unsafe void Exec (global::TalviRio.Ugi.BatteryInfo p0)
 			{
 				// The signature must name the nested class with '$', as in Veldaria$BatteryInfo,
 				// for the lookup to succeed.
-				if (id_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_ == IntPtr.Zero)
-					id_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_ = JNIEnv.GetMethodID (class_ref, "exec", "(Lcom/dratanex/api/Veldaria$BatteryInfo;)V");
+				if (id_exec_Lcom_dratanex_api_Ugi_BatteryInfo_ == IntPtr.Zero)
+					id_exec_Lcom_dratanex_api_Ugi_BatteryInfo_ = JNIEnv.GetMethodID (class_ref, "exec", "(Lcom/dratanex/api/Ugi$BatteryInfo;)V");
 				JValue* __args = stackalloc JValue [1];
 				__args [0] = new JValue (p0);
-				JNIEnv.CallVoidMethod  (Handle, id_exec_Lcom_dratanex_api_Veldaria_BatteryInfo_, __args);
+				JNIEnv.CallVoidMethod  (Handle, id_exec_Lcom_dratanex_api_Ugi_BatteryInfo_, __args);
 			}
 
-			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$GetBatteryInfoCompletion", typeof (IGetBatteryInfoCompletionInvoker));
+			internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$GetBatteryInfoCompletion", typeof (IGetBatteryInfoCompletionInvoker));
 
 			static IntPtr java_class_ref {
 				get { return _members.JniPeerType.PeerReference.Handle; }
@@ -768,7 +768,7 @@ namespace TalviRio {
 
 		}
 
-		[global::Android.Runtime.Register ("com/dratanex/api/Veldaria$GetDetailedAntennaTuningCompletion", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/Ugi$GetDetailedAntennaTuningCompletion", DoNotGenerateAcw=true)]
 		internal partial class IGetDetailedAntennaTuningCompletionInvoker : global::Java.Lang.Object, IGetDetailedAntennaTuningCompletion {
 
 			IntPtr class_ref;
@@ -786,7 +786,7 @@ namespace TalviRio {
 			{
 				if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
 					throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.GetDetailedAntennaTuningCompletion"));
+							JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.GetDetailedAntennaTuningCompletion"));
 				return handle;
 			}
 
@@ -809,9 +809,9 @@ namespace TalviRio {
 				JNIEnv.DeleteLocalRef (local_ref);
 			}
 
-			static Delegate cb_exec_arrayLcom_dratanex_api_Veldaria_VeldariaTuningInfo_;
+			static Delegate cb_exec_arrayLcom_dratanex_api_Ugi_UgiTuningInfo_;
 
-			IntPtr id_exec_arrayLcom_dratanex_api_Veldaria_VeldariaTuningInfo_;
+			IntPtr id_exec_arrayLcom_dratanex_api_Ugi_UgiTuningInfo_;
 
 			static IntPtr java_class_ref {
 				get { return _members.JniPeerType.PeerReference.Handle; }

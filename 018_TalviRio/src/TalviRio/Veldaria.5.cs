@@ -7,45 +7,44 @@ using Java.Lang;
 using Android.Util;
 
 namespace TalviRio {
-    [Register("com/dratanex/api/Veldaria", DoNotGenerateAcw=true)]
-    public partial class Veldaria : Java.Lang.Object {
+    public partial class Ugi : Java.Lang.Object {
         /// <summary>
         /// Bound to a Java enum that already exists, so DoNotGenerateAcw stops a Java callable
         /// wrapper being generated for it. Each constant is read from its static field on demand
         /// instead of being cached in a managed field.
         /// </summary>
-        [Register ("com/dratanex/api/Veldaria$TestConnectionResults", DoNotGenerateAcw=true)]
+        [Register ("com/dratanex/api/Ugi$TestConnectionResults", DoNotGenerateAcw=true)]
         public sealed class TestConnectionResults : Java.Lang.Enum {
             [Register("CANNOT_HANDSHAKE")]
-            public static Veldaria.TestConnectionResults CannotHandshake {
+            public static Ugi.TestConnectionResults CannotHandshake {
                 get {
                     // The field key is "NAME.Ltype;", the Java field name and its JNI type
                     // signature. If either part is wrong, the lookup fails at run time, not at
                     // compile time. TransferLocalRef hands the local reference returned by the
                     // field read to GetObject, so it is not leaked. Repeated reads may return the
                     // same managed peer rather than a new object.
-                    return GetObject<Veldaria.TestConnectionResults>(_members.StaticFields.GetObjectValue ("CANNOT_HANDSHAKE.Lcom/dratanex/api/Veldaria$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
+                    return GetObject<Ugi.TestConnectionResults>(_members.StaticFields.GetObjectValue ("CANNOT_HANDSHAKE.Lcom/dratanex/api/Ugi$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
                 }
             }
 
             [Register("NOT_PLUGGED_IN")]
-            public static Veldaria.TestConnectionResults NotPluggedIn {
+            public static Ugi.TestConnectionResults NotPluggedIn {
                 get {
-                    return GetObject<Veldaria.TestConnectionResults>(_members.StaticFields.GetObjectValue ("NOT_PLUGGED_IN.Lcom/dratanex/api/Veldaria$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
+                    return GetObject<Ugi.TestConnectionResults>(_members.StaticFields.GetObjectValue ("NOT_PLUGGED_IN.Lcom/dratanex/api/Ugi$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
                 }
             }
 
             [Register("CANNOT_GET_INFO")]
-            public static Veldaria.TestConnectionResults CannotGetInfo {
+            public static Ugi.TestConnectionResults CannotGetInfo {
                 get {
-                    return GetObject<Veldaria.TestConnectionResults>(_members.StaticFields.GetObjectValue ("CANNOT_GET_INFO.Lcom/dratanex/api/Veldaria$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
+                    return GetObject<Ugi.TestConnectionResults>(_members.StaticFields.GetObjectValue ("CANNOT_GET_INFO.Lcom/dratanex/api/Ugi$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
                 }
             }
 
             [Register("SUCCESS")]
-            public static Veldaria.TestConnectionResults Success {
+            public static Ugi.TestConnectionResults Success {
                 get {
-                    return GetObject<Veldaria.TestConnectionResults>(_members.StaticFields.GetObjectValue ("SUCCESS.Lcom/dratanex/api/Veldaria$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
+                    return GetObject<Ugi.TestConnectionResults>(_members.StaticFields.GetObjectValue ("SUCCESS.Lcom/dratanex/api/Ugi$TestConnectionResults;").Handle, JniHandleOwnership.TransferLocalRef);
                 }
             }
 
@@ -54,7 +53,7 @@ namespace TalviRio {
             /// is keyed against it, so the class name string must match the Java binary name
             /// exactly, including the '$' before the nested name.
             /// </summary>
-            internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Veldaria$TestConnectionResults", typeof (Veldaria.TestConnectionResults));
+            internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Ugi$TestConnectionResults", typeof (Ugi.TestConnectionResults));
 
             internal static IntPtr class_ref {
                 get {
@@ -93,8 +92,8 @@ namespace TalviRio {
             {
             }
 
-            [Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/Veldaria$TestConnectionResults;", "")]
-            public static unsafe Veldaria.TestConnectionResults ValueOf (string p0)
+            [Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/Ugi$TestConnectionResults;", "")]
+            public static unsafe Ugi.TestConnectionResults ValueOf (string p0)
             {
                 // The Java string is a JNI local reference. It must be released in the finally
                 // block, or repeated calls on a long-lived native thread could fill the local
@@ -107,8 +106,8 @@ namespace TalviRio {
                     // IllegalArgumentException for an unknown name. The exception surfaces here as
                     // a Java exception, not as a null return. For example, "SUCCESS" matches but
                     // "Success" does not.
-                    var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/dratanex/api/Veldaria$TestConnectionResults;", __args);
-                    return GetObject<Veldaria.TestConnectionResults> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+                    var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lcom/dratanex/api/Ugi$TestConnectionResults;", __args);
+                    return GetObject<Ugi.TestConnectionResults> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
                 } finally {
                     JNIEnv.DeleteLocalRef (native_p0);
                 }
@@ -118,13 +117,13 @@ namespace TalviRio {
             /// Java returns a new array on every values() call. Callers that loop over it often
             /// should keep a copy rather than call this each time.
             /// </summary>
-            [Register ("values", "()[Lcom/dratanex/api/Veldaria$TestConnectionResults;", "")]
-            public static unsafe Veldaria.TestConnectionResults[] Values ()
+            [Register ("values", "()[Lcom/dratanex/api/Ugi$TestConnectionResults;", "")]
+            public static unsafe Ugi.TestConnectionResults[] Values ()
             {
-                var __rm = _members.StaticMethods.InvokeObjectMethod ("values.()[Lcom/dratanex/api/Veldaria$TestConnectionResults;", null);
+                var __rm = _members.StaticMethods.InvokeObjectMethod ("values.()[Lcom/dratanex/api/Ugi$TestConnectionResults;", null);
                 // GetArray copies the Java array into a managed array of peers, and
                 // TransferLocalRef lets it free the Java array's local reference.
-                return (Veldaria.TestConnectionResults[]) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (Veldaria.TestConnectionResults));
+                return (Ugi.TestConnectionResults[]) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (Ugi.TestConnectionResults));
             }
 
         }
@@ -134,10 +133,10 @@ namespace TalviRio {
         /// through the interface. The method-name strings and signatures below must stay in step
         /// with that Java interface.
         /// </summary>
-        [global::Android.Runtime.Register ("com/dratanex/api/Veldaria$TuneAntennaCompletion", DoNotGenerateAcw=true)]
+        [global::Android.Runtime.Register ("com/dratanex/api/Ugi$TuneAntennaCompletion", DoNotGenerateAcw=true)]
         internal class ITuneAntennaCompletionInvoker : Java.Lang.Object, ITuneAntennaCompletion {
 
-            internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$TuneAntennaCompletion", typeof (ITuneAntennaCompletionInvoker));
+            internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$TuneAntennaCompletion", typeof (ITuneAntennaCompletionInvoker));
 
             static IntPtr java_class_ref {
                 get {
@@ -183,7 +182,7 @@ namespace TalviRio {
             {
                 if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
                     throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-                            JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.TuneAntennaCompletion"));
+                            JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.TuneAntennaCompletion"));
                 return handle;
             }
 
@@ -234,7 +233,7 @@ namespace TalviRio {
             /// </summary>
             static void n_Exec_Z (IntPtr jnienv, IntPtr native__this, bool p0)
             {
-                global::TalviRio.Veldaria.ITuneAntennaCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.ITuneAntennaCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+                global::TalviRio.Ugi.ITuneAntennaCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.ITuneAntennaCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
                 __this.Exec (p0);
             }
 #pragma warning restore 0169
@@ -259,10 +258,10 @@ namespace TalviRio {
         /// Same shape as the invoker above, for TuneAntennaOneFrequencyTunedCompletion. Its exec
         /// takes four ints and returns a boolean back to the Java caller.
         /// </summary>
-        [global::Android.Runtime.Register ("com/dratanex/api/Veldaria$TuneAntennaOneFrequencyTunedCompletion", DoNotGenerateAcw=true)]
+        [global::Android.Runtime.Register ("com/dratanex/api/Ugi$TuneAntennaOneFrequencyTunedCompletion", DoNotGenerateAcw=true)]
         internal class ITuneAntennaOneFrequencyTunedCompletionInvoker : Java.Lang.Object, ITuneAntennaOneFrequencyTunedCompletion {
 
-            internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Veldaria$TuneAntennaOneFrequencyTunedCompletion", typeof (ITuneAntennaOneFrequencyTunedCompletionInvoker));
+            internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/Ugi$TuneAntennaOneFrequencyTunedCompletion", typeof (ITuneAntennaOneFrequencyTunedCompletionInvoker));
 
             static IntPtr java_class_ref {
                 get {
@@ -299,7 +298,7 @@ namespace TalviRio {
             {
                 if (!JNIEnv.IsInstanceOf (handle, java_class_ref))
                     throw new InvalidCastException (string.Format ("Unable to convert instance of type '{0}' to type '{1}'.",
-                            JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Veldaria.TuneAntennaOneFrequencyTunedCompletion"));
+                            JNIEnv.GetClassNameFromInstance (handle), "com.dratanex.api.Ugi.TuneAntennaOneFrequencyTunedCompletion"));
                 return handle;
             }
 
@@ -347,7 +346,7 @@ namespace TalviRio {
             /// </summary>
             static bool n_Exec_IIII (IntPtr jnienv, IntPtr native__this, int p0, int p1, int p2, int p3)
             {
-                global::TalviRio.Veldaria.ITuneAntennaOneFrequencyTunedCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.ITuneAntennaOneFrequencyTunedCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+                global::TalviRio.Ugi.ITuneAntennaOneFrequencyTunedCompletion __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.ITuneAntennaOneFrequencyTunedCompletion> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
                 return __this.Exec (p0, p1, p2, p3);
             }
 #pragma warning restore 0169
@@ -375,10 +374,10 @@ namespace TalviRio {
         /// Binds a Java inner class whose public fields are exposed as properties. No value is
         /// cached on the managed side.
         /// </summary>
-        [Register ("com/dratanex/api/Veldaria$VeldariaTuningInfo", DoNotGenerateAcw=true)]
-        public class VeldariaTuningInfo : Java.Lang.Object {
+        [Register ("com/dratanex/api/Ugi$UgiTuningInfo", DoNotGenerateAcw=true)]
+        public class UgiTuningInfo : Java.Lang.Object {
 
-            internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Veldaria$VeldariaTuningInfo", typeof (Veldaria.VeldariaTuningInfo));
+            internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/Ugi$UgiTuningInfo", typeof (Ugi.UgiTuningInfo));
             /// <summary>
             /// Every get and set crosses JNI and reads or writes the Java field directly, so values
             /// are always current but each access has a cost. When reading many fields in a loop,
@@ -463,7 +462,7 @@ namespace TalviRio {
             /// <summary>
             /// Used when the runtime wraps a VeldariaTuningInfo created on the Java side.
             /// </summary>
-            protected VeldariaTuningInfo (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+            protected UgiTuningInfo (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
             {
             }
 
@@ -472,8 +471,8 @@ namespace TalviRio {
             /// enclosing Veldaria instance as a hidden first argument. That gives the signature
             /// "(Lcom/dratanex/api/Veldaria;)V".
             /// </summary>
-            [Register (".ctor", "(Lcom/dratanex/api/Veldaria;)V", "")]
-            public unsafe VeldariaTuningInfo (TalviRio.Veldaria __self) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+            [Register (".ctor", "(Lcom/dratanex/api/Ugi;)V", "")]
+            public unsafe UgiTuningInfo (TalviRio.Ugi __self) : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
             {
                 // The signature is built from the declaring type's JNI name, so it follows the
                 // enclosing class. For the declaring type Veldaria it yields
@@ -503,37 +502,37 @@ namespace TalviRio {
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ActiveStatusListener']"
-        [Register ("com/dratanex/api/Veldaria$ActiveStatusListener", "", "TalviRio.Veldaria/IActiveStatusListenerInvoker")]
+        [Register ("com/dratanex/api/Ugi$ActiveStatusListener", "", "TalviRio.Ugi/IActiveStatusListenerInvoker")]
         public interface IActiveStatusListener : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ActiveStatusListener']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IActiveStatusListenerInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IActiveStatusListenerInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.AutomaticCheckForFirmwareUpdateCompletion']"
-        [Register ("com/dratanex/api/Veldaria$AutomaticCheckForFirmwareUpdateCompletion", "", "TalviRio.Veldaria/IAutomaticCheckForFirmwareUpdateCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$AutomaticCheckForFirmwareUpdateCompletion", "", "TalviRio.Ugi/IAutomaticCheckForFirmwareUpdateCompletionInvoker")]
         public interface IAutomaticCheckForFirmwareUpdateCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.AutomaticCheckForFirmwareUpdateCompletion']/method[@name='updateReady' and count(parameter)=2 and parameter[1][@type='com.dratanex.api.VeldariaFirmwareUpdateInfo'] and parameter[2][@type='boolean']]"
-            [Register ("updateReady", "(Lcom/dratanex/api/VeldariaFirmwareUpdateInfo;Z)V", "GetUpdateReady_Lcom_dratanex_api_VeldariaFirmwareUpdateInfo_ZHandler:TalviRio.Veldaria/IAutomaticCheckForFirmwareUpdateCompletionInvoker, ZalbeBex")]
-            void UpdateReady (VeldariaFirmwareUpdateInfo p0, bool p1);
+            [Register ("updateReady", "(Lcom/dratanex/api/UgiFirmwareUpdateInfo;Z)V", "GetUpdateReady_Lcom_dratanex_api_UgiFirmwareUpdateInfo_ZHandler:TalviRio.Ugi/IAutomaticCheckForFirmwareUpdateCompletionInvoker, ZalbeBex")]
+            void UpdateReady (UgiFirmwareUpdateInfo p0, bool p1);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.BarcodeScanCompletion']"
-        [Register ("com/dratanex/api/Veldaria$BarcodeScanCompletion", "", "TalviRio.Veldaria/IBarcodeScanCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$BarcodeScanCompletion", "", "TalviRio.Ugi/IBarcodeScanCompletionInvoker")]
         public interface IBarcodeScanCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.BarcodeScanCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='byte[]']]"
-            [Register ("exec", "([B)V", "GetExec_arrayBHandler:TalviRio.Veldaria/IBarcodeScanCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "([B)V", "GetExec_arrayBHandler:TalviRio.Ugi/IBarcodeScanCompletionInvoker, ZalbeBex")]
             void Exec (byte[] p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']"
-        [Register ("com/dratanex/api/Veldaria$ByteProtocolHandler", "", "TalviRio.Veldaria/IByteProtocolHandlerInvoker")]
+        [Register ("com/dratanex/api/Ugi$ByteProtocolHandler", "", "TalviRio.Ugi/IByteProtocolHandlerInvoker")]
         public interface IByteProtocolHandler : IJavaObject, IDisposable {
 
             /// <summary>
@@ -542,28 +541,28 @@ namespace TalviRio {
             /// </summary>
             string ConnectionDesc {
                 // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='getConnectionDesc' and count(parameter)=0]"
-                [Register ("getConnectionDesc", "()Ljava/lang/String;", "GetGetConnectionDescHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+                [Register ("getConnectionDesc", "()Ljava/lang/String;", "GetGetConnectionDescHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
                 get;
             }
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='abortSend' and count(parameter)=0]"
-            [Register ("abortSend", "()V", "GetAbortSendHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("abortSend", "()V", "GetAbortSendHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void AbortSend ();
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='close' and count(parameter)=0]"
-            [Register ("close", "()V", "GetCloseHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("close", "()V", "GetCloseHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Close ();
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='exit' and count(parameter)=0]"
-            [Register ("exit", "()V", "GetExitHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("exit", "()V", "GetExitHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Exit ();
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='getMSForBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-            [Register ("getMSForBytes", "(I)I", "GetGetMSForBytes_IHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("getMSForBytes", "(I)I", "GetGetMSForBytes_IHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             int GetMSForBytes (int p0);
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='init' and count(parameter)=0]"
-            [Register ("init", "()V", "GetInitHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("init", "()V", "GetInitHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Init ();
 
             /// <summary>
@@ -571,12 +570,12 @@ namespace TalviRio {
             /// </summary>
             bool IsSending {
                 // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='isSending' and count(parameter)=0]"
-                [Register ("isSending", "()Z", "GetIsSendingHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+                [Register ("isSending", "()Z", "GetIsSendingHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
                 get;
             }
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='open' and count(parameter)=0]"
-            [Register ("open", "()V", "GetOpenHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("open", "()V", "GetOpenHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Open ();
 
             /// <summary>
@@ -584,24 +583,24 @@ namespace TalviRio {
             /// </summary>
             int ProtocolDelayMS {
                 // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='getProtocolDelayMS' and count(parameter)=0]"
-                [Register ("getProtocolDelayMS", "()I", "GetGetProtocolDelayMSHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+                [Register ("getProtocolDelayMS", "()I", "GetGetProtocolDelayMSHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
                 get;
             }
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='reopen' and count(parameter)=0]"
-            [Register ("reopen", "()V", "GetReopenHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("reopen", "()V", "GetReopenHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Reopen ();
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='reset' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("reset", "(Z)V", "GetReset_ZHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("reset", "(Z)V", "GetReset_ZHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Reset (bool p0);
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='send' and count(parameter)=1 and parameter[1][@type='byte[]']]"
-            [Register ("send", "([B)V", "GetSend_arrayBHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("send", "([B)V", "GetSend_arrayBHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void Send (byte[] p0);
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='setSubsequentReadTimeout' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("setSubsequentReadTimeout", "(Z)V", "GetSetSubsequentReadTimeout_ZHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+            [Register ("setSubsequentReadTimeout", "(Z)V", "GetSetSubsequentReadTimeout_ZHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
             void SetSubsequentReadTimeout (bool p0);
 
             /// <summary>
@@ -609,7 +608,7 @@ namespace TalviRio {
             /// </summary>
             long TimeFinishedSending {
                 // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='getTimeFinishedSending' and count(parameter)=0]"
-                [Register ("getTimeFinishedSending", "()J", "GetGetTimeFinishedSendingHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+                [Register ("getTimeFinishedSending", "()J", "GetGetTimeFinishedSendingHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
                 get;
             }
 
@@ -618,172 +617,172 @@ namespace TalviRio {
             /// </summary>
             long TimeStartedReceiving {
                 // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ByteProtocolHandler']/method[@name='getTimeStartedReceiving' and count(parameter)=0]"
-                [Register ("getTimeStartedReceiving", "()J", "GetGetTimeStartedReceivingHandler:TalviRio.Veldaria/IByteProtocolHandlerInvoker, ZalbeBex")]
+                [Register ("getTimeStartedReceiving", "()J", "GetGetTimeStartedReceivingHandler:TalviRio.Ugi/IByteProtocolHandlerInvoker, ZalbeBex")]
                 get;
             }
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ConnectionStateListener']"
-        [Register ("com/dratanex/api/Veldaria$ConnectionStateListener", "", "TalviRio.Veldaria/IConnectionStateListenerInvoker")]
+        [Register ("com/dratanex/api/Ugi$ConnectionStateListener", "", "TalviRio.Ugi/IConnectionStateListenerInvoker")]
         public interface IConnectionStateListener : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ConnectionStateListener']/method[@name='connectionStateChanged' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.Veldaria.ConnectionStates']]"
-            [Register ("connectionStateChanged", "(Lcom/dratanex/api/Veldaria$ConnectionStates;)V", "GetConnectionStateChanged_Lcom_dratanex_api_Veldaria_ConnectionStates_Handler:TalviRio.Veldaria/IConnectionStateListenerInvoker, ZalbeBex")]
-            void ConnectionStateChanged (Veldaria.ConnectionStates p0);
+            [Register ("connectionStateChanged", "(Lcom/dratanex/api/Ugi$ConnectionStates;)V", "GetConnectionStateChanged_Lcom_dratanex_api_Ugi_ConnectionStates_Handler:TalviRio.Ugi/IConnectionStateListenerInvoker, ZalbeBex")]
+            void ConnectionStateChanged (Ugi.ConnectionStates p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.DebugBattTempCompletion']"
-        [Register ("com/dratanex/api/Veldaria$DebugBattTempCompletion", "", "TalviRio.Veldaria/IDebugBattTempCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$DebugBattTempCompletion", "", "TalviRio.Ugi/IDebugBattTempCompletionInvoker")]
         public interface IDebugBattTempCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.DebugBattTempCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IDebugBattTempCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IDebugBattTempCompletionInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.EchoTestCompletion']"
-        [Register ("com/dratanex/api/Veldaria$EchoTestCompletion", "", "TalviRio.Veldaria/IEchoTestCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$EchoTestCompletion", "", "TalviRio.Ugi/IEchoTestCompletionInvoker")]
         public interface IEchoTestCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.EchoTestCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IEchoTestCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IEchoTestCompletionInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.EchoTestStatusCompletion']"
-        [Register ("com/dratanex/api/Veldaria$EchoTestStatusCompletion", "", "TalviRio.Veldaria/IEchoTestStatusCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$EchoTestStatusCompletion", "", "TalviRio.Ugi/IEchoTestStatusCompletionInvoker")]
         public interface IEchoTestStatusCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.EchoTestStatusCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-            [Register ("exec", "(Ljava/lang/String;)V", "GetExec_Ljava_lang_String_Handler:TalviRio.Veldaria/IEchoTestStatusCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(Ljava/lang/String;)V", "GetExec_Ljava_lang_String_Handler:TalviRio.Ugi/IEchoTestStatusCompletionInvoker, ZalbeBex")]
             void Exec (string p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.FirmwareUpdateDelegate']"
-        [Register ("com/dratanex/api/Veldaria$FirmwareUpdateDelegate", "", "TalviRio.Veldaria/IFirmwareUpdateDelegateInvoker")]
+        [Register ("com/dratanex/api/Ugi$FirmwareUpdateDelegate", "", "TalviRio.Ugi/IFirmwareUpdateDelegateInvoker")]
         public interface IFirmwareUpdateDelegate : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.FirmwareUpdateDelegate']/method[@name='firmwareUpdateCompleted' and count(parameter)=2 and parameter[1][@type='com.dratanex.api.Veldaria.FirmwareUpdateReturnValues'] and parameter[2][@type='int']]"
-            [Register ("firmwareUpdateCompleted", "(Lcom/dratanex/api/Veldaria$FirmwareUpdateReturnValues;I)V", "GetFirmwareUpdateCompleted_Lcom_dratanex_api_Veldaria_FirmwareUpdateReturnValues_IHandler:TalviRio.Veldaria/IFirmwareUpdateDelegateInvoker, ZalbeBex")]
-            void FirmwareUpdateCompleted (Veldaria.FirmwareUpdateReturnValues p0, int p1);
+            [Register ("firmwareUpdateCompleted", "(Lcom/dratanex/api/Ugi$FirmwareUpdateReturnValues;I)V", "GetFirmwareUpdateCompleted_Lcom_dratanex_api_Ugi_FirmwareUpdateReturnValues_IHandler:TalviRio.Ugi/IFirmwareUpdateDelegateInvoker, ZalbeBex")]
+            void FirmwareUpdateCompleted (Ugi.FirmwareUpdateReturnValues p0, int p1);
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.FirmwareUpdateDelegate']/method[@name='firmwareUpdateProgress' and count(parameter)=3 and parameter[1][@type='int'] and parameter[2][@type='int'] and parameter[3][@type='boolean']]"
-            [Register ("firmwareUpdateProgress", "(IIZ)Z", "GetFirmwareUpdateProgress_IIZHandler:TalviRio.Veldaria/IFirmwareUpdateDelegateInvoker, ZalbeBex")]
+            [Register ("firmwareUpdateProgress", "(IIZ)Z", "GetFirmwareUpdateProgress_IIZHandler:TalviRio.Ugi/IFirmwareUpdateDelegateInvoker, ZalbeBex")]
             bool FirmwareUpdateProgress (int p0, int p1, bool p2);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetAntennaTuningCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetAntennaTuningCompletion", "", "TalviRio.Veldaria/IGetAntennaTuningCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetAntennaTuningCompletion", "", "TalviRio.Ugi/IGetAntennaTuningCompletionInvoker")]
         public interface IGetAntennaTuningCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetAntennaTuningCompletion']/method[@name='exec' and count(parameter)=3 and parameter[1][@type='boolean'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
-            [Register ("exec", "(ZII)V", "GetExec_ZIIHandler:TalviRio.Veldaria/IGetAntennaTuningCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(ZII)V", "GetExec_ZIIHandler:TalviRio.Ugi/IGetAntennaTuningCompletionInvoker, ZalbeBex")]
             void Exec (bool p0, int p1, int p2);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetAutoRotateIsOffCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetAutoRotateIsOffCompletion", "", "TalviRio.Veldaria/IGetAutoRotateIsOffCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetAutoRotateIsOffCompletion", "", "TalviRio.Ugi/IGetAutoRotateIsOffCompletionInvoker")]
         public interface IGetAutoRotateIsOffCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetAutoRotateIsOffCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IGetAutoRotateIsOffCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IGetAutoRotateIsOffCompletionInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetBatteryInfoCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetBatteryInfoCompletion", "", "TalviRio.Veldaria/IGetBatteryInfoCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetBatteryInfoCompletion", "", "TalviRio.Ugi/IGetBatteryInfoCompletionInvoker")]
         public interface IGetBatteryInfoCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetBatteryInfoCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.Veldaria.BatteryInfo']]"
-            [Register ("exec", "(Lcom/dratanex/api/Veldaria$BatteryInfo;)V", "GetExec_Lcom_dratanex_api_Veldaria_BatteryInfo_Handler:TalviRio.Veldaria/IGetBatteryInfoCompletionInvoker, ZalbeBex")]
-            void Exec (Veldaria.BatteryInfo p0);
+            [Register ("exec", "(Lcom/dratanex/api/Ugi$BatteryInfo;)V", "GetExec_Lcom_dratanex_api_Ugi_BatteryInfo_Handler:TalviRio.Ugi/IGetBatteryInfoCompletionInvoker, ZalbeBex")]
+            void Exec (Ugi.BatteryInfo p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetDetailedAntennaTuningCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetDetailedAntennaTuningCompletion", "", "TalviRio.Veldaria/IGetDetailedAntennaTuningCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetDetailedAntennaTuningCompletion", "", "TalviRio.Ugi/IGetDetailedAntennaTuningCompletionInvoker")]
         public interface IGetDetailedAntennaTuningCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetDetailedAntennaTuningCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.Veldaria.VeldariaTuningInfo[]']]"
-            [Register ("exec", "([Lcom/dratanex/api/Veldaria$VeldariaTuningInfo;)V", "GetExec_arrayLcom_dratanex_api_Veldaria_VeldariaTuningInfo_Handler:TalviRio.Veldaria/IGetDetailedAntennaTuningCompletionInvoker, ZalbeBex")]
-            void Exec (Veldaria.VeldariaTuningInfo[] p0);
+            [Register ("exec", "([Lcom/dratanex/api/Ugi$UgiTuningInfo;)V", "GetExec_arrayLcom_dratanex_api_Ugi_UgiTuningInfo_Handler:TalviRio.Ugi/IGetDetailedAntennaTuningCompletionInvoker, ZalbeBex")]
+            void Exec (Ugi.UgiTuningInfo[] p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetJackOnTopCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetJackOnTopCompletion", "", "TalviRio.Veldaria/IGetJackOnTopCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetJackOnTopCompletion", "", "TalviRio.Ugi/IGetJackOnTopCompletionInvoker")]
         public interface IGetJackOnTopCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetJackOnTopCompletion']/method[@name='exec' and count(parameter)=2 and parameter[1][@type='boolean'] and parameter[2][@type='boolean']]"
-            [Register ("exec", "(ZZ)V", "GetExec_ZZHandler:TalviRio.Veldaria/IGetJackOnTopCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(ZZ)V", "GetExec_ZZHandler:TalviRio.Ugi/IGetJackOnTopCompletionInvoker, ZalbeBex")]
             void Exec (bool p0, bool p1);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetRegionNamesCompletion']"
-        [Register ("com/dratanex/api/Veldaria$GetRegionNamesCompletion", "", "TalviRio.Veldaria/IGetRegionNamesCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$GetRegionNamesCompletion", "", "TalviRio.Ugi/IGetRegionNamesCompletionInvoker")]
         public interface IGetRegionNamesCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.GetRegionNamesCompletion']/method[@name='exec' and count(parameter)=3 and parameter[1][@type='java.lang.String[]'] and parameter[2][@type='int'] and parameter[3][@type='int']]"
-            [Register ("exec", "([Ljava/lang/String;II)V", "GetExec_arrayLjava_lang_String_IIHandler:TalviRio.Veldaria/IGetRegionNamesCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "([Ljava/lang/String;II)V", "GetExec_arrayLjava_lang_String_IIHandler:TalviRio.Ugi/IGetRegionNamesCompletionInvoker, ZalbeBex")]
             void Exec (string[] p0, int p1, int p2);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoadUpdateWithNameCompletion']"
-        [Register ("com/dratanex/api/Veldaria$LoadUpdateWithNameCompletion", "", "TalviRio.Veldaria/ILoadUpdateWithNameCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$LoadUpdateWithNameCompletion", "", "TalviRio.Ugi/ILoadUpdateWithNameCompletionInvoker")]
         public interface ILoadUpdateWithNameCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoadUpdateWithNameCompletion']/method[@name='updateLoaded' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("updateLoaded", "(Z)V", "GetUpdateLoaded_ZHandler:TalviRio.Veldaria/ILoadUpdateWithNameCompletionInvoker, ZalbeBex")]
+            [Register ("updateLoaded", "(Z)V", "GetUpdateLoaded_ZHandler:TalviRio.Ugi/ILoadUpdateWithNameCompletionInvoker, ZalbeBex")]
             void UpdateLoaded (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoadUpdatesFromChannelCompletion']"
-        [Register ("com/dratanex/api/Veldaria$LoadUpdatesFromChannelCompletion", "", "TalviRio.Veldaria/ILoadUpdatesFromChannelCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$LoadUpdatesFromChannelCompletion", "", "TalviRio.Ugi/ILoadUpdatesFromChannelCompletionInvoker")]
         public interface ILoadUpdatesFromChannelCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoadUpdatesFromChannelCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='java.util.ArrayList']]"
-            [Register ("exec", "(Ljava/util/ArrayList;)V", "GetExec_Ljava_util_ArrayList_Handler:TalviRio.Veldaria/ILoadUpdatesFromChannelCompletionInvoker, ZalbeBex")]
-            void Exec (System.Collections.Generic.IList<VeldariaFirmwareUpdateInfo> p0);
+            [Register ("exec", "(Ljava/util/ArrayList;)V", "GetExec_Ljava_util_ArrayList_Handler:TalviRio.Ugi/ILoadUpdatesFromChannelCompletionInvoker, ZalbeBex")]
+            void Exec (System.Collections.Generic.IList<UgiFirmwareUpdateInfo> p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoggingCallback']"
-        [Register ("com/dratanex/api/Veldaria$LoggingCallback", "", "TalviRio.Veldaria/ILoggingCallbackInvoker")]
+        [Register ("com/dratanex/api/Ugi$LoggingCallback", "", "TalviRio.Ugi/ILoggingCallbackInvoker")]
         public interface ILoggingCallback : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.LoggingCallback']/method[@name='log' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-            [Register ("log", "(Ljava/lang/String;)V", "GetLog_Ljava_lang_String_Handler:TalviRio.Veldaria/ILoggingCallbackInvoker, ZalbeBex")]
+            [Register ("log", "(Ljava/lang/String;)V", "GetLog_Ljava_lang_String_Handler:TalviRio.Ugi/ILoggingCallbackInvoker, ZalbeBex")]
             void Log (string p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.PD67TriggerButtonChangedListener']"
-        [Register ("com/dratanex/api/Veldaria$PD67TriggerButtonChangedListener", "", "TalviRio.Veldaria/IPD67TriggerButtonChangedListenerInvoker")]
+        [Register ("com/dratanex/api/Ugi$PD67TriggerButtonChangedListener", "", "TalviRio.Ugi/IPD67TriggerButtonChangedListenerInvoker")]
         public interface IPD67TriggerButtonChangedListener : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.PD67TriggerButtonChangedListener']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IPD67TriggerButtonChangedListenerInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IPD67TriggerButtonChangedListenerInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }
 
         // Metadata.xml XPath interface reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ProvisionCompletion']"
-        [Register ("com/dratanex/api/Veldaria$ProvisionCompletion", "", "TalviRio.Veldaria/IProvisionCompletionInvoker")]
+        [Register ("com/dratanex/api/Ugi$ProvisionCompletion", "", "TalviRio.Ugi/IProvisionCompletionInvoker")]
         public interface IProvisionCompletion : IJavaObject, IDisposable {
 
             // Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/interface[@name='Veldaria.ProvisionCompletion']/method[@name='exec' and count(parameter)=1 and parameter[1][@type='boolean']]"
-            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Veldaria/IProvisionCompletionInvoker, ZalbeBex")]
+            [Register ("exec", "(Z)V", "GetExec_ZHandler:TalviRio.Ugi/IProvisionCompletionInvoker, ZalbeBex")]
             void Exec (bool p0);
 
         }

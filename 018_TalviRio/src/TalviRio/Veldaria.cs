@@ -8,25 +8,26 @@ using Android.App;
 using Java.Util;
 
 namespace TalviRio {
-	public partial class Veldaria : global::Java.Lang.Object {
+	public partial class Ugi : global::Java.Lang.Object {
 
 		/// <summary>
 		/// Resolves the Java singleton by a static call. TransferLocalRef hands the returned local
 		/// reference to the wrapper, so it must not be released again here. A zero handle comes
 		/// back as null rather than a wrapper.
 		/// </summary>
-		public static global::TalviRio.Veldaria Singleton {
-			[Register ("getSingleton", "()Lcom/dratanex/api/Veldaria;", "GetGetSingletonHandler")]
+		public static global::TalviRio.Ugi Singleton {
+			[Register ("getSingleton", "()Lcom/dratanex/api/Ugi;", "GetGetSingletonHandler")]
 			get {
-				const string __id = "getSingleton.()Lcom/dratanex/api/Veldaria;";
+				const string __id = "getSingleton.()Lcom/dratanex/api/Ugi;";
 				try {
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
 		}
 
+		static Delegate cb_getSoftwareIsReader;
 		/// <summary>
 		/// Lazily builds the delegate the runtime registers for the Java getSoftwareIsReader
 		/// callback. The static field keeps the delegate reachable for as long as Java may call
@@ -45,7 +46,7 @@ namespace TalviRio {
 			// The Java caller owns native__this for the duration of the call, so DoNotTransfer
 			// leaves that reference alone. Taking ownership would free a reference Java still
 			// uses.
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Dispatches through the managed virtual property, so a managed subclass override
 			// answers calls that start in Java.
 			return __this.SoftwareIsReader;
@@ -68,6 +69,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getUnlocalizedRegionName;
 		static Delegate GetGetUnlocalizedRegionNameHandler ()
 		{
 			if (cb_getUnlocalizedRegionName == null)
@@ -77,7 +79,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetUnlocalizedRegionName (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// NewString returns a fresh local reference that Java receives as the return value. A
 			// null managed string becomes a Java null.
 			return JNIEnv.NewString (__this.UnlocalizedRegionName);
@@ -98,6 +100,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getUserCanSetRegion;
 		/// <summary>
 		/// Cached for the same reason as the other handlers: the registered native pointer must
 		/// outlive any collection.
@@ -111,7 +114,7 @@ namespace TalviRio {
 
 		static bool n_GetUserCanSetRegion (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.UserCanSetRegion;
 		}
 
@@ -128,6 +131,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getUserHasSetRegion;
 		static Delegate GetGetUserHasSetRegionHandler ()
 		{
 			if (cb_getUserHasSetRegion == null)
@@ -137,7 +141,7 @@ namespace TalviRio {
 
 		static bool n_GetUserHasSetRegion (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.UserHasSetRegion;
 		}
 
@@ -171,6 +175,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getNumVolumeLevels;
 		static Delegate GetGetNumVolumeLevelsHandler ()
 		{
 			if (cb_getNumVolumeLevels == null)
@@ -180,7 +185,7 @@ namespace TalviRio {
 
 		static int n_GetNumVolumeLevels (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.NumVolumeLevels;
 		}
 
@@ -197,6 +202,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderHardwareModel;
 		static Delegate GetGetReaderHardwareModelHandler ()
 		{
 			if (cb_getReaderHardwareModel == null)
@@ -206,7 +212,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetReaderHardwareModel (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.ReaderHardwareModel);
 		}
 
@@ -223,6 +229,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderInternalId;
 		/// <summary>
 		/// The delegate signature returns long because the Java method has signature ()J. A
 		/// mismatch here would corrupt the value returned to Java.
@@ -236,7 +243,7 @@ namespace TalviRio {
 
 		static long n_GetReaderInternalId (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ReaderInternalId;
 		}
 
@@ -255,6 +262,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderDescription;
 		static Delegate GetGetReaderDescriptionHandler ()
 		{
 			if (cb_getReaderDescription == null)
@@ -264,7 +272,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetReaderDescription (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.ReaderDescription);
 		}
 
@@ -281,6 +289,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderHardwareType;
 		static Delegate GetGetReaderHardwareTypeHandler ()
 		{
 			if (cb_getReaderHardwareType == null)
@@ -290,27 +299,28 @@ namespace TalviRio {
 
 		static IntPtr n_GetReaderHardwareType (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// ToLocalJniHandle turns the managed wrapper into a local reference for Java. A null
 			// value is passed on as a Java null.
 			return JNIEnv.ToLocalJniHandle (__this.ReaderHardwareType);
 		}
 
-		public virtual global::TalviRio.Veldaria.ReaderHardwareTypes ReaderHardwareType {
-			[Register ("getReaderHardwareType", "()Lcom/dratanex/api/Veldaria$ReaderHardwareTypes;", "GetGetReaderHardwareTypeHandler")]
+		public virtual global::TalviRio.Ugi.ReaderHardwareTypes ReaderHardwareType {
+			[Register ("getReaderHardwareType", "()Lcom/dratanex/api/Ugi$ReaderHardwareTypes;", "GetGetReaderHardwareTypeHandler")]
 			get {
-				const string __id = "getReaderHardwareType.()Lcom/dratanex/api/Veldaria$ReaderHardwareTypes;";
+				const string __id = "getReaderHardwareType.()Lcom/dratanex/api/Ugi$ReaderHardwareTypes;";
 				try {
 					JniObjectReference[] __args = null;
 					var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 					// The enum-like hardware type comes back as a Java object wrapper, not as a
 					// managed enum. It can be null when Java returns null.
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.ReaderHardwareTypes>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.ReaderHardwareTypes>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
 		}
 
+		static Delegate cb_getReaderHardwareRevision;
 		static Delegate GetGetReaderHardwareRevisionHandler ()
 		{
 			if (cb_getReaderHardwareRevision == null)
@@ -320,7 +330,7 @@ namespace TalviRio {
 
 		static int n_GetReaderHardwareRevision (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ReaderHardwareRevision;
 		}
 
@@ -337,6 +347,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderProtocolVersion;
 		static Delegate GetGetReaderProtocolVersionHandler ()
 		{
 			if (cb_getReaderProtocolVersion == null)
@@ -346,7 +357,7 @@ namespace TalviRio {
 
 		static int n_GetReaderProtocolVersion (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ReaderProtocolVersion;
 		}
 
@@ -363,6 +374,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getReaderSerialNumber;
 		static Delegate GetGetReaderSerialNumberHandler ()
 		{
 			if (cb_getReaderSerialNumber == null)
@@ -372,7 +384,7 @@ namespace TalviRio {
 
 		static int n_GetReaderSerialNumber (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ReaderSerialNumber;
 		}
 
@@ -393,6 +405,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getRegionData;
 		static Delegate GetGetRegionDataHandler ()
 		{
 			if (cb_getRegionData == null)
@@ -402,26 +415,27 @@ namespace TalviRio {
 
 		static IntPtr n_GetRegionData (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Same conversion as the hardware type: the region entry wrapper is handed back to
 			// Java as a local reference.
 			return JNIEnv.ToLocalJniHandle (__this.RegionData);
 		}
 
-		public virtual global::TalviRio.Veldaria.RegionEntry RegionData {
-			[Register ("getRegionData", "()Lcom/dratanex/api/Veldaria$RegionEntry;", "GetGetRegionDataHandler")]
+		public virtual global::TalviRio.Ugi.RegionEntry RegionData {
+			[Register ("getRegionData", "()Lcom/dratanex/api/Ugi$RegionEntry;", "GetGetRegionDataHandler")]
 			get {
-				const string __id = "getRegionData.()Lcom/dratanex/api/Veldaria$RegionEntry;";
+				const string __id = "getRegionData.()Lcom/dratanex/api/Ugi$RegionEntry;";
 				try {
 					JniObjectReference[] __args = null;
 					var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 					// Ownership of the local reference passes to the returned wrapper.
-					return global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria.RegionEntry>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.RegionEntry>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 				}
 			}
 		}
 
+		static Delegate cb_getRequiredProtocolVersion;
 		static Delegate GetGetRequiredProtocolVersionHandler ()
 		{
 			if (cb_getRequiredProtocolVersion == null)
@@ -431,7 +445,7 @@ namespace TalviRio {
 
 		static int n_GetRequiredProtocolVersion (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.RequiredProtocolVersion;
 		}
 
@@ -448,6 +462,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getSdkVersionBuild;
 		static Delegate GetGetSdkVersionBuildHandler ()
 		{
 			if (cb_getSdkVersionBuild == null)
@@ -457,7 +472,7 @@ namespace TalviRio {
 
 		static int n_GetSdkVersionBuild (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SdkVersionBuild;
 		}
 
@@ -474,6 +489,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getSdkVersionDateTime;
 		static Delegate GetGetSdkVersionDateTimeHandler ()
 		{
 			if (cb_getSdkVersionDateTime == null)
@@ -483,7 +499,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetSdkVersionDateTime (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The Java Date is returned as a Java object. Nothing is converted to a managed
 			// DateTime on either path.
 			return JNIEnv.ToLocalJniHandle (__this.SdkVersionDateTime);
@@ -504,6 +520,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getSdkVersionMajor;
 		static Delegate GetGetSdkVersionMajorHandler ()
 		{
 			if (cb_getSdkVersionMajor == null)
@@ -513,7 +530,7 @@ namespace TalviRio {
 
 		static int n_GetSdkVersionMajor (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SdkVersionMajor;
 		}
 
@@ -530,6 +547,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getSdkVersionMinor;
 		static Delegate GetGetSdkVersionMinorHandler ()
 		{
 			if (cb_getSdkVersionMinor == null)
@@ -539,7 +557,7 @@ namespace TalviRio {
 
 		static int n_GetSdkVersionMinor (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SdkVersionMinor;
 		}
 
@@ -556,6 +574,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getSupportedProtocolVersion;
 		static Delegate GetGetSupportedProtocolVersionHandler ()
 		{
 			if (cb_getSupportedProtocolVersion == null)
@@ -565,7 +584,7 @@ namespace TalviRio {
 
 		static int n_GetSupportedProtocolVersion (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SupportedProtocolVersion;
 		}
 
@@ -582,6 +601,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getPD67TriggerButtonState;
 		/// <summary>
 		/// The delegate must be kept alive and be the same instance on every call, as with the
 		/// other handlers.
@@ -595,7 +615,7 @@ namespace TalviRio {
 
 		static bool n_GetPD67TriggerButtonState (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.PD67TriggerButtonState;
 		}
 
@@ -612,6 +632,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_getProvisioningStatus;
 		static Delegate GetGetProvisioningStatusHandler ()
 		{
 			if (cb_getProvisioningStatus == null)
@@ -621,7 +642,7 @@ namespace TalviRio {
 
 		static int n_GetProvisioningStatus (IntPtr jnienv, IntPtr native__this)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ProvisioningStatus;
 		}
 
@@ -638,6 +659,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_activityOnCreate_Landroid_app_Activity_ZZ;
 		/// <summary>
 		/// The handler's Action type mirrors the signature (Landroid/app/Activity;ZZ)V. Changing a
 		/// parameter here without changing the Java side breaks registration.
@@ -655,7 +677,7 @@ namespace TalviRio {
 		/// </summary>
 		static void n_ActivityOnCreate_Landroid_app_Activity_ZZ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, bool p1, bool p2)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A zero native_p0 gives a null Activity, which is forwarded unchanged to the
 			// override.
 			var p0 = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -687,6 +709,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_activityOnDestroy_Landroid_app_Activity_;
 		static Delegate GetActivityOnDestroy_Landroid_app_Activity_Handler ()
 		{
 			if (cb_activityOnDestroy_Landroid_app_Activity_ == null)
@@ -696,7 +719,7 @@ namespace TalviRio {
 
 		static void n_ActivityOnDestroy_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			var p0 = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.ActivityOnDestroy (p0);
 		}
@@ -719,6 +742,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_activityOnPause_Landroid_app_Activity_;
 		static Delegate GetActivityOnPause_Landroid_app_Activity_Handler ()
 		{
 			if (cb_activityOnPause_Landroid_app_Activity_ == null)
@@ -728,7 +752,7 @@ namespace TalviRio {
 
 		static void n_ActivityOnPause_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			var p0 = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.ActivityOnPause (p0);
 		}
@@ -751,6 +775,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_activityOnResume_Landroid_app_Activity_;
 		static Delegate GetActivityOnResume_Landroid_app_Activity_Handler ()
 		{
 			if (cb_activityOnResume_Landroid_app_Activity_ == null)
@@ -760,7 +785,7 @@ namespace TalviRio {
 
 		static void n_ActivityOnResume_Landroid_app_Activity_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			var p0 = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_p0, JniHandleOwnership.DoNotTransfer);
 			__this.ActivityOnResume (p0);
 		}
@@ -782,6 +807,7 @@ namespace TalviRio {
 			}
 		}
 
+		static Delegate cb_activityUpdateHandleScreenRotation_Landroid_app_Activity_ZZ;
 		/// <summary>
 		/// Registers the callback for the rotation update. The delegate type must match
 		/// (Landroid/app/Activity;ZZ)V in parameter count and order.
@@ -799,7 +825,7 @@ namespace TalviRio {
 		/// </summary>
 		static void n_ActivityUpdateHandleScreenRotation_Landroid_app_Activity_ZZ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, bool p1, bool p2)
 		{
-			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Veldaria> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			var __this = global::Java.Lang.Object.GetObject<global::TalviRio.Ugi> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The activity is borrowed from the Java caller and is not owned by the wrapper
 			// created here.
 			var p0 = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_p0, JniHandleOwnership.DoNotTransfer);

@@ -4,14 +4,14 @@ using Android.Runtime;
 namespace TalviRio
 {
 	// Metadata.xml XPath class reference: path="/package/class[@name='VeldariaFirmwareUpdateInfo']"
-	[global::Android.Runtime.Register ("com/dratanex/api/VeldariaFirmwareUpdateInfo", DoNotGenerateAcw=true)]
-	public class VeldariaFirmwareUpdateInfo : global::Java.Lang.Object {
+	[global::Android.Runtime.Register ("com/dratanex/api/UgiFirmwareUpdateInfo", DoNotGenerateAcw=true)]
+	public class UgiFirmwareUpdateInfo : global::Java.Lang.Object {
 
 		/// <summary>
 		/// One shared peer-members table per class caches the Java class handle and method IDs, so
 		/// each getter looks up its method once and reuses it afterwards.
 		/// </summary>
-		internal static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/dratanex/api/VeldariaFirmwareUpdateInfo", typeof (VeldariaFirmwareUpdateInfo));
+		internal static readonly global::Java.Interop.JniPeerMembers _members = new global::Android.Runtime.XAPeerMembers ("com/dratanex/api/UgiFirmwareUpdateInfo", typeof (UgiFirmwareUpdateInfo));
 
 		internal static IntPtr class_ref {
 			get {
@@ -39,18 +39,18 @@ namespace TalviRio
 		/// Used by the runtime to wrap an existing Java object; transfer says whether this wrapper
 		/// takes over the passed reference or leaves it with the caller.
 		/// </summary>
-		protected VeldariaFirmwareUpdateInfo (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+		protected UgiFirmwareUpdateInfo (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
 		// Metadata.xml XPath method reference: path="/package/class[@name='VeldariaFirmwareUpdateInfo']/method[@name='getCompatibilityValue' and count(parameter)=0]"
-		public virtual global::Veldaria.CompatibilityValues CompatibilityValue {
-			[Register ("getCompatibilityValue", "()Lcom/dratanex/api/Veldaria$CompatibilityValues;", "GetGetCompatibilityValueHandler")]
+		public virtual global::TalviRio.Ugi.CompatibilityValues CompatibilityValue {
+			[Register ("getCompatibilityValue", "()Lcom/dratanex/api/Ugi$CompatibilityValues;", "GetGetCompatibilityValueHandler")]
 			get {
 				// The id is the Java method name and signature joined by a dot; it is the key into
 				// the cached method table and must stay in step with the Register attribute above.
-				const string __id = "getCompatibilityValue.()Lcom/dratanex/api/Veldaria$CompatibilityValues;";
+				const string __id = "getCompatibilityValue.()Lcom/dratanex/api/Ugi$CompatibilityValues;";
 				// The enum comes back as a Java object, so it is wrapped through GetObject and
 				// will be null if the Java getter returns null.
-				return global::Java.Lang.Object.GetObject<global::Veldaria.CompatibilityValues> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.Ugi.CompatibilityValues> (_members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null).Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 		
@@ -171,8 +171,8 @@ namespace TalviRio
 		}
 		
 		// Metadata.xml XPath method reference: path="/package/class[@name='VeldariaFirmwareUpdateInfo']/method[@name='fromFiles' and count(parameter)=2 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String']]"
-		[Register ("fromFiles", "(Ljava/lang/String;Ljava/lang/String;)Lcom/dratanex/api/VeldariaFirmwareUpdateInfo;", "")]
-		public static unsafe global::TalviRio.VeldariaFirmwareUpdateInfo FromFiles (string p0, string p1)
+		[Register ("fromFiles", "(Ljava/lang/String;Ljava/lang/String;)Lcom/dratanex/api/UgiFirmwareUpdateInfo;", "")]
+		public static unsafe global::TalviRio.UgiFirmwareUpdateInfo FromFiles (string p0, string p1)
 		{
 			// Both Java strings are created before the try, so the finally block can release them
 			// whether or not the static call throws; a null p0 or p1 is passed on as a null handle
@@ -187,11 +187,11 @@ namespace TalviRio
 				__args [1] = new global::Java.Interop.JniArgumentValue (native_p1);
 				// The JNI signature string must match the Java method exactly, including parameter
 				// and return types, or the method lookup fails at run time.
-				var __rm = _members.StaticMethods.InvokeObjectMethod ("fromFiles.(Ljava/lang/String;Ljava/lang/String;)Lcom/dratanex/api/VeldariaFirmwareUpdateInfo;", __args);
+				var __rm = _members.StaticMethods.InvokeObjectMethod ("fromFiles.(Ljava/lang/String;Ljava/lang/String;)Lcom/dratanex/api/UgiFirmwareUpdateInfo;", __args);
 				// TransferLocalRef hands the returned local reference to the managed wrapper,
 				// which releases it; a null result from fromFiles gives a null wrapper rather than
 				// an exception.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			} finally {
 				// Local references are limited per JNI frame, so they are freed here rather than
 				// left for the thread to return; skipping this leaks two slots on every call.
@@ -218,7 +218,7 @@ namespace TalviRio
 		/// </summary>
 		static IntPtr n_GetCompatibilityValue (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// ToLocalJniHandle returns a new local reference that Java takes over; a null value is
 			// sent back as a null handle.
 			return JNIEnv.ToLocalJniHandle (__this.CompatibilityValue);
@@ -236,7 +236,7 @@ namespace TalviRio
 
 		static IntPtr n_GetHfName (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// NewString creates a local reference handed back to Java, and a null managed string
 			// is returned as a null Java string.
 			return JNIEnv.NewString (__this.HfName);
@@ -254,7 +254,7 @@ namespace TalviRio
 
 		static int n_GetHfVersionBuild (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Primitive results cross the boundary by value, so the int callbacks need no handle
 			// conversion.
 			return __this.HfVersionBuild;
@@ -272,7 +272,7 @@ namespace TalviRio
 
 		static IntPtr n_GetHfVersionDate (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.HfVersionDate);
 		}
 #pragma warning restore 0169
@@ -288,7 +288,7 @@ namespace TalviRio
 
 		static int n_GetHfVersionMajor (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfVersionMajor;
 		}
 #pragma warning restore 0169
@@ -304,7 +304,7 @@ namespace TalviRio
 
 		static int n_GetHfVersionMinor (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfVersionMinor;
 		}
 #pragma warning restore 0169
@@ -320,7 +320,7 @@ namespace TalviRio
 
 		static IntPtr n_GetName (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.Name);
 		}
 #pragma warning restore 0169
@@ -336,7 +336,7 @@ namespace TalviRio
 
 		static IntPtr n_GetNotes (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.Notes);
 		}
 #pragma warning restore 0169
@@ -352,7 +352,7 @@ namespace TalviRio
 
 		static int n_GetProtocol (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.Protocol;
 		}
 #pragma warning restore 0169
@@ -368,7 +368,7 @@ namespace TalviRio
 
 		static int n_GetSoftwareVersionBuild (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SoftwareVersionBuild;
 		}
 #pragma warning restore 0169
@@ -384,7 +384,7 @@ namespace TalviRio
 
 		static int n_GetSoftwareVersionMajor (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SoftwareVersionMajor;
 		}
 #pragma warning restore 0169
@@ -400,7 +400,7 @@ namespace TalviRio
 
 		static int n_GetSoftwareVersionMinor (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.SoftwareVersionMinor;
 		}
 #pragma warning restore 0169
@@ -420,7 +420,7 @@ namespace TalviRio
 		/// </summary>
 		static IntPtr n_GetSofwareVersionDate (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFirmwareUpdateInfo __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFirmwareUpdateInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.SofwareVersionDate);
 		}
 #pragma warning restore 0169

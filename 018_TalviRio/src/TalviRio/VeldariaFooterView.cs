@@ -5,8 +5,8 @@ using Java.Interop;
 namespace TalviRio
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaFooterView']"
-	[global::Android.Runtime.Register ("com/dratanex/api/VeldariaFooterView", DoNotGenerateAcw=true)]
-	public class VeldariaFooterView : global::Android.Widget.LinearLayout, global::VeldariaUiUtil.IVeldariaThemeColored {
+	[global::Android.Runtime.Register ("com/dratanex/api/UgiFooterView", DoNotGenerateAcw=true)]
+	public class UgiFooterView : global::Android.Widget.LinearLayout, global::TalviRio.UgiUiUtil.IUgiThemeColored {
 		/// <summary>
 		/// This gives internal code access to the Java class reference. It comes from the shared
 		/// peer members, so no lookup is repeated.
@@ -35,13 +35,13 @@ namespace TalviRio
 		/// The runtime uses this constructor to wrap an existing Java object. The ownership
 		/// argument decides whether the passed reference is adopted or copied.
 		/// </summary>
-		protected VeldariaFooterView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected UgiFooterView (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaFooterView']/constructor[@name='VeldariaFooterView' and count(parameter)=2 and parameter[1][@type='android.content.Context'] and parameter[2][@type='android.util.AttributeSet']]"
 		[Register (".ctor", "(Landroid/content/Context;Landroid/util/AttributeSet;)V", "")]
-		public unsafe VeldariaFooterView (global::Android.Content.Context p0, global::Android.Util.IAttributeSet p1)
+		public unsafe UgiFooterView (global::Android.Content.Context p0, global::Android.Util.IAttributeSet p1)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle already exists when the runtime builds this object around an existing Java
@@ -86,7 +86,7 @@ namespace TalviRio
 		{
 			// The instance reference belongs to the Java caller, so it is looked up without taking
 			// ownership. Transferring it would free a reference the caller still uses.
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ButtonColorOverride;
 		}
 #pragma warning restore 0169
@@ -102,7 +102,7 @@ namespace TalviRio
 
 		static void n_SetButtonColorOverride_I (IntPtr jnienv, IntPtr native__this, int p0)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ButtonColorOverride = p0;
 		}
 #pragma warning restore 0169
@@ -152,7 +152,7 @@ namespace TalviRio
 
 		static int n_GetButtonPressedColorOverride (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ButtonPressedColorOverride;
 		}
 #pragma warning restore 0169
@@ -168,7 +168,7 @@ namespace TalviRio
 
 		static void n_SetButtonPressedColorOverride_I (IntPtr jnienv, IntPtr native__this, int p0)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ButtonPressedColorOverride = p0;
 		}
 #pragma warning restore 0169
@@ -209,7 +209,7 @@ namespace TalviRio
 
 		static float n_GetButtonSize (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ButtonSize;
 		}
 #pragma warning restore 0169
@@ -225,7 +225,7 @@ namespace TalviRio
 
 		static void n_SetButtonSize_F (IntPtr jnienv, IntPtr native__this, float p0)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ButtonSize = p0;
 		}
 #pragma warning restore 0169
@@ -267,7 +267,7 @@ namespace TalviRio
 
 		static bool n_IsForcedHidden (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ForcedHidden;
 		}
 #pragma warning restore 0169
@@ -283,7 +283,7 @@ namespace TalviRio
 
 		static void n_SetForcedHidden_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ForcedHidden = p0;
 		}
 #pragma warning restore 0169
@@ -326,7 +326,7 @@ namespace TalviRio
 
 		static int n_GetThemeColorOverride (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.ThemeColorOverride;
 		}
 #pragma warning restore 0169
@@ -342,7 +342,7 @@ namespace TalviRio
 
 		static void n_SetThemeColorOverride_I (IntPtr jnienv, IntPtr native__this, int p0)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			__this.ThemeColorOverride = p0;
 		}
 #pragma warning restore 0169
@@ -385,7 +385,7 @@ namespace TalviRio
 
 		static bool n_AnyButtonsDisplayed (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A managed override's result is returned to Java as its boolean.
 			return __this.AnyButtonsDisplayed ();
 		}
@@ -416,7 +416,7 @@ namespace TalviRio
 
 		static void n_SetCenter_Ljava_lang_String_Ljava_lang_Runnable_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// The string and Runnable are borrowed from the calling Java frame, so DoNotTransfer
 			// leaves their references to Java to release.
 			string p0 = Android.Runtime.JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
@@ -463,7 +463,7 @@ namespace TalviRio
 
 		static void n_SetLeft_Ljava_lang_String_Ljava_lang_Runnable_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = Android.Runtime.JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Java.Lang.IRunnable p1 = global::Java.Lang.Object.GetObject<global::Java.Lang.IRunnable> (native_p1, JniHandleOwnership.DoNotTransfer);
 			// The left button's callback path mirrors the centre one.
@@ -502,7 +502,7 @@ namespace TalviRio
 
 		static void n_SetRight_Ljava_lang_String_Ljava_lang_Runnable_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			string p0 = Android.Runtime.JNIEnv.GetString (native_p0, JniHandleOwnership.DoNotTransfer);
 			global::Java.Lang.IRunnable p1 = global::Java.Lang.Object.GetObject<global::Java.Lang.IRunnable> (native_p1, JniHandleOwnership.DoNotTransfer);
 			// The right button's callback path mirrors the centre one.
@@ -540,7 +540,7 @@ namespace TalviRio
 
 		static void n_UpdateThemeColors (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiFooterView __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiFooterView> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Dispatch goes through the virtual method, so a managed subclass override receives
 			// calls that start from Java.
 			__this.UpdateThemeColors ();
@@ -565,6 +565,6 @@ namespace TalviRio
 		/// The Java class path here must match the Register attribute on the class. Lookups of
 		/// every method id above go through this object.
 		/// </summary>
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaFooterView", typeof (VeldariaFooterView));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiFooterView", typeof (UgiFooterView));
 	}
 }

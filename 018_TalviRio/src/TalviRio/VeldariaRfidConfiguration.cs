@@ -6,8 +6,8 @@ using Java.Interop;
 namespace TalviRio
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']"
-	[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration", DoNotGenerateAcw=true)]
-	public class VeldariaRfidConfiguration : global::Java.Lang.Object {
+	[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration", DoNotGenerateAcw=true)]
+	public class UgiRfidConfiguration : global::Java.Lang.Object {
 
 		/// <summary>
 		/// Cached JNI field ID for continual. Zero means not yet looked up, so the lookup happens
@@ -90,18 +90,18 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='detailedPerReadMemoryBank1']"
 		[Register ("detailedPerReadMemoryBank1")]
-		public global::TalviRio.VeldariaRfidConfiguration.MemoryBank DetailedPerReadMemoryBank1 {
+		public global::TalviRio.UgiRfidConfiguration.MemoryBank DetailedPerReadMemoryBank1 {
 			get {
 				if (detailedPerReadMemoryBank1_jfieldId == IntPtr.Zero)
-					detailedPerReadMemoryBank1_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank1", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					detailedPerReadMemoryBank1_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank1", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// GetObjectField returns a local reference, and TransferLocalRef hands it to
 				// GetObject to release after binding a wrapper. A null Java field gives null. Java
 				// enum constants are single objects, so repeated reads wrap the same constant.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, detailedPerReadMemoryBank1_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, detailedPerReadMemoryBank1_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				if (detailedPerReadMemoryBank1_jfieldId == IntPtr.Zero)
-					detailedPerReadMemoryBank1_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank1", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					detailedPerReadMemoryBank1_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank1", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// Makes a new local reference for the value. A null value becomes IntPtr.Zero,
 				// which sets the Java field to null.
 				IntPtr local_value = JNIEnv.ToLocalJniHandle (value);
@@ -123,17 +123,17 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='detailedPerReadMemoryBank2']"
 		[Register ("detailedPerReadMemoryBank2")]
-		public global::TalviRio.VeldariaRfidConfiguration.MemoryBank DetailedPerReadMemoryBank2 {
+		public global::TalviRio.UgiRfidConfiguration.MemoryBank DetailedPerReadMemoryBank2 {
 			get {
 				if (detailedPerReadMemoryBank2_jfieldId == IntPtr.Zero)
-					detailedPerReadMemoryBank2_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank2", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					detailedPerReadMemoryBank2_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank2", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// Same ownership as bank 1: the local reference is consumed by GetObject, and null
 				// is returned for a null field.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, detailedPerReadMemoryBank2_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, detailedPerReadMemoryBank2_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				if (detailedPerReadMemoryBank2_jfieldId == IntPtr.Zero)
-					detailedPerReadMemoryBank2_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank2", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					detailedPerReadMemoryBank2_jfieldId = JNIEnv.GetFieldID (class_ref, "detailedPerReadMemoryBank2", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// A null bank clears the Java field through the IntPtr.Zero handle.
 				IntPtr local_value = JNIEnv.ToLocalJniHandle (value);
 				JNIEnv.SetField (Handle, detailedPerReadMemoryBank2_jfieldId, local_value);
@@ -587,77 +587,77 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='INVENTORY_DISTANCE']"
 		[Register ("INVENTORY_DISTANCE")]
-		public static global::TalviRio.VeldariaRfidConfiguration InventoryDistance {
+		public static global::TalviRio.UgiRfidConfiguration InventoryDistance {
 			// Each read fetches the Java static field again, so the result is whatever Java holds
 			// now. The object returned is the shared Java instance, not a copy. Setting a property
 			// on it, for example InventoryDistance.Volume = 0.5, writes into the object that every
 			// later reader of INVENTORY_DISTANCE also gets.
 			get {
 				if (InventoryDistance_jfieldId == IntPtr.Zero)
-					InventoryDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_DISTANCE", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
+					InventoryDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_DISTANCE", "Lcom/dratanex/api/UgiRfidConfiguration;");
 				// TransferLocalRef lets GetObject release the local reference once it has bound or
 				// found a managed peer. A null static field yields null.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, InventoryDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, InventoryDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='INVENTORY_SHORT_RANGE']"
 		[Register ("INVENTORY_SHORT_RANGE")]
-		public static global::TalviRio.VeldariaRfidConfiguration InventoryShortRange {
+		public static global::TalviRio.UgiRfidConfiguration InventoryShortRange {
 			// Same sharing as the other presets: writes through this wrapper change the single
 			// Java INVENTORY_SHORT_RANGE object for all its users.
 			get {
 				if (InventoryShortRange_jfieldId == IntPtr.Zero)
-					InventoryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, InventoryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+					InventoryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration;");
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, InventoryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='LOCATE_DISTANCE']"
 		[Register ("LOCATE_DISTANCE")]
-		public static global::TalviRio.VeldariaRfidConfiguration LocateDistance {
+		public static global::TalviRio.UgiRfidConfiguration LocateDistance {
 			// LOCATE_DISTANCE is shared the same way. Setting fields on the returned object alters
 			// the preset itself, not a private copy.
 			get {
 				if (LocateDistance_jfieldId == IntPtr.Zero)
-					LocateDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_DISTANCE", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
+					LocateDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_DISTANCE", "Lcom/dratanex/api/UgiRfidConfiguration;");
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='LOCATE_SHORT_RANGE']"
 		[Register ("LOCATE_SHORT_RANGE")]
-		public static global::TalviRio.VeldariaRfidConfiguration LocateShortRange {
+		public static global::TalviRio.UgiRfidConfiguration LocateShortRange {
 			// LOCATE_SHORT_RANGE is a Java static. Every read returns a wrapper over the same Java
 			// object while the class stays loaded.
 			get {
 				if (LocateShortRange_jfieldId == IntPtr.Zero)
-					LocateShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+					LocateShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration;");
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='LOCATE_VERY_SHORT_RANGE']"
 		[Register ("LOCATE_VERY_SHORT_RANGE")]
-		public static global::TalviRio.VeldariaRfidConfiguration LocateVeryShortRange {
+		public static global::TalviRio.UgiRfidConfiguration LocateVeryShortRange {
 			// LOCATE_VERY_SHORT_RANGE: changes made through this wrapper persist in the Java
 			// static and are seen by later reads.
 			get {
 				if (LocateVeryShortRange_jfieldId == IntPtr.Zero)
-					LocateVeryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_VERY_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateVeryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+					LocateVeryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_VERY_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration;");
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, LocateVeryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='SINGLE_FIND']"
 		[Register ("SINGLE_FIND")]
-		public static global::TalviRio.VeldariaRfidConfiguration SingleFind {
+		public static global::TalviRio.UgiRfidConfiguration SingleFind {
 			// SINGLE_FIND is shared like the other presets. Its SingleFindMode and related fields
 			// belong to the one Java object.
 			get {
 				if (SingleFind_jfieldId == IntPtr.Zero)
-					SingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SINGLE_FIND", "Lcom/dratanex/api/VeldariaRfidConfiguration;");
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, SingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
+					SingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SINGLE_FIND", "Lcom/dratanex/api/UgiRfidConfiguration;");
+				return GetObject<global::TalviRio.UgiRfidConfiguration> (JNIEnv.GetStaticObjectField (class_ref, SingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -851,16 +851,16 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='selectBank']"
 		[Register ("selectBank")]
-		public global::TalviRio.VeldariaRfidConfiguration.MemoryBank SelectBank {
+		public global::TalviRio.UgiRfidConfiguration.MemoryBank SelectBank {
 			get {
 				if (selectBank_jfieldId == IntPtr.Zero)
-					selectBank_jfieldId = JNIEnv.GetFieldID (class_ref, "selectBank", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					selectBank_jfieldId = JNIEnv.GetFieldID (class_ref, "selectBank", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// Returns null when the Java field is null.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, selectBank_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetObjectField (Handle, selectBank_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				if (selectBank_jfieldId == IntPtr.Zero)
-					selectBank_jfieldId = JNIEnv.GetFieldID (class_ref, "selectBank", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+					selectBank_jfieldId = JNIEnv.GetFieldID (class_ref, "selectBank", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 				// A null bank sets the Java field to null.
 				IntPtr local_value = JNIEnv.ToLocalJniHandle (value);
 				JNIEnv.SetField (Handle, selectBank_jfieldId, local_value);
@@ -1067,16 +1067,16 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='singleFindRampPowerMode']"
 		[Register ("singleFindRampPowerMode")]
-		public global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes SingleFindRampPowerMode {
+		public global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes SingleFindRampPowerMode {
 			get {
 				if (singleFindRampPowerMode_jfieldId == IntPtr.Zero)
-					singleFindRampPowerMode_jfieldId = JNIEnv.GetFieldID (class_ref, "singleFindRampPowerMode", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
+					singleFindRampPowerMode_jfieldId = JNIEnv.GetFieldID (class_ref, "singleFindRampPowerMode", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
 				// Null when unset in Java.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetObjectField (Handle, singleFindRampPowerMode_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetObjectField (Handle, singleFindRampPowerMode_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				if (singleFindRampPowerMode_jfieldId == IntPtr.Zero)
-					singleFindRampPowerMode_jfieldId = JNIEnv.GetFieldID (class_ref, "singleFindRampPowerMode", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
+					singleFindRampPowerMode_jfieldId = JNIEnv.GetFieldID (class_ref, "singleFindRampPowerMode", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
 				// A null mode stores null.
 				IntPtr local_value = JNIEnv.ToLocalJniHandle (value);
 				JNIEnv.SetField (Handle, singleFindRampPowerMode_jfieldId, local_value);
@@ -1091,16 +1091,16 @@ namespace TalviRio
 
 		// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/field[@name='soundType']"
 		[Register ("soundType")]
-		public global::TalviRio.VeldariaRfidConfiguration.SoundTypes SoundType {
+		public global::TalviRio.UgiRfidConfiguration.SoundTypes SoundType {
 			get {
 				if (soundType_jfieldId == IntPtr.Zero)
-					soundType_jfieldId = JNIEnv.GetFieldID (class_ref, "soundType", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
+					soundType_jfieldId = JNIEnv.GetFieldID (class_ref, "soundType", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
 				// Returns the wrapper for the stored constant, or null.
-				return GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (JNIEnv.GetObjectField (Handle, soundType_jfieldId), JniHandleOwnership.TransferLocalRef);
+				return GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (JNIEnv.GetObjectField (Handle, soundType_jfieldId), JniHandleOwnership.TransferLocalRef);
 			}
 			set {
 				if (soundType_jfieldId == IntPtr.Zero)
-					soundType_jfieldId = JNIEnv.GetFieldID (class_ref, "soundType", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
+					soundType_jfieldId = JNIEnv.GetFieldID (class_ref, "soundType", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
 				// A null sound type clears the Java field.
 				IntPtr local_value = JNIEnv.ToLocalJniHandle (value);
 				JNIEnv.SetField (Handle, soundType_jfieldId, local_value);
@@ -1153,7 +1153,7 @@ namespace TalviRio
 		/// mismatched name makes the first member access fail to find the class. The table also
 		/// caches method and constructor IDs under the "name.signature" strings used below.
 		/// </summary>
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration", typeof (VeldariaRfidConfiguration));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration", typeof (UgiRfidConfiguration));
 
 		/// <summary>
 		/// The JNI class reference owned by _members for the lifetime of the type. Every field
@@ -1195,13 +1195,13 @@ namespace TalviRio
 		/// returned from Java. The transfer mode says whether the peer takes over the given
 		/// reference or must make its own.
 		/// </summary>
-		protected VeldariaRfidConfiguration (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		protected UgiRfidConfiguration (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/constructor[@name='VeldariaRfidConfiguration' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.Builder']]"
-		[Register (".ctor", "(Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;)V", "")]
-		protected unsafe VeldariaRfidConfiguration (global::TalviRio.VeldariaRfidConfiguration.Builder p0)
+		[Register (".ctor", "(Lcom/dratanex/api/UgiRfidConfiguration$Builder;)V", "")]
+		protected unsafe UgiRfidConfiguration (global::TalviRio.UgiRfidConfiguration.Builder p0)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A managed subclass, or activation of a Java-created object, can bind a Java object
@@ -1220,7 +1220,7 @@ namespace TalviRio
 			// Allocates the Java object. GetType() is passed so that a managed subclass gets its
 			// own Java counterpart type instead of the base class. That is what lets Java calls
 			// reach managed overrides.
-			var __r = _members.InstanceMethods.StartCreateInstance ("(Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;)V", GetType (), __args);
+			var __r = _members.InstanceMethods.StartCreateInstance ("(Lcom/dratanex/api/UgiRfidConfiguration$Builder;)V", GetType (), __args);
 			// The handle is attached before the Java constructor runs. If that constructor calls
 			// an overridden method, the callback looks this peer up by handle and must find it.
 			// TransferLocalRef gives the local reference to the peer, which keeps its own
@@ -1228,7 +1228,7 @@ namespace TalviRio
 			SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
 			// Runs the Java constructor. The signature string must match the one given to
 			// StartCreateInstance, or a different constructor is targeted or the lookup fails.
-			_members.InstanceMethods.FinishCreateInstance ("(Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;)V", this, __args);
+			_members.InstanceMethods.FinishCreateInstance ("(Lcom/dratanex/api/UgiRfidConfiguration$Builder;)V", this, __args);
 			// Once its handle has been copied into the argument slot, the builder wrapper could
 			// become unreachable. Its finalizer could then release the Java reference while the
 			// Java constructor still reads it. This keeps it alive until the call has returned.
@@ -1302,35 +1302,35 @@ namespace TalviRio
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/method[@name='forInventoryType' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.InventoryTypes']]"
-		[Register ("forInventoryType", "(Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;)Lcom/dratanex/api/VeldariaRfidConfiguration;", "")]
-		public static unsafe global::TalviRio.VeldariaRfidConfiguration? ForInventoryType (global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? p0)
+		[Register ("forInventoryType", "(Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;)Lcom/dratanex/api/UgiRfidConfiguration;", "")]
+		public static unsafe global::TalviRio.UgiRfidConfiguration? ForInventoryType (global::TalviRio.UgiRfidConfiguration.InventoryTypes? p0)
 		{
 			// One argument slot, valid only during this call.
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 			// A null InventoryTypes becomes a null Java argument; the Java method decides the
 			// result.
 			__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
-			var __rm = _members.StaticMethods.InvokeObjectMethod ("forInventoryType.(Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;)Lcom/dratanex/api/VeldariaRfidConfiguration;", __args);
+			var __rm = _members.StaticMethods.InvokeObjectMethod ("forInventoryType.(Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;)Lcom/dratanex/api/UgiRfidConfiguration;", __args);
 			// GetObject consumes the returned local reference. Null comes back when Java returns
 			// null.
-			var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			// The enum wrapper stays reachable until Java has used its handle.
 			GC.KeepAlive (p0);
 			return __r;
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/method[@name='forInventoryType' and count(parameter)=1 and parameter[1][@type='int']]"
-		[Register ("forInventoryType", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration;", "")]
-		public static unsafe global::TalviRio.VeldariaRfidConfiguration? ForInventoryType (int p0)
+		[Register ("forInventoryType", "(I)Lcom/dratanex/api/UgiRfidConfiguration;", "")]
+		public static unsafe global::TalviRio.UgiRfidConfiguration? ForInventoryType (int p0)
 		{
 			// A separate JNI overload taking an int. C# picks by argument type, so an
 			// InventoryTypes argument never reaches this one.
-			const string __id = "forInventoryType.(I)Lcom/dratanex/api/VeldariaRfidConfiguration;";
+			const string __id = "forInventoryType.(I)Lcom/dratanex/api/UgiRfidConfiguration;";
 			JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 			__args [0] = new JniArgumentValue (p0);
 			var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 			// Returns null if Java returns null.
-			return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration']/method[@name='getNameForInventoryType' and count(parameter)=1 and parameter[1][@type='int']]"
@@ -1369,7 +1369,7 @@ namespace TalviRio
 		/// </summary>
 		static bool n_WantsContinual (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			// A virtual C# call, so the managed override of WantsContinual runs rather than this
 			// class's body.
 			return __this.WantsContinual ();
@@ -1387,7 +1387,7 @@ namespace TalviRio
 
 		static bool n_WantsDelayAfterSelect (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsDelayAfterSelect ();
 		}
 #pragma warning restore 0169
@@ -1403,7 +1403,7 @@ namespace TalviRio
 
 		static bool n_WantsDetailedPerReadData (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsDetailedPerReadData ();
 		}
 #pragma warning restore 0169
@@ -1419,7 +1419,7 @@ namespace TalviRio
 
 		static bool n_WantsForceTari25 (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsForceTari25 ();
 		}
 #pragma warning restore 0169
@@ -1435,7 +1435,7 @@ namespace TalviRio
 
 		static bool n_WantsReportRssi (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsReportRssi ();
 		}
 #pragma warning restore 0169
@@ -1451,7 +1451,7 @@ namespace TalviRio
 
 		static bool n_WantsReportSubsequentFinds (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsReportSubsequentFinds ();
 		}
 #pragma warning restore 0169
@@ -1467,7 +1467,7 @@ namespace TalviRio
 
 		static bool n_WantsSingleFindContinueInventory (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsSingleFindContinueInventory ();
 		}
 #pragma warning restore 0169
@@ -1483,7 +1483,7 @@ namespace TalviRio
 
 		static bool n_WantsSingleFindMode (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+			global::TalviRio.UgiRfidConfiguration __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			return __this.WantsSingleFindMode ();
 		}
 #pragma warning restore 0169
@@ -1597,14 +1597,14 @@ namespace TalviRio
 		static IntPtr SingleFind_jfieldId;
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']"
 		[Obsolete ("This class is obsoleted in this android platform")]
-		[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration$Builder", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration$Builder", DoNotGenerateAcw=true)]
 		public class Builder : global::Java.Lang.Object {
 
 			/// <summary>
 			/// Nested Java classes are named with '$' in JNI, so this key must read
 			/// VeldariaRfidConfiguration$Builder.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration$Builder", typeof (Builder));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration$Builder", typeof (Builder));
 
 			/// <summary>
 			/// The Builder's own class reference, separate from the outer class's class_ref.
@@ -1662,8 +1662,8 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath constructor reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/constructor[@name='VeldariaRfidConfiguration.Builder' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration']]"
-			[Register (".ctor", "(Lcom/dratanex/api/VeldariaRfidConfiguration;)V", "")]
-			public unsafe Builder (global::TalviRio.VeldariaRfidConfiguration? p0)
+			[Register (".ctor", "(Lcom/dratanex/api/UgiRfidConfiguration;)V", "")]
+			public unsafe Builder (global::TalviRio.UgiRfidConfiguration? p0)
 				: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 			{
 				// Same guard for the configuration-taking constructor.
@@ -1674,10 +1674,10 @@ namespace TalviRio
 				// A null configuration passes a null Java reference.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				// GetType() lets a managed subclass of Builder get its matching Java type.
-				var __r = _members.InstanceMethods.StartCreateInstance ("(Lcom/dratanex/api/VeldariaRfidConfiguration;)V", GetType (), __args);
+				var __r = _members.InstanceMethods.StartCreateInstance ("(Lcom/dratanex/api/UgiRfidConfiguration;)V", GetType (), __args);
 				// The peer takes over the local reference to the new Java builder.
 				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
-				_members.InstanceMethods.FinishCreateInstance ("(Lcom/dratanex/api/VeldariaRfidConfiguration;)V", this, __args);
+				_members.InstanceMethods.FinishCreateInstance ("(Lcom/dratanex/api/UgiRfidConfiguration;)V", this, __args);
 				// The configuration wrapper stays alive until the Java constructor has returned.
 				GC.KeepAlive (p0);
 			}
@@ -1718,7 +1718,7 @@ namespace TalviRio
 			static IntPtr n_Build (IntPtr jnienv, IntPtr native__this)
 			{
 				// DoNotTransfer: the Java caller owns native__this.
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				// A new local reference for Java's return value. A null result from the override
 				// becomes a null Java reference.
 				return JNIEnv.ToLocalJniHandle (__this.Build ());
@@ -1739,7 +1739,7 @@ namespace TalviRio
 			/// </summary>
 			static IntPtr n_WithContinual_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithContinual (p0));
 			}
 #pragma warning restore 0169
@@ -1755,7 +1755,7 @@ namespace TalviRio
 
 			static IntPtr n_WithDelayAfterSelect_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithDelayAfterSelect (p0));
 			}
 #pragma warning restore 0169
@@ -1771,47 +1771,47 @@ namespace TalviRio
 
 			static IntPtr n_WithDetailedPerReadData_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadData (p0));
 			}
 #pragma warning restore 0169
 
-			static Delegate? cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+			static Delegate? cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 #pragma warning disable 0169
-			static Delegate GetWithDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler ()
+			static Delegate GetWithDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler ()
 			{
-				if (cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ == null)
-					cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_);
-				return cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+				if (cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ == null)
+					cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_);
+				return cb_withDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 			}
 
 			/// <summary>
 			/// The enum argument arrives as a raw reference owned by the Java caller.
 			/// </summary>
-			static IntPtr n_WithDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static IntPtr n_WithDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				// DoNotTransfer because the caller frame owns native_p0. The ! assumes Java passes
 				// a non-null bank.
-				global::TalviRio.VeldariaRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
 				// The override's builder result is returned to Java as a fresh local reference.
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadMemoryBank1 (p0));
 			}
 #pragma warning restore 0169
 
-			static Delegate? cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+			static Delegate? cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 #pragma warning disable 0169
-			static Delegate GetWithDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler ()
+			static Delegate GetWithDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler ()
 			{
-				if (cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ == null)
-					cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_);
-				return cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+				if (cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ == null)
+					cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_);
+				return cb_withDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 			}
 
-			static IntPtr n_WithDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static IntPtr n_WithDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::TalviRio.VeldariaRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
 				// Same handling for the second bank.
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadMemoryBank2 (p0));
 			}
@@ -1828,7 +1828,7 @@ namespace TalviRio
 
 			static IntPtr n_WithDetailedPerReadNumReads_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadNumReads (p0));
 			}
 #pragma warning restore 0169
@@ -1844,7 +1844,7 @@ namespace TalviRio
 
 			static IntPtr n_WithDetailedPerReadWordOffset1_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadWordOffset1 (p0));
 			}
 #pragma warning restore 0169
@@ -1860,7 +1860,7 @@ namespace TalviRio
 
 			static IntPtr n_WithDetailedPerReadWordOffset2_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithDetailedPerReadWordOffset2 (p0));
 			}
 #pragma warning restore 0169
@@ -1876,7 +1876,7 @@ namespace TalviRio
 
 			static IntPtr n_WithForceTari25_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithForceTari25 (p0));
 			}
 #pragma warning restore 0169
@@ -1892,7 +1892,7 @@ namespace TalviRio
 
 			static IntPtr n_WithHistoryDepth_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithHistoryDepth (p0));
 			}
 #pragma warning restore 0169
@@ -1908,7 +1908,7 @@ namespace TalviRio
 
 			static IntPtr n_WithHistoryIntervalMSec_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithHistoryIntervalMSec (p0));
 			}
 #pragma warning restore 0169
@@ -1924,7 +1924,7 @@ namespace TalviRio
 
 			static IntPtr n_WithInitialPowerLevel_D (IntPtr jnienv, IntPtr native__this, double p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithInitialPowerLevel (p0));
 			}
 #pragma warning restore 0169
@@ -1940,7 +1940,7 @@ namespace TalviRio
 
 			static IntPtr n_WithInitialQValue_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithInitialQValue (p0));
 			}
 #pragma warning restore 0169
@@ -1956,7 +1956,7 @@ namespace TalviRio
 
 			static IntPtr n_WithListenBeforeTalk_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithListenBeforeTalk (p0));
 			}
 #pragma warning restore 0169
@@ -1972,7 +1972,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxPowerLevel_D (IntPtr jnienv, IntPtr native__this, double p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxPowerLevel (p0));
 			}
 #pragma warning restore 0169
@@ -1988,7 +1988,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxQValue_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxQValue (p0));
 			}
 #pragma warning restore 0169
@@ -2004,7 +2004,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxReservedBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxReservedBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2020,7 +2020,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxRoundsPerSecond_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxRoundsPerSecond (p0));
 			}
 #pragma warning restore 0169
@@ -2036,7 +2036,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxTidBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxTidBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2052,7 +2052,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMaxUserBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMaxUserBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2068,7 +2068,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMinPowerLevel_D (IntPtr jnienv, IntPtr native__this, double p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMinPowerLevel (p0));
 			}
 #pragma warning restore 0169
@@ -2084,7 +2084,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMinQValue_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMinQValue (p0));
 			}
 #pragma warning restore 0169
@@ -2100,7 +2100,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMinReservedBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMinReservedBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2116,7 +2116,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMinTidBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMinTidBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2132,7 +2132,7 @@ namespace TalviRio
 
 			static IntPtr n_WithMinUserBytes_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithMinUserBytes (p0));
 			}
 #pragma warning restore 0169
@@ -2148,7 +2148,7 @@ namespace TalviRio
 
 			static IntPtr n_WithPowerLevelWrite_D (IntPtr jnienv, IntPtr native__this, double p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithPowerLevelWrite (p0));
 			}
 #pragma warning restore 0169
@@ -2164,7 +2164,7 @@ namespace TalviRio
 
 			static IntPtr n_WithReportRssi_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithReportRssi (p0));
 			}
 #pragma warning restore 0169
@@ -2180,7 +2180,7 @@ namespace TalviRio
 
 			static IntPtr n_WithReportSubsequentFinds_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithReportSubsequentFinds (p0));
 			}
 #pragma warning restore 0169
@@ -2196,24 +2196,24 @@ namespace TalviRio
 
 			static IntPtr n_WithRoundsWithNoFindsToToggleAB_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithRoundsWithNoFindsToToggleAB (p0));
 			}
 #pragma warning restore 0169
 
-			static Delegate? cb_withSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+			static Delegate? cb_withSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 #pragma warning disable 0169
-			static Delegate GetWithSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler ()
+			static Delegate GetWithSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler ()
 			{
-				if (cb_withSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ == null)
-					cb_withSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_);
-				return cb_withSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_;
+				if (cb_withSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ == null)
+					cb_withSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_);
+				return cb_withSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_;
 			}
 
-			static IntPtr n_WithSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static IntPtr n_WithSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::TalviRio.VeldariaRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.MemoryBank p0 = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (native_p0, JniHandleOwnership.DoNotTransfer)!;
 				// SelectBank override: the argument is wrapped without taking ownership.
 				return JNIEnv.ToLocalJniHandle (__this.WithSelectBank (p0));
 			}
@@ -2230,7 +2230,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSelectMask_arrayB (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				// Makes a managed copy of the Java array for the override. DoNotTransfer is used
 				// because the reference belongs to the calling Java frame and is freed when the
 				// callback returns. A null Java array gives a null p0.
@@ -2261,7 +2261,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSelectMaskBitLength_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSelectMaskBitLength (p0));
 			}
 #pragma warning restore 0169
@@ -2277,7 +2277,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSelectOffset_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSelectOffset (p0));
 			}
 #pragma warning restore 0169
@@ -2293,7 +2293,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSensitivity_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSensitivity (p0));
 			}
 #pragma warning restore 0169
@@ -2309,7 +2309,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSensitivityWrite_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSensitivityWrite (p0));
 			}
 #pragma warning restore 0169
@@ -2325,7 +2325,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSession_I (IntPtr jnienv, IntPtr native__this, int p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSession (p0));
 			}
 #pragma warning restore 0169
@@ -2341,7 +2341,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSetListenBeforeTalk_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSetListenBeforeTalk (p0));
 			}
 #pragma warning restore 0169
@@ -2357,7 +2357,7 @@ namespace TalviRio
 
 			static IntPtr n_WithSingleFindContinueInventory_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSingleFindContinueInventory (p0));
 			}
 #pragma warning restore 0169
@@ -2373,43 +2373,43 @@ namespace TalviRio
 
 			static IntPtr n_WithSingleFindMode_Z (IntPtr jnienv, IntPtr native__this, bool p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithSingleFindMode (p0));
 			}
 #pragma warning restore 0169
 
-			static Delegate? cb_withSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_;
+			static Delegate? cb_withSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_;
 #pragma warning disable 0169
-			static Delegate GetWithSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_Handler ()
+			static Delegate GetWithSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_Handler ()
 			{
-				if (cb_withSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_ == null)
-					cb_withSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_);
-				return cb_withSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_;
+				if (cb_withSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_ == null)
+					cb_withSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_);
+				return cb_withSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_;
 			}
 
-			static IntPtr n_WithSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static IntPtr n_WithSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes p0 = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes p0 = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (native_p0, JniHandleOwnership.DoNotTransfer)!;
 				// Ramp-mode argument wrapped the same way, without taking over the caller's
 				// reference.
 				return JNIEnv.ToLocalJniHandle (__this.WithSingleFindRampPowerMode (p0));
 			}
 #pragma warning restore 0169
 
-			static Delegate? cb_withSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_;
+			static Delegate? cb_withSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_;
 #pragma warning disable 0169
-			static Delegate GetWithSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_Handler ()
+			static Delegate GetWithSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_Handler ()
 			{
-				if (cb_withSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_ == null)
-					cb_withSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_);
-				return cb_withSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_;
+				if (cb_withSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_ == null)
+					cb_withSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, IntPtr, IntPtr>) n_WithSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_);
+				return cb_withSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_;
 			}
 
-			static IntPtr n_WithSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
+			static IntPtr n_WithSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-				global::TalviRio.VeldariaRfidConfiguration.SoundTypes p0 = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (native_p0, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.SoundTypes p0 = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (native_p0, JniHandleOwnership.DoNotTransfer)!;
 				// Sound-type argument wrapped without ownership, and the result returned as a new
 				// local reference.
 				return JNIEnv.ToLocalJniHandle (__this.WithSoundType (p0));
@@ -2427,390 +2427,390 @@ namespace TalviRio
 
 			static IntPtr n_WithVolume_D (IntPtr jnienv, IntPtr native__this, double p0)
 			{
-				global::TalviRio.VeldariaRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
+				global::TalviRio.UgiRfidConfiguration.Builder __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 				return JNIEnv.ToLocalJniHandle (__this.WithVolume (p0));
 			}
 #pragma warning restore 0169
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='build' and count(parameter)=0]"
-			[Register ("build", "()Lcom/dratanex/api/VeldariaRfidConfiguration;", "GetBuildHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration Build ()
+			[Register ("build", "()Lcom/dratanex/api/UgiRfidConfiguration;", "GetBuildHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration Build ()
 			{
 				// Always dispatched through the builder's Java class table.
-				const string __id = "build.()Lcom/dratanex/api/VeldariaRfidConfiguration;";
+				const string __id = "build.()Lcom/dratanex/api/UgiRfidConfiguration;";
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
 				// GetObject consumes the local reference. The ! asserts that build never returns
 				// null.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withContinual' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withContinual", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithContinual_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithContinual (bool p0)
+			[Register ("withContinual", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithContinual_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithContinual (bool p0)
 			{
 				// The boolean is passed by value in the single argument slot.
-				const string __id = "withContinual.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withContinual.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 				// If Java returns the same builder, GetObject finds the existing peer for that
 				// object, so chained calls keep working on one Java builder. A null return becomes
 				// null, which is why the return type is nullable.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDelayAfterSelect' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withDelayAfterSelect", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDelayAfterSelect_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDelayAfterSelect (bool p0)
+			[Register ("withDelayAfterSelect", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDelayAfterSelect_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDelayAfterSelect (bool p0)
 			{
-				const string __id = "withDelayAfterSelect.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDelayAfterSelect.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 				// Same chaining behaviour as WithContinual.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadData' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withDetailedPerReadData", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadData_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadData (bool p0)
+			[Register ("withDetailedPerReadData", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadData_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadData (bool p0)
 			{
-				const string __id = "withDetailedPerReadData.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadData.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
 				// Returns the builder Java hands back, or null.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadMemoryBank1' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.MemoryBank']]"
-			[Register ("withDetailedPerReadMemoryBank1", "(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadMemoryBank1_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadMemoryBank1 (global::TalviRio.VeldariaRfidConfiguration.MemoryBank? p0)
+			[Register ("withDetailedPerReadMemoryBank1", "(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadMemoryBank1_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadMemoryBank1 (global::TalviRio.UgiRfidConfiguration.MemoryBank? p0)
 			{
-				const string __id = "withDetailedPerReadMemoryBank1.(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadMemoryBank1.(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null bank passes a null Java reference.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				// Keeps the bank wrapper reachable through the Java call.
 				GC.KeepAlive (p0);
 				return __r;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadMemoryBank2' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.MemoryBank']]"
-			[Register ("withDetailedPerReadMemoryBank2", "(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadMemoryBank2_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadMemoryBank2 (global::TalviRio.VeldariaRfidConfiguration.MemoryBank? p0)
+			[Register ("withDetailedPerReadMemoryBank2", "(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadMemoryBank2_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadMemoryBank2 (global::TalviRio.UgiRfidConfiguration.MemoryBank? p0)
 			{
-				const string __id = "withDetailedPerReadMemoryBank2.(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadMemoryBank2.(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Null is allowed and passed on as a null Java argument.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				// The wrapper stays alive until the call returns.
 				GC.KeepAlive (p0);
 				return __r;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadNumReads' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withDetailedPerReadNumReads", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadNumReads_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadNumReads (int p0)
+			[Register ("withDetailedPerReadNumReads", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadNumReads_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadNumReads (int p0)
 			{
-				const string __id = "withDetailedPerReadNumReads.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadNumReads.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Any int passes through unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadWordOffset1' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withDetailedPerReadWordOffset1", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadWordOffset1_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadWordOffset1 (int p0)
+			[Register ("withDetailedPerReadWordOffset1", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadWordOffset1_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadWordOffset1 (int p0)
 			{
-				const string __id = "withDetailedPerReadWordOffset1.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadWordOffset1.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// The offset is sent as a plain int.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withDetailedPerReadWordOffset2' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withDetailedPerReadWordOffset2", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithDetailedPerReadWordOffset2_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithDetailedPerReadWordOffset2 (int p0)
+			[Register ("withDetailedPerReadWordOffset2", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithDetailedPerReadWordOffset2_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithDetailedPerReadWordOffset2 (int p0)
 			{
-				const string __id = "withDetailedPerReadWordOffset2.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withDetailedPerReadWordOffset2.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// The second word offset is sent unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withForceTari25' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withForceTari25", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithForceTari25_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithForceTari25 (bool p0)
+			[Register ("withForceTari25", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithForceTari25_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithForceTari25 (bool p0)
 			{
-				const string __id = "withForceTari25.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withForceTari25.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withHistoryDepth' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withHistoryDepth", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithHistoryDepth_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithHistoryDepth (int p0)
+			[Register ("withHistoryDepth", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithHistoryDepth_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithHistoryDepth (int p0)
 			{
-				const string __id = "withHistoryDepth.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withHistoryDepth.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// The history depth is sent unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withHistoryIntervalMSec' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withHistoryIntervalMSec", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithHistoryIntervalMSec_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithHistoryIntervalMSec (int p0)
+			[Register ("withHistoryIntervalMSec", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithHistoryIntervalMSec_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithHistoryIntervalMSec (int p0)
 			{
-				const string __id = "withHistoryIntervalMSec.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withHistoryIntervalMSec.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Sent as a plain int; no unit conversion.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withInitialPowerLevel' and count(parameter)=1 and parameter[1][@type='double']]"
-			[Register ("withInitialPowerLevel", "(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithInitialPowerLevel_DHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithInitialPowerLevel (double p0)
+			[Register ("withInitialPowerLevel", "(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithInitialPowerLevel_DHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithInitialPowerLevel (double p0)
 			{
-				const string __id = "withInitialPowerLevel.(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withInitialPowerLevel.(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A double argument, sent with no rounding.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withInitialQValue' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withInitialQValue", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithInitialQValue_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithInitialQValue (int p0)
+			[Register ("withInitialQValue", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithInitialQValue_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithInitialQValue (int p0)
 			{
-				const string __id = "withInitialQValue.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withInitialQValue.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Not compared with the Q bounds here.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withListenBeforeTalk' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withListenBeforeTalk", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithListenBeforeTalk_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithListenBeforeTalk (bool p0)
+			[Register ("withListenBeforeTalk", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithListenBeforeTalk_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithListenBeforeTalk (bool p0)
 			{
-				const string __id = "withListenBeforeTalk.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withListenBeforeTalk.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxPowerLevel' and count(parameter)=1 and parameter[1][@type='double']]"
-			[Register ("withMaxPowerLevel", "(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxPowerLevel_DHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxPowerLevel (double p0)
+			[Register ("withMaxPowerLevel", "(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxPowerLevel_DHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxPowerLevel (double p0)
 			{
-				const string __id = "withMaxPowerLevel.(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxPowerLevel.(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Not compared with MinPowerLevel here.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxQValue' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMaxQValue", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxQValue_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxQValue (int p0)
+			[Register ("withMaxQValue", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxQValue_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxQValue (int p0)
 			{
-				const string __id = "withMaxQValue.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxQValue.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Passed unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxReservedBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMaxReservedBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxReservedBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxReservedBytes (int p0)
+			[Register ("withMaxReservedBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxReservedBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxReservedBytes (int p0)
 			{
-				const string __id = "withMaxReservedBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxReservedBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// No check against MaxAllowableMemoryBankBytes on this side.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxRoundsPerSecond' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMaxRoundsPerSecond", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxRoundsPerSecond_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxRoundsPerSecond (int p0)
+			[Register ("withMaxRoundsPerSecond", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxRoundsPerSecond_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxRoundsPerSecond (int p0)
 			{
-				const string __id = "withMaxRoundsPerSecond.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxRoundsPerSecond.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Sent unchanged, zero and negatives included.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxTidBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMaxTidBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxTidBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxTidBytes (int p0)
+			[Register ("withMaxTidBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxTidBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxTidBytes (int p0)
 			{
-				const string __id = "withMaxTidBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxTidBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMaxUserBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMaxUserBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMaxUserBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMaxUserBytes (int p0)
+			[Register ("withMaxUserBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMaxUserBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMaxUserBytes (int p0)
 			{
-				const string __id = "withMaxUserBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMaxUserBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMinPowerLevel' and count(parameter)=1 and parameter[1][@type='double']]"
-			[Register ("withMinPowerLevel", "(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMinPowerLevel_DHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMinPowerLevel (double p0)
+			[Register ("withMinPowerLevel", "(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMinPowerLevel_DHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMinPowerLevel (double p0)
 			{
-				const string __id = "withMinPowerLevel.(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMinPowerLevel.(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Not compared with the power bounds on this side.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMinQValue' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMinQValue", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMinQValue_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMinQValue (int p0)
+			[Register ("withMinQValue", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMinQValue_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMinQValue (int p0)
 			{
-				const string __id = "withMinQValue.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMinQValue.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMinReservedBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMinReservedBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMinReservedBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMinReservedBytes (int p0)
+			[Register ("withMinReservedBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMinReservedBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMinReservedBytes (int p0)
 			{
-				const string __id = "withMinReservedBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMinReservedBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMinTidBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMinTidBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMinTidBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMinTidBytes (int p0)
+			[Register ("withMinTidBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMinTidBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMinTidBytes (int p0)
 			{
-				const string __id = "withMinTidBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMinTidBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withMinUserBytes' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withMinUserBytes", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithMinUserBytes_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithMinUserBytes (int p0)
+			[Register ("withMinUserBytes", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithMinUserBytes_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithMinUserBytes (int p0)
 			{
-				const string __id = "withMinUserBytes.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withMinUserBytes.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withPowerLevelWrite' and count(parameter)=1 and parameter[1][@type='double']]"
-			[Register ("withPowerLevelWrite", "(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithPowerLevelWrite_DHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithPowerLevelWrite (double p0)
+			[Register ("withPowerLevelWrite", "(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithPowerLevelWrite_DHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithPowerLevelWrite (double p0)
 			{
-				const string __id = "withPowerLevelWrite.(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withPowerLevelWrite.(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A double, sent unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withReportRssi' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withReportRssi", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithReportRssi_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithReportRssi (bool p0)
+			[Register ("withReportRssi", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithReportRssi_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithReportRssi (bool p0)
 			{
-				const string __id = "withReportRssi.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withReportRssi.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withReportSubsequentFinds' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withReportSubsequentFinds", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithReportSubsequentFinds_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithReportSubsequentFinds (bool p0)
+			[Register ("withReportSubsequentFinds", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithReportSubsequentFinds_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithReportSubsequentFinds (bool p0)
 			{
-				const string __id = "withReportSubsequentFinds.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withReportSubsequentFinds.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withRoundsWithNoFindsToToggleAB' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withRoundsWithNoFindsToToggleAB", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithRoundsWithNoFindsToToggleAB_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithRoundsWithNoFindsToToggleAB (int p0)
+			[Register ("withRoundsWithNoFindsToToggleAB", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithRoundsWithNoFindsToToggleAB_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithRoundsWithNoFindsToToggleAB (int p0)
 			{
-				const string __id = "withRoundsWithNoFindsToToggleAB.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withRoundsWithNoFindsToToggleAB.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// No check against MaxAllowableRoundsWithNoFindsToToggleAB here.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSelectBank' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.MemoryBank']]"
-			[Register ("withSelectBank", "(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSelectBank_Lcom_dratanex_api_VeldariaRfidConfiguration_MemoryBank_Handler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSelectBank (global::TalviRio.VeldariaRfidConfiguration.MemoryBank? p0)
+			[Register ("withSelectBank", "(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSelectBank_Lcom_dratanex_api_UgiRfidConfiguration_MemoryBank_Handler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSelectBank (global::TalviRio.UgiRfidConfiguration.MemoryBank? p0)
 			{
-				const string __id = "withSelectBank.(Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSelectBank.(Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null bank becomes a null Java argument.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				// Keeps p0 alive through the call.
 				GC.KeepAlive (p0);
 				return __r;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSelectMask' and count(parameter)=1 and parameter[1][@type='byte[]']]"
-			[Register ("withSelectMask", "([B)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSelectMask_arrayBHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSelectMask (byte[]? p0)
+			[Register ("withSelectMask", "([B)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSelectMask_arrayBHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSelectMask (byte[]? p0)
 			{
-				const string __id = "withSelectMask.([B)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSelectMask.([B)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				// Copies the managed bytes into a new Java byte array, and a null array becomes a
 				// null Java argument. From here on the caller and Java hold separate arrays. If
 				// the builder keeps the array it was given, changing p0 after this call does not
@@ -2822,7 +2822,7 @@ namespace TalviRio
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 					// With a null p0 there is no Java array, so there is nothing to copy back or
 					// delete.
@@ -2843,143 +2843,143 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSelectMaskBitLength' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withSelectMaskBitLength", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSelectMaskBitLength_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSelectMaskBitLength (int p0)
+			[Register ("withSelectMaskBitLength", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSelectMaskBitLength_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSelectMaskBitLength (int p0)
 			{
-				const string __id = "withSelectMaskBitLength.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSelectMaskBitLength.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A count in bits; see SelectMaskBitLength for the byte arithmetic.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSelectOffset' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withSelectOffset", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSelectOffset_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSelectOffset (int p0)
+			[Register ("withSelectOffset", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSelectOffset_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSelectOffset (int p0)
 			{
-				const string __id = "withSelectOffset.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSelectOffset.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSensitivity' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withSensitivity", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSensitivity_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSensitivity (int p0)
+			[Register ("withSensitivity", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSensitivity_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSensitivity (int p0)
 			{
-				const string __id = "withSensitivity.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSensitivity.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSensitivityWrite' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withSensitivityWrite", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSensitivityWrite_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSensitivityWrite (int p0)
+			[Register ("withSensitivityWrite", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSensitivityWrite_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSensitivityWrite (int p0)
 			{
-				const string __id = "withSensitivityWrite.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSensitivityWrite.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSession' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("withSession", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSession_IHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSession (int p0)
+			[Register ("withSession", "(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSession_IHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSession (int p0)
 			{
-				const string __id = "withSession.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSession.(I)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Session sent unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSetListenBeforeTalk' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withSetListenBeforeTalk", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSetListenBeforeTalk_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSetListenBeforeTalk (bool p0)
+			[Register ("withSetListenBeforeTalk", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSetListenBeforeTalk_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSetListenBeforeTalk (bool p0)
 			{
-				const string __id = "withSetListenBeforeTalk.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSetListenBeforeTalk.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// Sets the Java builder's setListenBeforeTalk, which is distinct from
 				// withListenBeforeTalk.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSingleFindContinueInventory' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withSingleFindContinueInventory", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSingleFindContinueInventory_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSingleFindContinueInventory (bool p0)
+			[Register ("withSingleFindContinueInventory", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSingleFindContinueInventory_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSingleFindContinueInventory (bool p0)
 			{
-				const string __id = "withSingleFindContinueInventory.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSingleFindContinueInventory.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSingleFindMode' and count(parameter)=1 and parameter[1][@type='boolean']]"
-			[Register ("withSingleFindMode", "(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSingleFindMode_ZHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSingleFindMode (bool p0)
+			[Register ("withSingleFindMode", "(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSingleFindMode_ZHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSingleFindMode (bool p0)
 			{
-				const string __id = "withSingleFindMode.(Z)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSingleFindMode.(Z)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSingleFindRampPowerMode' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.SingleFindRampPowerModes']]"
-			[Register ("withSingleFindRampPowerMode", "(Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSingleFindRampPowerMode_Lcom_dratanex_api_VeldariaRfidConfiguration_SingleFindRampPowerModes_Handler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSingleFindRampPowerMode (global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? p0)
+			[Register ("withSingleFindRampPowerMode", "(Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSingleFindRampPowerMode_Lcom_dratanex_api_UgiRfidConfiguration_SingleFindRampPowerModes_Handler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSingleFindRampPowerMode (global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? p0)
 			{
-				const string __id = "withSingleFindRampPowerMode.(Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSingleFindRampPowerMode.(Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null mode passes through as null.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				// The ramp-mode wrapper is kept alive until Java has used its handle.
 				GC.KeepAlive (p0);
 				return __r;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withSoundType' and count(parameter)=1 and parameter[1][@type='com.dratanex.api.VeldariaRfidConfiguration.SoundTypes']]"
-			[Register ("withSoundType", "(Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithSoundType_Lcom_dratanex_api_VeldariaRfidConfiguration_SoundTypes_Handler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithSoundType (global::TalviRio.VeldariaRfidConfiguration.SoundTypes? p0)
+			[Register ("withSoundType", "(Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithSoundType_Lcom_dratanex_api_UgiRfidConfiguration_SoundTypes_Handler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithSoundType (global::TalviRio.UgiRfidConfiguration.SoundTypes? p0)
 			{
-				const string __id = "withSoundType.(Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withSoundType.(Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// A null sound type passes through as null.
 				__args [0] = new JniArgumentValue ((p0 == null) ? IntPtr.Zero : ((global::Java.Lang.Object) p0).Handle);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				var __r = global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder>(__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				// The sound-type wrapper is kept alive through the call.
 				GC.KeepAlive (p0);
 				return __r;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.Builder']/method[@name='withVolume' and count(parameter)=1 and parameter[1][@type='double']]"
-			[Register ("withVolume", "(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;", "GetWithVolume_DHandler")]
-			public virtual unsafe global::TalviRio.VeldariaRfidConfiguration.Builder? WithVolume (double p0)
+			[Register ("withVolume", "(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;", "GetWithVolume_DHandler")]
+			public virtual unsafe global::TalviRio.UgiRfidConfiguration.Builder? WithVolume (double p0)
 			{
-				const string __id = "withVolume.(D)Lcom/dratanex/api/VeldariaRfidConfiguration$Builder;";
+				const string __id = "withVolume.(D)Lcom/dratanex/api/UgiRfidConfiguration$Builder;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				// The volume double is sent unchanged.
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.Builder> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']"
-		[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration$InventoryTypes", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration$InventoryTypes", DoNotGenerateAcw=true)]
 		public sealed class InventoryTypes : global::Java.Lang.Enum {
 
 			/// <summary>
@@ -2989,13 +2989,13 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='HF_INVENTORY']"
 			[Register ("HF_INVENTORY")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? HfInventory {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? HfInventory {
 				get {
 					if (HfInventory_jfieldId == IntPtr.Zero)
-						HfInventory_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "HF_INVENTORY", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
+						HfInventory_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "HF_INVENTORY", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
 					// Each read returns a wrapper over the single Java constant. Null only if the
 					// Java static is null.
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, HfInventory_jfieldId), JniHandleOwnership.TransferLocalRef);
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, HfInventory_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3003,11 +3003,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='HF_SINGLE_FIND']"
 			[Register ("HF_SINGLE_FIND")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? HfSingleFind {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? HfSingleFind {
 				get {
 					if (HfSingleFind_jfieldId == IntPtr.Zero)
-						HfSingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "HF_SINGLE_FIND", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, HfSingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
+						HfSingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "HF_SINGLE_FIND", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, HfSingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3015,11 +3015,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='INVENTORY_DISTANCE']"
 			[Register ("INVENTORY_DISTANCE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? InventoryDistance {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? InventoryDistance {
 				get {
 					if (InventoryDistance_jfieldId == IntPtr.Zero)
-						InventoryDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_DISTANCE", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, InventoryDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
+						InventoryDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_DISTANCE", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, InventoryDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3027,11 +3027,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='INVENTORY_SHORT_RANGE']"
 			[Register ("INVENTORY_SHORT_RANGE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? InventoryShortRange {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? InventoryShortRange {
 				get {
 					if (InventoryShortRange_jfieldId == IntPtr.Zero)
-						InventoryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, InventoryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+						InventoryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "INVENTORY_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, InventoryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3039,11 +3039,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='LOCATE_DISTANCE']"
 			[Register ("LOCATE_DISTANCE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? LocateDistance {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? LocateDistance {
 				get {
 					if (LocateDistance_jfieldId == IntPtr.Zero)
-						LocateDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_DISTANCE", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
+						LocateDistance_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_DISTANCE", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateDistance_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3051,11 +3051,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='LOCATE_SHORT_RANGE']"
 			[Register ("LOCATE_SHORT_RANGE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? LocateShortRange {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? LocateShortRange {
 				get {
 					if (LocateShortRange_jfieldId == IntPtr.Zero)
-						LocateShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+						LocateShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3063,11 +3063,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='LOCATE_VERY_SHORT_RANGE']"
 			[Register ("LOCATE_VERY_SHORT_RANGE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? LocateVeryShortRange {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? LocateVeryShortRange {
 				get {
 					if (LocateVeryShortRange_jfieldId == IntPtr.Zero)
-						LocateVeryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_VERY_SHORT_RANGE", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateVeryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
+						LocateVeryShortRange_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "LOCATE_VERY_SHORT_RANGE", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, LocateVeryShortRange_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3075,18 +3075,18 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/field[@name='SINGLE_FIND']"
 			[Register ("SINGLE_FIND")]
-			public static global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? SingleFind {
+			public static global::TalviRio.UgiRfidConfiguration.InventoryTypes? SingleFind {
 				get {
 					if (SingleFind_jfieldId == IntPtr.Zero)
-						SingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SINGLE_FIND", "Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, SingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
+						SingleFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "SINGLE_FIND", "Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (JNIEnv.GetStaticObjectField (class_ref, SingleFind_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			/// <summary>
 			/// Nested enum class key with '$'.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration$InventoryTypes", typeof (InventoryTypes));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration$InventoryTypes", typeof (InventoryTypes));
 
 			/// <summary>
 			/// This enum's own class reference, used for its static-field lookups.
@@ -3127,24 +3127,24 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/method[@name='fromInt' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("fromInt", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? FromInt (int p0)
+			[Register ("fromInt", "(I)Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.InventoryTypes? FromInt (int p0)
 			{
 				// Looks up a constant for an integer code in Java.
-				const string __id = "fromInt.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;";
+				const string __id = "fromInt.(I)Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 				// GetObject consumes the local reference. The ! asserts a non-null result, though
 				// the declared type is nullable.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.InventoryTypes? ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.InventoryTypes? ValueOf (string p0)
 			{
-				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;";
+				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;";
 				// NewString(null) gives a null Java string. Java's enum valueOf throws for a null
 				// or unknown name, and the exception reaches managed code.
 				IntPtr native_p0 = JNIEnv.NewString (p0);
@@ -3152,7 +3152,7 @@ namespace TalviRio
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.InventoryTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.InventoryTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 				} finally {
 					// Released even when valueOf throws.
 					JNIEnv.DeleteLocalRef (native_p0);
@@ -3160,21 +3160,21 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.InventoryTypes']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.InventoryTypes?[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.InventoryTypes?[] Values ()
 			{
-				const string __id = "values.()[Lcom/dratanex/api/VeldariaRfidConfiguration$InventoryTypes;";
+				const string __id = "values.()[Lcom/dratanex/api/UgiRfidConfiguration$InventoryTypes;";
 				// Java's values() returns a new array on each call.
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
 				// Copied into a fresh managed array in Java declaration order, with the Java array
 				// reference released. Changing the result has no effect on Java.
-				return (global::TalviRio.VeldariaRfidConfiguration.InventoryTypes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.VeldariaRfidConfiguration.InventoryTypes));
+				return (global::TalviRio.UgiRfidConfiguration.InventoryTypes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.UgiRfidConfiguration.InventoryTypes));
 			}
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']"
-		[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration$MemoryBank", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration$MemoryBank", DoNotGenerateAcw=true)]
 		public sealed class MemoryBank : global::Java.Lang.Enum {
 
 			/// <summary>
@@ -3184,12 +3184,12 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/field[@name='Epc']"
 			[Register ("Epc")]
-			public static global::TalviRio.VeldariaRfidConfiguration.MemoryBank? Epc {
+			public static global::TalviRio.UgiRfidConfiguration.MemoryBank? Epc {
 				get {
 					if (Epc_jfieldId == IntPtr.Zero)
-						Epc_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Epc", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
+						Epc_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Epc", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
 					// One Java object per constant, so reads always wrap the same object.
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Epc_jfieldId), JniHandleOwnership.TransferLocalRef);
+					return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Epc_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3197,11 +3197,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/field[@name='Reserved']"
 			[Register ("Reserved")]
-			public static global::TalviRio.VeldariaRfidConfiguration.MemoryBank? Reserved {
+			public static global::TalviRio.UgiRfidConfiguration.MemoryBank? Reserved {
 				get {
 					if (Reserved_jfieldId == IntPtr.Zero)
-						Reserved_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Reserved", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Reserved_jfieldId), JniHandleOwnership.TransferLocalRef);
+						Reserved_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Reserved", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Reserved_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3209,11 +3209,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/field[@name='Tid']"
 			[Register ("Tid")]
-			public static global::TalviRio.VeldariaRfidConfiguration.MemoryBank? Tid {
+			public static global::TalviRio.UgiRfidConfiguration.MemoryBank? Tid {
 				get {
 					if (Tid_jfieldId == IntPtr.Zero)
-						Tid_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Tid", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Tid_jfieldId), JniHandleOwnership.TransferLocalRef);
+						Tid_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Tid", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, Tid_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3221,18 +3221,18 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/field[@name='User']"
 			[Register ("User")]
-			public static global::TalviRio.VeldariaRfidConfiguration.MemoryBank? User {
+			public static global::TalviRio.UgiRfidConfiguration.MemoryBank? User {
 				get {
 					if (User_jfieldId == IntPtr.Zero)
-						User_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "User", "Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, User_jfieldId), JniHandleOwnership.TransferLocalRef);
+						User_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "User", "Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (JNIEnv.GetStaticObjectField (class_ref, User_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			/// <summary>
 			/// MemoryBank's own peer table.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration$MemoryBank", typeof (MemoryBank));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration$MemoryBank", typeof (MemoryBank));
 
 			internal static new IntPtr class_ref {
 				get {
@@ -3268,29 +3268,29 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/method[@name='fromInt' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("fromInt", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.MemoryBank? FromInt (int p0)
+			[Register ("fromInt", "(I)Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.MemoryBank? FromInt (int p0)
 			{
-				const string __id = "fromInt.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;";
+				const string __id = "fromInt.(I)Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 				// The ! asserts non-null for any code passed.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.MemoryBank? ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.MemoryBank? ValueOf (string p0)
 			{
-				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;";
+				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;";
 				// Names are matched exactly by Java, including case, so "epc" would not find Epc.
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.MemoryBank> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.MemoryBank> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 				} finally {
 					// The string reference is freed on every path.
 					JNIEnv.DeleteLocalRef (native_p0);
@@ -3298,19 +3298,19 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.MemoryBank']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.MemoryBank?[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.MemoryBank?[] Values ()
 			{
-				const string __id = "values.()[Lcom/dratanex/api/VeldariaRfidConfiguration$MemoryBank;";
+				const string __id = "values.()[Lcom/dratanex/api/UgiRfidConfiguration$MemoryBank;";
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
 				// A fresh managed copy each call.
-				return (global::TalviRio.VeldariaRfidConfiguration.MemoryBank?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.VeldariaRfidConfiguration.MemoryBank));
+				return (global::TalviRio.UgiRfidConfiguration.MemoryBank?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.UgiRfidConfiguration.MemoryBank));
 			}
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']"
-		[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes", DoNotGenerateAcw=true)]
 		public sealed class SingleFindRampPowerModes : global::Java.Lang.Enum {
 
 			/// <summary>
@@ -3320,11 +3320,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/field[@name='Fast']"
 			[Register ("Fast")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? Fast {
+			public static global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? Fast {
 				get {
 					if (Fast_jfieldId == IntPtr.Zero)
-						Fast_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Fast", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Fast_jfieldId), JniHandleOwnership.TransferLocalRef);
+						Fast_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Fast", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Fast_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3332,11 +3332,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/field[@name='Medium']"
 			[Register ("Medium")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? Medium {
+			public static global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? Medium {
 				get {
 					if (Medium_jfieldId == IntPtr.Zero)
-						Medium_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Medium", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Medium_jfieldId), JniHandleOwnership.TransferLocalRef);
+						Medium_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Medium", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Medium_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3344,11 +3344,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/field[@name='NoRamp']"
 			[Register ("NoRamp")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? NoRamp {
+			public static global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? NoRamp {
 				get {
 					if (NoRamp_jfieldId == IntPtr.Zero)
-						NoRamp_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "NoRamp", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, NoRamp_jfieldId), JniHandleOwnership.TransferLocalRef);
+						NoRamp_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "NoRamp", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, NoRamp_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3356,18 +3356,18 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/field[@name='Slow']"
 			[Register ("Slow")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? Slow {
+			public static global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? Slow {
 				get {
 					if (Slow_jfieldId == IntPtr.Zero)
-						Slow_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Slow", "Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Slow_jfieldId), JniHandleOwnership.TransferLocalRef);
+						Slow_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "Slow", "Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (JNIEnv.GetStaticObjectField (class_ref, Slow_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			/// <summary>
 			/// Peer table for SingleFindRampPowerModes.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes", typeof (SingleFindRampPowerModes));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes", typeof (SingleFindRampPowerModes));
 
 			internal static new IntPtr class_ref {
 				get {
@@ -3403,48 +3403,48 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/method[@name='fromInt' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("fromInt", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? FromInt (int p0)
+			[Register ("fromInt", "(I)Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? FromInt (int p0)
 			{
-				const string __id = "fromInt.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;";
+				const string __id = "fromInt.(I)Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 				// A non-null result is asserted.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes? ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes? ValueOf (string p0)
 			{
-				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;";
+				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;";
 				// A null or unknown name makes Java throw.
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SingleFindRampPowerModes']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes?[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes?[] Values ()
 			{
-				const string __id = "values.()[Lcom/dratanex/api/VeldariaRfidConfiguration$SingleFindRampPowerModes;";
+				const string __id = "values.()[Lcom/dratanex/api/UgiRfidConfiguration$SingleFindRampPowerModes;";
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
 				// The result is copied and independent of Java.
-				return (global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.VeldariaRfidConfiguration.SingleFindRampPowerModes));
+				return (global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.UgiRfidConfiguration.SingleFindRampPowerModes));
 			}
 
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']"
-		[global::Android.Runtime.Register ("com/dratanex/api/VeldariaRfidConfiguration$SoundTypes", DoNotGenerateAcw=true)]
+		[global::Android.Runtime.Register ("com/dratanex/api/UgiRfidConfiguration$SoundTypes", DoNotGenerateAcw=true)]
 		public sealed class SoundTypes : global::Java.Lang.Enum {
 
 			/// <summary>
@@ -3454,11 +3454,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/field[@name='FIRST_FIND']"
 			[Register ("FIRST_FIND")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SoundTypes? FirstFind {
+			public static global::TalviRio.UgiRfidConfiguration.SoundTypes? FirstFind {
 				get {
 					if (FirstFind_jfieldId == IntPtr.Zero)
-						FirstFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FIRST_FIND", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, FirstFind_jfieldId), JniHandleOwnership.TransferLocalRef);
+						FirstFind_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FIRST_FIND", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, FirstFind_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3466,11 +3466,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/field[@name='FIRST_FIND_AND_LAST']"
 			[Register ("FIRST_FIND_AND_LAST")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SoundTypes? FirstFindAndLast {
+			public static global::TalviRio.UgiRfidConfiguration.SoundTypes? FirstFindAndLast {
 				get {
 					if (FirstFindAndLast_jfieldId == IntPtr.Zero)
-						FirstFindAndLast_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FIRST_FIND_AND_LAST", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, FirstFindAndLast_jfieldId), JniHandleOwnership.TransferLocalRef);
+						FirstFindAndLast_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "FIRST_FIND_AND_LAST", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, FirstFindAndLast_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3478,11 +3478,11 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/field[@name='GEIGER_COUNTER']"
 			[Register ("GEIGER_COUNTER")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SoundTypes? GeigerCounter {
+			public static global::TalviRio.UgiRfidConfiguration.SoundTypes? GeigerCounter {
 				get {
 					if (GeigerCounter_jfieldId == IntPtr.Zero)
-						GeigerCounter_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "GEIGER_COUNTER", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, GeigerCounter_jfieldId), JniHandleOwnership.TransferLocalRef);
+						GeigerCounter_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "GEIGER_COUNTER", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, GeigerCounter_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -3490,18 +3490,18 @@ namespace TalviRio
 
 			// Metadata.xml XPath field reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/field[@name='NONE']"
 			[Register ("NONE")]
-			public static global::TalviRio.VeldariaRfidConfiguration.SoundTypes? None {
+			public static global::TalviRio.UgiRfidConfiguration.SoundTypes? None {
 				get {
 					if (None_jfieldId == IntPtr.Zero)
-						None_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "NONE", "Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;");
-					return GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, None_jfieldId), JniHandleOwnership.TransferLocalRef);
+						None_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "NONE", "Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;");
+					return GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (JNIEnv.GetStaticObjectField (class_ref, None_jfieldId), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			/// <summary>
 			/// Peer table for SoundTypes.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaRfidConfiguration$SoundTypes", typeof (SoundTypes));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiRfidConfiguration$SoundTypes", typeof (SoundTypes));
 
 			internal static new IntPtr class_ref {
 				get {
@@ -3537,42 +3537,42 @@ namespace TalviRio
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/method[@name='fromInt' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("fromInt", "(I)Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SoundTypes? FromInt (int p0)
+			[Register ("fromInt", "(I)Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SoundTypes? FromInt (int p0)
 			{
-				const string __id = "fromInt.(I)Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;";
+				const string __id = "fromInt.(I)Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
 				// A non-null result is asserted.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SoundTypes? ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SoundTypes? ValueOf (string p0)
 			{
-				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;";
+				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;";
 				// A null name becomes a null Java string, which Java rejects.
 				IntPtr native_p0 = JNIEnv.NewString (p0);
 				try {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaRfidConfiguration.SoundTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiRfidConfiguration.SoundTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef)!;
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaRfidConfiguration.SoundTypes']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaRfidConfiguration.SoundTypes?[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;", "")]
+			public static unsafe global::TalviRio.UgiRfidConfiguration.SoundTypes?[] Values ()
 			{
-				const string __id = "values.()[Lcom/dratanex/api/VeldariaRfidConfiguration$SoundTypes;";
+				const string __id = "values.()[Lcom/dratanex/api/UgiRfidConfiguration$SoundTypes;";
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
 				// A fresh managed array per call, in declaration order.
-				return (global::TalviRio.VeldariaRfidConfiguration.SoundTypes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.VeldariaRfidConfiguration.SoundTypes));
+				return (global::TalviRio.UgiRfidConfiguration.SoundTypes?[]?) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.UgiRfidConfiguration.SoundTypes));
 			}
 
 		}

@@ -6,22 +6,22 @@ using Java.Interop;
 
 namespace TalviRio {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']"
-	[global::Android.Runtime.Register ("com/dratanex/api/VeldariaTag", DoNotGenerateAcw=true)]
-	public class VeldariaTag : global::Java.Lang.Object {
+	[global::Android.Runtime.Register ("com/dratanex/api/UgiTag", DoNotGenerateAcw=true)]
+	public class UgiTag : global::Java.Lang.Object {
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']/method[@name='getEpc' and count(parameter)=0]"
-		[Register ("getEpc", "()Lcom/dratanex/api/VeldariaEpc;", "GetGetEpcHandler")]
-		public virtual global::TalviRio.VeldariaEpc Epc {
+		[Register ("getEpc", "()Lcom/dratanex/api/UgiEpc;", "GetGetEpcHandler")]
+		public virtual global::TalviRio.UgiEpc Epc {
 			get {
 				// The id is the Java method name followed by its JNI signature. Both must match
 				// the Java class exactly, or the method lookup fails when the getter runs. Here
 				// "()" means no arguments and "Lcom/dratanex/api/VeldariaEpc;" is the result type.
-				const string __id = "getEpc.()Lcom/dratanex/api/VeldariaEpc;";
+				const string __id = "getEpc.()Lcom/dratanex/api/UgiEpc;";
 				// This is a virtual call, so a Java subclass's override of getEpc is the one that
 				// runs.
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
 				// TransferLocalRef hands the returned local reference over to the wrapping step,
 				// which releases it. The caller gets a managed peer and must not free the handle.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaEpc> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiEpc> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -181,14 +181,14 @@ namespace TalviRio {
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']/method[@name='getHfTagType' and count(parameter)=0]"
-		[Register ("getHfTagType", "()Lcom/dratanex/api/VeldariaTag$HfTagTypes;", "GetGetHfTagTypeHandler")]
-		public virtual global::TalviRio.VeldariaTag.HfTagTypes HfTagType {
+		[Register ("getHfTagType", "()Lcom/dratanex/api/UgiTag$HfTagTypes;", "GetGetHfTagTypeHandler")]
+		public virtual global::TalviRio.UgiTag.HfTagTypes HfTagType {
 			get {
-				const string __id = "getHfTagType.()Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+				const string __id = "getHfTagType.()Lcom/dratanex/api/UgiTag$HfTagTypes;";
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
 				// Because HfTagTypes wraps a Java enum, a non-null result is one of its constants,
 				// such as Felica or Unknown.
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -213,12 +213,12 @@ namespace TalviRio {
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']/method[@name='getInventory' and count(parameter)=0]"
-		[Register ("getInventory", "()Lcom/dratanex/api/VeldariaInventory;", "GetGetInventoryHandler")]
-		public virtual global::TalviRio.VeldariaInventory Inventory {
+		[Register ("getInventory", "()Lcom/dratanex/api/UgiInventory;", "GetGetInventoryHandler")]
+		public virtual global::TalviRio.UgiInventory Inventory {
 			get {
-				const string __id = "getInventory.()Lcom/dratanex/api/VeldariaInventory;";
+				const string __id = "getInventory.()Lcom/dratanex/api/UgiInventory;";
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaInventory> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiInventory> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -233,12 +233,12 @@ namespace TalviRio {
 		}
 
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']/method[@name='getTagReadState' and count(parameter)=0]"
-		[Register ("getTagReadState", "()Lcom/dratanex/api/VeldariaTagReadState;", "GetGetTagReadStateHandler")]
-		public virtual global::TalviRio.VeldariaTagReadState TagReadState {
+		[Register ("getTagReadState", "()Lcom/dratanex/api/UgiTagReadState;", "GetGetTagReadStateHandler")]
+		public virtual global::TalviRio.UgiTagReadState TagReadState {
 			get {
-				const string __id = "getTagReadState.()Lcom/dratanex/api/VeldariaTagReadState;";
+				const string __id = "getTagReadState.()Lcom/dratanex/api/UgiTagReadState;";
 				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTagReadState> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTagReadState> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace TalviRio {
 		{
 			// native__this belongs to the JNI call frame. DoNotTransfer keeps this wrapper from
 			// taking over or freeing that reference.
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Hands Java a new local reference to the result, and the JNI caller owns it from
 			// here.
 			return JNIEnv.ToLocalJniHandle (__this.Epc);
@@ -374,7 +374,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetFirstRead (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.FirstRead);
 		}
 #pragma warning restore 0169
@@ -390,7 +390,7 @@ namespace TalviRio {
 
 		static int n_GetHfFelicaIcCode (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfFelicaIcCode;
 		}
 #pragma warning restore 0169
@@ -406,7 +406,7 @@ namespace TalviRio {
 
 		static int n_GetHfFelicaSystemCode (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfFelicaSystemCode;
 		}
 #pragma warning restore 0169
@@ -422,7 +422,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso14443Aatqa (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso14443Aatqa;
 		}
 #pragma warning restore 0169
@@ -438,7 +438,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso14443AmemorySize (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso14443AmemorySize;
 		}
 #pragma warning restore 0169
@@ -454,7 +454,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso14443Asak (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso14443Asak;
 		}
 #pragma warning restore 0169
@@ -470,7 +470,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693afi (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693afi;
 		}
 #pragma warning restore 0169
@@ -486,7 +486,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693blockSize (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693blockSize;
 		}
 #pragma warning restore 0169
@@ -502,7 +502,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693dsfid (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693dsfid;
 		}
 #pragma warning restore 0169
@@ -518,7 +518,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693icReference (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693icReference;
 		}
 #pragma warning restore 0169
@@ -534,7 +534,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693infoFlags (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693infoFlags;
 		}
 #pragma warning restore 0169
@@ -550,7 +550,7 @@ namespace TalviRio {
 
 		static int n_GetHfIso15693numBlocks (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfIso15693numBlocks;
 		}
 #pragma warning restore 0169
@@ -566,7 +566,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetHfLongDescription (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// NewString creates a new Java string from the managed result, and that reference is
 			// handed to the JNI caller.
 			return JNIEnv.NewString (__this.HfLongDescription);
@@ -584,7 +584,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetHfName (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.HfName);
 		}
 #pragma warning restore 0169
@@ -600,7 +600,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetHfShortDescription (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewString (__this.HfShortDescription);
 		}
 #pragma warning restore 0169
@@ -616,7 +616,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetHfTagType (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.HfTagType);
 		}
 #pragma warning restore 0169
@@ -632,7 +632,7 @@ namespace TalviRio {
 
 		static int n_GetHfTopazAtqa (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfTopazAtqa;
 		}
 #pragma warning restore 0169
@@ -648,7 +648,7 @@ namespace TalviRio {
 
 		static int n_GetHfTopazHr (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.HfTopazHr;
 		}
 #pragma warning restore 0169
@@ -664,7 +664,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetInventory (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.Inventory);
 		}
 #pragma warning restore 0169
@@ -680,7 +680,7 @@ namespace TalviRio {
 
 		static bool n_IsVisible (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return __this.IsVisible;
 		}
 #pragma warning restore 0169
@@ -696,7 +696,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetTagReadState (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.ToLocalJniHandle (__this.TagReadState);
 		}
 #pragma warning restore 0169
@@ -712,7 +712,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetReservedBytes (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// A new Java array is built from the managed array the override returned, and Java
 			// receives that array rather than the managed one.
 			return JNIEnv.NewArray (__this.GetReservedBytes ());
@@ -730,7 +730,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetTidBytes (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewArray (__this.GetTidBytes ());
 		}
 #pragma warning restore 0169
@@ -746,7 +746,7 @@ namespace TalviRio {
 
 		static IntPtr n_GetUserBytes (IntPtr jnienv, IntPtr native__this)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			return JNIEnv.NewArray (__this.GetUserBytes ());
 		}
 #pragma warning restore 0169
@@ -762,7 +762,7 @@ namespace TalviRio {
 
 		static void n_SetTidBytes_arrayB (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			// Java calls in here with its own array. DoNotTransfer leaves that reference owned by
 			// the JNI caller, so this method must not delete it.
 			byte[] p0 = (byte[]) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (byte));
@@ -786,7 +786,7 @@ namespace TalviRio {
 
 		static void n_SetUserBytes_arrayB (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
-			global::TalviRio.VeldariaTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
+			global::TalviRio.UgiTag __this = global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
 			byte[] p0 = (byte[]) JNIEnv.GetArray (native_p0, JniHandleOwnership.DoNotTransfer, typeof (byte));
 			__this.SetUserBytes (p0);
 			// This is the same write-back as in n_SetTidBytes_arrayB, so Java sees any edits the
@@ -801,53 +801,53 @@ namespace TalviRio {
 		/// its constructor is internal, so outside code only gets instances through the static
 		/// constants, FromInt, ValueOf, Values or the HfTagType getter.
 		/// </summary>
-		[Register ("com/dratanex/api/VeldariaTag$HfTagTypes", DoNotGenerateAcw=true)]
+		[Register ("com/dratanex/api/UgiTag$HfTagTypes", DoNotGenerateAcw=true)]
 		public sealed class HfTagTypes : global::Java.Lang.Enum {
 
 			[Register ("Felica")]
-			public static global::TalviRio.VeldariaTag.HfTagTypes Felica {
+			public static global::TalviRio.UgiTag.HfTagTypes Felica {
 				get {
-					const string __id = "Felica.Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+					const string __id = "Felica.Lcom/dratanex/api/UgiTag$HfTagTypes;";
 					// The constant is read from the Java static field each time the property is
 					// used; the getter keeps no cached copy.
 					var __rm = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			[Register ("Iso14443A")]
-			public static global::TalviRio.VeldariaTag.HfTagTypes Iso14443A {
+			public static global::TalviRio.UgiTag.HfTagTypes Iso14443A {
 				get {
-					const string __id = "Iso14443A.Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+					const string __id = "Iso14443A.Lcom/dratanex/api/UgiTag$HfTagTypes;";
 					var __rm = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			[Register ("Iso15693")]
-			public static global::TalviRio.VeldariaTag.HfTagTypes Iso15693 {
+			public static global::TalviRio.UgiTag.HfTagTypes Iso15693 {
 				get {
-					const string __id = "Iso15693.Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+					const string __id = "Iso15693.Lcom/dratanex/api/UgiTag$HfTagTypes;";
 					var __rm = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			[Register ("Topaz")]
-			public static global::TalviRio.VeldariaTag.HfTagTypes Topaz {
+			public static global::TalviRio.UgiTag.HfTagTypes Topaz {
 				get {
-					const string __id = "Topaz.Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+					const string __id = "Topaz.Lcom/dratanex/api/UgiTag$HfTagTypes;";
 					var __rm = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
 			[Register ("Unknown")]
-			public static global::TalviRio.VeldariaTag.HfTagTypes Unknown {
+			public static global::TalviRio.UgiTag.HfTagTypes Unknown {
 				get {
-					const string __id = "Unknown.Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+					const string __id = "Unknown.Lcom/dratanex/api/UgiTag$HfTagTypes;";
 					var __rm = _members.StaticFields.GetObjectValue (__id);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -865,23 +865,23 @@ namespace TalviRio {
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag.HfTagTypes']/method[@name='fromInt' and count(parameter)=1 and parameter[1][@type='int']]"
-			[Register ("fromInt", "(I)Lcom/dratanex/api/VeldariaTag$HfTagTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaTag.HfTagTypes FromInt (int p0)
+			[Register ("fromInt", "(I)Lcom/dratanex/api/UgiTag$HfTagTypes;", "")]
+			public static unsafe global::TalviRio.UgiTag.HfTagTypes FromInt (int p0)
 			{
-				const string __id = "fromInt.(I)Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+				const string __id = "fromInt.(I)Lcom/dratanex/api/UgiTag$HfTagTypes;";
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (p0);
 				// This is a static call with no instance. The Java side decides what comes back
 				// for a code that matches no constant.
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-				return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag.HfTagTypes']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/VeldariaTag$HfTagTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaTag.HfTagTypes ValueOf (string p0)
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/dratanex/api/UgiTag$HfTagTypes;", "")]
+			public static unsafe global::TalviRio.UgiTag.HfTagTypes ValueOf (string p0)
 			{
-				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+				const string __id = "valueOf.(Ljava/lang/String;)Lcom/dratanex/api/UgiTag$HfTagTypes;";
 				// The Java string is made before the try and released in finally, so it is freed
 				// even when valueOf throws. Java's Enum.valueOf throws for a name that matches no
 				// constant, and the name must match a constant name exactly, for example "Topaz".
@@ -890,28 +890,28 @@ namespace TalviRio {
 					JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 					__args [0] = new JniArgumentValue (native_p0);
 					var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
-					return global::Java.Lang.Object.GetObject<global::TalviRio.VeldariaTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+					return global::Java.Lang.Object.GetObject<global::TalviRio.UgiTag.HfTagTypes> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
 				} finally {
 					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 
 			// Metadata.xml XPath method reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag.HfTagTypes']/method[@name='values' and count(parameter)=0]"
-			[Register ("values", "()[Lcom/dratanex/api/VeldariaTag$HfTagTypes;", "")]
-			public static unsafe global::TalviRio.VeldariaTag.HfTagTypes[] Values ()
+			[Register ("values", "()[Lcom/dratanex/api/UgiTag$HfTagTypes;", "")]
+			public static unsafe global::TalviRio.UgiTag.HfTagTypes[] Values ()
 			{
-				const string __id = "values.()[Lcom/dratanex/api/VeldariaTag$HfTagTypes;";
+				const string __id = "values.()[Lcom/dratanex/api/UgiTag$HfTagTypes;";
 				// Java's values() returns a fresh array on each call, so the caller may change the
 				// array without affecting the constants.
 				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, null);
-				return (global::TalviRio.VeldariaTag.HfTagTypes[]) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.VeldariaTag.HfTagTypes));
+				return (global::TalviRio.UgiTag.HfTagTypes[]) JNIEnv.GetArray (__rm.Handle, JniHandleOwnership.TransferLocalRef, typeof (global::TalviRio.UgiTag.HfTagTypes));
 			}
 			/// <summary>
 			/// The JNI name uses "$" because HfTagTypes is nested inside VeldariaTag on the Java
 			/// side. Every __id lookup in this class goes through this table, so the name must
 			/// match the Java class exactly.
 			/// </summary>
-			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaTag$HfTagTypes", typeof (HfTagTypes));
+			internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiTag$HfTagTypes", typeof (HfTagTypes));
 
 			internal static IntPtr class_ref {
 				get {
@@ -943,7 +943,7 @@ namespace TalviRio {
 		/// through it. The class name must match the Java class exactly, with "/" as the package
 		/// separator.
 		/// </summary>
-		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/VeldariaTag", typeof (VeldariaTag));
+		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/dratanex/api/UgiTag", typeof (UgiTag));
 
 		internal static IntPtr class_ref {
 			get {
@@ -969,7 +969,7 @@ namespace TalviRio {
 		/// The runtime uses this constructor to wrap an existing Java VeldariaTag. transfer says
 		/// whether this wrapper takes over javaReference or leaves it with the caller.
 		/// </summary>
-		protected VeldariaTag (IntPtr javaReference, JniHandleOwnership transfer) : base ( javaReference, transfer)
+		protected UgiTag (IntPtr javaReference, JniHandleOwnership transfer) : base ( javaReference, transfer)
 		{
 		}
 	}

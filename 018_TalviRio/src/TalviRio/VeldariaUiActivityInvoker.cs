@@ -14,15 +14,15 @@ namespace TalviRio
 	/// DoNotGenerateAcw stops a Java callable wrapper being generated, so this type only wraps
 	/// objects the Java side creates for the registered Java class.
 	/// </summary>
-	[global::Android.Runtime.Register ("com/dratanex/api/VeldariaUiActivity", DoNotGenerateAcw=true)]
-	internal class VeldariaUiActivityInvoker : VeldariaUiActivity {
+	[global::Android.Runtime.Register ("com/dratanex/api/UgiUiActivity", DoNotGenerateAcw=true)]
+	internal class UgiUiActivityInvoker : UgiUiActivity {
 		/// <summary>
 		/// Binding layer calls this when wrapping an existing Java reference; transfer decides
 		/// handle ownership.
 		/// </summary>
-		public VeldariaUiActivityInvoker (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) {}
+		public UgiUiActivityInvoker (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) {}
 
-		internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/VeldariaUiActivity", typeof (VeldariaUiActivityInvoker));
+		internal static readonly JniPeerMembers _members = new JniPeerMembers ("com/dratanex/api/UgiUiActivity", typeof (UgiUiActivityInvoker));
 
 		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
 			get {return _members;}
