@@ -3,8 +3,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Content.Res;
-using Android.Support.V7.App;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

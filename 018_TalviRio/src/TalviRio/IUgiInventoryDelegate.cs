@@ -104,7 +104,7 @@ namespace TalviRio {
 		{
 			if (id_inventoryDidStart == IntPtr.Zero)
 				id_inventoryDidStart = JNIEnv.GetMethodID (class_ref, "inventoryDidStart", "()V");
-			JNIEnv.CallVoidMethod (Handle, id_inventoryDidStart, null);
+			JNIEnv.CallVoidMethod (Handle, id_inventoryDidStart);
 		}
 
 		static Delegate cb_inventoryDidStop_I;
@@ -284,7 +284,7 @@ namespace TalviRio {
 		{
 			if (id_inventoryHistoryInterval == IntPtr.Zero)
 				id_inventoryHistoryInterval = JNIEnv.GetMethodID (class_ref, "inventoryHistoryInterval", "()V");
-			JNIEnv.CallVoidMethod (Handle, id_inventoryHistoryInterval, null);
+			JNIEnv.CallVoidMethod (Handle, id_inventoryHistoryInterval);
 		}
 
 	}
@@ -361,7 +361,7 @@ namespace TalviRio {
 		{
 			if (id_inventoryDidStart == IntPtr.Zero)
 				id_inventoryDidStart = JNIEnv.GetMethodID (class_ref, "inventoryDidStart", "()V");
-			JNIEnv.CallVoidMethod (Handle, id_inventoryDidStart, null);
+			JNIEnv.CallVoidMethod (Handle, id_inventoryDidStart);
 		}
 
 	}
@@ -685,7 +685,7 @@ namespace TalviRio {
 		{
 			if (id_inventoryHistoryInterval == IntPtr.Zero)
 				id_inventoryHistoryInterval = JNIEnv.GetMethodID (class_ref, "inventoryHistoryInterval", "()V");
-			JNIEnv.CallVoidMethod (Handle, id_inventoryHistoryInterval, null);
+			JNIEnv.CallVoidMethod (Handle, id_inventoryHistoryInterval);
 		}
 
 	}

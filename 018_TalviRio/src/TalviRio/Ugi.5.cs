@@ -7,7 +7,7 @@ namespace TalviRio
     /// <summary>
     /// Wrapper class for the low level Ugrokit Java API.
     /// </summary>
-    public partial class Ugi : Java.Lang.Object
+    public unsafe partial class Ugi : Java.Lang.Object
     {
 
         #region LoggingTypes

@@ -1195,7 +1195,7 @@ namespace TalviRio {
 			{
 				if (id_abortSend == IntPtr.Zero)
 					id_abortSend = JNIEnv.GetMethodID (class_ref, "abortSend", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_abortSend, null);
+				JNIEnv.CallVoidMethod (Handle, id_abortSend);
 			}
 
 			static Delegate cb_close;
@@ -1219,7 +1219,7 @@ namespace TalviRio {
 			{
 				if (id_close == IntPtr.Zero)
 					id_close = JNIEnv.GetMethodID (class_ref, "close", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_close, null);
+				JNIEnv.CallVoidMethod (Handle, id_close);
 			}
 
 			static Delegate cb_exit;
@@ -1243,7 +1243,7 @@ namespace TalviRio {
 			{
 				if (id_exit == IntPtr.Zero)
 					id_exit = JNIEnv.GetMethodID (class_ref, "exit", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_exit, null);
+				JNIEnv.CallVoidMethod (Handle, id_exit);
 			}
 
 			static Delegate cb_getMSForBytes_I;
@@ -1293,7 +1293,7 @@ namespace TalviRio {
 			{
 				if (id_init == IntPtr.Zero)
 					id_init = JNIEnv.GetMethodID (class_ref, "init", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_init, null);
+				JNIEnv.CallVoidMethod (Handle, id_init);
 			}
 
 			static Delegate cb_open;
@@ -1317,7 +1317,7 @@ namespace TalviRio {
 			{
 				if (id_open == IntPtr.Zero)
 					id_open = JNIEnv.GetMethodID (class_ref, "open", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_open, null);
+				JNIEnv.CallVoidMethod (Handle, id_open);
 			}
 
 			static Delegate cb_reopen;
@@ -1341,7 +1341,7 @@ namespace TalviRio {
 			{
 				if (id_reopen == IntPtr.Zero)
 					id_reopen = JNIEnv.GetMethodID (class_ref, "reopen", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_reopen, null);
+				JNIEnv.CallVoidMethod (Handle, id_reopen);
 			}
 
 			static Delegate cb_reset_Z;
@@ -1452,7 +1452,7 @@ namespace TalviRio {
 				get {
 					if (id_getConnectionDesc == IntPtr.Zero)
 						id_getConnectionDesc = JNIEnv.GetMethodID (class_ref, "getConnectionDesc", "()Ljava/lang/String;");
-					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getConnectionDesc, null), JniHandleOwnership.TransferLocalRef);
+					return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_getConnectionDesc), JniHandleOwnership.TransferLocalRef);
 				}
 			}
 
@@ -1477,7 +1477,7 @@ namespace TalviRio {
 				get {
 					if (id_isSending == IntPtr.Zero)
 						id_isSending = JNIEnv.GetMethodID (class_ref, "isSending", "()Z");
-					return JNIEnv.CallBooleanMethod (Handle, id_isSending, null);
+					return JNIEnv.CallBooleanMethod (Handle, id_isSending);
 				}
 			}
 
@@ -1502,7 +1502,7 @@ namespace TalviRio {
 				get {
 					if (id_getProtocolDelayMS == IntPtr.Zero)
 						id_getProtocolDelayMS = JNIEnv.GetMethodID (class_ref, "getProtocolDelayMS", "()I");
-					return JNIEnv.CallIntMethod (Handle, id_getProtocolDelayMS, null);
+					return JNIEnv.CallIntMethod (Handle, id_getProtocolDelayMS);
 				}
 			}
 
@@ -1527,7 +1527,7 @@ namespace TalviRio {
 				get {
 					if (id_getTimeFinishedSending == IntPtr.Zero)
 						id_getTimeFinishedSending = JNIEnv.GetMethodID (class_ref, "getTimeFinishedSending", "()J");
-					return JNIEnv.CallLongMethod (Handle, id_getTimeFinishedSending, null);
+					return JNIEnv.CallLongMethod (Handle, id_getTimeFinishedSending);
 				}
 			}
 
@@ -1552,7 +1552,7 @@ namespace TalviRio {
 				get {
 					if (id_getTimeStartedReceiving == IntPtr.Zero)
 						id_getTimeStartedReceiving = JNIEnv.GetMethodID (class_ref, "getTimeStartedReceiving", "()J");
-					return JNIEnv.CallLongMethod (Handle, id_getTimeStartedReceiving, null);
+					return JNIEnv.CallLongMethod (Handle, id_getTimeStartedReceiving);
 				}
 			}
 

@@ -465,7 +465,7 @@ namespace TalviRio {
 			{
 				if (id_updateThemeColors == IntPtr.Zero)
 					id_updateThemeColors = JNIEnv.GetMethodID (class_ref, "updateThemeColors", "()V");
-				JNIEnv.CallVoidMethod (Handle, id_updateThemeColors, null);
+				JNIEnv.CallVoidMethod (Handle, id_updateThemeColors);
 			}
 
 		}

@@ -8,7 +8,7 @@ using Android.App;
 using Java.Util;
 
 namespace TalviRio {
-	public partial class Ugi : global::Java.Lang.Object {
+	public unsafe partial class Ugi : global::Java.Lang.Object {
 
 		/// <summary>
 		/// Resolves the Java singleton by a static call. TransferLocalRef hands the returned local
@@ -252,7 +252,7 @@ namespace TalviRio {
 			get {
 				const string __id = "getReaderInternalId.()J";
 				try {
-					JniObjectReference[] __args = null;
+					JniArgumentValue* __args = null;
 					// The Java long maps to Int64 and keeps its full 64-bit range, unlike the
 					// int-typed serial number below.
 					var __rm = _members.InstanceMethods.InvokeVirtualInt64Method (__id, this, __args);

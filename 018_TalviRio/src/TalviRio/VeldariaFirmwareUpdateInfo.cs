@@ -5,7 +5,7 @@ namespace TalviRio
 {
 	// Metadata.xml XPath class reference: path="/package/class[@name='VeldariaFirmwareUpdateInfo']"
 	[global::Android.Runtime.Register ("com/dratanex/api/UgiFirmwareUpdateInfo", DoNotGenerateAcw=true)]
-	public class UgiFirmwareUpdateInfo : global::Java.Lang.Object {
+	public unsafe class UgiFirmwareUpdateInfo : global::Java.Lang.Object {
 
 		/// <summary>
 		/// One shared peer-members table per class caches the Java class handle and method IDs, so

@@ -7,7 +7,7 @@ using Java.Interop;
 namespace TalviRio {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']"
 	[global::Android.Runtime.Register ("com/dratanex/api/UgiTag", DoNotGenerateAcw=true)]
-	public class UgiTag : global::Java.Lang.Object {
+	public unsafe class UgiTag : global::Java.Lang.Object {
 		// Metadata.xml XPath class reference: path="/api/package[@name='com.dratanex.api']/class[@name='VeldariaTag']/method[@name='getEpc' and count(parameter)=0]"
 		[Register ("getEpc", "()Lcom/dratanex/api/UgiEpc;", "GetGetEpcHandler")]
 		public virtual global::TalviRio.UgiEpc Epc {
