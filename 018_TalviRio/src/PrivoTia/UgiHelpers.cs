@@ -4,7 +4,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
-using Java.Lang.Reflect;
 using Java.Util;
 using JavaObject = Java.Lang.Object;
 using TalviRio;

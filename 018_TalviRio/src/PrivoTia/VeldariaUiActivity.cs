@@ -8,11 +8,9 @@ using Android.Views;
 using Android.Widget;
 using Android.Content;
 using Android.Graphics.Drawables;
-using Android.Transitions;
 using Android.Content.PM;
 using Android.Views.Animations;
 using Android.Locations;
-using Android.Hardware;
 using Android.Graphics;
 using PrivoTia;
 

@@ -7,12 +7,9 @@ using System.Runtime.Versioning;
 using System.Runtime;
 using System.Security;
 using System.Text;
-using Android.Bluetooth;
 using Android.Runtime;
 using Java.Interop;
 using Java.Lang;
-using Java.Nio;
-using Java.Nio.Channels;
 using Java.Util;
 namespace TalviRio {
 	public partial class Ugi : global::Java.Lang.Object {

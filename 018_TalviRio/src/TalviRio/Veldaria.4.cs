@@ -2,7 +2,6 @@ using System;
 using Android.Runtime;
 using Java.Interop;
 using Android.Views;
-using Android.Appwidget;
 using Android.Widget;
 using Android.OS;
 using Android.App;
@@ -10,13 +9,9 @@ using Android.Content;
 using Android.Database;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Media;
 using Android.Net;
-using Android.Speech.Tts;
 
-using Android.Hardware;
 
-using IOnCompletionListener = Android.Media.MediaPlayer.IOnCompletionListener;
 
 namespace TalviRio {
 
