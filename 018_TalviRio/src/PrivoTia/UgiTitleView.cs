@@ -6,16 +6,13 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Content.Res;
-using Android.Support.V7.App;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using static Android.Widget.TextView;
 using TalviRio;
-using com.dratanex.privotia;
-using UgiUiUtil;
+using static PrivoTia.UgiUiUtil;
 
 namespace PrivoTia
 {
