@@ -10,12 +10,12 @@ namespace NorreRex.UI.InterfaceLayer.LoadingScreen
     public class cntSyncDisplay : UserControl
     {
         private Label m_lblCaption;
-        private ProgressBar m_pbSync;
+        private System.Windows.Forms.ProgressBar m_pbSync;
 
         public cntSyncDisplay()
         {
             m_lblCaption = new Label();
-            m_pbSync = new ProgressBar();
+            m_pbSync = new System.Windows.Forms.ProgressBar();
             this.SuspendLayout();
 
             m_lblCaption.Dock = DockStyle.Fill;
