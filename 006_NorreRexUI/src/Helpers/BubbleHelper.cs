@@ -347,7 +347,7 @@ namespace NorreRex.UI.Helpers
         /// </summary>
         private static void setHint(ToolTipController tc, Control cont, string text)
         {
-            if (Library.Helpers.ReflectionHelper.IsRelated(cont.GetType(),
+            if (NorreRex.Helpers.ReflectionHelper.IsRelated(cont.GetType(),
                                 typeof(DevExpress.XtraEditors.BaseControl)))
             {
                 DevExpress.XtraEditors.BaseControl bc =
@@ -390,7 +390,7 @@ namespace NorreRex.UI.Helpers
 
             ToolTipController tc = new ToolTipController();
 
-            if (Library.Helpers.ReflectionHelper.IsRelated(cont.GetType(),
+            if (NorreRex.Helpers.ReflectionHelper.IsRelated(cont.GetType(),
                                 typeof(DevExpress.XtraEditors.BaseControl)))
             {
                 DevExpress.XtraEditors.BaseControl bc =
@@ -422,11 +422,11 @@ namespace NorreRex.UI.Helpers
             bool executeReturning = false;
             switch (_result.ResultType)
             {
-                case Library.Helpers.SystemUserValidationHelper.ResultType.CRITICAL:
+                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.CRITICAL:
                     BubbleHelper.setShowErrorBubble(cont, _result.Message);
                     executeReturning = false;
                     break;
-                case Library.Helpers.SystemUserValidationHelper.ResultType.WARNING:
+                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.WARNING:
                     BubbleHelper.setShowWarningBubble(cont, _result.Message);
                     executeReturning = true;
                     break;

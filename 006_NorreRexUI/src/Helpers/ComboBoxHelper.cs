@@ -34,10 +34,10 @@ namespace NorreRex.UI.Helpers
         /// Reads _value.Name, so _value must not be null.
         /// </summary>
         public static void AddNameValueParameter<T>(this DevExpress.XtraEditors.ComboBoxEdit _comboBoxEdit, T _value)
-            where T : Library.Interfaces.INamedObject
+            where T : NorreRex.Interfaces.INamedObject
         {
             NorreRex.Objects.NameValueParameter<T> nvp;
-            nvp = new Library.Objects.NameValueParameter<T>(_value.Name, _value);
+            nvp = new NorreRex.Objects.NameValueParameter<T>(_value.Name, _value);
             _comboBoxEdit.Properties.Items.Add(nvp);
         }
         /// <summary>
@@ -45,13 +45,13 @@ namespace NorreRex.UI.Helpers
         /// selection is left unchanged.
         /// </summary>
         public static void SetSelectedNameValueParamertsValueByGuid<T>(this DevExpress.XtraEditors.ComboBoxEdit _comboBox, T _value)
-            where T : Library.Interfaces.IBiomeObject
+            where T : NorreRex.Interfaces.IBiomeObject
         {
             foreach (object obj in _comboBox.Properties.Items)
             {
-                if (obj is Library.Objects.NameValueParameter<T>)
+                if (obj is NorreRex.Objects.NameValueParameter<T>)
                 {
-                    Library.Objects.NameValueParameter<T> nvp = (Library.Objects.NameValueParameter<T>)obj; // typed for compiler
+                    NorreRex.Objects.NameValueParameter<T> nvp = (NorreRex.Objects.NameValueParameter<T>)obj; // typed for compiler
                     if (nvp.Value.Guid == _value.Guid)
                     {
                         _comboBox.SelectedItem = nvp;
@@ -68,9 +68,9 @@ namespace NorreRex.UI.Helpers
         {
             foreach (object obj in _comboBox.Properties.Items)
             {
-                if (obj is Library.Objects.NameValueParameter<T>)
+                if (obj is NorreRex.Objects.NameValueParameter<T>)
                 {
-                    Library.Objects.NameValueParameter<T> nvp = (Library.Objects.NameValueParameter<T>)obj; // typed for compiler
+                    NorreRex.Objects.NameValueParameter<T> nvp = (NorreRex.Objects.NameValueParameter<T>)obj; // typed for compiler
                     if (nvp.Value.Equals(_value))
                     {
                         _comboBox.SelectedItem = nvp;

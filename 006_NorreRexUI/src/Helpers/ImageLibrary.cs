@@ -30,7 +30,7 @@ namespace NorreRex.UI.Helpers
 				// The image directory comes from the ImageDirectory setting, or "Images" when that
 				// is absent, under the application path. Images themselves are read from
 				// resources, not from this directory.
-				string strRelativeDirectory = Library.Helpers.Config.GetSettingValue("ImageDirectory");
+				string strRelativeDirectory = NorreRex.Helpers.Config.GetSettingValue("ImageDirectory");
 
 				if(strRelativeDirectory == null)
 				{
@@ -38,7 +38,7 @@ namespace NorreRex.UI.Helpers
 					strRelativeDirectory = "Images";
 				}
 
-				string strPath = Library.Helpers.FileSystem.GetApplicationPath();
+				string strPath = NorreRex.Helpers.FileSystem.GetApplicationPath();
 				m_imageDirectory = System.IO.Path.Combine(strPath, strRelativeDirectory);
 			}
 
@@ -64,7 +64,7 @@ namespace NorreRex.UI.Helpers
 						// Ensure other threads don't get in here at the same time (which could crash)
 						if (!m_imageLibrary.ContainsKey(_imageKey))
 						{
-							Library.Helpers.TraceFileHelper.Verbose(string.Format("Found file adding to library: {0}", _imageKey));
+							NorreRex.Helpers.TraceFileHelper.Verbose(string.Format("Found file adding to library: {0}", _imageKey));
 							m_imageLibrary.Add(_imageKey, image);
 						}
 
@@ -73,7 +73,7 @@ namespace NorreRex.UI.Helpers
 				}
 				catch (Exception e)
 				{
-					Library.Helpers.TraceFileHelper.Exception(e);
+					NorreRex.Helpers.TraceFileHelper.Exception(e);
 				}
 				finally
 				{
@@ -83,7 +83,7 @@ namespace NorreRex.UI.Helpers
 
 				// Reached when the resources hold no image under that key or the lookup threw. The
 				// DEFAULT image is returned, so the result is never null.
-				Library.Helpers.TraceFileHelper.Warning(string.Format("Unable to find image file: {0}", _imageKey));
+				NorreRex.Helpers.TraceFileHelper.Warning(string.Format("Unable to find image file: {0}", _imageKey));
 				return m_imageLibrary[DEFAULT];
 			}
 		}

@@ -209,7 +209,7 @@ namespace NorreRex.UI.Helpers
             var _questionTypeNode = _node as QuestionTypeNode;
             // Workflow questions and list groups always show Text, whatever the user setting. The
             // cast throws if InternalObject is not a QuestionType.
-            if (_questionTypeNode != null && ((QuestionType)_questionTypeNode.InternalObject).NormelorDataType.InputMethod.AnswerType == "Workflow")
+            if (_questionTypeNode != null && ((QuestionType)_questionTypeNode.InternalObject).BiomeDataType.InputMethod.AnswerType == "Workflow")
             {
                 return _node.Text;
             }

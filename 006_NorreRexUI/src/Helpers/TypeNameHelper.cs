@@ -12,7 +12,7 @@ namespace NorreRex.UI.Helpers
         {
             if (_type == typeof(bool))
                 return "Boolean";
-            if (_type == typeof(Library.Enums.Tristate))
+            if (_type == typeof(NorreRex.Enums.Tristate))
                 return "Tristate";
             if (_type == typeof(string))
                 return "String";
@@ -22,7 +22,7 @@ namespace NorreRex.UI.Helpers
                 return "Integer";
             if (_type == typeof(long))
                 return "64Integer";
-            if (_type == typeof(Library.Objects.QueuedObject))
+            if (_type == typeof(NorreRex.Objects.QueuedObject))
                 return "Complex";
             return null;
         }
@@ -37,7 +37,7 @@ namespace NorreRex.UI.Helpers
             if (s == "BOOLEAN")
                 return typeof(bool);
             if (s == "TRISTATE")
-                return typeof(Library.Enums.Tristate);
+                return typeof(NorreRex.Enums.Tristate);
             if (s == "STRING")
                 return typeof(string);
             if (s == "DECIMAL")

@@ -12,8 +12,8 @@ namespace NorreRex.UI.InterfaceLayer
         /// <summary>
         /// The caller's dictionary. It is changed only when OK is pressed after a change.
         /// </summary>
-        private NormelorDictionary<BlobPointer> m_dicOrig;
-        private NormelorDictionary<BlobPointer> m_dicNew;
+        private BiomeDictionary<BlobPointer> m_dicOrig;
+        private BiomeDictionary<BlobPointer> m_dicNew;
 
         private bool m_bSomethingChanged;
         /// <summary>
@@ -47,11 +47,11 @@ namespace NorreRex.UI.InterfaceLayer
         /// Call this before showing the dialog. The manager edits copies, so the caller's pointers
         /// stay untouched until OK.
         /// </summary>
-        public void Load(NormelorDictionary<BlobPointer> _dicPointers)
+        public void Load(BiomeDictionary<BlobPointer> _dicPointers)
         {
             m_dicOrig = _dicPointers;
 
-            m_dicNew = new NormelorDictionary<BlobPointer>();
+            m_dicNew = new BiomeDictionary<BlobPointer>();
             foreach (BlobPointer bp in m_dicOrig.Values)
             {
                 m_dicNew.Add(bp.Copy());

@@ -2,7 +2,6 @@ namespace NorreRex.UI.InterfaceLayer
 {
     using System;
     using System.Runtime.InteropServices;
-    using meMobileStandard;
     /// <summary>
     /// SlideForm class is a base form that animates itself when it is shown and closed.
     /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using NorreRex.UI.Helpers;
-using NorreRex.Utilities;
 
 using NorreRex.Objects;
 using NorreRex.Enums;
@@ -11,7 +10,6 @@ using NorreRex.Managers;
 using NorreRex.Interfaces;
 using NorreRex.Controllers;
 using NorreRex.Plugin;
-using NorreRex.Utilities.Image;
 using NorreRex.UI.PresentationLayer;
 
 

@@ -6,10 +6,8 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 
 using NorreRex.UI.PresentationLayer;
-using NorreRex.Utilities.Logging;
 using NorreRex.UI.ControlLayer.EventArgs;
 using NorreRex.Plugin;
-using NorreRex.Utilities;
 using NorreRex.Objects;
 using NorreRex.Enums;
 using NorreRex.Exceptions;

@@ -5,7 +5,6 @@ using System.Text;
 using ControlLayer = NorreRex.UI.ControlLayer;
 using HelperObjs = NorreRex.UI.Helpers.GuiUtility;
 using NorreRex.Controllers;
-using NorreRex.UI.Controls;
 using NorreRex.UI.Helpers;
 
 namespace NorreRex.UI.PresentationLayer

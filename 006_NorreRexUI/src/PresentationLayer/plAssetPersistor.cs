@@ -3,7 +3,6 @@ using System;
 using ControlLayer = NorreRex.UI.ControlLayer;
 using HelperObjs = NorreRex.UI.Helpers.GuiUtility;
 using NorreRex.Controllers;
-using NorreRex.UI.Controls;
 using NorreRex.UI.Helpers;
 using NorreRex.Enums;
 using NorreRex.Objects;

@@ -3,7 +3,6 @@ using System;
 using ControlLayer = NorreRex.UI.ControlLayer;
 using HelperObjs = NorreRex.UI.Helpers.GuiUtility;
 using NorreRex.Controllers;
-using NorreRex.UI.Controls;
 using NorreRex.UI.Helpers;
 using BiomeHelpers = NorreRex.Helpers;
 using BiomeConstants = NorreRex.Objects.Constants;
@@ -11,7 +10,6 @@ using NorreRex.Objects;
 using NorreRex.Managers;
 using NorreRex.Enums;
 using NorreRex.Helpers;
-using NorreRex.Types;
 using NorreRex.Interfaces;
 
 namespace NorreRex.UI.PresentationLayer

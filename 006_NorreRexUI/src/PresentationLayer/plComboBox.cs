@@ -15,7 +15,7 @@ namespace NorreRex.UI.PresentationLayer
 	public static class plComboBox
 	{
 		/// <summary>
-		/// Method to setup the comboBox for Tristates - ViewState in the Library.
+		/// Method to setup the comboBox for Tristates - ViewState in the NorreRex.
 		/// </summary>
 		/// <param name="_comboBox">The comboBox to setup for Tristate.ViewState.</param>
 		public static void SetupViewStateComboBox(ComboBoxEdit _comboBox)
@@ -27,7 +27,7 @@ namespace NorreRex.UI.PresentationLayer
 			_comboBox.Properties.Items.AddRange(list);
 		}
 		/// <summary>
-		/// Method to setup the comboBox for Tristates - EditState in the Library.
+		/// Method to setup the comboBox for Tristates - EditState in the NorreRex.
 		/// </summary>
 		/// <param name="_comboBox">The comboBox to setup for ObjectState.EditState.</param>
 		public static void SetupEditStateComboBox(ComboBoxEdit _comboBox)

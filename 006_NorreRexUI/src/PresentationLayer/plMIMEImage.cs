@@ -2,8 +2,8 @@ using System.Drawing;
 
 namespace NorreRex.UI.PresentationLayer
 {
-    using Library.Objects;
-    using Library.Enums;
+    using NorreRex.Objects;
+    using NorreRex.Enums;
     using ControlLayer.Skinning;
 
     /// <summary>

@@ -161,7 +161,7 @@ namespace NorreRex.UI.PresentationLayer
         /// Process-wide cache of users by Guid, never evicted. Only successful lookups are stored,
         /// so an unknown Guid is asked of the PartyManager on every call.
         /// </summary>
-        private static NormelorDictionary<SystemUser> m_dicCachedUsers = new NormelorDictionary<SystemUser>();
+        private static BiomeDictionary<SystemUser> m_dicCachedUsers = new BiomeDictionary<SystemUser>();
 
 
         /// <summary>

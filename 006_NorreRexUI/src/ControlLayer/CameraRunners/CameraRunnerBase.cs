@@ -133,7 +133,7 @@ namespace NorreRex.UI.ControlLayer.CameraRunners
            this.m_prcCameraApp.Exited += new EventHandler(m_prcCameraApp_Exited);
         }
 
-        void m_prcCameraApp_Exited(object sender, EventArgs e)
+        void m_prcCameraApp_Exited(object sender, System.EventArgs e)
         {
             // A null watcher means the capture has already finished or timed out, so an exit at
             // that point is not reported.

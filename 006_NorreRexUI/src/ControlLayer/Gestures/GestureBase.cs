@@ -64,7 +64,7 @@ namespace NorreRex.UI.ControlLayer.Gestures
         /// <summary>
         /// Clicks end the press, so later moves are not added to the point list.
         /// </summary>
-        public virtual void Click(object sender, EventArgs e)
+        public virtual void Click(object sender, System.EventArgs e)
         {
             this.m_bMouseDown = false;
         }

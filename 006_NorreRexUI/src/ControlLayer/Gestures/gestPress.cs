@@ -53,7 +53,7 @@ namespace NorreRex.UI.ControlLayer.Gestures
             m_tmrHold.Enabled = false;
         }
 
-        public override void Click(object sender, EventArgs e)
+        public override void Click(object sender, System.EventArgs e)
         {
             base.Click(sender, e);
             m_tmrHold.Enabled = false;
@@ -71,7 +71,7 @@ namespace NorreRex.UI.ControlLayer.Gestures
             m_tmrHold.Enabled = false;
         }
 
-        private void m_tmrHold_Tick(object sender, EventArgs e)
+        private void m_tmrHold_Tick(object sender, System.EventArgs e)
         {
             // Stopped first so the hold fires only once per press.
             m_tmrHold.Enabled = false;

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
-using NITROLanguage;
 using System.Windows.Forms;
 using System.Xml.Schema;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using NorreRex.LocalStorage;
-using NorreRex.Foundation.Application;
-using NorreRex.Foundation.Base;
-using Normelor.Xpo.DataObjects;
 
 namespace NorreRex.UI.ControlLayer.Skinning
 {

@@ -22,7 +22,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
 
         Dictionary<string, object> m_cachedValues = new Dictionary<string, object>();
 
-        NormelorArchive m_baArchive;
+        BiomeArchive m_baArchive;
         private Skin m_Skin = null;
         private string m_strFATPath;
         private string m_strDataPath;
@@ -88,7 +88,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
         {
             SetPaths(_strPath, _strName, _bUseWorkingCopy);
 
-            m_baArchive = NormelorArchive.CreateArchive(m_strFATPath, m_strDataPath);
+            m_baArchive = BiomeArchive.CreateArchive(m_strFATPath, m_strDataPath);
 
             m_Skin = new Skin();
             m_Skin.Name = _strName;
@@ -115,7 +115,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
             File.Delete(strOldDataPath);
 
             // Reopen the archive
-            this.m_baArchive = new NormelorArchive(m_strFATPath, m_strDataPath);
+            this.m_baArchive = new BiomeArchive(m_strFATPath, m_strDataPath);
             Save();
 
             DeleteWorkingFiles();
@@ -167,7 +167,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
             }
 
 
-            m_baArchive = new NormelorArchive(m_strFATPath, m_strDataPath, _bReadonly);
+            m_baArchive = new BiomeArchive(m_strFATPath, m_strDataPath, _bReadonly);
 
             byte[] skinData = m_baArchive.GetFile("SKIN");
 
@@ -242,7 +242,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
                 File.Copy(m_strFATPath, m_strFATPath.Replace(".working", ""));
                 File.Copy(m_strDataPath, m_strDataPath.Replace(".working", ""));
 
-                m_baArchive = new NormelorArchive(m_strFATPath, m_strDataPath);
+                m_baArchive = new BiomeArchive(m_strFATPath, m_strDataPath);
             }
         }
 

@@ -51,7 +51,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes
         /// </summary>
         public static   object                   DrawNodeLock        = new object();
 
-        public delegate void NodeChangedEventHandler( object sender, EventArgs eventArgs );
+        public delegate void NodeChangedEventHandler( object sender, System.EventArgs eventArgs );
         #endregion
 
         #region Properties
@@ -222,7 +222,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes
             ContextMenu = contextMenu;
             }
 
-        private void contextMenuItem_Click( object sender, EventArgs e )
+        private void contextMenuItem_Click( object sender, System.EventArgs e )
             {
             // Menu picks are ignored on nodes without a checkbox.
             if ( isNodeWithCheckBox )
@@ -438,7 +438,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes
                 }
             }
 
-        public virtual void OnNodeChanged( object sender, EventArgs eventArgs )
+        public virtual void OnNodeChanged( object sender, System.EventArgs eventArgs )
             {
             // The tree is told only when the node itself has subscribers. It is called after them,
             // with the same sender and arguments.

@@ -1,8 +1,4 @@
-using NorreRex.Localization.Providers;
 using NorreRex.Objects;
-using NorreRex.UILayer.ControlLayer.TreeNodes.ContextMenu;
-using NorreRex.UILayer.ControlLayer.TreeNodes.SubNodes;
-using NorreRex.Utilities.Localization;
 
 namespace NorreRex.UI.ControlLayer.TreeNodes {
     /// <summary>

@@ -9,19 +9,12 @@ using System.Windows.Forms;
 
 using NorreRex.Interfaces;
 
-using meDatabase.DataInterface;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 
-using NorreRex.UI.PresentationLayer.DataModels;
 using NorreRex.UI.PresentationLayer;
-using NorreRex.UI.HistoryLayer;
-using NorreRex.UI.Framework.Helpers;
 
-using NorreRex.UI.InterfaceLayer.Helpers;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
-using NorreRex.UI.InterfaceLayer.DataInterface;
-using NorreRex.UI.InterfaceLayer.Providers;
 using NorreRex.Constants;
 
 using NorreRex.Handlers;
@@ -31,8 +24,6 @@ using NorreRex.Controllers;
 
 using NorreRex.UI.ControlLayer.EventArgs;
 
-using seldaVel.MCO;
-using NorreRex.UI.InterfaceLayer.ControlLayer;
 using NorreRex.UI.InterfaceLayer.Bon;
 
 namespace NorreRex.UI.InterfaceLayer.ConditionControls

@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Biome.AIS.CDT.UILayer.FormControls;
+using Normelor.AIS.CDT.UILayer.FormControls;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.UI.InterfaceLayer.AndOr;
 using NorreRex.UI.Interfaces;
-using NorreRex.UI.InterfaceLayer.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 

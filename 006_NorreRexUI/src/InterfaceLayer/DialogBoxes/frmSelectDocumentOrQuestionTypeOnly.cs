@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using NorreRex.DialogBoxes.AdministerDocuments;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
-using NorreRex.UI.EditorLayer;
 using Resco.Controls.AdvancedTree;
 
 namespace NorreRex.UI.InterfaceLayer.DialogBoxes

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using NorreRex.Interfaces;
 using NorreRex.Objects;
-using NorreRex.UI.EditorLayer;
 using Resco.Controls.AdvancedTree;
 
 namespace NorreRex.UI.InterfaceLayer.DialogBoxes

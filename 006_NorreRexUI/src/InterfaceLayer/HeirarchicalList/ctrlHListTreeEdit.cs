@@ -10,7 +10,6 @@ using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.Objects;
-using NorreRex.UI.ControlLayer.Constants;
 using NorreRex.UI.ControlLayer.EventArgs;
 using NorreRex.UI.Objects;
 using NorreRex.UI.Objects.TreeListObjects;

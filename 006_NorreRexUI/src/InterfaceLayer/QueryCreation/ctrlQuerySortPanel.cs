@@ -1,14 +1,12 @@
 using System;
-using DrawingBoard;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Runtime.InteropServices; 
 using Telerik.WinControls.UI;
 using DevExpress.XtraGrid.Views.Grid;
-using Normelor.meDataManager.PresentationLayer;
+using Biome.meDataManager.PresentationLayer;
 using NorreRex.Enums;
-using NorreRex.Structure;
 using NorreRex;
 using NorreRex.Objects;
 using System.ComponentModel;
@@ -17,7 +15,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTab;
 using NorreRex.UI.InterfaceLayer.Trees;
-using NorreRex.UI.InterfaceLayer.Packages;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using SortOrder = NorreRex.Enums.SortOrder;
 
@@ -241,7 +238,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             QuestionType qtProp = (QuestionType)dr["TAG"];
             // don't allow the GPS answer type
-            if (qtProp.NormelorDataType.InputMethod.AnswerType == "GPS Location")
+            if (qtProp.BiomeDataType.InputMethod.AnswerType == "GPS Location")
             {
                 MessageBox.Show("Sorting by this question is currently unsupported.", "Unable to Sort", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;

@@ -3,13 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NorreRex.Objects;
-using NorreRex.ObjectsLayer;
-using NorreRex.UI.Interfaces.Queries;
-using NorreRex.UI.Interfaces.Queries.QueryComponents;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using NorreRex.InterfaceLayer;
-using NorreRex.Objects.DefinitionObjects;
 
 namespace NorreRex.UI.InterfaceLayer.QueryCreation
 {

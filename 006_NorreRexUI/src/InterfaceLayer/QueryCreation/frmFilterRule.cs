@@ -776,7 +776,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// </summary>
         private void btnSetPosition_Click(object sender, EventArgs e)
         {
-            UI.InterfaceLayer.SlippyMap.MapAreaSelectorDialog mapDialog = new Library.UI.InterfaceLayer.SlippyMap.MapAreaSelectorDialog();
+            UI.InterfaceLayer.SlippyMap.MapAreaSelectorDialog mapDialog = new NorreRex.UI.InterfaceLayer.SlippyMap.MapAreaSelectorDialog();
             if (mapDialog.ShowDialog(this) == DialogResult.OK)
             {
                 ((TextBox)m_answerControl).Tag = mapDialog.Box;

@@ -12,8 +12,6 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 	using NorreRex.Interfaces;
 	using DevExpress.XtraEditors;
 	using NorreRex.Objects;
-	using NorreRex.Objects.Exceptions;
-	using NorreRex.Common;
 	using NorreRex.Constants;
 	using NorreRex.Helpers;
 	using NorreRex.LocalStorage.Query;

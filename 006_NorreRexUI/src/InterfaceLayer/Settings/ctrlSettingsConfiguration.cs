@@ -632,7 +632,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
 
                 else if ((settingType.Name == "UI_SPD_HIDE_BUTTON_AN") || (settingType.Name == "UI_SPD_HIDE_BUTTON_IOS"))
                 {
-                    Library.UI.InterfaceLayer.HideButtons.frmEditHideButtons editHideButtonDialog = new Library.UI.InterfaceLayer.HideButtons.frmEditHideButtons(sti.Value as HideButtonSet);
+                    NorreRex.UI.InterfaceLayer.HideButtons.frmEditHideButtons editHideButtonDialog = new NorreRex.UI.InterfaceLayer.HideButtons.frmEditHideButtons(sti.Value as HideButtonSet);
 
                     if (editHideButtonDialog.ShowDialog(this) == DialogResult.OK)
                     {

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 
 using NorreRex.Objects;
 using NorreRex.LocalStorage.MapStore;
-using NorreRex.LocalStorage.Objects;
 using NorreRex.Controllers;
 
 namespace NorreRex.UI.InterfaceLayer.SlippyMap

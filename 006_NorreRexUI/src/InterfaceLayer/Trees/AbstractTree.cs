@@ -122,17 +122,17 @@ namespace NorreRex.UI.InterfaceLayer.Trees
 
         #region Node Objects
 
-        private NormelorDictionary<INormelorObject> _specificObjectFilters;
+        private BiomeDictionary<IBiomeObject> _specificObjectFilters;
         public bool FilterSpecificObjects;
 
         /// <summary>
         /// Created on first access, so callers never see a null collection.
         /// </summary>
-        private NormelorDictionary<INormelorObject> SpecificObjectFilters
+        private BiomeDictionary<IBiomeObject> SpecificObjectFilters
         {
             get
             {
-                _specificObjectFilters = _specificObjectFilters ?? new NormelorDictionary<INormelorObject>();
+                _specificObjectFilters = _specificObjectFilters ?? new BiomeDictionary<IBiomeObject>();
                 return _specificObjectFilters;
             }
             set
@@ -173,10 +173,10 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         }
 
         /// <summary>
-        /// Add a specific object to filter when rendering.  Useful for removing branches that relate to a certain INormelorObject.
+        /// Add a specific object to filter when rendering.  Useful for removing branches that relate to a certain IBiomeObject.
         /// </summary>
         /// <param name="_normelorObject"></param>
-        public void AddSpecificObjectToFilter(INormelorObject _normelorObject)
+        public void AddSpecificObjectToFilter(IBiomeObject _normelorObject)
         {
             FilterSpecificObjects = true;
             SpecificObjectFilters.Add(_normelorObject);            

@@ -12,10 +12,7 @@ using NorreRex.Interfaces;
 using NorreRex.Interfaces.Actions;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.UI.Objects.Sheets;
-using NorreRex.UI.Objects.Sheets.Row;
 using NorreRex.UI.Objects.Shells;
-using NorreRex.UI.Objects.QuestionTypeObjects;
 using Resco.Controls.AdvancedTree;
 
 namespace NorreRex.UI.InterfaceLayer.Trees
@@ -159,7 +156,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         private void ProcessQuestionContainer(IQuestionTypeContainer _questionTypeContainer, AIFAbstractNode _parentNode)
         {
             IOrderedEnumerable<ISequenceObject> containers = ListHelper.GetListSortedBySequence(_questionTypeContainer.QuestionTypeGroups, _questionTypeContainer.QuestionTypes);
-            NormelorDictionary<QuestionType> staticQuestions = null;
+            BiomeDictionary<QuestionType> staticQuestions = null;
 
             // The static questions are only added for document types. They come before the
             // container's own questions, so they always head the list.
@@ -195,7 +192,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
             }
         }
         
-        private void PopulateTree(NormelorDictionary<QuestionType> questions, AIFAbstractNode parentNode)
+        private void PopulateTree(BiomeDictionary<QuestionType> questions, AIFAbstractNode parentNode)
         {
             IOrderedEnumerable<QuestionType> orderedQuestions = ListHelper.GetListSortedBySequence(questions);
 
@@ -222,9 +219,9 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 // sit under a node that may then be disabled.
                 if (LimitToInputMethods != null && LimitToInputMethods.Count > 0)
                 {
-                    if (!CheckInputType(LimitToInputMethods, _question.NormelorDataType.InputMethod) && 
-                        !CheckMathNumericQuestionType(LimitToInputMethods, _question.NormelorDataType.InputMethod) &&
-                        !CheckMathTextQuestionType(LimitToInputMethods, _question.NormelorDataType.InputMethod))
+                    if (!CheckInputType(LimitToInputMethods, _question.BiomeDataType.InputMethod) && 
+                        !CheckMathNumericQuestionType(LimitToInputMethods, _question.BiomeDataType.InputMethod) &&
+                        !CheckMathTextQuestionType(LimitToInputMethods, _question.BiomeDataType.InputMethod))
                     {
                         node.Enabled = false;
                     }
@@ -296,12 +293,12 @@ namespace NorreRex.UI.InterfaceLayer.Trees
             return false;
         }
 
-        public void PopulateTree(NormelorDictionary<NormelorTrigger> _triggers, AIFAbstractNode _parentNode)
+        public void PopulateTree(BiomeDictionary<BiomeTrigger> _triggers, AIFAbstractNode _parentNode)
         {
             // OrderBy is stable, so triggers with equal sequence numbers keep the dictionary's
             // enumeration order.
-            IOrderedEnumerable<NormelorTrigger> triggers = _triggers.Values.OrderBy(trigger => trigger.SequenceNumber);
-            foreach (NormelorTrigger trigger in triggers)
+            IOrderedEnumerable<BiomeTrigger> triggers = _triggers.Values.OrderBy(trigger => trigger.SequenceNumber);
+            foreach (BiomeTrigger trigger in triggers)
             {
                 if (trigger.Active || showInactive)
                 {
@@ -334,7 +331,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 }
             }
         }
-        public void PopulateTree(INormelorObject _object, AIFAbstractNode _objectNode)
+        public void PopulateTree(IBiomeObject _object, AIFAbstractNode _objectNode)
         {
             PopulateTree(_object, _objectNode, true);
         }
@@ -343,10 +340,10 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         /// Unlike PopulateTree, this creates new nodes for a QuestionTypeGroup or a QuestionType
         /// passed in. The flag only controls descent into child document types.
         /// </summary>
-        public void CreateAndPopulateTree(INormelorObject _object, AIFAbstractNode _objectNode, Boolean _continueToChildren)
+        public void CreateAndPopulateTree(IBiomeObject _object, AIFAbstractNode _objectNode, Boolean _continueToChildren)
         {
             AIFAbstractNode node = _objectNode;
-            INormelorObject iObject = _object;
+            IBiomeObject iObject = _object;
 
             // An ItemType's questions go under its parameter node. Child document types and
             // trigger actions still use _objectNode.
@@ -410,9 +407,9 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 ProcessQuestionType((QuestionType)_object, node);
             }
 
-            if (_object is NormelorTrigger)
+            if (_object is BiomeTrigger)
             {
-                PopulateTree(((NormelorTrigger)_object).Actions, _objectNode);
+                PopulateTree(((BiomeTrigger)_object).Actions, _objectNode);
             }
         }
         
@@ -420,10 +417,10 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         /// This assumes the node for _object already exists and fills it in. Child document types
         /// are added only when the flag is set.
         /// </summary>
-        public void PopulateTree(INormelorObject _object, AIFAbstractNode _objectNode, Boolean _continueToChildDocumentTypes)
+        public void PopulateTree(IBiomeObject _object, AIFAbstractNode _objectNode, Boolean _continueToChildDocumentTypes)
         {
             AIFAbstractNode node = _objectNode;
-            INormelorObject iObject = _object;
+            IBiomeObject iObject = _object;
 
             if (_object is ItemType)
             {
@@ -465,9 +462,9 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 }
             }
 
-            if (_object is NormelorTrigger)
+            if (_object is BiomeTrigger)
             {
-                PopulateTree(((NormelorTrigger)_object).Actions, _objectNode);
+                PopulateTree(((BiomeTrigger)_object).Actions, _objectNode);
             }
         }
         /// <summary>

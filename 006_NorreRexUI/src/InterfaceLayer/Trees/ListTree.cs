@@ -45,7 +45,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         /// <param name="_client">the client</param>
         /// <param name="_listGroups">the list groups</param>
         /// <param name="_listTypes">the list types</param>
-        public void LoadTree(Client _client, NormelorDictionary<ListTypeGroup> _listGroups, NormelorDictionary<ListType> _listTypes)
+        public void LoadTree(Client _client, BiomeDictionary<ListTypeGroup> _listGroups, BiomeDictionary<ListType> _listTypes)
         {
             //Determine the list groups that are in the hierarchy
             m_listTypeGroupsInHierarchy =  ListTypeGroupHelper.GetListTypesWithHierarchy(_client.Guid, _listGroups, _listTypes);
@@ -180,7 +180,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         /// <summary>
         /// The list type groups in the root hierarchy.
         /// </summary>
-        private NormelorDictionary<ListTypeGroup> m_listTypeGroupsInHierarchy;
+        private BiomeDictionary<ListTypeGroup> m_listTypeGroupsInHierarchy;
 
         /// <summary>
         /// The node manager that initializes new nodes for the tree.

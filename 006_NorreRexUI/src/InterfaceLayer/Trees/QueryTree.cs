@@ -9,7 +9,6 @@ using NorreRex.Managers;
 using NorreRex.Controllers;
 using NorreRex.UI.ControlLayer.TreeNodes.QueryTree;
 using NorreRex.UI.InterfaceLayer.QueryCreation;
-using NorreRex.UI.ControlLayer.AssetTree;
 using NorreRex.UI.ControlLayer.TreeNodes;
 
 namespace NorreRex.UI.InterfaceLayer.Trees

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using NorreRex.Error.Errors;
 using Telerik.WinControls.UI;
 using NorreRex.UI.ControlLayer.TreeNodes;
 using NorreRex.UI.InterfaceLayer.Trees;

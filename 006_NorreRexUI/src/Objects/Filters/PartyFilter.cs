@@ -4,7 +4,6 @@ using System.Linq;
 using NorreRex.UI.Helpers;
 using NorreRex.Objects;
 using NorreRex.Enums;
-using NorreRex.Utilities;
 using NorreRex.Managers;
 
 namespace NorreRex.UI.Objects.Filters

@@ -5,7 +5,6 @@ using System.Linq;
 using NorreRex.UI.Helpers;
 using NorreRex.Objects;
 using NorreRex.Enums;
-using NorreRex.Utilities;
 using NorreRex.Managers;
 
 namespace NorreRex.UI.Objects.Filters

@@ -4,7 +4,6 @@ using METypes = NorreRex.Types;
 
 using NorreRex.Controllers;
 using NorreRex.Helpers;
-using NorreRex.LocalStorage.Geo;
 using NorreRex.LocalStorage.MapStore;
 using NorreRex.Objects;
 using NorreRex.UI.Helpers;

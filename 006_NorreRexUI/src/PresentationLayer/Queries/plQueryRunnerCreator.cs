@@ -181,7 +181,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             objMyAssetsSort.SortOrder = SortOrder.Descending;
             objQuery.SortCriteria.Add(objMyAssetsSort);
 
-            NormelorDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();
+            BiomeDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();
 
             foreach (DataObject inspectionType in inspectionTypes.Values)
             {
@@ -212,7 +212,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             objAllAssetsSort.SortOrder = SortOrder.Descending;
             objQuery.SortCriteria.Add(objAllAssetsSort);
 
-            NormelorDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();
+            BiomeDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();
 
             foreach (DataObject inspectionType in inspectionTypes.Values)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Biome.AIS.CDT.PresentationLayer.Tree;
 using Biome.AIS.CDT.PresentationLayer.Enums;
 using NorreRex.Interfaces.Actions;
 using NorreRex.Objects;

@@ -10,7 +10,6 @@ using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 using NorreRex.Objects.InputMethods.Workflow;
 using NorreRex.UI;
-using NorreRex.UI.Forms.aidc;
 using NorreRex.UI.Helpers;
 
 using NodePaintHelper = NorreRex.UI.Helpers.TreeNodePaintHelper;

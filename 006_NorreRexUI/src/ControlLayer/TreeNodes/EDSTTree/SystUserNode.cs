@@ -1,10 +1,6 @@
 using NorreRex.Enums;
-using NorreRex.Localization.Providers;
 using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.TreeNodes.EDSTTree;
-using NorreRex.UILayer.ControlLayer.TreeNodes.SubNodes;
-using NorreRex.Utilities.Localization;
-using Biome_GUI.UILayer.ControlLayer.TreeNodes.SubNodes;
 
 namespace NorreRex.UI.ControlLayer.TreeNodes.EDSTTree {
     /// <summary>

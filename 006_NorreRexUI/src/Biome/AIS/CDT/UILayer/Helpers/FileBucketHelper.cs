@@ -9,7 +9,6 @@ namespace Biome.AIS.CDT.UILayer.Helpers
 
     using NorreRex.Controllers;
     using NorreRex.Enums;
-    using NorreRex.Events;
     using NorreRex.Exceptions;
     using NorreRex.Helpers;
     using NorreRex.Interfaces;
