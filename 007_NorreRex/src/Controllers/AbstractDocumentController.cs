@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using NorreRex.Attributes;
 using NorreRex.Enums;
 using NorreRex.Handlers;
 using NorreRex.Helpers;
@@ -542,12 +541,12 @@ namespace NorreRex.Controllers
         /// NextGeneration and PrevGeneration bracket one nesting level. Groups pass false, so their
         /// questions continue numbering at the group's level instead of starting a new one.
         /// </summary>
-        protected void UpdateGroupAndQuestions(BiomeDictionary<Question> _questions, System.Collections.IEnumerable _lSortedTypes, Question _updatedQuestion, QuestionNumber _qNum, Question _parentQuestion, ref DocumentProcessResult _result, bool _bIncrementGeneration)
+        protected void UpdateGroupAndQuestions(BiomeDictionary<Question> _questions, System.Collections.IEnumerable _lSortedTypes, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNum, Question _parentQuestion, ref DocumentProcessResult _result, bool _bIncrementGeneration)
 		{
             // Phase 1 - recursively update questions.
 			if (_qNum == null)
 			{
-				_qNum = new QuestionNumber();
+				_qNum = new NorreRex.Local.Objects.QuestionNumber();
 			}
 
 			if (_bIncrementGeneration)
@@ -618,7 +617,7 @@ namespace NorreRex.Controllers
             
         }
 
-        protected void UpdateQuestion(BiomeDictionary<Question> _questions, QuestionType _questionType, Question _updatedQuestion, QuestionNumber _qNumber, Question _parentQuestion, ref DocumentProcessResult _result)
+        protected void UpdateQuestion(BiomeDictionary<Question> _questions, QuestionType _questionType, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNumber, Question _parentQuestion, ref DocumentProcessResult _result)
         {
             bool bQuestionChanged = false;
 
@@ -1578,7 +1577,7 @@ namespace NorreRex.Controllers
         /// This runs on every pass for every visible question. Active triggers collect child types,
         /// and inactive triggers remove their existing child questions and request another pass.
         /// </summary>
-        protected void CheckFrequentActions(QuestionType _aqtQuestion, Question _aqQuestion, Question _updatedQuestion, QuestionNumber _qNum, ref DocumentProcessResult _result)
+        protected void CheckFrequentActions(QuestionType _aqtQuestion, Question _aqQuestion, Question _updatedQuestion, NorreRex.Local.Objects.QuestionNumber _qNum, ref DocumentProcessResult _result)
         {
             BiomeDictionary<QuestionType> addedQuestions = new BiomeDictionary<QuestionType>();
             foreach (BiomeTrigger trigger in _aqtQuestion.Triggers.Values)
@@ -1888,7 +1887,7 @@ namespace NorreRex.Controllers
         protected const int MAX_QUESTION_ADDS = 10000;
 
         private bool m_bDisposed = false;
-        protected abstract List<QueryResult> RunQuery(Query _query);
+        protected abstract List<QueryResult> RunQuery(NorreRex.Objects.Query _query);
         
         public void Dispose()
         {

@@ -8,10 +8,8 @@ namespace NorreRex.Objects
 	using NorreRex.Enums;
 	using NorreRex.Helpers;
 	using NorreRex.Interfaces;
-	using NorreRex.Objects.Css;
 	using NorreRex.Objects.Constants;
 	using NorreRex.Objects.InputMethods;
-	using MelveDex.Strings;
 
 	/// <summary>
 	/// One captured photo, drawing or document: four media references (original, drawing and a
