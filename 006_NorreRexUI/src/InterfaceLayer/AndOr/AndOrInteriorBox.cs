@@ -106,10 +106,10 @@ namespace NorreRex.UI.InterfaceLayer.AndOr
             // Any other operator keeps the entry in InteriorControls without showing it.
             switch (_operator)
             {
-                case BooleanOperators.AND:
+                case BooleanOperators.And:
                     andOrListBox1.AddAndBox(_dataEntry);
                     break;
-                case BooleanOperators.OR:
+                case BooleanOperators.Or:
                     andOrListBox1.AddOrBox(_dataEntry);
                     break;
                 default:
@@ -142,10 +142,10 @@ namespace NorreRex.UI.InterfaceLayer.AndOr
                 int addedHeight = 0;
                 switch (_operator)
                 {
-                    case BooleanOperators.AND:
+                    case BooleanOperators.And:
                         addedHeight = andOrListBox1.AddAndBox(_dataEntry);
                         break;
-                    case BooleanOperators.OR:
+                    case BooleanOperators.Or:
                         addedHeight = andOrListBox1.AddOrBox(_dataEntry);
                         break;
                     default:
