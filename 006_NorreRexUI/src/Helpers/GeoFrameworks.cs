@@ -10,7 +10,6 @@ using Resco.Controls.AdvancedTree;
 using Resco.Controls.SmartGrid;
 using NorreRex.UI.ControlLayer;
 using System.Windows.Forms;
-using BIOMESTRING = NorreRex.String;
 using NorreRex.Helpers;
 
 namespace NorreRex.UI.Helpers

@@ -99,6 +99,8 @@ namespace NorreRex.UI.Helpers
     static extern IntPtr DeleteObject(IntPtr hDc);
 
 
+    private static readonly bool HasGdi32 = (Environment.OSVersion.Platform == PlatformID.Win32NT);
+
     public static Ratio GetRatio(Rectangle _rect)
     {
       // A zero size would divide by zero, so it falls back to FourByThree.
@@ -316,6 +318,12 @@ namespace NorreRex.UI.Helpers
     public static void StretchBlt(Bitmap _bmpSrc, Rectangle _rectSrc,
                            Graphics _gfxDest, Rectangle _rectDest, bool _bHighQuality)
     {
+      // Without gdi32 (Mono off Windows) GDI+ makes the same copy.
+      if (!HasGdi32)
+      {
+        _gfxDest.DrawImage(_bmpSrc, _rectDest, _rectSrc, GraphicsUnit.Pixel);
+        return;
+      }
       Graphics gfxSrc = Graphics.FromImage(_bmpSrc);
       IntPtr hdcSrc = gfxSrc.GetHdc();
 
@@ -337,6 +345,12 @@ namespace NorreRex.UI.Helpers
 
     public static void Blt(Bitmap _bmpSrc, Bitmap _bmpDest, int _nSrcX, int _nSrcY, Rectangle _rectDest)
     {
+      if (!HasGdi32)
+      {
+        using (Graphics gfx = Graphics.FromImage(_bmpDest))
+          gfx.DrawImage(_bmpSrc, _rectDest, new Rectangle(_nSrcX, _nSrcY, _rectDest.Width, _rectDest.Height), GraphicsUnit.Pixel);
+        return;
+      }
       Graphics gfxSrc = Graphics.FromImage(_bmpSrc);
       IntPtr hdcSrc = gfxSrc.GetHdc();
 

@@ -37,8 +37,23 @@ namespace NorreRex.UI.InterfaceLayer
         /// </summary>
         bool _UseSlideAnimation;
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        extern static int AnimateWindow(IntPtr hwand, int dwTime, int dwFlags);
+        [DllImport("user32.dll", CharSet = CharSet.Auto, EntryPoint = "AnimateWindow")]
+        extern static int NativeAnimateWindow(IntPtr hwand, int dwTime, int dwFlags);
+
+        /// <summary>
+        /// Off Windows (Mono) there is no user32: the form then shows and hides without animation.
+        /// </summary>
+        static int AnimateWindow(IntPtr hwand, int dwTime, int dwFlags)
+        {
+            try
+            {
+                return NativeAnimateWindow(hwand, dwTime, dwFlags);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                return 0;
+            }
+        }
 
         /// <summary>
         /// Initialize a new instance of the SlideForm class.

@@ -12,7 +12,6 @@ using NorreRex.UI.ControlLayer.TreeNodes;
 using NorreRex.UI.ControlLayer.TreeNodes.AssetTree;
 using NorreRex.UI.Managers;
 using Telerik.WinControls.UI;
-using Drawing = NorreRex.UI.Constants.Drawing;
 
 namespace NorreRex.UI.InterfaceLayer.Trees
 {
