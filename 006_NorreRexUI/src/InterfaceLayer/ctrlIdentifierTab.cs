@@ -301,7 +301,7 @@ Reference Values:
     {
       if (e.Info == null && e.SelectedControl == m_gridControl)
       {
-        var mainView = m_gridControl.FocusedView as GridView;
+        var mainView = m_gridControl.FocusedView as DevExpress.XtraGrid.Views.Grid.GridView;
         GridHitInfo hitInfo = mainView.CalcHitInfo(e.ControlMousePosition);
         if (hitInfo.InRowCell)
         {

@@ -95,7 +95,7 @@ namespace NorreRex.UI.Managers
       }
         else if (internalObject is Client)
         {
-            return new ClientNode((Client)internalObject);
+            return new NorreRex.UI.ControlLayer.TreeNodes.AssetTree.ClientNode((Client)internalObject);
         }
         else if (internalObject is ListType)
         {
@@ -259,7 +259,7 @@ namespace NorreRex.UI.Managers
     /// </summary>
     private static bool IsInDoc(RadTreeNode _node)
     {
-      if (_node is ItemTypeNode || _node is InspectionTypeNode || _node is FormTypeNode || _node is DocumentGroupNode ||  _node is ClientNode)
+      if (_node is ItemTypeNode || _node is InspectionTypeNode || _node is FormTypeNode || _node is DocumentGroupNode ||  _node is NorreRex.UI.ControlLayer.TreeNodes.AssetTree.ClientNode)
       {
         return false;
       }

@@ -104,7 +104,7 @@ namespace NorreRex.UI.PresentationLayer
       }
       else
       {
-        Helpers.TraceFileHelper.Warning("Full cache failed retrying");
+        NorreRex.Helpers.TraceFileHelper.Warning("Full cache failed retrying");
         System.Threading.Thread.Sleep(5000);
         StartPreCachingWorker();
       }

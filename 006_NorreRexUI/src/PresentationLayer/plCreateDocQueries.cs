@@ -91,9 +91,9 @@ namespace NorreRex.UI.PresentationLayer
         /// Builds one query per active document type group. Asset maps to ItemType, Item maps to
         /// InspectionType, and every other value maps to FormType. The queries are not stored here.
         /// </summary>
-        public static List<Query> GenerateStandardQueries(QueryTypes _type)
+        public static List<NorreRex.Objects.Query> GenerateStandardQueries(QueryTypes _type)
         {
-            List<Query> list = new List<Query>();
+            List<NorreRex.Objects.Query> list = new List<NorreRex.Objects.Query>();
             BiomeDictionary<DataObject> collection = null;
 
             switch (_type)
@@ -113,7 +113,7 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (obj.Active)
                 {
-                    Query query = new Query();
+                    NorreRex.Objects.Query query = new NorreRex.Objects.Query();
                     query.ObjectTypeGuids.Add(obj.InternalObjectGuid);
                     query.Name = obj.Name;
                     query.CreatedDateTime = DateTime.UtcNow;

@@ -524,7 +524,7 @@ namespace NorreRex.UI.PresentationLayer
 
 		public static AbstractValidationCredentials LoadValidationCreds()
 		{
-			var savePath = Path.Combine(Helpers.FileSystem.GetStoragePath(), SAVED_CRED_FILE);
+			var savePath = Path.Combine(NorreRex.Helpers.FileSystem.GetStoragePath(), SAVED_CRED_FILE);
 			if (File.Exists(savePath))
 			{
 				// Reading uses the same serialization flag as SaveValidationCreds; both must

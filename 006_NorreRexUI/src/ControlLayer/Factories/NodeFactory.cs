@@ -50,7 +50,7 @@ namespace NorreRex.UI.ControlLayer.Factories
     /// Query types not listed fall back to an asset query node, the same as ItemQuery. Every query
     /// node is built hashed with the same false flag.
     /// </summary>
-    public static AbstractNode CreateQueryNode(Query query)
+    public static AbstractNode CreateQueryNode(NorreRex.Objects.Query query)
     {
       if (query.QueryType == QueryTypes.InspectionQuery)
       {

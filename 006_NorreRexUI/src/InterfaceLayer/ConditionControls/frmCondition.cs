@@ -14,7 +14,7 @@ using DevExpress.XtraLayout;
 
 namespace NorreRex.UI.InterfaceLayer.ConditionControls
 {
-    public class frmCondition : Form, IShowEntireConditionText
+    public class frmCondition : System.Windows.Forms.Form, IShowEntireConditionText
     {
         /// <summary>
         /// Answer type followed by subtype, e.g. "Numeric" and "Integer" give "Numeric (Integer)".

@@ -9,7 +9,7 @@ namespace NorreRex.UI.InterfaceLayer.DialogBoxes
 	/// <summary>
 	/// T is the value type behind each drop-down entry.
 	/// </summary>
-	public class DoubleStringDropDownDialog<T> : Form
+	public class DoubleStringDropDownDialog<T> : System.Windows.Forms.Form
 	{
 		#region Variable Declarations
 

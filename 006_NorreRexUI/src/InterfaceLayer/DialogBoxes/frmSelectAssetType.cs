@@ -15,7 +15,7 @@ namespace NorreRex.UI.InterfaceLayer.DialogBoxes
     /// Shows a client's asset tree and returns the picked object in SelectedBiomeObject. Subclasses
     /// decide what may be picked (CheckSelection) and what to say otherwise (ErrorMessage).
     /// </summary>
-    public class frmSelectAssetType : Form
+    public class frmSelectAssetType : System.Windows.Forms.Form
     {
         private IContainer components;
         private AssetTreeView m_assetTree;

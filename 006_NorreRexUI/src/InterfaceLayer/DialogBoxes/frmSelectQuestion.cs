@@ -17,7 +17,7 @@ using DevExpress.XtraLayout;
 
 namespace NorreRex.UI.InterfaceLayer.DialogBoxes
 {
-    public class frmSelectQuestion : Form
+    public class frmSelectQuestion : System.Windows.Forms.Form
     {
         private IContainer components;
         private LayoutControl layoutControl1;
@@ -47,12 +47,12 @@ namespace NorreRex.UI.InterfaceLayer.DialogBoxes
             SelectedQuestionTypes = new List<IQuestionType>();
         }
 
-        public static List<NorreRex.Interfaces.IQuestionType> Show(Objects.Client _client, bool _multiSelect, IQuestionType _limitQuestionType, bool _showFixedProperties)
+        public static List<NorreRex.Interfaces.IQuestionType> Show(NorreRex.Objects.Client _client, bool _multiSelect, IQuestionType _limitQuestionType, bool _showFixedProperties)
         {
             return Show(_client, _multiSelect, new List<NorreRex.Interfaces.IQuestionType> { _limitQuestionType }, _showFixedProperties);
         }
 
-        public static List<NorreRex.Interfaces.IQuestionType> Show(Objects.Client _client, bool _multiSelect, List<NorreRex.Interfaces.IQuestionType> _limitQuestionType, bool _showFixedProperties)
+        public static List<NorreRex.Interfaces.IQuestionType> Show(NorreRex.Objects.Client _client, bool _multiSelect, List<NorreRex.Interfaces.IQuestionType> _limitQuestionType, bool _showFixedProperties)
         {
             var x_frmSelectQuestion = new frmSelectQuestion
             {

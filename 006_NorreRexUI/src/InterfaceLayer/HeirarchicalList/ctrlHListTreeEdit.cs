@@ -789,7 +789,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                 // DoEvents lets a second click on the button, or Collapse All, run inside this
                 // loop. Once either clears m_cancelExpand, the nodes visited after that get
                 // Expanded = false and recursion stops.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 _node.Expanded = m_cancelExpand;
                 if (m_cancelExpand)
                 {

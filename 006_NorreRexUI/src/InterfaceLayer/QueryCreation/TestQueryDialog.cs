@@ -26,7 +26,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         private LabelControl m_lblCount;
         private Label label1;
 
-        public List<Query> Queries { get; set; }
+        public List<NorreRex.Objects.Query> Queries { get; set; }
 
         public TestQueryDialog()
         {
@@ -48,7 +48,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     Cursor.Current = Cursors.WaitCursor;
                     int num = 0;
                     QueryManager manager;
-                    foreach (Query query in this.Queries)
+                    foreach (NorreRex.Objects.Query query in this.Queries)
                     {
                         // Each query gets its own manager, and the finally block disposes it even
                         // when Test throws.

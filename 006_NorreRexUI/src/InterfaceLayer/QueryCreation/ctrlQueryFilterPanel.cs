@@ -34,7 +34,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             // keep its GridControl at index 0.
             m_gcFilter = (DevExpress.XtraGrid.GridControl)m_ctrlFilters.Controls[0];
 
-            GridView gv = m_gcFilter.MainView as GridView;
+            DevExpress.XtraGrid.Views.Grid.GridView gv = m_gcFilter.MainView as DevExpress.XtraGrid.Views.Grid.GridView;
             // Each focus change re-checks whether the focused row may be edited or removed.
             gv.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(ctrlQueryFilterPanel_FocusedRowChanged);
         }
@@ -45,7 +45,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// </summary>
         void ctrlQueryFilterPanel_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
-            DataRow dr = ((GridView)sender).GetDataRow(e.FocusedRowHandle);
+            DataRow dr = ((DevExpress.XtraGrid.Views.Grid.GridView)sender).GetDataRow(e.FocusedRowHandle);
 
             //Disable remove and edit if filter is inherited
             if (dr != null && (bool)dr["INHERITED"] == true)
@@ -75,7 +75,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// Call this before any button is used, because it sets m_dtFilter and the parent form. The
         /// grid's DataSource must be a DataTable.
         /// </summary>
-        public void Initialize(Query _query, Query _parentQuery, frmQuery _frmParentQuery)
+        public void Initialize(NorreRex.Objects.Query _query, NorreRex.Objects.Query _parentQuery, frmQuery _frmParentQuery)
         {
             plQueryInfo.PopulateFilterGrid(m_gcFilter, _query, _parentQuery);
             m_dtFilter = (DataTable)m_gcFilter.DataSource;
@@ -88,7 +88,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
         private void m_btnEditFilter_Click(object sender, EventArgs e)
         {
-            GridView gv = ((GridView)m_gcFilter.MainView);
+            DevExpress.XtraGrid.Views.Grid.GridView gv = ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcFilter.MainView);
             gv.GridControl.Focus();
             int iRow = gv.FocusedRowHandle;
 
@@ -146,7 +146,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
         private void m_btnRemoveFilter_Click(object sender, EventArgs e)
         {
-            GridView gv = ((GridView)m_gcFilter.MainView);
+            DevExpress.XtraGrid.Views.Grid.GridView gv = ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcFilter.MainView);
             gv.GridControl.Focus();
             int iRow = gv.FocusedRowHandle;
 

@@ -111,7 +111,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                         }
                     }
 
-                    // Status values are numeric strings, so "3" shows the Constants.Status name
+                    // Status values are numeric strings, so "3" shows the NorreRex.Objects.Constants.Status name
                     // for 3, or "3" if no member has that value. Text that does not parse keeps
                     // its earlier display.
                     if ((string)dr["Question Name"] == "Document Status" ||
@@ -119,7 +119,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     {
                         try
                         {
-                            e.DisplayText = ((Constants.Status)int.Parse((string)e.Value)).ToString();
+                            e.DisplayText = ((NorreRex.Objects.Constants.Status)int.Parse((string)e.Value)).ToString();
                         }
                         catch
                         { }

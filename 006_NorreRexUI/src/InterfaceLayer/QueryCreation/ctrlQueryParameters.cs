@@ -22,7 +22,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             set
             {
                 m_bShowAggregate = value;
-                GridView gv = (GridView)m_gcParams.MainView;
+                DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView;
                 gv.RefreshData();
             }
         }
@@ -31,14 +31,14 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         {
             InitializeComponent();
 
-            ((GridView)m_gcParams.MainView).OptionsView.ShowGroupPanel = false;
-            ((GridView)m_gcParams.MainView).OptionsView.ShowColumnHeaders = true;
-            ((GridView)m_gcParams.MainView).IndicatorWidth = 0;
-            ((GridView)m_gcParams.MainView).OptionsBehavior.Editable = false;
+            ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView).OptionsView.ShowGroupPanel = false;
+            ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView).OptionsView.ShowColumnHeaders = true;
+            ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView).IndicatorWidth = 0;
+            ((DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView).OptionsBehavior.Editable = false;
 
             this.Dock = DockStyle.Fill;
 
-            GridView gv = (GridView)m_gcParams.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)m_gcParams.MainView;
             gv.CustomRowFilter += new DevExpress.XtraGrid.Views.Base.RowFilterEventHandler(m_gcParams_CustomRowFilter);
         }
 
@@ -54,7 +54,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 return;
             }
 
-            GridView gv = sender as GridView;
+            DevExpress.XtraGrid.Views.Grid.GridView gv = sender as DevExpress.XtraGrid.Views.Grid.GridView;
             DataRow dr = gv.GetDataRow(e.ListSourceRow);
 
             // The TAG column is expected to hold a QuestionType.

@@ -100,7 +100,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// Must be called before any button is used, since every handler dereferences m_dtSort and
         /// the add handler uses m_frmParentQuery.
         /// </summary>
-        public void Initialize(Query _query, frmQuery _frmParentQuery)
+        public void Initialize(NorreRex.Objects.Query _query, frmQuery _frmParentQuery)
         {
              plQueryInfo.PopulateSortGrid(this.m_gcSort, _query, null);                      
             // The panel edits the same table the grid is bound to, so row changes show in the grid
@@ -124,7 +124,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     m_changed();
                 }
                 #endregion
-                GridView gvSort = (GridView)this.m_gcSort.MainView;
+                DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
                 // Focusing the grid first makes the focused row handle reflect the user's last
                 // selection in the grid.
                 gvSort.GridControl.Focus();
@@ -162,7 +162,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     m_changed();
                 }
                 #endregion
-                GridView gvSort = (GridView)this.m_gcSort.MainView;
+                DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
                 gvSort.GridControl.Focus();
                 int iRow = gvSort.FocusedRowHandle;
                 // Only rows 0 and 1 can move down, since index 2 is the last slot under the
@@ -191,7 +191,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 m_changed();
             }
             #endregion
-            GridView gvSort = (GridView)this.m_gcSort.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
             gvSort.GridControl.Focus();
             int iRow = gvSort.FocusedRowHandle;
             if (iRow > -1)
@@ -270,7 +270,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 m_changed();
             }
             #endregion
-            GridView gvSort = (GridView)this.m_gcSort.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
             gvSort.GridControl.Focus();
             int iRow = gvSort.FocusedRowHandle;
             if (iRow < 0)

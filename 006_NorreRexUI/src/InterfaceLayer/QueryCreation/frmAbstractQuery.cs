@@ -12,7 +12,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
     {
 
         public CreateQueryDialogResult Result { get; set; }
-        protected Query m_currentQuery;
+        protected NorreRex.Objects.Query m_currentQuery;
         /// <summary>
         /// Static, so one flag is shared by every query dialog. A save in one dialog clears it for
         /// all of them.
@@ -22,7 +22,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
         public bool CheckAgainstExistingQueries { get; set; }
 
-        public Query Query
+        public NorreRex.Objects.Query Query
         {
             get { return m_currentQuery; }
         }
@@ -44,7 +44,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// <summary>
         /// A null query starts a new empty Query. Duplicate checking defaults to on.
         /// </summary>
-        public frmAbstractQuery(Query _query = null)
+        public frmAbstractQuery(NorreRex.Objects.Query _query = null)
         {
             InitializeComponent();
             CheckAgainstExistingQueries = true;
@@ -54,7 +54,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             else
             {
-                m_currentQuery = new Query();
+                m_currentQuery = new NorreRex.Objects.Query();
             }
 
 
@@ -63,7 +63,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// <summary>
         /// Default to return null.
         /// </summary>
-        protected virtual Query BuildQuery()
+        protected virtual NorreRex.Objects.Query BuildQuery()
         {
             // Save and Execute ignore the returned value, so overrides must fill in m_currentQuery
             // itself.

@@ -26,7 +26,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
     public class frmQuery : frmAbstractQuery
     {
-        public Query ParentQuery { get; set; }
+        public NorreRex.Objects.Query ParentQuery { get; set; }
         public bool ShowDynamicProps { get; set; }
         public bool ShowPosition { get; set; }
 
@@ -97,7 +97,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         private DevExpress.XtraEditors.SimpleButton m_btnConvertQuery;
 
         #region Construction
-        public frmQuery(Query _query, bool _bShowDynamicProps):base(_query)
+        public frmQuery(NorreRex.Objects.Query _query, bool _bShowDynamicProps):base(_query)
         {
             ShowDynamicProps = _bShowDynamicProps;
 
@@ -105,7 +105,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             SetControls();
         }
 
-        public frmQuery(Query _query, bool _bShowDynamicProps, bool _bShowPosition)
+        public frmQuery(NorreRex.Objects.Query _query, bool _bShowDynamicProps, bool _bShowPosition)
             : base(_query)
         {
             ShowPosition = _bShowPosition;
@@ -115,7 +115,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             SetControls();
         }
 
-        public frmQuery(Query _query, Query _parentQuery, bool _bShowDynamicProps)
+        public frmQuery(NorreRex.Objects.Query _query, NorreRex.Objects.Query _parentQuery, bool _bShowDynamicProps)
             : base(_query)
         {
             ShowDynamicProps = _bShowDynamicProps;
@@ -126,7 +126,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             SetControls();
         }
 
-        public frmQuery(Query _query, Query _parentQuery, bool _bShowDynamicProps, QueryMode _queryMode)
+        public frmQuery(NorreRex.Objects.Query _query, NorreRex.Objects.Query _parentQuery, bool _bShowDynamicProps, QueryMode _queryMode)
             : base(_query)
         {
             ShowDynamicProps = _bShowDynamicProps;
@@ -141,7 +141,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             SetControls();
         }
 
-        public frmQuery(Query _query, bool _bShowDynamicProps, bool _bShowPosition, QueryMode _queryMode)
+        public frmQuery(NorreRex.Objects.Query _query, bool _bShowDynamicProps, bool _bShowPosition, QueryMode _queryMode)
             : base(_query)
         {
             ShowPosition = _bShowPosition;
@@ -363,7 +363,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         public DataRow GetSelectedPropertyRow()
         {
             GridControl gc = (GridControl)(m_qpParams.Controls[0]);
-            GridView gv = (GridView)gc.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gv = (DevExpress.XtraGrid.Views.Grid.GridView)gc.MainView;
             gv.GridControl.Focus();
             int handle = gv.FocusedRowHandle;
             if (handle >= 0)
@@ -378,7 +378,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         #endregion
 
         #region BuildQuery
-        protected override Query BuildQuery()
+        protected override NorreRex.Objects.Query BuildQuery()
         {
             // The lists are cleared before refilling, so repeated builds don't duplicate criteria.
             // Rows flagged INHERITED are skipped, so only criteria added on this form are written

@@ -121,7 +121,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 // Logged, then rethrown unchanged, so the caller still sees the original
                 // exception.
                 throw;

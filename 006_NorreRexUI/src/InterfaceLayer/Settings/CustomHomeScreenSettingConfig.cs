@@ -21,7 +21,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
   /// string (available, not yet configured) or a ScreenEntry built by one of the add/edit handlers.
   /// On OK, ScreenEntrySet is filled in the order the user arranged.
   /// </summary>
-  public class CustomHomeScreenSettingConfig : Form
+  public class CustomHomeScreenSettingConfig : System.Windows.Forms.Form
   {
     /// <summary>
     /// Supplied by the host through ReportRequestDialogDelegate. It returns null when the user

@@ -551,7 +551,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
 			// The focused node is invalidated and queued messages are processed so that a pending
 			// cell edit reaches the data before SaveChanges reads the tree.
 			m_tlSettingsConfig.InvalidateNode(m_tlSettingsConfig.FocusedNode);
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 			// apply settings here
 			if (m_PartyObject != null)
 				plSettingsTree.SaveChanges(m_tlSettingsConfig, m_PartyObject);

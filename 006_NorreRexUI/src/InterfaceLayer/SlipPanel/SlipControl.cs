@@ -21,7 +21,7 @@ namespace NorreRex.UI.InterfaceLayer.SlipPanel
 			while(slippingLeft)
 			{
 				System.Threading.Thread.Sleep(10); //wait for animation complete, warning
-				Application.DoEvents();
+				System.Windows.Forms.Application.DoEvents();
 			}
 			slipObject = _slipObject;
 			// Placed above and left of the panel, so adding it shows nothing while the snapshot is

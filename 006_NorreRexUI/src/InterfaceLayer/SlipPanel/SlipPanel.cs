@@ -69,7 +69,7 @@ namespace NorreRex.UI.InterfaceLayer.SlipPanel
 			while(slippingLeft)
 			{
 				System.Threading.Thread.Sleep(10); //wait for animation complete, warning
-				Application.DoEvents();
+				System.Windows.Forms.Application.DoEvents();
 			}
 			// A copy of the current image becomes the one pushed out by the next slide.
 			if(slippingImage!=null)

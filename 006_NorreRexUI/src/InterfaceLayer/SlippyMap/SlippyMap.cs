@@ -1806,7 +1806,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
             Position posSelection = GetPosition(_ptClick);
             _posGeo.Latitude = posSelection.Latitude;
             _posGeo.Longitude = posSelection.Longitude;
-            _posGeo.DataSource = Enums.PositionDataSource.Map;
+            _posGeo.DataSource = NorreRex.Enums.PositionDataSource.Map;
         }
 
         public Position GetPosition(Point _ptClick)
@@ -1823,7 +1823,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
             GeoHelper.TilePixelXYToLatLong(strTileName, ptTileOffset.X, ptTileOffset.Y, out nLat, out nLng);
             posResult.Latitude = nLat;
             posResult.Longitude = nLng;
-            posResult.DataSource = Enums.PositionDataSource.Map;
+            posResult.DataSource = NorreRex.Enums.PositionDataSource.Map;
 
             return posResult;
         }

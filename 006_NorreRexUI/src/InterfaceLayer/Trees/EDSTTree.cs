@@ -112,9 +112,9 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 List<SystemUser> suList = _users.FindAll(s => s.PartyGuid == p.Guid && (s.Active || bViewInactive) && !s.SaasManagerAccount);
                 // A party contributes users only when its role's flag is on and it is active or
                 // inactive parties are shown. Other roles never contribute.
-                if ((p.PartyRole == Enums.PartyRole.Department && chkShowDepUsers != false && (p.Active || bViewInactive)) ||
-                    (p.PartyRole == Enums.PartyRole.Customer && (p.Active || bViewInactive) && chkShowCustUsers != false) ||
-                    (p.PartyRole == Enums.PartyRole.Vendor && (p.Active || bViewInactive) && chkShowVendUsers != false))
+                if ((p.PartyRole == NorreRex.Enums.PartyRole.Department && chkShowDepUsers != false && (p.Active || bViewInactive)) ||
+                    (p.PartyRole == NorreRex.Enums.PartyRole.Customer && (p.Active || bViewInactive) && chkShowCustUsers != false) ||
+                    (p.PartyRole == NorreRex.Enums.PartyRole.Vendor && (p.Active || bViewInactive) && chkShowVendUsers != false))
                 {
                     foreach (NorreRex.Objects.SystemUser user in suList)
                     {
@@ -198,9 +198,9 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                         // A party whose role is turned off stays as a ghost if some descendant of
                         // a shown role exists, and is hidden otherwise. Its users and children are
                         // added either way.
-                        if ((!bDep && p.PartyRole == Enums.PartyRole.Department)
-                            || (!bCust && p.PartyRole == Enums.PartyRole.Customer)
-                            || (!bVend && p.PartyRole == Enums.PartyRole.Vendor))
+                        if ((!bDep && p.PartyRole == NorreRex.Enums.PartyRole.Department)
+                            || (!bCust && p.PartyRole == NorreRex.Enums.PartyRole.Customer)
+                            || (!bVend && p.PartyRole == NorreRex.Enums.PartyRole.Vendor))
                         {
                             if (recursivePartyExist(pn, pList, bDep, bCust, bVend))
                                 pn.isGhost = true;
@@ -244,8 +244,8 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                 {
                     if (parentNode is DepartmentNode && !bDep)
                     {
-                        if ((p.PartyRole == Enums.PartyRole.Customer && bCust != false) ||
-                            (p.PartyRole == Enums.PartyRole.Vendor && bVend != false))
+                        if ((p.PartyRole == NorreRex.Enums.PartyRole.Customer && bCust != false) ||
+                            (p.PartyRole == NorreRex.Enums.PartyRole.Vendor && bVend != false))
                         {
                             bExists = true;
                             return bExists;
@@ -259,8 +259,8 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                     }
                     else if (parentNode is CustomerNode && !bCust)
                     {
-                        if ((p.PartyRole == Enums.PartyRole.Department && bDep != false) ||
-                            (p.PartyRole == Enums.PartyRole.Vendor && bVend != false))
+                        if ((p.PartyRole == NorreRex.Enums.PartyRole.Department && bDep != false) ||
+                            (p.PartyRole == NorreRex.Enums.PartyRole.Vendor && bVend != false))
                         {
                             bExists = true;
                             return bExists;
@@ -272,8 +272,8 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                     }
                     else if (parentNode is VendorNode && !bVend)
                     {
-                        if ((p.PartyRole == Enums.PartyRole.Department && bDep != false) ||
-                            (p.PartyRole == Enums.PartyRole.Customer && bCust != false))
+                        if ((p.PartyRole == NorreRex.Enums.PartyRole.Department && bDep != false) ||
+                            (p.PartyRole == NorreRex.Enums.PartyRole.Customer && bCust != false))
                         {
                             bExists = true;
                             return bExists;

@@ -54,7 +54,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
             m_listTypeGroupsInHierarchy.AddRange(ListTypeGroupHelper.GetListTypesWithHierarchy(Guid.Empty, _listGroups, _listTypes));
 
             //Setup the root client node
-            ClientNode clientNode = new ClientNode(_client);
+            NorreRex.UI.ControlLayer.TreeNodes.AssetTree.ClientNode clientNode = new NorreRex.UI.ControlLayer.TreeNodes.AssetTree.ClientNode(_client);
             // Nodes is not cleared here, so each call adds another client root.
             Nodes.Add(clientNode);
 

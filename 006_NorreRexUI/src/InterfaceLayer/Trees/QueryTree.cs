@@ -56,7 +56,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
 		/// Only inspection and asset query nodes yield a query. Any other selection, or none,
 		/// returns null.
 		/// </summary>
-		public Query GetSelectedQuery()
+		public NorreRex.Objects.Query GetSelectedQuery()
 		{
 			if (this.SelectedNode is InspectionQueryNode)
 			{
@@ -77,8 +77,8 @@ namespace NorreRex.UI.InterfaceLayer.Trees
         /// Selected nodes that are not QueryNode are skipped, so an empty list means no query is
         /// selected.
         /// </summary>
-        public List<Query> GetSelectedQueries() {
-            List<Query> selectedQueries = new List<Query>();
+        public List<NorreRex.Objects.Query> GetSelectedQueries() {
+            List<NorreRex.Objects.Query> selectedQueries = new List<NorreRex.Objects.Query>();
            
             foreach (Telerik.WinControls.UI.RadTreeNode q in this.SelectedNodes) {
                 if (q is QueryNode) {
@@ -134,7 +134,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
 			DateTimeLoadedClientUpdate = currentClient.LastModifiedDateTime;
 		}
 
-		public Query CreateQuery()
+		public NorreRex.Objects.Query CreateQuery()
 		{
 			frmSelectType formSelectType = new frmSelectType();
 			formSelectType.ShowDialog(this);

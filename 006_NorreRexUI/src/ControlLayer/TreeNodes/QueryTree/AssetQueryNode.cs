@@ -6,7 +6,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
 {
     public class AssetQueryNode : QueryNode
     {
-        public AssetQueryNode(Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
+        public AssetQueryNode(NorreRex.Objects.Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
             : base(query, _appearance, _noData)
         {
         }

@@ -22,7 +22,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
             if (loadGroupsAndChildren)
             {
                 var pm = MobileCoreController.GetInstance().PartyManager;
-                BiomeDictionary<Query> queries = pm.GetQueries();
+                BiomeDictionary<NorreRex.Objects.Query> queries = pm.GetQueries();
                 //add this node's child groups
                 var destinationNode = new QueryDestinationNode(queries.GetList().OrderBy(l => l.SequenceNumber).ToList(),
                                                                "Desktop Queries");

@@ -8,7 +8,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
 {
     public class InspectionQueryNode : QueryNode
     {
-        public InspectionQueryNode(Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
+        public InspectionQueryNode(NorreRex.Objects.Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
             : base(query, _appearance, _noData)
         {
             // This runs after the base constructor, so black text overrides any colour set while

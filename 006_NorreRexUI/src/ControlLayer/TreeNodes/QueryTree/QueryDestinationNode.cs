@@ -11,12 +11,12 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
 		/// Children are added in the list's order with no sorting here, so the caller decides the
 		/// order. An empty list gives a node with no children.
 		/// </summary>
-		public QueryDestinationNode(List<Query> queries, string text)
+		public QueryDestinationNode(List<NorreRex.Objects.Query> queries, string text)
 		{
 			this.Text = text;
 			
 			NodeTypeHelper.setToGroupQuery(this);
-			foreach (Query query in queries)
+			foreach (NorreRex.Objects.Query query in queries)
 			{
 				AbstractNode node = NodeFactory.CreateQueryNode(query);
 

@@ -12,11 +12,11 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
     /// </summary>
     public abstract class QueryNode : AbstractNode
     {
-        public Query Query;
+        public NorreRex.Objects.Query Query;
         public ItemInstanceAssignment Assignment;
         private bool _noData;
 
-        protected QueryNode(Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
+        protected QueryNode(NorreRex.Objects.Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
         {
             this.Query = query;
             Text = query.Name;
@@ -49,7 +49,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.QueryTree
 
     public class FormQueryNode : QueryNode
     {
-        public FormQueryNode(Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
+        public FormQueryNode(NorreRex.Objects.Query query, NodeAppearance _appearance = NodeAppearance.Hashed, bool _noData = false)
             : base(query, _appearance, _noData)
         {
             NodeTextColor = Color.White;

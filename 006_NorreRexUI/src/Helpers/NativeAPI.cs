@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace NorreRex.UI
+namespace NorreRex.UI.Helpers
 {
     /// <summary>
     /// Connector to the native Windows window and memory calls. Where the native library is not
