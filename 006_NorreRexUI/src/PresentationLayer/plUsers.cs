@@ -88,7 +88,7 @@ namespace NorreRex.UI.PresentationLayer
             object[] ob = new object[2];
             ob[0] = _sgpUser.Description;
             ob[1] = _sgpUser.Guid;
-            Mapping map = new Mapping(columnNames);
+            Resco.Controls.AdvancedList.Mapping map = new Resco.Controls.AdvancedList.Mapping(columnNames);
             Row row = new Row(0, 1, ob, map);
             _alUsers.DataRows.Add(row);
 
