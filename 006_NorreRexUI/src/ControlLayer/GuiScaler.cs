@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
-using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraLayout;
 using DevExpress.Utils;
 using NorreRex.UI.Helpers;

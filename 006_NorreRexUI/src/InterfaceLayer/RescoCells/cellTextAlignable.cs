@@ -1,6 +1,6 @@
 namespace NorreRex.UI.InterfaceLayer.RescoCells
 {
-    public class cellTextAlignable : Resco.Controls.SmartGrid.cellText, Resco.Controls.SmartGrid.ICellAlignable
+    public class cellTextAlignable : cellText, ICellAlignable
     {
         public System.Drawing.Rectangle GetFinalDimensions()
         {
