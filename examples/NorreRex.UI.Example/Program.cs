@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using NorreRex.Objects;
-using NorreRex.Objects.Constants;
-using NorreRex.UI.Enums;
-using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 using NorreRex.UI.InterfaceLayer.LoadingScreen;
 
@@ -28,10 +24,7 @@ namespace NorreRexUIExample
             ClientSize = new Size(320, 40);
             StartPosition = FormStartPosition.CenterScreen;
 
-            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Message box", MessageBoxDialog));
-            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Loading dialog", LoadingDialog));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Progress dialog", ProgressDialogDemo));
-            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Create object dialog", CreateObjectDialog));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Caching dialog", () => new frmCaching()));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Name dialog", () => new frmSingleStringDialog("Enter Name", "Enter Name", "Home")));
 
@@ -45,28 +38,6 @@ namespace NorreRexUIExample
                 ClientSize = new Size(320, ClientSize.Height + 30);
             }
             Controls.Add(x_panel);
-        }
-
-        /// <summary>
-        /// The library's message box, which closes itself after three seconds.
-        /// </summary>
-        private Form MessageBoxDialog()
-        {
-            DialogResult x_result = meMessageBox.Show("This is the NorreRex message box.", "NorreRex", MessageBoxButtons.YesNo, MessageBoxIcon.Question, true, 3);
-            Console.WriteLine("  message box closed with " + x_result);
-            return null;
-        }
-
-        /// <summary>
-        /// The loading dialog, stepped by a timer until it is full.
-        /// </summary>
-        private Form LoadingDialog()
-        {
-            frmProgressLoading x_form = new frmProgressLoading("Loading", "Caching...", 1, 100);
-            Timer x_timer = new Timer { Interval = 20 };
-            x_timer.Tick += (s, e) => { if (x_form.IsDisposed || x_form.Step() >= 100) x_timer.Stop(); };
-            x_form.Shown += (s, e) => x_timer.Start();
-            return x_form;
         }
 
         /// <summary>
@@ -85,11 +56,6 @@ namespace NorreRexUIExample
             };
             x_timer.Start();
             return x_dialog;
-        }
-
-        private Form CreateObjectDialog()
-        {
-            return new frmCreateNewObject(NodeInsertionTypeEnum.CHILD, BiomeObjectTypeID.ItemType, "Asset Type");
         }
 
         /// <summary>
