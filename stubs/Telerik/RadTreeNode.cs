@@ -43,7 +43,8 @@ namespace Telerik.WinControls.UI
 
         public bool ShowCheckBox { get; set; }
 
-        public bool AllowDrop { get; set; }
+        /// <summary>Whether other nodes may be dropped on this one.</summary>
+        public bool AllowDrop { get; set; } = true;
 
         /// <summary>Shown by the tree when the node is right-clicked.</summary>
         public new RadContextMenu ContextMenu { get; set; }
@@ -130,18 +131,6 @@ namespace Telerik.WinControls.UI
             }
         }
 
-        public bool Expanded
-        {
-            get { return IsExpanded; }
-            set
-            {
-                if (value)
-                    Expand();
-                else
-                    Collapse();
-            }
-        }
-
         /// <summary>The node's row in the tree's content (scrolled rows above counted in).</summary>
         public new Rectangle Bounds
         {
@@ -201,13 +190,6 @@ namespace Telerik.WinControls.UI
         public bool Contains(RadTreeNode node)
         {
             return items.Contains(node);
-        }
-
-        public RadTreeNode Add(string text)
-        {
-            var node = new RadTreeNode(text);
-            Add(node);
-            return node;
         }
 
         public void Add(RadTreeNode node)

@@ -19,9 +19,7 @@ namespace Telerik.WinControls.UI
     public enum Direction
     {
         Up,
-        Down,
-        Left,
-        Right
+        Down
     }
 
     public delegate void DrawTreeViewNodeEventHandler(object sender, DrawTreeViewNodeEventArgs e);
@@ -101,11 +99,6 @@ namespace Telerik.WinControls.UI
             set { owner.ForeColor = value; }
         }
 
-        public Color BackColor
-        {
-            get { return owner.BackColor; }
-            set { owner.BackColor = value; }
-        }
     }
 
     /// <summary>The selected nodes of a tree, in the order they were picked.</summary>
@@ -182,12 +175,11 @@ namespace Telerik.WinControls.UI
         private readonly SelectedTreeNodeCollection selectedNodes;
         private RootRadElement rootElement;
         private bool multiSelectClick;
+        private RadTreeNode draggedNode;
 
         public delegate void TreeViewEventHandler(object sender, RadTreeViewEventArgs e);
 
         public delegate void TreeViewMouseEventHandler(object sender, RadTreeViewMouseEventArgs e);
-
-        public delegate void TreeViewCancelEventHandler(object sender, RadTreeViewCancelEventArgs e);
 
         public RadTreeView()
         {
@@ -201,8 +193,6 @@ namespace Telerik.WinControls.UI
         public new event DrawTreeViewNodeEventHandler DrawNode;
 
         public event TreeViewEventHandler NodeExpandedChanged;
-
-        public event TreeViewCancelEventHandler NodeExpandedChanging;
 
         public event TreeViewMouseEventHandler NodeMouseDown;
 
@@ -241,16 +231,13 @@ namespace Telerik.WinControls.UI
 
         public ToggleMode ToggleMode { get; set; }
 
-        public Image ExpandedImage { get; set; }
-
-        public Image CollapsedImage { get; set; }
-
         public bool ShowExpandCollapse
         {
             get { return ShowPlusMinus; }
             set { ShowPlusMinus = value; }
         }
 
+        /// <summary>With this set, a node can be dragged onto another node of this tree (one whose AllowDrop is set) and becomes its last child.</summary>
         public bool AllowDragDrop { get; set; }
 
         public bool AllowDragDropBetweenTreeViews { get; set; }
@@ -335,28 +322,26 @@ namespace Telerik.WinControls.UI
             base.SelectedNode = null;
         }
 
+        /// <summary>Called before a node expands or collapses; setting e.Cancel stops the change.</summary>
         protected virtual void OnNodeExpandedChanging(object sender, RadTreeViewCancelEventArgs e)
         {
-            var handler = NodeExpandedChanging;
-            if (handler != null)
-                handler(sender, e);
         }
 
-        protected virtual void OnNodeExpandedChanged(RadTreeViewEventArgs e)
+        private void OnNodeExpandedChanged(RadTreeViewEventArgs e)
         {
             var handler = NodeExpandedChanged;
             if (handler != null)
                 handler(this, e);
         }
 
-        protected virtual void OnNodeMouseDown(RadTreeViewMouseEventArgs e)
+        private void OnNodeMouseDown(RadTreeViewMouseEventArgs e)
         {
             var handler = NodeMouseDown;
             if (handler != null)
                 handler(this, e);
         }
 
-        protected virtual void OnNodeMouseUp(RadTreeViewMouseEventArgs e)
+        private void OnNodeMouseUp(RadTreeViewMouseEventArgs e)
         {
             var handler = NodeMouseUp;
             if (handler != null)
@@ -457,12 +442,79 @@ namespace Telerik.WinControls.UI
                 e.Node.Toggle();
         }
 
-        protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
+        /// <summary>
+        /// A left double-click is handled here rather than by the WinForms tree: the DoubleClick
+        /// handlers run first, then the node under the mouse toggles if ToggleMode says so.
+        /// </summary>
+        protected override void WndProc(ref Message m)
         {
-            base.OnNodeMouseDoubleClick(e);
-            // The WinForms tree toggles on a double-click of its own; other modes undo it.
-            if (ToggleMode != ToggleMode.DoubleClick && e.Button == MouseButtons.Left && e.Node.Nodes.Count > 0)
-                e.Node.Toggle();
+            const int WM_LBUTTONDBLCLK = 0x0203;
+            if (m.Msg != WM_LBUTTONDBLCLK)
+            {
+                base.WndProc(ref m);
+                return;
+            }
+            var lParam = m.LParam.ToInt64();
+            var point = new Point((short)(lParam & 0xFFFF), (short)((lParam >> 16) & 0xFFFF));
+            var args = new MouseEventArgs(MouseButtons.Left, 2, point.X, point.Y, 0);
+            OnDoubleClick(args);
+            OnMouseDoubleClick(args);
+            var node = GetNodeAt(point);
+            if (node == null)
+                return;
+            OnNodeMouseDoubleClick(new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, point.X, point.Y));
+            if (ToggleMode == ToggleMode.DoubleClick && node.Nodes.Count > 0)
+                node.Toggle();
+        }
+
+        protected override void OnItemDrag(ItemDragEventArgs e)
+        {
+            base.OnItemDrag(e);
+            var node = e.Item as RadTreeNode;
+            if (!AllowDragDrop || e.Button != MouseButtons.Left || node == null || !node.Enabled)
+                return;
+            draggedNode = node;
+            try
+            {
+                DoDragDrop(node, DragDropEffects.Move);
+            }
+            finally
+            {
+                draggedNode = null;
+            }
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            if (draggedNode != null)
+                e.Effect = DropTarget(e) != null ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            var target = DropTarget(e);
+            if (target == null)
+                return;
+            var node = draggedNode;
+            target.Nodes.Add(node);
+            target.Expand();
+            SelectedNode = node;
+        }
+
+        /// <summary>The node under the mouse that the dragged node may be dropped on, or null.</summary>
+        private RadTreeNode DropTarget(DragEventArgs e)
+        {
+            if (draggedNode == null)
+                return null;
+            var target = GetNodeAt(PointToClient(new Point(e.X, e.Y))) as RadTreeNode;
+            if (target == null || !target.AllowDrop || !target.Enabled)
+                return null;
+            for (var node = target; node != null; node = node.Parent)
+                if (node == draggedNode)
+                    return null;
+            return target;
         }
 
         protected override void OnDrawNode(DrawTreeNodeEventArgs e)
@@ -478,7 +530,7 @@ namespace Telerik.WinControls.UI
                 g.FillRectangle(back, row);
 
             if (ShowPlusMinus && node.Nodes.Count > 0)
-                DrawExpandSign(g, node, new Rectangle(Math.Max(0, nodeX - Indent), row.Y, Math.Min(Indent, nodeX), row.Height));
+                DrawExpandSign(g, node.IsExpanded, new Rectangle(Math.Max(0, nodeX - Indent), row.Y, Math.Min(Indent, nodeX), row.Height));
 
             var state = g.Save();
             g.TranslateTransform(nodeX, row.Y);
@@ -492,20 +544,14 @@ namespace Telerik.WinControls.UI
             g.Restore(state);
         }
 
-        private void DrawExpandSign(Graphics g, RadTreeNode node, Rectangle area)
+        private void DrawExpandSign(Graphics g, bool expanded, Rectangle area)
         {
-            var image = node.IsExpanded ? ExpandedImage : CollapsedImage;
-            if (image != null)
-            {
-                g.DrawImage(image, area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
-                return;
-            }
             var box = new Rectangle(area.X + (area.Width - 9) / 2, area.Y + (area.Height - 9) / 2, 8, 8);
             using (var pen = new Pen(LineColor.IsEmpty ? SystemColors.GrayText : LineColor))
             {
                 g.DrawRectangle(pen, box);
                 g.DrawLine(pen, box.Left + 2, box.Top + 4, box.Right - 2, box.Top + 4);
-                if (!node.IsExpanded)
+                if (!expanded)
                     g.DrawLine(pen, box.Left + 4, box.Top + 2, box.Left + 4, box.Bottom - 2);
             }
         }
