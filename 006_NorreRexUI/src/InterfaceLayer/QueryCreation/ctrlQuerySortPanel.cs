@@ -1,14 +1,12 @@
 using System;
-using DrawingBoard;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Runtime.InteropServices; 
 using Telerik.WinControls.UI;
 using DevExpress.XtraGrid.Views.Grid;
-using Normelor.meDataManager.PresentationLayer;
+using Biome.meDataManager.PresentationLayer;
 using NorreRex.Enums;
-using NorreRex.Structure;
 using NorreRex;
 using NorreRex.Objects;
 using System.ComponentModel;
@@ -17,7 +15,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTab;
 using NorreRex.UI.InterfaceLayer.Trees;
-using NorreRex.UI.InterfaceLayer.Packages;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using SortOrder = NorreRex.Enums.SortOrder;
 
@@ -103,7 +100,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         /// Must be called before any button is used, since every handler dereferences m_dtSort and
         /// the add handler uses m_frmParentQuery.
         /// </summary>
-        public void Initialize(Query _query, frmQuery _frmParentQuery)
+        public void Initialize(NorreRex.Objects.Query _query, frmQuery _frmParentQuery)
         {
              plQueryInfo.PopulateSortGrid(this.m_gcSort, _query, null);                      
             // The panel edits the same table the grid is bound to, so row changes show in the grid
@@ -127,7 +124,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     m_changed();
                 }
                 #endregion
-                GridView gvSort = (GridView)this.m_gcSort.MainView;
+                DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
                 // Focusing the grid first makes the focused row handle reflect the user's last
                 // selection in the grid.
                 gvSort.GridControl.Focus();
@@ -165,7 +162,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     m_changed();
                 }
                 #endregion
-                GridView gvSort = (GridView)this.m_gcSort.MainView;
+                DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
                 gvSort.GridControl.Focus();
                 int iRow = gvSort.FocusedRowHandle;
                 // Only rows 0 and 1 can move down, since index 2 is the last slot under the
@@ -194,7 +191,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 m_changed();
             }
             #endregion
-            GridView gvSort = (GridView)this.m_gcSort.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
             gvSort.GridControl.Focus();
             int iRow = gvSort.FocusedRowHandle;
             if (iRow > -1)
@@ -241,7 +238,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             QuestionType qtProp = (QuestionType)dr["TAG"];
             // don't allow the GPS answer type
-            if (qtProp.NormelorDataType.InputMethod.AnswerType == "GPS Location")
+            if (qtProp.BiomeDataType.InputMethod.AnswerType == "GPS Location")
             {
                 MessageBox.Show("Sorting by this question is currently unsupported.", "Unable to Sort", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -273,7 +270,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 m_changed();
             }
             #endregion
-            GridView gvSort = (GridView)this.m_gcSort.MainView;
+            DevExpress.XtraGrid.Views.Grid.GridView gvSort = (DevExpress.XtraGrid.Views.Grid.GridView)this.m_gcSort.MainView;
             gvSort.GridControl.Focus();
             int iRow = gvSort.FocusedRowHandle;
             if (iRow < 0)

@@ -12,8 +12,6 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 	using NorreRex.Interfaces;
 	using DevExpress.XtraEditors;
 	using NorreRex.Objects;
-	using NorreRex.Objects.Exceptions;
-	using NorreRex.Common;
 	using NorreRex.Constants;
 	using NorreRex.Helpers;
 	using NorreRex.LocalStorage.Query;
@@ -123,7 +121,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 // Logged, then rethrown unchanged, so the caller still sees the original
                 // exception.
                 throw;

@@ -551,7 +551,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
 			// The focused node is invalidated and queued messages are processed so that a pending
 			// cell edit reaches the data before SaveChanges reads the tree.
 			m_tlSettingsConfig.InvalidateNode(m_tlSettingsConfig.FocusedNode);
-			Application.DoEvents();
+			System.Windows.Forms.Application.DoEvents();
 			// apply settings here
 			if (m_PartyObject != null)
 				plSettingsTree.SaveChanges(m_tlSettingsConfig, m_PartyObject);
@@ -632,7 +632,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
 
                 else if ((settingType.Name == "UI_SPD_HIDE_BUTTON_AN") || (settingType.Name == "UI_SPD_HIDE_BUTTON_IOS"))
                 {
-                    Library.UI.InterfaceLayer.HideButtons.frmEditHideButtons editHideButtonDialog = new Library.UI.InterfaceLayer.HideButtons.frmEditHideButtons(sti.Value as HideButtonSet);
+                    NorreRex.UI.InterfaceLayer.HideButtons.frmEditHideButtons editHideButtonDialog = new NorreRex.UI.InterfaceLayer.HideButtons.frmEditHideButtons(sti.Value as HideButtonSet);
 
                     if (editHideButtonDialog.ShowDialog(this) == DialogResult.OK)
                     {
