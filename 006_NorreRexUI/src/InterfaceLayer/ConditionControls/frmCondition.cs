@@ -3,19 +3,18 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Biome.AIS.CDT.UILayer.FormControls;
+using Normelor.AIS.CDT.UILayer.FormControls;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.UI.InterfaceLayer.AndOr;
 using NorreRex.UI.Interfaces;
-using NorreRex.UI.InterfaceLayer.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 
 namespace NorreRex.UI.InterfaceLayer.ConditionControls
 {
-    public class frmCondition : Form, IShowEntireConditionText
+    public class frmCondition : System.Windows.Forms.Form, IShowEntireConditionText
     {
         /// <summary>
         /// Answer type followed by subtype, e.g. "Numeric" and "Integer" give "Numeric (Integer)".

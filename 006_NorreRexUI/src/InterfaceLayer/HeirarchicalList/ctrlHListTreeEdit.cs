@@ -10,7 +10,6 @@ using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.Objects;
-using NorreRex.UI.ControlLayer.Constants;
 using NorreRex.UI.ControlLayer.EventArgs;
 using NorreRex.UI.Objects;
 using NorreRex.UI.Objects.TreeListObjects;
@@ -790,7 +789,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                 // DoEvents lets a second click on the button, or Collapse All, run inside this
                 // loop. Once either clears m_cancelExpand, the nodes visited after that get
                 // Expanded = false and recursion stops.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 _node.Expanded = m_cancelExpand;
                 if (m_cancelExpand)
                 {
