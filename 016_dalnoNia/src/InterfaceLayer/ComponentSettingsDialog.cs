@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using sytaFen.Xml;
 
 using NorreRex.UI.ControlLayer.Skinning;
 

@@ -504,7 +504,7 @@ namespace dalnoNia.InterfaceLayer {
                }
 
                // Configure the display based on the component type.
-               if (scComponent.Kind == SkinComponentType.Sprite) {
+               if (scComponent.Kind == SkinComponentType.Image) {
                   // It is a sprite. Load the preview thumbnail if so and add it to the image list then the tree.
                   Image imgThumb = (Image)m_smManager.LoadComponentValuePreview(scComponent);
                   if (imgThumb != null) {
@@ -656,7 +656,7 @@ namespace dalnoNia.InterfaceLayer {
                foreach (string strFile in fileDialog.FileNames) {
 
                   var component = new SkinComponent();
-                  component.Kind = SkinComponentType.Sprite;
+                  component.Kind = SkinComponentType.Image;
                   component.Set = true;
 
                   // Get the file name.
@@ -919,7 +919,7 @@ namespace dalnoNia.InterfaceLayer {
          else {
             // Anything that is neither the skin nor a section is treated as a component.
             SkinComponent scComponent = (SkinComponent)_node;
-            if (scComponent.Kind == SkinComponentType.Sprite) {
+            if (scComponent.Kind == SkinComponentType.Image) {
                // Get the value from the real image.
                m_ndDetails.SetComponent(scComponent, m_smManager.LoadComponentValue(scComponent));
             }
@@ -1990,8 +1990,8 @@ namespace dalnoNia.InterfaceLayer {
                      m_smManager.PersistComponentValue(component, _color);
                   }
                   break;
-               case SkinComponentType.Sprite:
-                  if (component.Kind == SkinComponentType.Sprite) {
+               case SkinComponentType.Image:
+                  if (component.Kind == SkinComponentType.Image) {
                      var img = (Bitmap)m_smManager.LoadComponentValue(component);
                      Bitmap nBitmap = null;
 
@@ -2035,7 +2035,7 @@ namespace dalnoNia.InterfaceLayer {
             colorForm.ShowDialog(this);
             var color = colorForm.Color;
 
-            ReColorComponents(color, SkinComponentType.Sprite);
+            ReColorComponents(color, SkinComponentType.Image);
 
             LoadTree();
          }

@@ -168,7 +168,7 @@ namespace dalnoNia.PresentationLayer {
                 foreach (SkinComponent component in _section.Components) {
                     if (component.Kind == SkinComponentType.Image) {
                         ReplaceImages(component);
-                    } else if (component.Kind == SkinComponentType.RGBColor) {
+                    } else if (component.Kind == SkinComponentType.Color) {
                         // Colours become magenta and texts become the marker string so untouched
                         // values stand out in the test skin.
                         m_skinManager.PersistComponentValue(component, Color.Fuchsia);
@@ -202,7 +202,7 @@ namespace dalnoNia.PresentationLayer {
 
                             using (MemoryStream stream2 = new MemoryStream()) {
                                 // Re-encoded as PNG whatever the original format was.
-                                img1.Save(stream2, ImageFormat.Png);
+                                img1.Save(stream2, System.Drawing.Imaging.ImageFormat.Png);
                                 imgBytes = stream2.ToArray();
                             }
 
@@ -289,7 +289,7 @@ namespace dalnoNia.PresentationLayer {
             } else {
                 if (_compType == SkinComponentType.Image) {
                     AddListRow(m_alImages, arr);
-                } else if (_compType == SkinComponentType.RGBColor) {
+                } else if (_compType == SkinComponentType.Color) {
                     AddListRow(m_alColors, arr);
                 }
                 node = new Node(0, 1, arr,
