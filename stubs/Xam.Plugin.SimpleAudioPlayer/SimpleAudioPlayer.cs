@@ -12,7 +12,6 @@ namespace Plugin.SimpleAudioPlayer
         void Pause();
         void Stop();
         bool IsPlaying { get; }
-        bool Loop { get; set; }
         double Volume { get; set; }
         double Duration { get; }
         event EventHandler PlaybackEnded;
@@ -22,14 +21,12 @@ namespace Plugin.SimpleAudioPlayer
     {
         static readonly Lazy<ISimpleAudioPlayer> current = new Lazy<ISimpleAudioPlayer>(() => new SimpleAudioPlayerImplementation());
         public static ISimpleAudioPlayer Current => current.Value;
-        public static ISimpleAudioPlayer CreateSimpleAudioPlayer() => new SimpleAudioPlayerImplementation();
     }
 
     public class SimpleAudioPlayerImplementation : ISimpleAudioPlayer
     {
         byte[] sound;
         public bool IsPlaying { get; private set; }
-        public bool Loop { get; set; }
         public double Volume { get; set; } = 0.5;
         public double Duration => 0;
         public event EventHandler PlaybackEnded;

@@ -9,8 +9,6 @@ namespace Android.Support.V4.Content
     public class ContextCompat : Java.Lang.Object
     {
         public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
-        public static Android.Graphics.Color GetColor(Context context, int id) => context.GetColor(id);
     }
 
     /// <summary>Shares files as content://authority/&lt;path&gt; URIs that the host's ContentResolver opens again.</summary>
@@ -34,6 +32,5 @@ namespace Android.Support.V4.App
     public class ActivityCompat : Android.Support.V4.Content.ContextCompat
     {
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => activity.ShouldShowRequestPermissionRationale(permission);
     }
 }

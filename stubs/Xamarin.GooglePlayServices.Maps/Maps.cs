@@ -25,7 +25,6 @@ namespace Android.Gms.Maps.Model
         public float Zoom { get; }
         public float Tilt { get; }
         public float Bearing { get; }
-        public static CameraPosition FromLatLngZoom(LatLng target, float zoom) => new CameraPosition(target, zoom, 0, 0);
     }
 
     public sealed class BitmapDescriptor : Java.Lang.Object
@@ -37,7 +36,6 @@ namespace Android.Gms.Maps.Model
     public static class BitmapDescriptorFactory
     {
         public static BitmapDescriptor FromBitmap(Bitmap image) => new BitmapDescriptor(image);
-        public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor(null);
     }
 
     public sealed class MarkerOptions : Java.Lang.Object
@@ -63,14 +61,12 @@ namespace Android.Gms.Maps.Model
         public string Snippet { get; set; }
         public bool Visible { get; set; }
         public float Alpha { get; set; }
-        public bool Draggable { get; set; }
         public float Rotation { get; set; }
         public Java.Lang.Object Tag { get; set; }
         internal BitmapDescriptor Icon { get; private set; }
         public bool IsInfoWindowShown { get; private set; }
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void ShowInfoWindow() => IsInfoWindowShown = true;
-        public void HideInfoWindow() => IsInfoWindowShown = false;
         public void Remove() => map.RemoveMarker(this);
     }
 }
@@ -89,7 +85,6 @@ namespace Android.Gms.Maps
 
     public static class CameraUpdateFactory
     {
-        public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(c => new CameraPosition(latLng, c.Zoom, c.Tilt, c.Bearing));
         public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(c => new CameraPosition(latLng, zoom, c.Tilt, c.Bearing));
         public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate(c => cameraPosition);
         public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate(c => new CameraPosition(c.Target, zoom, c.Tilt, c.Bearing));
@@ -106,8 +101,6 @@ namespace Android.Gms.Maps
         public int MapType { get; set; } = MapTypeNormal;
         public CameraPosition CameraPosition { get; private set; } = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
         public bool MyLocationEnabled { get; set; }
-        public bool TrafficEnabled { get; set; }
-        public bool BuildingsEnabled { get; set; }
         public float MaxZoomLevel => 21;
         public float MinZoomLevel => 2;
         /// <summary>The markers on the map.</summary>
@@ -115,12 +108,10 @@ namespace Android.Gms.Maps
 
         public event EventHandler<MarkerClickEventArgs> MarkerClick;
         public event EventHandler<MapClickEventArgs> MapClick;
-        public event EventHandler<MapLongClickEventArgs> MapLongClick;
         public event EventHandler<MyLocationChangeEventArgs> MyLocationChange;
         public event EventHandler<CameraChangeEventArgs> CameraChange;
 
         public void MoveCamera(CameraUpdate update) { CameraPosition = update.Apply(CameraPosition); CameraChange?.Invoke(this, new CameraChangeEventArgs(CameraPosition)); }
-        public void AnimateCamera(CameraUpdate update) => MoveCamera(update);
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(this, options); markers.Add(m); return m; }
         internal void RemoveMarker(Marker m) => markers.Remove(m);
         public void Clear() => markers.Clear();
@@ -145,7 +136,6 @@ namespace Android.Gms.Maps
             public Marker Marker { get; }
         }
         public class MapClickEventArgs : EventArgs { public MapClickEventArgs(LatLng point) { Point = point; } public LatLng Point { get; } }
-        public class MapLongClickEventArgs : EventArgs { public MapLongClickEventArgs(LatLng point) { Point = point; } public LatLng Point { get; } }
         public class MyLocationChangeEventArgs : EventArgs { public MyLocationChangeEventArgs(Android.Locations.Location location) { Location = location; } public Android.Locations.Location Location { get; } }
         public class CameraChangeEventArgs : EventArgs { public CameraChangeEventArgs(CameraPosition position) { Position = position; } public CameraPosition Position { get; } }
     }
@@ -171,9 +161,6 @@ namespace Android.Gms.Common
     public static class ConnectionResult
     {
         public const int Success = 0;
-        public const int ServiceMissing = 1;
-        public const int ServiceVersionUpdateRequired = 2;
-        public const int ServiceDisabled = 3;
     }
 
     /// <summary>Stands in for Google Play Services Base's availability check: the stand-in map service is always there.</summary>

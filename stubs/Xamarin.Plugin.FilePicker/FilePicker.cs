@@ -13,7 +13,6 @@ namespace Plugin.FilePicker.Abstractions
         public FileData(string filePath, string fileName, Func<Stream> streamGetter) { FilePath = filePath; FileName = fileName; open = streamGetter; }
         public string FilePath { get; set; }
         public string FileName { get; set; }
-        public byte[] DataArray { get { using (var s = GetStream()) { var ms = new MemoryStream(); s.CopyTo(ms); return ms.ToArray(); } } }
         public Stream GetStream() => open != null ? open() : File.OpenRead(FilePath);
         public void Dispose() { }
     }
@@ -21,7 +20,6 @@ namespace Plugin.FilePicker.Abstractions
     public interface IFilePicker
     {
         Task<FileData> PickFile(string[] allowedTypes = null);
-        Task<bool> SaveFile(FileData fileToSave);
     }
 }
 
@@ -45,14 +43,6 @@ namespace Plugin.FilePicker
             NextPick = null;
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) return Task.FromResult<FileData>(null);
             return Task.FromResult(new FileData(path, Path.GetFileName(path), () => File.OpenRead(path)));
-        }
-
-        public Task<bool> SaveFile(FileData fileToSave)
-        {
-            var dir = Path.Combine(Android.App.AndroidHost.ExternalDirectory, "Download");
-            Directory.CreateDirectory(dir);
-            using (var src = fileToSave.GetStream()) using (var dst = File.Create(Path.Combine(dir, fileToSave.FileName))) src.CopyTo(dst);
-            return Task.FromResult(true);
         }
     }
 }

@@ -14,16 +14,7 @@ namespace ZXing.Mobile
     public class MobileBarcodeScanningOptions
     {
         public bool AutoRotate { get; set; }
-        public bool TryHarder { get; set; }
-        public bool TryInverted { get; set; }
         public bool PureBarcode { get; set; }
-        public bool UseFrontCameraIfAvailable { get; set; }
-        public bool DisableAutofocus { get; set; }
-        public bool UseNativeScanning { get; set; }
-        public int DelayBetweenAnalyzingFrames { get; set; } = 150;
-        public int InitialDelayBeforeAnalyzingFrames { get; set; } = 300;
-        public string CharacterSet { get; set; }
-        public List<BarcodeFormat> PossibleFormats { get; set; } = new List<BarcodeFormat>();
         public static MobileBarcodeScanningOptions Default => new MobileBarcodeScanningOptions();
     }
 
@@ -38,10 +29,6 @@ namespace ZXing.Mobile
 
         public bool UseCustomOverlay { get; set; }
         public View CustomOverlay { get; set; }
-        public string TopText { get; set; }
-        public string BottomText { get; set; }
-        public string CancelButtonText { get; set; } = "Cancel";
-        public string FlashButtonText { get; set; } = "Flash";
         public bool IsTorchOn { get; private set; }
 
         public Task<Result> Scan() => Scan(MobileBarcodeScanningOptions.Default);
@@ -52,13 +39,8 @@ namespace ZXing.Mobile
             new Android.OS.Handler().Post(() => done.TrySetResult(null));
             return done.Task;
         }
-        public void ScanContinuously(MobileBarcodeScanningOptions options, Action<Result> scanHandler) { }
         public void Cancel() => pending?.TrySetResult(null);
-        public void Torch(bool on) => IsTorchOn = on;
         public void ToggleTorch() => IsTorchOn = !IsTorchOn;
-        public void AutoFocus() { }
-        public void PauseAnalysis() { }
-        public void ResumeAnalysis() { }
     }
 
     /// <summary>Renders a ZXing bit matrix into an Android bitmap.</summary>
@@ -81,10 +63,5 @@ namespace ZXing.Mobile
     public class BarcodeWriter : BarcodeWriter<Bitmap>, IBarcodeWriter
     {
         public BarcodeWriter() { Renderer = new BitmapRenderer(); }
-    }
-
-    public interface IBarcodeWriter
-    {
-        Bitmap Write(string contents);
     }
 }

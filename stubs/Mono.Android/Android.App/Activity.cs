@@ -32,18 +32,11 @@ namespace Android.App
         public Window Window => window ?? (window = new Window(this));
         public IWindowManager WindowManager => (IWindowManager)GetSystemService(WindowService);
         public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
-        public MenuInflater MenuInflater => new MenuInflater(this);
         public FragmentManager FragmentManager => fragments ?? (fragments = new FragmentManager(this));
         FragmentManager fragments;
         public string Title { get; set; }
-        public Java.Lang.ICharSequence TitleFormatted { get; set; }
         public bool IsFinishing { get; private set; }
-        public bool IsDestroyed => State == LifeState.Destroyed;
-        public bool HasWindowFocus => State == LifeState.Resumed;
-        public View CurrentFocus => Window.CurrentFocus;
         public ComponentName ComponentName => new ComponentName(PackageName, GetType().FullName);
-        public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
-        public ActionBar ActionBar => null;
 
         /// <summary>For the host: the root of this activity's views (what SetContentView put there).</summary>
         public View ContentView => Window.ContentView;
@@ -51,7 +44,6 @@ namespace Android.App
         public virtual void SetContentView(View view) => Window.SetContentView(view);
         public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) { view.LayoutParameters = @params; Window.SetContentView(view); }
         public virtual void SetContentView(int layoutResID) => Window.SetContentView(LayoutInflater.Inflate(layoutResID, null));
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => Window.AddContentView(view, @params);
         public T FindViewById<T>(int id) where T : View => Window.FindViewById<T>(id);
         public View FindViewById(int id) => Window.FindViewById<View>(id);
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
@@ -72,40 +64,25 @@ namespace Android.App
             AndroidHost.Finish(this);
         }
         public void FinishAffinity() { foreach (var a in AndroidHost.Activities) a.Finish(); }
-        public void FinishAndRemoveTask() => Finish();
-        public bool MoveTaskToBack(bool nonRoot) => true;
-        public void Recreate() { }
 
         public void StartActivityForResult(Intent intent, int requestCode) => AndroidHost.StartActivity(this, intent, requestCode);
         public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
         public void StartActivityForResult(Intent intent, int requestCode, Bundle options) => StartActivityForResult(intent, requestCode);
-        public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
-        public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         internal void DeliverResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
 
         public void RequestPermissions(string[] permissions, int requestCode) => AndroidHost.RequestPermissions(this, permissions, requestCode);
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
-
-        public void InvalidateOptionsMenu() { }
-        public void OpenOptionsMenu() { }
-        public void CloseOptionsMenu() { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual void OnOptionsMenuClosed(IMenu menu) { }
         public virtual bool OnMenuOpened(int featureId, IMenu menu) => true;
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { OnBackPressed(); return true; } return false; }
-        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
-        public virtual bool DispatchKeyEvent(KeyEvent e) => e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
         public virtual bool OnTouchEvent(MotionEvent e) => false;
         public virtual bool DispatchTouchEvent(MotionEvent ev) => OnTouchEvent(ev);
         public virtual void OnWindowFocusChanged(bool hasFocus) { }
-        public virtual void OnUserInteraction() { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
-        public virtual void OnLowMemory() { }
         public virtual void OnAttachedToWindow() { }
         public virtual void OnDetachedFromWindow() { }
 
@@ -120,9 +97,7 @@ namespace Android.App
         protected virtual void OnDestroy() { }
         protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
-        protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
-        protected virtual void OnUserLeaveHint() { }
 
         internal void PerformCreate(Bundle state) { State = LifeState.Created; OnCreate(state); OnPostCreate(state); }
         internal void PerformStart() { State = LifeState.Started; OnStart(); }

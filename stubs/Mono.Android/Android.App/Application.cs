@@ -23,15 +23,10 @@ namespace Android.App
 
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
-        public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
     }
 
-    public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
-
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1}
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
@@ -43,17 +38,9 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public string Name { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
-        public ScreenOrientation ScreenOrientation { get; set; }
-        public LaunchMode LaunchMode { get; set; }
         public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-        public bool Exported { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
         public bool ClearTaskOnLaunch { get; set; }
-        public bool ExcludeFromRecents { get; set; }
-        public bool Immersive { get; set; }
-        public string TaskAffinity { get; set; }
-        public string ParentActivity { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -62,12 +49,8 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool Debuggable { get; set; }
-        public bool LargeHeap { get; set; }
-        public bool AllowBackup { get; set; }
         public string Name { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public bool UsesCleartextTraffic { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -78,22 +61,13 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataMimeType { get; set; }
-        public string[] DataSchemes { get; set; }
-        public string[] DataHosts { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
-        public bool AutoVerify { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
-        public bool Exported { get; set; }
     }
-
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
 }

@@ -26,7 +26,6 @@ namespace Android.App
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
         public bool CanceledOnTouchOutside { get; private set; } = true;
-        public View CurrentFocus => Window.CurrentFocus;
         public string Title { get; private set; }
         /// <summary>For the host: the root of the dialog's views.</summary>
         public View ContentView => Window.ContentView;
@@ -38,21 +37,16 @@ namespace Android.App
         IDialogInterfaceOnDismissListener dismissListener;
         IDialogInterfaceOnCancelListener cancelListener;
         IDialogInterfaceOnShowListener showListener;
-        public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
-        public void SetOnCancelListener(IDialogInterfaceOnCancelListener l) => cancelListener = l;
-        public void SetOnShowListener(IDialogInterfaceOnShowListener l) => showListener = l;
 
         public virtual void SetContentView(View view) => Window.SetContentView(view, view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
         public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => Window.SetContentView(view, @params);
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
-        public void AddContentView(View view, ViewGroup.LayoutParams @params) => Window.AddContentView(view, @params);
         public T FindViewById<T>(int id) where T : View => Window.FindViewById<T>(id);
         public View FindViewById(int id) => Window.FindViewById<View>(id);
         public bool RequestWindowFeature(int featureId) => true;
         public bool RequestWindowFeature(WindowFeatures featureId) => true;
         public virtual void SetTitle(string title) => Title = title;
         public virtual void SetTitle(int titleId) => Title = Context.GetString(titleId);
-        public void SetCancelable(bool flag) => Cancelable = flag;
         public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
 
         /// <summary>Creates the dialog on its first show (OnCreate), then OnStart and the show event.</summary>

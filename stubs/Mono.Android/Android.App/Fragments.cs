@@ -15,8 +15,6 @@ namespace Android.App
         public View View { get; internal set; }
         public string Tag { get; internal set; }
         public int Id { get; internal set; }
-        public bool IsAdded => Activity != null;
-        public Bundle Arguments { get; set; }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnActivityCreated(Bundle savedInstanceState) { }
@@ -32,8 +30,6 @@ namespace Android.App
         readonly List<Fragment> fragments = new List<Fragment>();
         internal FragmentManager(Activity activity) { this.activity = activity; }
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-        public Fragment FindFragmentById(int id) => fragments.Find(f => f.Id == id);
-        public Fragment FindFragmentByTag(string tag) => fragments.Find(f => f.Tag == tag);
         public bool ExecutePendingTransactions() => false;
         public IList<Fragment> Fragments => fragments;
 
@@ -71,17 +67,6 @@ namespace Android.App
             return this;
         }
         public FragmentTransaction Remove(Fragment fragment) { steps.Add(() => manager.Remove(fragment)); return this; }
-        public FragmentTransaction AddToBackStack(string name) => this;
-        public FragmentTransaction SetTransition(FragmentTransit transit) => this;
         public int Commit() { foreach (var s in steps) s(); steps.Clear(); return 0; }
-        public int CommitAllowingStateLoss() => Commit();
-    }
-
-    public enum FragmentTransit { None = 0, FragmentOpen = 4097, FragmentClose = 8194, FragmentFade = 4099 }
-
-    public abstract class ActionBar : Java.Lang.Object
-    {
-        public abstract void Hide();
-        public abstract void Show();
     }
 }

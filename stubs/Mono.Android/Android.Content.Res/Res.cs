@@ -30,17 +30,6 @@ namespace Android.Content.Res
             if (!Directory.Exists(p)) return new string[0];
             return Directory.GetFileSystemEntries(p).Select(Path.GetFileName).ToArray();
         }
-        public AssetFileDescriptor OpenFd(string fileName) => new AssetFileDescriptor(Full(fileName));
-        public void Close() { }
-    }
-
-    public class AssetFileDescriptor : Java.Lang.Object
-    {
-        internal AssetFileDescriptor(string path) { Path = path; }
-        internal string Path { get; }
-        public long Length => new FileInfo(Path).Length;
-        public long StartOffset => 0;
-        public Stream CreateInputStream() => File.OpenRead(Path);
         public void Close() { }
     }
 
@@ -57,27 +46,15 @@ namespace Android.Content.Res
         public Configuration Configuration => Configuration.Current();
         public string GetString(int id) => Get<string>(id);
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => string.Format(GetString(id), formatArgs);
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-        public string[] GetStringArray(int id) => Get<string[]>(id);
-        public Color GetColor(int id) => Get<Color>(id);
-        public Color GetColor(int id, Theme theme) => GetColor(id);
-        public Drawable GetDrawable(int id) => Get<Drawable>(id);
-        public Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
-        public float GetDimension(int id) => Get<float>(id);
-        public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public int GetInteger(int id) => Get<int>(id);
         public bool GetBoolean(int id) => Get<bool>(id);
-        public int GetIdentifier(string name, string defType, string defPackage) => 0;
-        public string GetResourceName(int resid) => resid.ToString();
         public Stream OpenRawResource(int id) => new MemoryStream(Get<byte[]>(id));
 
         public class NotFoundException : Java.Lang.RuntimeException { public NotFoundException(string message) : base(message) { } }
-        public sealed class Theme : Java.Lang.Object { public bool ResolveAttribute(int resid, TypedValue outValue, bool resolveRefs) => false; }
+        public sealed class Theme : Java.Lang.Object { }
     }
 
-    [Flags] public enum ScreenLayout { SizeUndefined = 0, SizeSmall = 1, SizeNormal = 2, SizeLarge = 3, SizeXlarge = 4, SizeMask = 15 }
-    public enum UiMode { TypeNormal = 1, NightNo = 16, NightYes = 32, NightMask = 48 }
+    [Flags] public enum ScreenLayout { SizeNormal = 2}
 
     public class Configuration : Java.Lang.Object
     {
@@ -86,9 +63,6 @@ namespace Android.Content.Res
         public int ScreenHeightDp { get; set; }
         public int SmallestScreenWidthDp { get; set; }
         public int DensityDpi { get; set; }
-        public float FontScale { get; set; } = 1;
-        public UiMode UiMode { get; set; } = UiMode.TypeNormal;
-        public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         internal static Configuration Current()
         {
             var m = DisplayMetrics.Current();
@@ -106,12 +80,6 @@ namespace Android.Content.Res
         public ColorStateList(int[][] states, int[] colors) { this.states = states; this.colors = colors; }
         public static ColorStateList ValueOf(Color color) => new ColorStateList(new[] { new int[0] }, new int[] { color });
         public Color DefaultColor => new Color(colors.Length > 0 ? colors[colors.Length - 1] : 0);
-        public int GetColorForState(int[] stateSet, Color defaultColor)
-        {
-            for (int i = 0; i < states.Length; i++)
-                if (states[i].All(s => s > 0 ? Array.IndexOf(stateSet ?? new int[0], s) >= 0 : Array.IndexOf(stateSet ?? new int[0], -s) < 0)) return colors[i];
-            return defaultColor;
-        }
         public bool IsStateful => states.Length > 1;
     }
 }

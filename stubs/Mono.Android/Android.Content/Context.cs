@@ -9,32 +9,19 @@ using Android.Runtime;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768, MultiProcess = 4, EnableWriteAheadLogging = 8 }
+    public enum FileCreationMode { Private = 0, Append = 32768}
 
     /// <summary>A context: everything it reads and writes lives under AndroidHost's folders, so it works with or without an activity.</summary>
     public abstract class Context : Java.Lang.Object
     {
         public const string ActivityService = "activity";
-        public const string AlarmService = "alarm";
-        public const string AudioService = "audio";
-        public const string ClipboardService = "clipboard";
         public const string ConnectivityService = "connectivity";
         public const string InputMethodService = "input_method";
-        public const string KeyguardService = "keyguard";
         public const string LayoutInflaterService = "layout_inflater";
         public const string LocationService = "location";
-        public const string NotificationService = "notification";
         public const string PowerService = "power";
         public const string PrintService = "print";
-        public const string SensorService = "sensor";
-        public const string TelephonyService = "phone";
-        public const string VibratorService = "vibrator";
-        public const string WifiService = "wifi";
         public const string WindowService = "window";
-        public const string StorageService = "storage";
-        public const string DownloadService = "download";
-        public const string CameraService = "camera";
-        public const string BatteryService = "batterymanager";
 
         protected Context() { }
         protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -50,20 +37,14 @@ namespace Android.Content
 
         static Java.IO.File Dir(string path) { Directory.CreateDirectory(path); return new Java.IO.File(path); }
         public virtual Java.IO.File FilesDir => Dir(Path.Combine(AndroidHost.DataDirectory, "files"));
-        public virtual Java.IO.File CacheDir => Dir(Path.Combine(AndroidHost.DataDirectory, "cache"));
-        public virtual Java.IO.File DataDir => Dir(AndroidHost.DataDirectory);
-        public virtual Java.IO.File ExternalCacheDir => Dir(Path.Combine(AndroidHost.ExternalDirectory, "Android", "data", PackageName, "cache"));
         public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Dir(Path.Combine(AndroidHost.DataDirectory, "app_" + name));
         public virtual Java.IO.File GetExternalFilesDir(string type)
             => Dir(string.IsNullOrEmpty(type) ? Path.Combine(AndroidHost.ExternalDirectory, "Android", "data", PackageName, "files")
                                               : Path.Combine(AndroidHost.ExternalDirectory, "Android", "data", PackageName, "files", type));
         public virtual Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(FilesDir.AbsolutePath, name));
-        public virtual Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(Dir(Path.Combine(AndroidHost.DataDirectory, "databases")).AbsolutePath, name));
         public virtual Stream OpenFileOutput(string name, FileCreationMode mode)
             => new FileStream(GetFileStreamPath(name).AbsolutePath, (mode & FileCreationMode.Append) != 0 ? FileMode.Append : FileMode.Create, FileAccess.Write);
-        public virtual Stream OpenFileInput(string name) => new FileStream(GetFileStreamPath(name).AbsolutePath, FileMode.Open, FileAccess.Read);
         public virtual bool DeleteFile(string name) { var p = GetFileStreamPath(name).AbsolutePath; if (!File.Exists(p)) return false; File.Delete(p); return true; }
-        public virtual string[] FileList() => Directory.GetFiles(FilesDir.AbsolutePath).Select(Path.GetFileName).ToArray();
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
 
@@ -79,12 +60,8 @@ namespace Android.Content
 
         public virtual Java.Lang.Object GetSystemService(string name) => AndroidHost.GetSystemService(this, name);
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => AndroidHost.CheckPermission(permission);
-        public virtual Android.Content.PM.Permission CheckCallingOrSelfPermission(string permission) => AndroidHost.CheckPermission(permission);
         public virtual string GetString(int resId) => Resources.GetString(resId);
         public virtual void GrantUriPermission(string toPackage, Android.Net.Uri uri, ActivityFlags modeFlags) { }
-        public virtual void RevokeUriPermission(Android.Net.Uri uri, ActivityFlags modeFlags) { }
-        public virtual Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
-        public virtual Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
     }
 
     public class ContextWrapper : Context
@@ -93,8 +70,6 @@ namespace Android.Content
         public ContextWrapper() { }
         public ContextWrapper(Context baseContext) { this.baseContext = baseContext; }
         protected ContextWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public Context BaseContext => baseContext;
-        protected virtual void AttachBaseContext(Context @base) => baseContext = @base;
     }
 
     public class ComponentName : Java.Lang.Object
@@ -103,8 +78,6 @@ namespace Android.Content
         public ComponentName(Context pkg, Type cls) { PackageName = pkg?.PackageName; ClassName = cls.FullName; }
         public string PackageName { get; }
         public string ClassName { get; }
-        public string ShortClassName => ClassName;
-        public string FlattenToString() => PackageName + "/" + ClassName;
     }
 
     public interface ISharedPreferences : IJavaObject
@@ -117,12 +90,10 @@ namespace Android.Content
         int GetInt(string key, int defValue);
         long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
-        ICollection<string> GetStringSet(string key, ICollection<string> defValues);
     }
 
     public interface ISharedPreferencesEditor : IJavaObject
     {
-        void Apply();
         ISharedPreferencesEditor Clear();
         bool Commit();
         ISharedPreferencesEditor PutBoolean(string key, bool value);
@@ -130,7 +101,6 @@ namespace Android.Content
         ISharedPreferencesEditor PutInt(string key, int value);
         ISharedPreferencesEditor PutLong(string key, long value);
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values);
         ISharedPreferencesEditor Remove(string key);
     }
 
@@ -202,7 +172,6 @@ namespace Android.Content
         public int GetInt(string key, int defValue) => Get(key, defValue);
         public long GetLong(string key, long defValue) => Get(key, defValue);
         public string GetString(string key, string defValue) => Get(key, defValue);
-        public ICollection<string> GetStringSet(string key, ICollection<string> defValues) => Get(key, defValues);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
@@ -211,7 +180,6 @@ namespace Android.Content
             bool clear;
             public Editor(SharedPreferences prefs) { this.prefs = prefs; }
             ISharedPreferencesEditor Put(string key, object value) { changes[key] = value; return this; }
-            public void Apply() => Commit();
             public ISharedPreferencesEditor Clear() { clear = true; return this; }
             public bool Commit() { prefs.Save(changes, clear); changes.Clear(); clear = false; return true; }
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
@@ -219,7 +187,6 @@ namespace Android.Content
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
             public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
-            public ISharedPreferencesEditor PutStringSet(string key, ICollection<string> values) => Put(key, values?.ToList());
             public ISharedPreferencesEditor Remove(string key) => Put(key, null);
         }
     }

@@ -13,7 +13,6 @@ namespace Android.Database
     {
         public CharArrayBuffer(int size) { Data = new char[size]; }
         public char[] Data { get; set; }
-        public int SizeCopied { get; set; }
     }
 
     public abstract class DataSetObserver : Java.Lang.Object
@@ -25,9 +24,6 @@ namespace Android.Database
     public abstract class ContentObserver : Java.Lang.Object
     {
         protected ContentObserver(Handler handler) { }
-        public virtual void OnChange(bool selfChange) { }
-        public virtual void OnChange(bool selfChange, Android.Net.Uri uri) => OnChange(selfChange);
-        public virtual bool DeliverSelfNotifications() => false;
     }
 
     public interface ICursor : IJavaObject

@@ -24,22 +24,13 @@ namespace Android.Graphics.Drawables
         public ColorFilter ColorFilter { get; private set; }
         public virtual void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void ClearColorFilter() => ColorFilter = null;
-        public void SetTint(int tint) { }
         public int[] GetState() => state;
         public virtual bool SetState(int[] stateSet) { state = stateSet; return false; }
         int[] state = new int[0];
         public virtual bool IsStateful => false;
         public virtual Drawable Current => this;
-        public Drawable Mutate() => this;
-        public bool SetVisible(bool visible, bool restart) => true;
-        public void InvalidateSelf() { }
         public int Level { get; set; }
-        public ICallback Callback { get; set; }
         public abstract void Draw(Canvas canvas);
-        public static Drawable CreateFromPath(string pathName) { var b = BitmapFactory.DecodeFile(pathName); return b == null ? null : new BitmapDrawable(b); }
-        public static Drawable CreateFromStream(System.IO.Stream stream, string srcName) { var b = BitmapFactory.DecodeStream(stream); return b == null ? null : new BitmapDrawable(b); }
-        public interface ICallback : IJavaObject { }
     }
 
     public class BitmapDrawable : Drawable
@@ -58,7 +49,6 @@ namespace Android.Graphics.Drawables
         public Shader.TileMode TileModeX { get; set; }
         public Shader.TileMode TileModeY { get; set; }
         public void SetTileModeXY(Shader.TileMode x, Shader.TileMode y) { TileModeX = x; TileModeY = y; }
-        public void SetTargetDensity(int density) { }
         public override int IntrinsicWidth => Bitmap?.Width ?? -1;
         public override int IntrinsicHeight => Bitmap?.Height ?? -1;
         public override void Draw(Canvas canvas) { if (Bitmap != null) canvas.DrawBitmap(Bitmap, null, new RectF(Bounds), Paint); }
@@ -81,23 +71,12 @@ namespace Android.Graphics.Drawables
         public int[] Colors { get; private set; }
         public void SetColors(int[] colors) => Colors = colors;
         public Color Color { get; private set; }
-        public void SetColor(Color argb) { Color = argb; Colors = null; }
-        public void SetColor(int argb) => SetColor(new Color(argb));
         public ShapeType Shape { get; private set; }
         public void SetShape(ShapeType shape) => Shape = shape;
         public float CornerRadius { get; private set; }
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
-        public float[] CornerRadii { get; private set; }
-        public void SetCornerRadii(float[] radii) => CornerRadii = radii;
         public int StrokeWidth { get; private set; }
         public Color StrokeColor { get; private set; }
-        public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = color; }
-        public void SetStroke(int width, Color color, float dashWidth, float dashGap) => SetStroke(width, color);
-        public void SetGradientType(GradientType type) { }
-        public void SetGradientRadius(float radius) { }
-        public void SetGradientCenter(float x, float y) { }
         public void SetSize(int width, int height) { }
-        public void SetOrientation(Orientation orientation) => GradientOrientation = orientation;
         public override void Draw(Canvas canvas)
         {
             var r = new RectF(Bounds);
@@ -106,11 +85,10 @@ namespace Android.Graphics.Drawables
             if (Shape == ShapeType.Oval) canvas.DrawOval(r, p); else canvas.DrawRoundRect(r, CornerRadius, CornerRadius, p);
             if (StrokeWidth > 0) { var s = new Paint { Color = StrokeColor, StrokeWidth = StrokeWidth }; s.SetStyle(Paint.Style.Stroke); canvas.DrawRoundRect(r, CornerRadius, CornerRadius, s); }
         }
-        public enum Orientation { TopBottom = 0, TrBl = 1, RightLeft = 2, BrTl = 3, BottomTop = 4, BlTr = 5, LeftRight = 6, TlBr = 7 }
+        public enum Orientation { TopBottom = 0, LeftRight = 6}
     }
 
-    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
-    public enum GradientType { LinearGradient = 0, RadialGradient = 1, SweepGradient = 2 }
+    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2}
 
     public class StateListDrawable : Drawable
     {
@@ -142,33 +120,9 @@ namespace Android.Graphics.Drawables
         public Paint Paint { get; } = new Paint();
         public int IntrinsicWidthValue { get; set; } = -1;
         public int IntrinsicHeightValue { get; set; } = -1;
-        public void SetIntrinsicWidth(int width) => IntrinsicWidthValue = width;
-        public void SetIntrinsicHeight(int height) => IntrinsicHeightValue = height;
         public override int IntrinsicWidth => IntrinsicWidthValue;
         public override int IntrinsicHeight => IntrinsicHeightValue;
         public override void Draw(Canvas canvas) { if (Shape != null) { Shape.Resize(Bounds.Width(), Bounds.Height()); canvas.Save(); canvas.Translate(Bounds.Left, Bounds.Top); Shape.Draw(canvas, Paint); canvas.Restore(); } }
-    }
-
-    public class LayerDrawable : Drawable
-    {
-        readonly Drawable[] layers;
-        public LayerDrawable(Drawable[] layers) { this.layers = layers; }
-        public int NumberOfLayers => layers.Length;
-        public Drawable GetDrawable(int index) => layers[index];
-        public void SetLayerInset(int index, int l, int t, int r, int b) { }
-        public override void Draw(Canvas canvas) { foreach (var l in layers) { l.Bounds = Bounds; l.Draw(canvas); } }
-    }
-
-    public class AnimationDrawable : Drawable
-    {
-        readonly List<(Drawable Frame, int Duration)> frames = new List<(Drawable, int)>();
-        public void AddFrame(Drawable frame, int duration) => frames.Add((frame, duration));
-        public bool OneShot { get; set; }
-        public bool IsRunning { get; private set; }
-        public void Start() => IsRunning = true;
-        public void Stop() => IsRunning = false;
-        public int NumberOfFrames => frames.Count;
-        public override void Draw(Canvas canvas) { if (frames.Count > 0) { frames[0].Frame.Bounds = Bounds; frames[0].Frame.Draw(canvas); } }
     }
 }
 
@@ -186,17 +140,5 @@ namespace Android.Graphics.Drawables.Shapes
     public class RectShape : Shape
     {
         public override void Draw(Canvas canvas, Paint paint) => canvas.DrawRect(0, 0, Width, Height, paint);
-    }
-
-    public class OvalShape : RectShape
-    {
-        public override void Draw(Canvas canvas, Paint paint) => canvas.DrawOval(new RectF(0, 0, Width, Height), paint);
-    }
-
-    public class RoundRectShape : RectShape
-    {
-        readonly float[] radii;
-        public RoundRectShape(float[] outerRadii, RectF inset, float[] innerRadii) { radii = outerRadii; }
-        public override void Draw(Canvas canvas, Paint paint) => canvas.DrawRoundRect(new RectF(0, 0, Width, Height), radii?[0] ?? 0, radii?[1] ?? 0, paint);
     }
 }

@@ -14,26 +14,13 @@ namespace Android.Graphics
 
         /// <summary>The System.Drawing image behind this bitmap.</summary>
         public SD.Bitmap ToSystem() => Image;
-        public static Bitmap FromSystem(SD.Bitmap image) => image == null ? null : new Bitmap(image);
 
         public int Width => Image?.Width ?? 0;
         public int Height => Image?.Height ?? 0;
-        public int RowBytes => Width * 4;
-        public int ByteCount => RowBytes * Height;
-        public int AllocationByteCount => ByteCount;
-        public bool IsRecycled => Image == null;
         public bool IsMutable { get; private set; } = true;
-        public bool HasAlpha { get; set; } = true;
         public int Density { get; set; } = 160;
-        public Config GetConfig() => Config.Argb8888;
-
-        public void Recycle() { Image?.Dispose(); Image = null; }
         public Color GetPixel(int x, int y) => new Color(Image.GetPixel(x, y).ToArgb());
         public void SetPixel(int x, int y, Color color) => Image.SetPixel(x, y, color.ToSystem());
-        public void GetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int j = 0; j < height; j++) for (int i = 0; i < width; i++) pixels[offset + j * stride + i] = Image.GetPixel(x + i, y + j).ToArgb();
-        }
         public void SetPixels(int[] pixels, int offset, int stride, int x, int y, int width, int height)
         {
             for (int j = 0; j < height; j++) for (int i = 0; i < width; i++) Image.SetPixel(x + i, y + j, SD.Color.FromArgb(pixels[offset + j * stride + i]));
@@ -49,18 +36,7 @@ namespace Android.Graphics
                 Image.SetPixel(x, y, SD.Color.FromArgb(bytes[i + 3], bytes[i], bytes[i + 1], bytes[i + 2]));
             b.Position(i);
         }
-        public void CopyPixelsToBuffer(Java.Nio.Buffer dst)
-        {
-            var b = dst as Java.Nio.ByteBuffer;
-            if (b == null) return;
-            var bytes = b.ToArray(); int i = b.Position();
-            for (int y = 0; y < Height; y++) for (int x = 0; x < Width && i + 3 < bytes.Length; x++, i += 4)
-            { var c = Image.GetPixel(x, y); bytes[i] = c.R; bytes[i + 1] = c.G; bytes[i + 2] = c.B; bytes[i + 3] = c.A; }
-            b.Position(i);
-        }
         public Bitmap Copy(Config config, bool isMutable) => new Bitmap(new SD.Bitmap(Image)) { IsMutable = isMutable };
-        public Bitmap ExtractAlpha() => Copy(Config.Alpha8, true);
-        public int GetScaledWidth(int targetDensity) => Width * targetDensity / Density;
         public int GetScaledHeight(int targetDensity) => Height * targetDensity / Density;
 
         public bool Compress(CompressFormat format, int quality, Stream stream)
@@ -75,7 +51,6 @@ namespace Android.Graphics
             else Image.Save(stream, SDI.ImageFormat.Png);
             return true;
         }
-        public System.Threading.Tasks.Task<bool> CompressAsync(CompressFormat format, int quality, Stream stream) => System.Threading.Tasks.Task.FromResult(Compress(format, quality, stream));
 
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(new SD.Bitmap(Math.Max(1, width), Math.Max(1, height), SDI.PixelFormat.Format32bppArgb));
         public static Bitmap CreateBitmap(Bitmap src) => src.Copy(Config.Argb8888, false);
@@ -117,7 +92,6 @@ namespace Android.Graphics
         {
             readonly string name;
             Config(string name) { this.name = name; }
-            public static readonly Config Alpha8 = new Config("ALPHA_8");
             public static readonly Config Rgb565 = new Config("RGB_565");
             public static readonly Config Argb4444 = new Config("ARGB_4444");
             public static readonly Config Argb8888 = new Config("ARGB_8888");
@@ -130,7 +104,6 @@ namespace Android.Graphics
             CompressFormat(string name) { this.name = name; }
             public static readonly CompressFormat Jpeg = new CompressFormat("JPEG");
             public static readonly CompressFormat Png = new CompressFormat("PNG");
-            public static readonly CompressFormat Webp = new CompressFormat("WEBP");
             public override string ToString() => name;
         }
     }
@@ -144,16 +117,7 @@ namespace Android.Graphics
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
             public string OutMimeType { get; set; }
-            public Bitmap.Config InPreferredConfig { get; set; }
-            public bool InPurgeable { get; set; }
-            public bool InInputShareable { get; set; }
             public bool InMutable { get; set; }
-            public bool InScaled { get; set; } = true;
-            public bool InDither { get; set; }
-            public int InDensity { get; set; }
-            public int InTargetDensity { get; set; }
-            public byte[] InTempStorage { get; set; }
-            public Bitmap InBitmap { get; set; }
         }
 
         static Bitmap Decode(Func<Stream> open, Options opts)
@@ -191,13 +155,6 @@ namespace Android.Graphics
         public static Bitmap DecodeFile(string pathName, Options opts) => Decode(() => File.OpenRead(pathName), opts);
         public static Bitmap DecodeStream(Stream stream) => DecodeStream(stream, null, null);
         public static Bitmap DecodeStream(Stream stream, Rect outPadding, Options opts) => stream == null ? null : Decode(() => new NonClosing(stream), opts);
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length) => DecodeByteArray(data, offset, length, null);
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => data == null ? null : Decode(() => new MemoryStream(data, offset, length), opts);
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => DecodeResource(res, id, null);
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts) => (res?.GetDrawable(id) as Drawables.BitmapDrawable)?.Bitmap;
-        public static System.Threading.Tasks.Task<Bitmap> DecodeFileAsync(string pathName) => System.Threading.Tasks.Task.FromResult(DecodeFile(pathName));
-        public static System.Threading.Tasks.Task<Bitmap> DecodeStreamAsync(Stream stream) => System.Threading.Tasks.Task.FromResult(DecodeStream(stream));
-        public static System.Threading.Tasks.Task<Bitmap> DecodeByteArrayAsync(byte[] data, int offset, int length) => System.Threading.Tasks.Task.FromResult(DecodeByteArray(data, offset, length));
 
         sealed class NonClosing : Stream
         {

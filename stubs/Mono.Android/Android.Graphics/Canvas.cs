@@ -6,8 +6,8 @@ using SD2 = System.Drawing.Drawing2D;
 
 namespace Android.Graphics
 {
-    [Flags] public enum PaintFlags { AntiAlias = 1, FilterBitmap = 2, Dither = 4, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32, LinearText = 64, SubpixelText = 128 }
-    [Flags] public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
+    [Flags] public enum PaintFlags { AntiAlias = 1, Dither = 4, UnderlineText = 8, FakeBoldText = 32}
+    [Flags] public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2}
 
     /// <summary>Draws on its bitmap through System.Drawing; a canvas with no bitmap (a view's) keeps nothing.</summary>
     public class Canvas : Java.Lang.Object
@@ -22,12 +22,10 @@ namespace Android.Graphics
         public int Width => bitmap?.Width ?? 0;
         public int Height => bitmap?.Height ?? 0;
         public int Density { get; set; } = 160;
-        public bool IsHardwareAccelerated => false;
 
         public int Save() { if (g != null) saved.Push(g.Save()); return saved.Count; }
         public int Save(SaveFlags flags) => Save();
         public void Restore() { if (g != null && saved.Count > 0) g.Restore(saved.Pop()); }
-        public void RestoreToCount(int count) { while (saved.Count >= count && saved.Count > 0) Restore(); }
         public void Translate(float dx, float dy) => g?.TranslateTransform(dx, dy);
         public void Scale(float sx, float sy) => g?.ScaleTransform(sx, sy);
         public void Scale(float sx, float sy, float px, float py) { Translate(px, py); Scale(sx, sy); Translate(-px, -py); }
@@ -35,17 +33,11 @@ namespace Android.Graphics
         public void Rotate(float degrees, float px, float py) { Translate(px, py); Rotate(degrees); Translate(-px, -py); }
         public void Concat(Matrix m) { if (g != null && m != null) g.MultiplyTransform(m.M); }
         public Matrix Matrix { get => g == null ? new Matrix() : new Matrix(g.Transform); set { if (g != null) g.Transform = value?.M ?? new SD2.Matrix(); } }
-        public bool ClipRect(Rect r) { g?.SetClip(new SD.Rectangle(r.Left, r.Top, r.Width(), r.Height()), SD2.CombineMode.Intersect); return true; }
-        public bool ClipRect(RectF r) { g?.SetClip(r.ToSystem(), SD2.CombineMode.Intersect); return true; }
-        public bool ClipRect(float l, float t, float r, float b) => ClipRect(new RectF(l, t, r, b));
-        public bool ClipRect(int l, int t, int r, int b) => ClipRect(new Rect(l, t, r, b));
         public bool ClipPath(Path p) { g?.SetClip(p.P, SD2.CombineMode.Intersect); return true; }
-        public bool GetClipBounds(Rect bounds) { bounds.Set(0, 0, Width, Height); return true; }
 
         public void DrawColor(Color color) => g?.Clear(color.ToSystem());
         public void DrawColor(Color color, PorterDuff.Mode mode) => DrawColor(color);
         public void DrawARGB(int a, int r, int gr, int b) => DrawColor(Color.Argb(a, r, gr, b));
-        public void DrawRGB(int r, int gr, int b) => DrawColor(Color.Rgb(r, gr, b));
         public void DrawPaint(Paint paint) { if (g != null) using (var br = paint.Brush(new SD.RectangleF(0, 0, Width, Height))) g.FillRectangle(br, 0, 0, Width, Height); }
 
         void Shape(Paint paint, SD.RectangleF bounds, Action<SD.Brush> fill, Action<SD.Pen> stroke)
@@ -68,12 +60,6 @@ namespace Android.Graphics
         public void DrawRoundRect(float l, float t, float r, float b, float rx, float ry, Paint paint) => DrawRoundRect(new RectF(l, t, r, b), rx, ry, paint);
         public void DrawOval(RectF r, Paint paint) => Shape(paint, r.ToSystem(), br => g.FillEllipse(br, r.ToSystem()), p => g.DrawEllipse(p, r.ToSystem()));
         public void DrawCircle(float cx, float cy, float radius, Paint paint) => DrawOval(new RectF(cx - radius, cy - radius, cx + radius, cy + radius), paint);
-        public void DrawArc(RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint)
-        {
-            var r = oval.ToSystem();
-            if (r.Width <= 0 || r.Height <= 0) return;
-            Shape(paint, r, br => g.FillPie(br, r.X, r.Y, r.Width, r.Height, startAngle, sweepAngle), p => g.DrawArc(p, r, startAngle, sweepAngle));
-        }
         public void DrawLine(float x1, float y1, float x2, float y2, Paint paint) { if (g != null && paint != null) using (var p = paint.Pen()) g.DrawLine(p, x1, y1, x2, y2); }
         public void DrawLines(float[] pts, Paint paint) { for (int i = 0; i + 3 < pts.Length; i += 4) DrawLine(pts[i], pts[i + 1], pts[i + 2], pts[i + 3], paint); }
         public void DrawPoint(float x, float y, Paint paint) => DrawRect(x, y, x + Math.Max(1, paint.StrokeWidth), y + Math.Max(1, paint.StrokeWidth), paint);
@@ -93,10 +79,6 @@ namespace Android.Graphics
         public void DrawText(string text, int start, int end, float x, float y, Paint paint) => DrawText(text.Substring(start, end - start), x, y, paint);
         public void DrawText(char[] text, int index, int count, float x, float y, Paint paint) => DrawText(new string(text, index, count), x, y, paint);
         public void DrawText(Java.Lang.ICharSequence text, int start, int end, float x, float y, Paint paint) => DrawText(text.ToString(), start, end, x, y, paint);
-        public void DrawTextOnPath(string text, Path path, float hOffset, float vOffset, Paint paint)
-        {
-            var b = path.P.GetBounds(); DrawText(text, b.Left + hOffset, b.Top + vOffset, paint);
-        }
         public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint) { if (g != null && bitmap?.Image != null) g.DrawImage(bitmap.Image, left, top, bitmap.Width, bitmap.Height); }
         public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) => DrawBitmap(bitmap, src, new RectF(dst), paint);
         public void DrawBitmap(Bitmap bitmap, Rect src, RectF dst, Paint paint)
@@ -112,12 +94,11 @@ namespace Android.Graphics
         }
 
         [Flags] public enum SaveFlags { Matrix = 1, Clip = 2, All = 31 }
-        public enum VertexMode { Triangles = 0 }
     }
 
     public static class PorterDuff
     {
-        public enum Mode { Clear = 0, Src = 1, Dst = 2, SrcOver = 3, DstOver = 4, SrcIn = 5, DstIn = 6, SrcOut = 7, DstOut = 8, SrcAtop = 9, DstAtop = 10, Xor = 11, Darken = 16, Lighten = 17, Multiply = 13, Screen = 14, Add = 12, Overlay = 15 }
+        public enum Mode { Clear = 0, SrcAtop = 9, Multiply = 13, Screen = 14, Add = 12}
     }
 
     public class Paint : Java.Lang.Object
@@ -131,22 +112,15 @@ namespace Android.Graphics
         public Color Color { get; set; } = Color.Black;
         public int Alpha { get => Color.A; set => Color = Color.Argb(value, Color.R, Color.G, Color.B); }
         public float StrokeWidth { get; set; }
-        public float StrokeMiter { get; set; } = 4;
         public Join StrokeJoin { get; set; } = Join.Miter;
         public Cap StrokeCap { get; set; } = Cap.Butt;
         public float TextSize { get; set; } = 12;
-        public float TextScaleX { get; set; } = 1;
-        public float TextSkewX { get; set; }
         public Align TextAlign { get; set; } = Align.Left;
         public Typeface Typeface { get; private set; } = Typeface.Default;
         public Shader Shader { get; private set; }
         public ColorFilter ColorFilter { get; private set; }
-        public Xfermode Xfermode { get; private set; }
-        public PathEffect PathEffect { get; private set; }
-        public MaskFilter MaskFilter { get; private set; }
         public bool AntiAlias { get => (Flags & PaintFlags.AntiAlias) != 0; set => Flags = value ? Flags | PaintFlags.AntiAlias : Flags & ~PaintFlags.AntiAlias; }
         public bool Dither { get => (Flags & PaintFlags.Dither) != 0; set => Flags = value ? Flags | PaintFlags.Dither : Flags & ~PaintFlags.Dither; }
-        public bool FilterBitmap { get => (Flags & PaintFlags.FilterBitmap) != 0; set => Flags = value ? Flags | PaintFlags.FilterBitmap : Flags & ~PaintFlags.FilterBitmap; }
         public bool FakeBoldText { get => (Flags & PaintFlags.FakeBoldText) != 0; set => Flags = value ? Flags | PaintFlags.FakeBoldText : Flags & ~PaintFlags.FakeBoldText; }
         public bool UnderlineText { get => (Flags & PaintFlags.UnderlineText) != 0; set => Flags = value ? Flags | PaintFlags.UnderlineText : Flags & ~PaintFlags.UnderlineText; }
 
@@ -163,11 +137,7 @@ namespace Android.Graphics
         public Typeface SetTypeface(Typeface tf) { Typeface = tf ?? Typeface.Default; return Typeface; }
         public Shader SetShader(Shader shader) { Shader = shader; return shader; }
         public ColorFilter SetColorFilter(ColorFilter filter) { ColorFilter = filter; return filter; }
-        public Xfermode SetXfermode(Xfermode mode) { Xfermode = mode; return mode; }
-        public PathEffect SetPathEffect(PathEffect effect) { PathEffect = effect; return effect; }
-        public MaskFilter SetMaskFilter(MaskFilter filter) { MaskFilter = filter; return filter; }
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
-        public void ClearShadowLayer() { }
 
         static readonly SD.Bitmap scratch = new SD.Bitmap(1, 1);
         public float MeasureText(string text)
@@ -179,30 +149,8 @@ namespace Android.Graphics
         public float MeasureText(string text, int start, int end) => MeasureText(text.Substring(start, end - start));
         public float MeasureText(char[] text, int index, int count) => MeasureText(new string(text, index, count));
         public float MeasureText(Java.Lang.ICharSequence text, int start, int end) => MeasureText(text.ToString(), start, end);
-        public void GetTextBounds(string text, int start, int end, Rect bounds)
-        {
-            var w = MeasureText(text, start, end);
-            bounds.Set(0, (int)Math.Round(Ascent()), (int)Math.Ceiling(w), (int)Math.Round(Descent()));
-        }
-        public void GetTextBounds(char[] text, int index, int count, Rect bounds) => GetTextBounds(new string(text), index, index + count, bounds);
-        public int BreakText(string text, bool measureForwards, float maxWidth, float[] measuredWidth)
-        {
-            int n = 0;
-            while (n < text.Length && MeasureText(text, 0, n + 1) <= maxWidth) n++;
-            if (measuredWidth != null && measuredWidth.Length > 0) measuredWidth[0] = MeasureText(text, 0, n);
-            return n;
-        }
         public float Ascent() => -TextSize * 0.928f;
         public float Descent() => TextSize * 0.244f;
-        public float FontSpacing => Descent() - Ascent();
-        public FontMetrics GetFontMetrics() => new FontMetrics { Ascent = Ascent(), Descent = Descent(), Top = Ascent() * 1.1f, Bottom = Descent() * 1.1f };
-        public float GetFontMetrics(FontMetrics metrics) { var m = GetFontMetrics(); metrics.Ascent = m.Ascent; metrics.Descent = m.Descent; metrics.Top = m.Top; metrics.Bottom = m.Bottom; return FontSpacing; }
-        public FontMetricsInt GetFontMetricsInt() => new FontMetricsInt { Ascent = (int)Math.Floor(Ascent()), Descent = (int)Math.Ceiling(Descent()), Top = (int)Math.Floor(Ascent() * 1.1f), Bottom = (int)Math.Ceiling(Descent() * 1.1f) };
-        public void GetTextPath(string text, int start, int end, float x, float y, Path path)
-        {
-            using (var f = Font()) path.P.AddString(text.Substring(start, end - start), f.FontFamily, (int)f.Style, TextSize, new SD.PointF(x, y + Ascent()), SD.StringFormat.GenericTypographic);
-        }
-        public int GetTextWidths(string text, float[] widths) { for (int i = 0; i < text.Length && i < widths.Length; i++) widths[i] = MeasureText(text.Substring(i, 1)); return text.Length; }
 
         internal SD.Font Font()
         {
@@ -218,12 +166,10 @@ namespace Android.Graphics
         };
         internal SD.Brush Brush(SD.RectangleF bounds) => Shader?.Brush(bounds) ?? new SD.SolidBrush(Color.ToSystem());
 
-        public enum Style { Fill = 0, Stroke = 1, FillAndStroke = 2 }
+        public enum Style { Fill = 0, Stroke = 1}
         public enum Join { Miter = 0, Round = 1, Bevel = 2 }
         public enum Cap { Butt = 0, Round = 1, Square = 2 }
         public enum Align { Left = 0, Center = 1, Right = 2 }
-        public class FontMetrics : Java.Lang.Object { public float Ascent; public float Bottom; public float Descent; public float Leading; public float Top; }
-        public class FontMetricsInt : Java.Lang.Object { public int Ascent; public int Bottom; public int Descent; public int Leading; public int Top; }
     }
 
     public class ColorFilter : Java.Lang.Object { }
@@ -234,7 +180,6 @@ namespace Android.Graphics
         public ColorMatrixColorFilter(float[] array) { Matrix = new ColorMatrix(array); }
         public ColorMatrix Matrix { get; }
     }
-    public class LightingColorFilter : ColorFilter { public LightingColorFilter(Color mul, Color add) { } }
     public class ColorMatrix : Java.Lang.Object
     {
         float[] m = { 1, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 1, 0 };
@@ -243,30 +188,12 @@ namespace Android.Graphics
         public void Set(float[] src) => m = (float[])src.Clone();
         public float[] GetArray() => m;
         public void Reset() => m = new ColorMatrix().m;
-        public void SetSaturation(float sat)
-        {
-            float inv = 1 - sat, r = 0.213f * inv, g = 0.715f * inv, b = 0.072f * inv;
-            m = new[] { r + sat, g, b, 0, 0, r, g + sat, b, 0, 0, r, g, b + sat, 0, 0, 0, 0, 0, 1, 0 };
-        }
         public void SetScale(float rScale, float gScale, float bScale, float aScale) { Reset(); m[0] = rScale; m[6] = gScale; m[12] = bScale; m[18] = aScale; }
-    }
-    public class Xfermode : Java.Lang.Object { }
-    public class PorterDuffXfermode : Xfermode { public PorterDuffXfermode(PorterDuff.Mode mode) { Mode = mode; } public PorterDuff.Mode Mode { get; } }
-    public class PathEffect : Java.Lang.Object { }
-    public class DashPathEffect : PathEffect { public DashPathEffect(float[] intervals, float phase) { } }
-    public class CornerPathEffect : PathEffect { public CornerPathEffect(float radius) { } }
-    public class MaskFilter : Java.Lang.Object { }
-    public class BlurMaskFilter : MaskFilter
-    {
-        public BlurMaskFilter(float radius, Blur style) { }
-        public enum Blur { Normal = 0, Solid = 1, Outer = 2, Inner = 3 }
     }
 
     public class Shader : Java.Lang.Object
     {
         Matrix local;
-        public void SetLocalMatrix(Matrix m) => local = m;
-        public bool GetLocalMatrix(Matrix m) { if (local == null) return false; m.Set(local); return true; }
         internal virtual SD.Brush Brush(SD.RectangleF bounds) => null;
         public enum TileMode { Clamp = 0, Repeat = 1, Mirror = 2 }
     }
@@ -309,9 +236,6 @@ namespace Android.Graphics
         }
     }
 
-    public class SweepGradient : Shader { public SweepGradient(float cx, float cy, Color color0, Color color1) { } }
-    public class BitmapShader : Shader { public BitmapShader(Bitmap bitmap, TileMode tileX, TileMode tileY) { } }
-
     public class Path : Java.Lang.Object
     {
         internal SD2.GraphicsPath P = new SD2.GraphicsPath();
@@ -319,32 +243,19 @@ namespace Android.Graphics
         public Path() { }
         public Path(Path src) { P = (SD2.GraphicsPath)src.P.Clone(); last = src.last; }
         public void Reset() { P.Reset(); last = SD.PointF.Empty; }
-        public void Rewind() => Reset();
         public void Set(Path src) { P = (SD2.GraphicsPath)src.P.Clone(); last = src.last; }
         public bool IsEmpty => P.PointCount == 0;
-        public FillType GetFillType() => P.FillMode == SD2.FillMode.Winding ? FillType.Winding : FillType.EvenOdd;
-        public void SetFillType(FillType ft) => P.FillMode = ft == FillType.Winding || ft == FillType.InverseWinding ? SD2.FillMode.Winding : SD2.FillMode.Alternate;
         public void MoveTo(float x, float y) { P.StartFigure(); last = new SD.PointF(x, y); }
-        public void RMoveTo(float dx, float dy) => MoveTo(last.X + dx, last.Y + dy);
         public void LineTo(float x, float y) { var p = new SD.PointF(x, y); P.AddLine(last, p); last = p; }
-        public void RLineTo(float dx, float dy) => LineTo(last.X + dx, last.Y + dy);
         public void QuadTo(float x1, float y1, float x2, float y2)
         {
             var c1 = new SD.PointF(last.X + 2f / 3 * (x1 - last.X), last.Y + 2f / 3 * (y1 - last.Y));
             var c2 = new SD.PointF(x2 + 2f / 3 * (x1 - x2), y2 + 2f / 3 * (y1 - y2));
             var e = new SD.PointF(x2, y2); P.AddBezier(last, c1, c2, e); last = e;
         }
-        public void CubicTo(float x1, float y1, float x2, float y2, float x3, float y3) { var e = new SD.PointF(x3, y3); P.AddBezier(last, new SD.PointF(x1, y1), new SD.PointF(x2, y2), e); last = e; }
-        public void ArcTo(RectF oval, float startAngle, float sweepAngle) { if (oval.Width() > 0 && oval.Height() > 0) P.AddArc(oval.ToSystem(), startAngle, sweepAngle); last = P.PointCount > 0 ? P.GetLastPoint() : last; }
-        public void ArcTo(RectF oval, float startAngle, float sweepAngle, bool forceMoveTo) => ArcTo(oval, startAngle, sweepAngle);
         public void Close() => P.CloseFigure();
         public void AddRect(RectF r, Direction dir) => P.AddRectangle(r.ToSystem());
         public void AddRect(float l, float t, float r, float b, Direction dir) => AddRect(new RectF(l, t, r, b), dir);
-        public void AddOval(RectF oval, Direction dir) => P.AddEllipse(oval.ToSystem());
-        public void AddCircle(float x, float y, float radius, Direction dir) => P.AddEllipse(x - radius, y - radius, 2 * radius, 2 * radius);
-        public void AddArc(RectF oval, float startAngle, float sweepAngle) { if (oval.Width() > 0 && oval.Height() > 0) P.AddArc(oval.ToSystem(), startAngle, sweepAngle); }
-        public void AddPath(Path src) => P.AddPath(src.P, false);
-        public void AddPath(Path src, float dx, float dy) { var c = new Path(src); c.Offset(dx, dy); P.AddPath(c.P, false); }
         public void AddRoundRect(RectF rect, float rx, float ry, Direction dir)
         {
             var r = rect.ToSystem();
@@ -359,14 +270,10 @@ namespace Android.Graphics
         public void Offset(float dx, float dy) { using (var m = new SD2.Matrix()) { m.Translate(dx, dy); P.Transform(m); } last = new SD.PointF(last.X + dx, last.Y + dy); }
         public void Transform(Matrix matrix) => P.Transform(matrix.M);
         public void Transform(Matrix matrix, Path dst) { dst.Set(this); dst.P.Transform(matrix.M); }
-        public void ComputeBounds(RectF bounds, bool exact) { var b = P.GetBounds(); bounds.Set(b.Left, b.Top, b.Right, b.Bottom); }
-        public void SetLastPoint(float x, float y) => last = new SD.PointF(x, y);
         bool inverse;
-        public bool IsInverseFillType => inverse;
         public void ToggleInverseFillType() => inverse = !inverse;
 
-        public enum Direction { Cw = 0, Ccw = 1 }
-        public enum FillType { Winding = 0, EvenOdd = 1, InverseWinding = 2, InverseEvenOdd = 3 }
+        public enum Direction { Cw = 0}
     }
 
     public class Matrix : Java.Lang.Object
@@ -378,22 +285,14 @@ namespace Android.Graphics
         internal Matrix(SD2.Matrix m) { M = m.Clone(); }
         public void Set(Matrix src) => M = src == null ? new SD2.Matrix() : src.M.Clone();
         public void Reset() => M.Reset();
-        public bool IsIdentity => M.IsIdentity;
         public void SetScale(float sx, float sy) { M.Reset(); M.Scale(sx, sy); }
         public void SetScale(float sx, float sy, float px, float py) { M.Reset(); PostScale(sx, sy, px, py); }
-        public void SetRotate(float degrees) { M.Reset(); M.Rotate(degrees); }
-        public void SetRotate(float degrees, float px, float py) { M.Reset(); M.RotateAt(degrees, new SD.PointF(px, py)); }
         public void SetTranslate(float dx, float dy) { M.Reset(); M.Translate(dx, dy); }
         public bool PostScale(float sx, float sy) { M.Scale(sx, sy, SD2.MatrixOrder.Append); return true; }
         public bool PostScale(float sx, float sy, float px, float py) { M.Translate(-px, -py, SD2.MatrixOrder.Append); M.Scale(sx, sy, SD2.MatrixOrder.Append); M.Translate(px, py, SD2.MatrixOrder.Append); return true; }
         public bool PostRotate(float degrees) { M.Rotate(degrees, SD2.MatrixOrder.Append); return true; }
         public bool PostRotate(float degrees, float px, float py) { M.RotateAt(degrees, new SD.PointF(px, py), SD2.MatrixOrder.Append); return true; }
         public bool PostTranslate(float dx, float dy) { M.Translate(dx, dy, SD2.MatrixOrder.Append); return true; }
-        public bool PostConcat(Matrix other) { M.Multiply(other.M, SD2.MatrixOrder.Append); return true; }
-        public bool PreScale(float sx, float sy) { M.Scale(sx, sy, SD2.MatrixOrder.Prepend); return true; }
-        public bool PreScale(float sx, float sy, float px, float py) { M.Translate(px, py, SD2.MatrixOrder.Prepend); M.Scale(sx, sy, SD2.MatrixOrder.Prepend); M.Translate(-px, -py, SD2.MatrixOrder.Prepend); return true; }
-        public bool PreRotate(float degrees) { M.Rotate(degrees, SD2.MatrixOrder.Prepend); return true; }
-        public bool PreRotate(float degrees, float px, float py) { M.Translate(px, py, SD2.MatrixOrder.Prepend); M.Rotate(degrees, SD2.MatrixOrder.Prepend); M.Translate(-px, -py, SD2.MatrixOrder.Prepend); return true; }
         public bool PreTranslate(float dx, float dy) { M.Translate(dx, dy, SD2.MatrixOrder.Prepend); return true; }
         public bool PreConcat(Matrix other) { M.Multiply(other.M, SD2.MatrixOrder.Prepend); return true; }
         public bool Invert(Matrix inverse) { if (!M.IsInvertible) return false; inverse.Set(this); inverse.M.Invert(); return true; }
@@ -418,16 +317,6 @@ namespace Android.Graphics
             var e = M.Elements;
             values[0] = e[0]; values[1] = e[2]; values[2] = e[4]; values[3] = e[1]; values[4] = e[3]; values[5] = e[5]; values[6] = 0; values[7] = 0; values[8] = 1;
         }
-        public void SetValues(float[] v) => M = new SD2.Matrix(v[0], v[3], v[1], v[4], v[2], v[5]);
-        public bool SetRectToRect(RectF src, RectF dst, ScaleToFit stf)
-        {
-            M.Reset();
-            float sx = dst.Width() / src.Width(), sy = dst.Height() / src.Height();
-            if (stf != ScaleToFit.Fill) sx = sy = Math.Min(sx, sy);
-            M.Translate(-src.Left, -src.Top, SD2.MatrixOrder.Append); M.Scale(sx, sy, SD2.MatrixOrder.Append); M.Translate(dst.Left, dst.Top, SD2.MatrixOrder.Append);
-            return true;
-        }
-        public enum ScaleToFit { Fill = 0, Start = 1, Center = 2, End = 3 }
     }
 
     /// <summary>A font by family name and style (System.Drawing fonts).</summary>
@@ -439,8 +328,6 @@ namespace Android.Graphics
         public static readonly Typeface Default = new Typeface(SD.FontFamily.GenericSansSerif.Name, TypefaceStyle.Normal);
         public static readonly Typeface DefaultBold = new Typeface(SD.FontFamily.GenericSansSerif.Name, TypefaceStyle.Bold);
         public static readonly Typeface SansSerif = Default;
-        public static readonly Typeface Serif = new Typeface(SD.FontFamily.GenericSerif.Name, TypefaceStyle.Normal);
-        public static readonly Typeface Monospace = new Typeface(SD.FontFamily.GenericMonospace.Name, TypefaceStyle.Normal);
         public TypefaceStyle Style => style;
         public bool IsBold => (style & TypefaceStyle.Bold) != 0;
         public bool IsItalic => (style & TypefaceStyle.Italic) != 0;
@@ -449,10 +336,6 @@ namespace Android.Graphics
             => new Typeface(string.IsNullOrEmpty(familyName) ? Default.FamilyName : familyName == "sans-serif" ? SD.FontFamily.GenericSansSerif.Name
                 : familyName == "serif" ? SD.FontFamily.GenericSerif.Name : familyName == "monospace" ? SD.FontFamily.GenericMonospace.Name : familyName, style);
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface((family ?? Default).FamilyName, style);
-        public static Typeface DefaultFromStyle(TypefaceStyle style) => Create(Default, style);
-        public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) => new Typeface(System.IO.Path.GetFileNameWithoutExtension(path), TypefaceStyle.Normal);
-        public static Typeface CreateFromFile(string path) => new Typeface(System.IO.Path.GetFileNameWithoutExtension(path), TypefaceStyle.Normal);
-        public static Typeface CreateFromFile(Java.IO.File file) => CreateFromFile(file.AbsolutePath);
         public override bool Equals(object o) => o is Typeface t && t.FamilyName == FamilyName && t.style == style;
         public override int GetHashCode() => FamilyName.GetHashCode() ^ (int)style;
     }
@@ -466,10 +349,8 @@ namespace Android.Graphics
         public void Restore() { if (saved.Count == 0) return; var s = saved.Pop(); rx = s[0]; ry = s[1]; rz = s[2]; tx = s[3]; ty = s[4]; tz = s[5]; }
         public void RotateX(float deg) => rx += deg;
         public void RotateY(float deg) => ry += deg;
-        public void RotateZ(float deg) => rz += deg;
         public void Rotate(float x, float y, float z) { rx += x; ry += y; rz += z; }
         public void Translate(float x, float y, float z) { tx += x; ty += y; tz += z; }
-        public void SetLocation(float x, float y, float z) { }
         public void GetMatrix(Matrix matrix)
         {
             matrix.Reset();
@@ -477,6 +358,5 @@ namespace Android.Graphics
             matrix.PostRotate(-rz);
             matrix.PostTranslate(tx, -ty);
         }
-        public void ApplyToCanvas(Canvas canvas) { var m = new Matrix(); GetMatrix(m); canvas.Concat(m); }
     }
 }

@@ -7,10 +7,8 @@ using Android.Runtime;
 
 namespace Android.Locations
 {
-    public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
-    public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2, Low = 1, Medium = 2, High = 3 }
-    public enum Power { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
-    public enum GpsStatusEvent { Started = 1, Stopped = 2, FirstFix = 3, SatelliteStatus = 4 }
+    public enum Availability { }
+    public enum Accuracy { NoRequirement = 0, Low = 1, Medium = 2, High = 3 }
 
     public class Location : Java.Lang.Object
     {
@@ -24,18 +22,8 @@ namespace Android.Locations
         public float Bearing { get; set; }
         public float Speed { get; set; }
         public long Time { get; set; }
-        public long ElapsedRealtimeNanos { get; set; }
-        public bool HasAccuracy => Accuracy > 0;
-        public bool HasAltitude => Altitude != 0;
-        public bool HasBearing => Bearing != 0;
-        public bool HasSpeed => Speed != 0;
         public Bundle Extras { get; set; }
         public float DistanceTo(Location dest) { var r = new float[1]; DistanceBetween(Latitude, Longitude, dest.Latitude, dest.Longitude, r); return r[0]; }
-        public float BearingTo(Location dest)
-        {
-            double la1 = Latitude * Math.PI / 180, la2 = dest.Latitude * Math.PI / 180, dl = (dest.Longitude - Longitude) * Math.PI / 180;
-            return (float)(Math.Atan2(Math.Sin(dl) * Math.Cos(la2), Math.Cos(la1) * Math.Sin(la2) - Math.Sin(la1) * Math.Cos(la2) * Math.Cos(dl)) * 180 / Math.PI);
-        }
         /// <summary>Great-circle distance in metres.</summary>
         public static void DistanceBetween(double startLatitude, double startLongitude, double endLatitude, double endLongitude, float[] results)
         {
@@ -56,23 +44,12 @@ namespace Android.Locations
     public class Criteria : Java.Lang.Object
     {
         public Accuracy Accuracy { get; set; }
-        public Power PowerRequirement { get; set; }
-        public bool AltitudeRequired { get; set; }
-        public bool BearingRequired { get; set; }
-        public bool SpeedRequired { get; set; }
-        public bool CostAllowed { get; set; }
-        public Accuracy HorizontalAccuracy { get; set; }
     }
 
     public sealed class GpsStatus : Java.Lang.Object
     {
-        public int MaxSatellites => 0;
-        public int TimeToFirstFix => 0;
-        public interface IListener : IJavaObject { void OnGpsStatusChanged(GpsStatusEvent e); }
         public interface INmeaListener : IJavaObject { void OnNmeaReceived(long timestamp, string nmea); }
     }
-
-    public interface IOnNmeaMessageListener : IJavaObject { void OnNmeaMessage(string message, long timestamp); }
 
     /// <summary>Providers and listeners are kept; fixes come only from SetTestLocation (there is no receiver).</summary>
     public class LocationManager : Java.Lang.Object
@@ -80,7 +57,6 @@ namespace Android.Locations
         public const string GpsProvider = "gps";
         public const string NetworkProvider = "network";
         public const string PassiveProvider = "passive";
-        public const string KeyLocationChanged = "location";
         static readonly Dictionary<string, Location> last = new Dictionary<string, Location>();
         static readonly List<(string Provider, ILocationListener Listener)> listeners = new List<(string, ILocationListener)>();
         static readonly List<GpsStatus.INmeaListener> nmea = new List<GpsStatus.INmeaListener>();
@@ -107,18 +83,10 @@ namespace Android.Locations
         public IList<string> GetProviders(bool enabledOnly) { lock (enabled) return enabledOnly ? new List<string>(enabled) : AllProviders; }
         public IList<string> GetProviders(Criteria criteria, bool enabledOnly) => GetProviders(enabledOnly);
         public string GetBestProvider(Criteria criteria, bool enabledOnly) { var p = GetProviders(enabledOnly); return p.Count > 0 ? p[0] : null; }
-        public bool IsProviderEnabled(string provider) { lock (enabled) return enabled.Contains(provider); }
-        public bool IsLocationEnabled => GetProviders(true).Count > 0;
         public Location GetLastKnownLocation(string provider) { lock (last) { Location l; return last.TryGetValue(provider, out l) ? l : null; } }
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener) { lock (listeners) listeners.Add((provider, listener)); }
         public void RequestLocationUpdates(long minTime, float minDistance, Criteria criteria, ILocationListener listener, Looper looper) => RequestLocationUpdates(GetBestProvider(criteria, true) ?? GpsProvider, minTime, minDistance, listener);
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener listener, Looper looper) => RequestLocationUpdates(provider, minTime, minDistance, listener);
-        public void RequestSingleUpdate(string provider, ILocationListener listener, Looper looper) => RequestLocationUpdates(provider, 0, 0, listener);
-        public void RemoveUpdates(ILocationListener listener) { lock (listeners) listeners.RemoveAll(l => l.Listener == listener); }
         public bool AddNmeaListener(GpsStatus.INmeaListener listener) { lock (nmea) nmea.Add(listener); return true; }
-        public void RemoveNmeaListener(GpsStatus.INmeaListener listener) { lock (nmea) nmea.Remove(listener); }
-        public bool AddGpsStatusListener(GpsStatus.IListener listener) => true;
-        public void RemoveGpsStatusListener(GpsStatus.IListener listener) { }
-        public GpsStatus GetGpsStatus(GpsStatus status) => status ?? new GpsStatus();
     }
 }

@@ -9,7 +9,7 @@ using Android.Runtime;
 
 namespace Android.Media
 {
-    public enum Orientation { Undefined = 0, Normal = 1, FlipHorizontal = 2, Rotate180 = 3, FlipVertical = 4, Transpose = 5, Rotate90 = 6, Transverse = 7, Rotate270 = 8 }
+    public enum Orientation { Undefined = 0, Normal = 1, Rotate180 = 3, Rotate90 = 6, Rotate270 = 8 }
 
     /// <summary>A player with no sound device: it keeps its source and state; playing completes at once on the main loop.</summary>
     public class MediaPlayer : Java.Lang.Object
@@ -19,14 +19,9 @@ namespace Android.Media
         public bool IsPlaying { get; private set; }
         public bool Looping { get; set; }
         public int Duration => 0;
-        public int CurrentPosition => 0;
         public event EventHandler Completion;
-        public event EventHandler Prepared;
         public void SetDataSource(string path) => DataSource = path;
         public void SetDataSource(Context context, Android.Net.Uri uri) => DataSource = uri?.ToString();
-        public void SetOnCompletionListener(IOnCompletionListener listener) => completion = listener;
-        public void Prepare() { }
-        public void PrepareAsync() => Looper.MainLooper.Enqueue(() => Prepared?.Invoke(this, EventArgs.Empty), 0);
         public void Start()
         {
             IsPlaying = true;
@@ -36,8 +31,6 @@ namespace Android.Media
         public void Stop() => IsPlaying = false;
         public void Reset() { IsPlaying = false; DataSource = null; }
         public void Release() => Reset();
-        public void SeekTo(int msec) { }
-        public void SetVolume(float left, float right) { }
         public static MediaPlayer Create(Context context, Android.Net.Uri uri) { var p = new MediaPlayer(); p.SetDataSource(context, uri); return p; }
         public static MediaPlayer Create(Context context, int resid) => new MediaPlayer();
 
@@ -91,23 +84,6 @@ namespace Android.Media
 
         public string GetAttribute(string tag) { string v; return values.TryGetValue(tag, out v) ? v : null; }
         public int GetAttributeInt(string tag, int defaultValue) { int i; return int.TryParse(GetAttribute(tag), out i) ? i : defaultValue; }
-        public double GetAttributeDouble(string tag, double defaultValue) { double d; return double.TryParse(GetAttribute(tag), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d) ? d : defaultValue; }
         public void SetAttribute(string tag, string value) => values[tag] = value;
-        public bool GetLatLong(float[] output) => false;
-        public void SaveAttributes()
-        {
-            int o;
-            if (!values.ContainsKey(TagOrientation) || !int.TryParse(values[TagOrientation], out o)) return;
-            byte[] bytes;
-            using (var img = System.Drawing.Image.FromFile(path))
-            {
-                if (Array.IndexOf(img.PropertyIdList, 0x0112) < 0) return;
-                var p = img.GetPropertyItem(0x0112);
-                p.Value = BitConverter.GetBytes((ushort)o); p.Len = 2; p.Type = 3;
-                img.SetPropertyItem(p);
-                using (var ms = new MemoryStream()) { img.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg); bytes = ms.ToArray(); }
-            }
-            File.WriteAllBytes(path, bytes);
-        }
     }
 }

@@ -13,8 +13,6 @@ namespace Android.OS
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.values) values[kv.Key] = kv.Value; }
 
         T Get<T>(string key, T def) { object v; return values.TryGetValue(key, out v) && v is T ? (T)v : def; }
-
-        public ICollection<string> KeySet() => values.Keys;
         public bool ContainsKey(string key) => values.ContainsKey(key);
         public bool IsEmpty => values.Count == 0;
         public int Size() => values.Count;
@@ -23,7 +21,6 @@ namespace Android.OS
         public Java.Lang.Object Get(string key) { object v; return values.TryGetValue(key, out v) ? v as Java.Lang.Object ?? (v == null ? null : new Java.Lang.String(v.ToString())) : null; }
         internal object GetRaw(string key) { object v; values.TryGetValue(key, out v); return v; }
         internal void PutRaw(string key, object value) => values[key] = value;
-        public void PutAll(Bundle other) { foreach (var kv in other.values) values[kv.Key] = kv.Value; }
 
         public void PutString(string key, string value) => values[key] = value;
         public void PutInt(string key, int value) => values[key] = value;
@@ -32,10 +29,8 @@ namespace Android.OS
         public void PutDouble(string key, double value) => values[key] = value;
         public void PutFloat(string key, float value) => values[key] = value;
         public void PutStringArray(string key, string[] value) => values[key] = value;
-        public void PutStringArrayList(string key, IList<string> value) => values[key] = value;
         public void PutByteArray(string key, byte[] value) => values[key] = value;
         public void PutBundle(string key, Bundle value) => values[key] = value;
-        public void PutSerializable(string key, object value) => values[key] = value;
         public void PutParcelable(string key, Java.Lang.Object value) => values[key] = value;
 
         public string GetString(string key) => Get<string>(key, null);
@@ -48,42 +43,29 @@ namespace Android.OS
         public bool GetBoolean(string key, bool def) => Get(key, def);
         public double GetDouble(string key) => Get(key, 0.0);
         public float GetFloat(string key) => Get(key, 0f);
-        public string[] GetStringArray(string key) => Get<string[]>(key, null);
-        public IList<string> GetStringArrayList(string key) => Get<IList<string>>(key, null);
         public byte[] GetByteArray(string key) => Get<byte[]>(key, null);
-        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
-        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
-        public object GetSerializable(string key) => Get<object>(key, null);
     }
 
     public enum BuildVersionCodes
     {
-        Base = 1, Base11 = 2, Cupcake = 3, Donut = 4, Eclair = 5, Eclair01 = 6, EclairMr1 = 7, Froyo = 8, Gingerbread = 9, GingerbreadMr1 = 10,
-        Honeycomb = 11, HoneycombMr1 = 12, HoneycombMr2 = 13, IceCreamSandwich = 14, IceCreamSandwichMr1 = 15, JellyBean = 16, JellyBeanMr1 = 17,
-        JellyBeanMr2 = 18, Kitkat = 19, KitkatWatch = 20, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31
-    }
+        Base = 1, Base11 = 2, Lollipop = 21, N = 24, P = 28, R = 30    }
 
     /// <summary>The device the host says it is (a plain desktop host by default).</summary>
     public static class Build
     {
         public static string Model { get; set; } = "Host";
         public static string Manufacturer { get; set; } = "Host";
-        public static string Brand { get; set; } = "Host";
         public static string Device { get; set; } = "host";
         public static string Product { get; set; } = "host";
         public static string Hardware { get; set; } = "host";
-        public static string Board { get; set; } = "host";
-        public static string Serial { get; set; } = System.Environment.MachineName;
         public static string Id { get; set; } = "HOST";
         public static string Display { get; set; } = "host";
-        public static string Fingerprint { get; set; } = "host";
         public static string Host { get; set; } = System.Environment.MachineName;
 
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.R;
             public static string Release { get; set; } = "11";
-            public static string Sdk => ((int)SdkInt).ToString();
             public static string Incremental { get; set; } = "0";
             public static string Codename { get; set; } = "REL";
         }

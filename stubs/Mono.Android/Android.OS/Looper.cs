@@ -24,8 +24,6 @@ namespace Android.OS
         }
 
         public static Looper MyLooper() => MainLooper.Thread == Thread.CurrentThread ? MainLooper : null;
-        public static void Prepare() { }
-        public static void PrepareMainLooper() { var l = MainLooper; }
 
         public Thread Thread { get; private set; }
         public bool IsCurrentThread => Thread == Thread.CurrentThread;
@@ -100,7 +98,6 @@ namespace Android.OS
         long FirstDue() { long d = long.MaxValue; foreach (var i in queue) d = Math.Min(d, i.Due); return d; }
 
         public void Quit() { lock (gate) { quit = true; Monitor.PulseAll(gate); } }
-        public void QuitSafely() => Quit();
     }
 
     sealed class LooperSynchronizationContext : SynchronizationContext
@@ -123,14 +120,11 @@ namespace Android.OS
     public class Message : Java.Lang.Object
     {
         public int What { get; set; }
-        public int Arg1 { get; set; }
-        public int Arg2 { get; set; }
         public Java.Lang.Object Obj { get; set; }
         public Bundle Data { get; set; }
         public Handler Target { get; set; }
         public static Message Obtain() => new Message();
         public static Message Obtain(Handler h, int what) => new Message { Target = h, What = what };
-        public void SendToTarget() => Target?.SendMessage(this);
     }
 
     /// <summary>Posts work onto the main loop.</summary>
@@ -148,18 +142,13 @@ namespace Android.OS
         public bool Post(Java.Lang.IRunnable r) { looper.Enqueue(r.Run, 0, r); return true; }
         public bool PostDelayed(Action action, long delayMillis) { looper.Enqueue(action, delayMillis, action); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { looper.Enqueue(r.Run, delayMillis, r); return true; }
-        public void RemoveCallbacks(Action action) => looper.Remove(action);
-        public void RemoveCallbacks(Java.Lang.IRunnable r) => looper.Remove(r);
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => looper.Remove(token);
         public bool SendMessage(Message msg) => SendMessageDelayed(msg, 0);
-        public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
         public bool SendMessageDelayed(Message msg, long delayMillis)
         {
             msg.Target = this;
             looper.Enqueue(() => DispatchMessage(msg), delayMillis, msg);
             return true;
         }
-        public Message ObtainMessage(int what) => new Message { What = what, Target = this };
         public void DispatchMessage(Message msg) { if (handler != null) handler(msg); else HandleMessage(msg); }
         public virtual void HandleMessage(Message msg) { }
     }
@@ -168,7 +157,6 @@ namespace Android.OS
     {
         static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
         public static long UptimeMillis() => clock.ElapsedMilliseconds;
-        public static long ElapsedRealtime() => clock.ElapsedMilliseconds;
         public static long CurrentThreadTimeMillis() => clock.ElapsedMilliseconds;
         public static void Sleep(long ms) => Thread.Sleep((int)ms);
     }

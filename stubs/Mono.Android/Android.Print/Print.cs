@@ -9,25 +9,19 @@ using Android.Runtime;
 namespace Android.Print
 {
     public enum PrintColorMode { Monochrome = 1, Color = 2 }
-    public enum DuplexMode { None = 1, LongEdge = 2, ShortEdge = 4 }
+    public enum DuplexMode { None = 1}
     public enum PrintContentType { Document = 0, Photo = 1, Unknown = -1 }
 
     public sealed class PrintAttributes : Java.Lang.Object
     {
         MediaSize mediaSize = MediaSize.IsoA4;
         Resolution resolution = new Resolution("default", "default", 300, 300);
-        public MediaSize GetMediaSize() => mediaSize;
-        public Resolution GetResolution() => resolution;
-        public Margins MinMargins { get; private set; } = Margins.NoMargins;
         public PrintColorMode ColorMode { get; private set; } = PrintColorMode.Color;
         public DuplexMode DuplexMode { get; private set; } = DuplexMode.None;
 
         public sealed class Builder : Java.Lang.Object
         {
             readonly PrintAttributes a = new PrintAttributes();
-            public Builder SetMediaSize(MediaSize m) { a.mediaSize = m; return this; }
-            public Builder SetResolution(Resolution r) { a.resolution = r; return this; }
-            public Builder SetMinMargins(Margins m) { a.MinMargins = m; return this; }
             public Builder SetColorMode(PrintColorMode c) { a.ColorMode = c; return this; }
             public Builder SetDuplexMode(DuplexMode d) { a.DuplexMode = d; return this; }
             public PrintAttributes Build() => a;
@@ -40,24 +34,13 @@ namespace Android.Print
             public int WidthMils { get; }
             public int HeightMils { get; }
             public bool IsPortrait => HeightMils >= WidthMils;
-            public MediaSize AsLandscape() => IsPortrait ? new MediaSize(Id, HeightMils, WidthMils) : this;
-            public MediaSize AsPortrait() => IsPortrait ? this : new MediaSize(Id, HeightMils, WidthMils);
             public static readonly MediaSize IsoA4 = new MediaSize("ISO_A4", 8270, 11690);
-            public static readonly MediaSize NaLetter = new MediaSize("NA_LETTER", 8500, 11000);
-            public static readonly MediaSize NaLegal = new MediaSize("NA_LEGAL", 8500, 14000);
         }
 
         public sealed class Resolution : Java.Lang.Object
         {
             public Resolution(string id, string label, int horizontalDpi, int verticalDpi) { Id = id; Label = label; HorizontalDpi = horizontalDpi; VerticalDpi = verticalDpi; }
             public string Id { get; } public string Label { get; } public int HorizontalDpi { get; } public int VerticalDpi { get; }
-        }
-
-        public sealed class Margins : Java.Lang.Object
-        {
-            public Margins(int left, int top, int right, int bottom) { LeftMils = left; TopMils = top; RightMils = right; BottomMils = bottom; }
-            public int LeftMils { get; } public int TopMils { get; } public int RightMils { get; } public int BottomMils { get; }
-            public static readonly Margins NoMargins = new Margins(0, 0, 0, 0);
         }
     }
 
@@ -72,16 +55,13 @@ namespace Android.Print
     {
         public string Name { get; private set; }
         public PrintContentType ContentType { get; private set; }
-        public int PageCount { get; private set; } = -1;
         public sealed class Builder : Java.Lang.Object
         {
             readonly PrintDocumentInfo i = new PrintDocumentInfo();
             public Builder(string name) { i.Name = name; }
             public Builder SetContentType(PrintContentType type) { i.ContentType = type; return this; }
-            public Builder SetPageCount(int count) { i.PageCount = count; return this; }
             public PrintDocumentInfo Build() => i;
         }
-        public const int PageCountUnknown = -1;
     }
 
     public abstract class PrintDocumentAdapter : Java.Lang.Object
@@ -97,18 +77,12 @@ namespace Android.Print
         {
             internal Action<PrintDocumentInfo> Done;
             public virtual void OnLayoutFinished(PrintDocumentInfo info, bool changed) => Done?.Invoke(info);
-            public virtual void OnLayoutFailed(Java.Lang.ICharSequence error) => Done?.Invoke(null);
-            public virtual void OnLayoutFailed(string error) => Done?.Invoke(null);
-            public virtual void OnLayoutCancelled() => Done?.Invoke(null);
         }
 
         public class WriteResultCallback : Java.Lang.Object
         {
             internal Action Done;
             public virtual void OnWriteFinished(PageRange[] pages) => Done?.Invoke();
-            public virtual void OnWriteFailed(Java.Lang.ICharSequence error) => Done?.Invoke();
-            public virtual void OnWriteFailed(string error) => Done?.Invoke();
-            public virtual void OnWriteCancelled() => Done?.Invoke();
         }
     }
 

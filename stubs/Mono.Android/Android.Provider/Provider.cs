@@ -6,9 +6,7 @@ namespace Android.Provider
     public static class MediaStore
     {
         public const string ActionImageCapture = "android.media.action.IMAGE_CAPTURE";
-        public const string ActionVideoCapture = "android.media.action.VIDEO_CAPTURE";
         public const string ExtraOutput = "output";
-        public const string ExtraVideoQuality = "android.intent.extra.videoQuality";
 
         public static class MediaColumns
         {
@@ -24,18 +22,12 @@ namespace Android.Provider
             public static class Media
             {
                 public static Android.Net.Uri ExternalContentUri => Android.Net.Uri.Parse("content://media/external/images/media");
-                public static Android.Net.Uri InternalContentUri => Android.Net.Uri.Parse("content://media/internal/images/media");
-                public static string InsertImage(ContentResolver cr, string imagePath, string name, string description) => imagePath;
             }
         }
     }
 
     public static class Settings
     {
-        public const string ActionLocationSourceSettings = "android.settings.LOCATION_SOURCE_SETTINGS";
-        public const string ActionSettings = "android.settings.SETTINGS";
-        public const string ActionWifiSettings = "android.settings.WIFI_SETTINGS";
-        public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS";
 
         public static class Secure
         {

@@ -6,7 +6,7 @@ using Java.Interop;
 
 namespace Android.Runtime
 {
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2, DoNotRegister = 16 }
+    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1}
 
     public interface IJavaObject : IDisposable
     {
@@ -23,14 +23,6 @@ namespace Android.Runtime
         public string Signature { get; set; }
         public string Connector { get; set; }
         public bool DoNotGenerateAcw { get; set; }
-        public int ApiSince { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
-    {
-        public bool AllMembers { get; set; }
-        public bool Conditional { get; set; }
     }
 
     public struct JValue
@@ -78,20 +70,15 @@ namespace Android.Runtime
         }
 
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value == null ? IntPtr.Zero : value.Handle;
-        public static IntPtr ToJniHandle(IJavaObject value) => ToLocalJniHandle(value);
         public static IntPtr NewGlobalRef(IntPtr handle) => handle;
-        public static IntPtr NewLocalRef(IntPtr handle) => handle;
         public static void DeleteLocalRef(IntPtr handle) { if (!(JniHandles.Get(handle) is Java.Lang.Object)) JniHandles.Release(handle); }
         public static void DeleteGlobalRef(IntPtr handle) { }
-        public static void DeleteRef(IntPtr handle, JniHandleOwnership transfer) { }
 
         public static IntPtr GetObjectClass(IntPtr handle)
         {
             var o = JniHandles.Get(handle);
             return JniHandles.Named("class:" + (o == null ? "java/lang/Object" : GetJniName(o.GetType())));
         }
-        public static IntPtr FindClass(string classname) => JniHandles.Named("class:" + classname);
-        public static IntPtr FindClass(Type type) => FindClass(GetJniName(type));
         public static bool IsInstanceOf(IntPtr handle, IntPtr klass) => handle != IntPtr.Zero;
         public static string GetClassNameFromInstance(IntPtr handle)
         {
@@ -108,7 +95,6 @@ namespace Android.Runtime
         public static IntPtr GetFieldID(IntPtr klass, string name, string signature) => JniHandles.Named("field:" + klass + ":" + name);
         public static IntPtr GetStaticFieldID(IntPtr klass, string name, string signature) => JniHandles.Named("sfield:" + klass + ":" + name);
         public static IntPtr GetMethodID(IntPtr klass, string name, string signature) => JniHandles.Named("method:" + klass + ":" + name + signature);
-        public static IntPtr GetStaticMethodID(IntPtr klass, string name, string signature) => JniHandles.Named("smethod:" + klass + ":" + name + signature);
         public static IntPtr GetStaticObjectField(IntPtr klass, IntPtr fieldID) => JniHandles.Named("static:" + klass + ":" + fieldID);
 
         static string F(IntPtr field) => field.ToString();
@@ -122,8 +108,6 @@ namespace Android.Runtime
         public static int GetIntField(IntPtr obj, IntPtr field) => JniHandles.GetField<int>(obj, F(field));
         public static bool GetBooleanField(IntPtr obj, IntPtr field) => JniHandles.GetField<bool>(obj, F(field));
         public static double GetDoubleField(IntPtr obj, IntPtr field) => JniHandles.GetField<double>(obj, F(field));
-        public static float GetFloatField(IntPtr obj, IntPtr field) => JniHandles.GetField<float>(obj, F(field));
-        public static long GetLongField(IntPtr obj, IntPtr field) => JniHandles.GetField<long>(obj, F(field));
         public static IntPtr GetObjectField(IntPtr obj, IntPtr field) => JniHandles.GetObjectField(obj, F(field));
 
         public static void CallVoidMethod(IntPtr obj, IntPtr method) { }
@@ -132,8 +116,6 @@ namespace Android.Runtime
         public static bool CallBooleanMethod(IntPtr obj, IntPtr method) => false;
         public static bool CallBooleanMethod(IntPtr obj, IntPtr method, JValue* args) => false;
         public static bool CallBooleanMethod(IntPtr obj, IntPtr method, params JValue[] args) => false;
-        public static int CallIntMethod(IntPtr obj, IntPtr method) => 0;
-        public static int CallIntMethod(IntPtr obj, IntPtr method, JValue* args) => 0;
         public static IntPtr CallObjectMethod(IntPtr obj, IntPtr method) => JniHandles.NewHandle();
         public static IntPtr CallObjectMethod(IntPtr obj, IntPtr method, JValue* args) => JniHandles.NewHandle();
         public static IntPtr CallObjectMethod(IntPtr obj, IntPtr method, params JValue[] args) => JniHandles.NewHandle();
@@ -166,7 +148,6 @@ namespace Android.Runtime
             return r;
         }
         public static T[] GetArray<T>(IntPtr array_ptr) => (T[])GetArray(array_ptr, JniHandleOwnership.DoNotTransfer, typeof(T));
-        public static int GetArrayLength(IntPtr array_ptr) => (JniHandles.Get(array_ptr) as Array)?.Length ?? 0;
     }
 
     /// <summary>A java.util.List seen from managed code; the list itself stands behind the handle.</summary>
@@ -225,13 +206,6 @@ namespace Android.Runtime
                 if (c > 0 && m.Substring(0, c) == javaType) return m.Substring(c + 1).Replace('/', '+');
             }
             return null;
-        }
-
-        public static Type GetJavaToManagedType(string javaType)
-        {
-            int s = javaType.LastIndexOf('/');
-            Converter<string, Type> lookup;
-            return s > 0 && packages.TryGetValue(javaType.Substring(0, s), out lookup) ? lookup(javaType) : null;
         }
     }
 

@@ -8,16 +8,7 @@ namespace Android.Text
     [Flags]
     public enum InputTypes
     {
-        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4, MaskClass = 15,
-        TextVariationNormal = 0, TextVariationUri = 16, TextVariationEmailAddress = 32, TextVariationEmailSubject = 48, TextVariationShortMessage = 64,
-        TextVariationLongMessage = 80, TextVariationPersonName = 96, TextVariationPostalAddress = 112, TextVariationPassword = 128,
-        TextVariationVisiblePassword = 144, TextVariationWebEditText = 160, TextVariationFilter = 176, TextVariationPhonetic = 192,
-        TextVariationWebEmailAddress = 208, TextVariationWebPassword = 224,
-        TextFlagCapCharacters = 4096, TextFlagCapWords = 8192, TextFlagCapSentences = 16384, TextFlagAutoCorrect = 32768,
-        TextFlagAutoComplete = 65536, TextFlagMultiLine = 131072, TextFlagImeMultiLine = 262144, TextFlagNoSuggestions = 524288,
-        NumberFlagSigned = 4096, NumberFlagDecimal = 8192, NumberVariationNormal = 0, NumberVariationPassword = 16,
-        DatetimeVariationNormal = 0, DatetimeVariationDate = 16, DatetimeVariationTime = 32
-    }
+        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, TextVariationEmailAddress = 32, TextVariationPassword = 128, TextFlagAutoCorrect = 32768,         NumberFlagSigned = 4096, NumberFlagDecimal = 8192    }
 
     public interface IEditable : Java.Lang.ICharSequence
     {
@@ -28,29 +19,9 @@ namespace Android.Text
         IEditable Insert(int where, string text);
     }
 
-    public interface ITextWatcher : IJavaObject
-    {
-        void AfterTextChanged(IEditable s);
-        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
-        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
-    }
-
     public interface IInputFilter : IJavaObject
     {
-        Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend);
     }
-
-    public interface ISpanned : Java.Lang.ICharSequence { }
-    public interface ISpannable : ISpanned { }
-
-    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter
-    {
-        public InputFilterLengthFilter(int max) { Max = max; }
-        public int Max { get; }
-        public Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend) => null;
-    }
-
-    public interface IKeyListener : IJavaObject { InputTypes InputType { get; } }
 
     public class TextChangedEventArgs : EventArgs
     {
@@ -73,9 +44,6 @@ namespace Android.Text
         public TextPaint(PaintFlags flags) : base(flags) { }
         public TextPaint(Paint p) : base(p) { }
         public float Density { get; set; } = 1;
-        public Color LinkColor { get; set; }
-        public Color BgColor { get; set; }
-        public int BaselineShift { get; set; }
     }
 
     public static class TextUtils
@@ -83,8 +51,6 @@ namespace Android.Text
         public static bool IsEmpty(string str) => string.IsNullOrEmpty(str);
         public static bool IsEmpty(Java.Lang.ICharSequence str) => str == null || str.Length() == 0;
         public static string Join(string delimiter, System.Collections.IEnumerable tokens) { var l = new System.Collections.Generic.List<string>(); foreach (var t in tokens) l.Add(t?.ToString()); return string.Join(delimiter, l); }
-        public static string HtmlEncode(string s) => System.Net.WebUtility.HtmlEncode(s);
-        public static bool IsDigitsOnly(string str) { foreach (var c in str) if (!char.IsDigit(c)) return false; return true; }
         public static bool Equals(string a, string b) => a == b;
         /// <summary>Cuts the text to what fits in avail pixels, with an ellipsis.</summary>
         public static string Ellipsize(string text, TextPaint p, float avail, TruncateAt where)
@@ -98,7 +64,6 @@ namespace Android.Text
             }
             return "";
         }
-        public static Java.Lang.ICharSequence EllipsizeFormatted(Java.Lang.ICharSequence text, TextPaint p, float avail, TruncateAt where) => new Java.Lang.String(Ellipsize(text?.ToString(), p, avail, where));
 
         public sealed class TruncateAt : Java.Lang.Object
         {
@@ -107,7 +72,6 @@ namespace Android.Text
             public static readonly TruncateAt Start = new TruncateAt("START");
             public static readonly TruncateAt Middle = new TruncateAt("MIDDLE");
             public static readonly TruncateAt End = new TruncateAt("END");
-            public static readonly TruncateAt Marquee = new TruncateAt("MARQUEE");
             public override string ToString() => name;
         }
     }
@@ -139,17 +103,10 @@ namespace Android.Text
         public int LineCount => lines.Count;
         float LineHeight => (Paint.Descent() - Paint.Ascent()) * SpacingMult + SpacingAdd;
         public int Height => (int)Math.Ceiling(LineHeight * lines.Count);
-        public int GetLineTop(int line) => (int)(LineHeight * line);
         public int GetLineBottom(int line) => (int)(LineHeight * (line + 1));
         public int GetLineBaseline(int line) => (int)(LineHeight * line - Paint.Ascent());
         public float GetLineWidth(int line) => Paint.MeasureText(lines[line]);
-        public int GetLineStart(int line) { int n = 0; for (int i = 0; i < line; i++) n += lines[i].Length + 1; return n; }
-        public int GetLineEnd(int line) => GetLineStart(line) + lines[line].Length;
         public float GetLineLeft(int line) => Align == Alignment.AlignCenter ? (Width - GetLineWidth(line)) / 2 : Align == Alignment.AlignOpposite ? Width - GetLineWidth(line) : 0;
-        public float GetLineRight(int line) => GetLineLeft(line) + GetLineWidth(line);
-        public int GetEllipsisCount(int line) => 0;
-        public static float GetDesiredWidth(string source, TextPaint paint) { float m = 0; foreach (var l in (source ?? "").Split('\n')) m = Math.Max(m, paint.MeasureText(l)); return m; }
-        public static float GetDesiredWidth(Java.Lang.ICharSequence source, TextPaint paint) => GetDesiredWidth(source?.ToString(), paint);
         public void Draw(Canvas c)
         {
             for (int i = 0; i < lines.Count; i++) c.DrawText(lines[i], GetLineLeft(i), GetLineBaseline(i), Paint);
@@ -164,30 +121,8 @@ namespace Android.Text
         public StaticLayout(Java.Lang.ICharSequence source, TextPaint paint, int width, Alignment align, float spacingmult, float spacingadd, bool includepad)
             : base(source?.ToString(), paint, width, align, spacingmult, spacingadd) { }
     }
-
-    public static class Html
-    {
-        public static ISpanned FromHtml(string source) => new Spanned(System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(source ?? "").Replace("<br>", "\n").Replace("<br/>", "\n"), "<[^>]+>", ""));
-        public static ISpanned FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
-        sealed class Spanned : Java.Lang.String, ISpanned { public Spanned(string s) : base(s) { } }
-    }
-
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
 }
 
 namespace Android.Text.Method
 {
-    public interface ITransformationMethod : IJavaObject { }
-    public interface IMovementMethod : IJavaObject { }
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod { public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod(); }
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod { public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod(); }
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new ScrollingMovementMethod(); }
-    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod { public static IMovementMethod Instance { get; } = new LinkMovementMethod(); }
-    public class DigitsKeyListener : Java.Lang.Object, IKeyListener
-    {
-        public DigitsKeyListener(bool sign, bool @decimal) { InputType = InputTypes.ClassNumber | (sign ? InputTypes.NumberFlagSigned : 0) | (@decimal ? InputTypes.NumberFlagDecimal : 0); }
-        public static DigitsKeyListener GetInstance(string accepted) => new DigitsKeyListener(accepted.Contains("-"), accepted.Contains("."));
-        public static DigitsKeyListener GetInstance(bool sign, bool @decimal) => new DigitsKeyListener(sign, @decimal);
-        public InputTypes InputType { get; }
-    }
 }

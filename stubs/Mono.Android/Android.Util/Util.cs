@@ -6,19 +6,14 @@ namespace Android.Util
 {
     public interface IAttributeSet : IJavaObject
     {
-        int AttributeCount { get; }
-        string GetAttributeName(int index);
-        string GetAttributeValue(int index);
-        string GetAttributeValue(string namespaceUri, string name);
     }
 
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5, Fraction = 1, FractionParent = 2, Mask = 15, Shift = 0 }
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5, Mask = 15, Shift = 0 }
 
-    public enum DisplayMetricsDensity { Low = 120, Medium = 160, Tv = 213, High = 240, Xhigh = 320, Xxhigh = 480, Xxxhigh = 640, Default = 160 }
+    public enum DisplayMetricsDensity { Low = 120, Medium = 160, Tv = 213, High = 240, Default = 160 }
 
     public class DisplayMetrics : Java.Lang.Object
     {
-        public const int DensityDefault = 160;
         public int WidthPixels { get; set; }
         public int HeightPixels { get; set; }
         public float Density { get; set; } = 1;
@@ -26,8 +21,6 @@ namespace Android.Util
         public DisplayMetricsDensity DensityDpi { get; set; } = DisplayMetricsDensity.Medium;
         public float Xdpi { get; set; } = 160;
         public float Ydpi { get; set; } = 160;
-        public void SetTo(DisplayMetrics o) { WidthPixels = o.WidthPixels; HeightPixels = o.HeightPixels; Density = o.Density; ScaledDensity = o.ScaledDensity; DensityDpi = o.DensityDpi; Xdpi = o.Xdpi; Ydpi = o.Ydpi; }
-        public void SetToDefaults() => SetTo(Current());
         /// <summary>The host's screen (Android.Views.Display's size and density).</summary>
         internal static DisplayMetrics Current()
         {
@@ -56,8 +49,6 @@ namespace Android.Util
             return 0;
         }
         public int Data { get; set; }
-        public int ResourceId { get; set; }
-        public float GetDimension(DisplayMetrics metrics) => Data;
     }
 
     /// <summary>Log lines go to standard error.</summary>
@@ -70,16 +61,12 @@ namespace Android.Util
         public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
         public static int Error(string tag, string msg, Java.Lang.Throwable tr) => Write("E", tag, msg + " " + tr);
-        public static int Wtf(string tag, string msg) => Write("A", tag, msg);
         public static int Verbose(string tag, string format, params object[] args) => Verbose(tag, string.Format(format, args));
         public static int Debug(string tag, string format, params object[] args) => Debug(tag, string.Format(format, args));
         public static int Info(string tag, string format, params object[] args) => Info(tag, string.Format(format, args));
         public static int Warn(string tag, string format, params object[] args) => Warn(tag, string.Format(format, args));
         public static int Error(string tag, string format, params object[] args) => Error(tag, string.Format(format, args));
-        public static bool IsLoggable(string tag, LogPriority level) => true;
     }
-
-    public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
 
     public static class FloatMath
     {
@@ -87,6 +74,5 @@ namespace Android.Util
         public static float Sin(float angle) => (float)Math.Sin(angle);
         public static float Cos(float angle) => (float)Math.Cos(angle);
         public static float Floor(float value) => (float)Math.Floor(value);
-        public static float Ceil(float value) => (float)Math.Ceiling(value);
     }
 }

@@ -11,7 +11,7 @@ using Android.Views;
 
 namespace Android.Views.Animations
 {
-    public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
+    public enum Dimension { Absolute = 0, RelativeToSelf = 1}
     public enum RepeatMode { Restart = 1, Reverse = 2 }
 
     public class Transformation : Java.Lang.Object
@@ -19,24 +19,15 @@ namespace Android.Views.Animations
         public Matrix Matrix { get; } = new Matrix();
         public float Alpha { get; set; } = 1;
         public void Clear() { Matrix.Reset(); Alpha = 1; }
-        public TransformationType TransformationType { get; set; } = TransformationType.Both;
     }
 
-    [Flags] public enum TransformationType { Identity = 0, Alpha = 1, Matrix = 2, Both = 3 }
-
     public interface IInterpolator : IJavaObject { float GetInterpolation(float input); }
-
-    public class LinearInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float t) => t; }
     public class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator
     {
         public AccelerateDecelerateInterpolator() { }
         public AccelerateDecelerateInterpolator(Context c, IAttributeSet a) { }
         public float GetInterpolation(float t) => (float)(Math.Cos((t + 1) * Math.PI) / 2 + 0.5);
     }
-    public class AccelerateInterpolator : Java.Lang.Object, IInterpolator { public AccelerateInterpolator() { } public AccelerateInterpolator(float f) { } public float GetInterpolation(float t) => t * t; }
-    public class DecelerateInterpolator : Java.Lang.Object, IInterpolator { public DecelerateInterpolator() { } public DecelerateInterpolator(float f) { } public float GetInterpolation(float t) => 1 - (1 - t) * (1 - t); }
-    public class BounceInterpolator : Java.Lang.Object, IInterpolator { public float GetInterpolation(float t) => t; }
-    public class OvershootInterpolator : Java.Lang.Object, IInterpolator { public OvershootInterpolator() { } public OvershootInterpolator(float f) { } public float GetInterpolation(float t) => t; }
 
     public abstract class Animation : Java.Lang.Object
     {
@@ -49,32 +40,24 @@ namespace Android.Views.Animations
         public long Duration { get; set; }
         public long StartOffset { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; } = true;
-        public bool FillEnabled { get; set; }
         public int RepeatCount { get; set; }
         public RepeatMode RepeatMode { get; set; } = RepeatMode.Restart;
         public IInterpolator Interpolator { get; set; } = new AccelerateDecelerateInterpolator();
-        public ZAdjustment ZAdjustment { get; set; }
         public bool HasStarted { get; private set; }
         public bool HasEnded { get; private set; }
         public long StartTime { get; set; } = -1;
-        public void SetInterpolator(Context context, int resID) { }
-        public void SetAnimationListener(IAnimationListener listener) => Listener = listener;
         internal IAnimationListener Listener;
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
 
         public virtual void Initialize(int width, int height, int parentWidth, int parentHeight) { IsInitialized = true; }
         public bool IsInitialized { get; private set; }
         protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
         public virtual bool WillChangeBounds() => true;
-        public virtual bool WillChangeTransformationMatrix() => true;
         protected float ResolveSize(Dimension type, float value, int size, int parentSize)
             => type == Dimension.Absolute ? value : type == Dimension.RelativeToSelf ? size * value : parentSize * value;
         public virtual void Reset() { HasStarted = HasEnded = false; StartTime = -1; }
         public void Start() => StartTime = SystemClock.UptimeMillis();
-        public void StartNow() => Start();
         public virtual void Cancel()
         {
             if (!running) return;
@@ -125,10 +108,7 @@ namespace Android.Views.Animations
 
         public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
         public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
     }
-
-    public enum ZAdjustment { Normal = 0, Top = 1, Bottom = -1 }
 
     public class TranslateAnimation : Animation
     {
@@ -174,15 +154,6 @@ namespace Android.Views.Animations
         public override bool WillChangeBounds() => false;
     }
 
-    public class RotateAnimation : Animation
-    {
-        readonly float from, to, px, py;
-        public RotateAnimation(float fromDegrees, float toDegrees) { from = fromDegrees; to = toDegrees; }
-        public RotateAnimation(float fromDegrees, float toDegrees, float pivotX, float pivotY) { from = fromDegrees; to = toDegrees; px = pivotX; py = pivotY; }
-        public RotateAnimation(float fromDegrees, float toDegrees, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue) { from = fromDegrees; to = toDegrees; }
-        protected override void ApplyTransformation(float t, Transformation tr) => tr.Matrix.SetRotate(from + (to - from) * t, px, py);
-    }
-
     public class AnimationSet : Animation
     {
         readonly List<Animation> animations = new List<Animation>();
@@ -199,15 +170,5 @@ namespace Android.Views.Animations
             var temp = new Transformation();
             foreach (var a in animations) { temp.Clear(); a.GetTransformation(long.MaxValue / 2, temp); tr.Matrix.PreConcat(temp.Matrix); tr.Alpha *= temp.Alpha; }
         }
-    }
-
-    public static class AnimationUtils
-    {
-        static readonly Dictionary<int, Func<Animation>> known = new Dictionary<int, Func<Animation>>();
-        /// <summary>Host side: the animation an animation resource id builds.</summary>
-        public static void Register(int id, Func<Animation> build) => known[id] = build;
-        /// <summary>A registered animation, or a plain one of no duration.</summary>
-        public static Animation LoadAnimation(Context context, int id) { Func<Animation> b; return known.TryGetValue(id, out b) ? b() : new AlphaAnimation(1, 1); }
-        public static long CurrentAnimationTimeMillis() => SystemClock.UptimeMillis();
     }
 }

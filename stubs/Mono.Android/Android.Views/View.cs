@@ -17,14 +17,12 @@ namespace Android.Views
     {
         IViewParent Parent { get; }
         void RequestLayout();
-        void RequestDisallowInterceptTouchEvent(bool disallowIntercept);
     }
 
     public class View : Java.Lang.Object
     {
         public const int NoId = -1;
         static int nextId = 0x00100000;
-        public static int GenerateViewId() => System.Threading.Interlocked.Increment(ref nextId);
 
         ViewGroup.LayoutParams layoutParams;
         int left, top, right, bottom, measuredWidth, measuredHeight;
@@ -38,8 +36,6 @@ namespace Android.Views
         public virtual int Id { get; set; } = NoId;
         public virtual Java.Lang.Object Tag { get; set; }
         readonly Dictionary<int, Java.Lang.Object> keyedTags = new Dictionary<int, Java.Lang.Object>();
-        public Java.Lang.Object GetTag(int key) { Java.Lang.Object v; keyedTags.TryGetValue(key, out v); return v; }
-        public void SetTag(int key, Java.Lang.Object tag) => keyedTags[key] = tag;
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Focusable { get; set; }
@@ -48,33 +44,15 @@ namespace Android.Views
         public bool LongClickable { get; set; }
         public bool Selected { get; set; }
         public bool Activated { get; set; }
-        public bool Pressed { get; set; }
-        public bool HapticFeedbackEnabled { get; set; } = true;
-        public bool SoundEffectsEnabled { get; set; } = true;
-        public bool KeepScreenOn { get; set; }
-        public bool DrawingCacheEnabled { get; set; }
-        public bool HorizontalScrollBarEnabled { get; set; }
-        public bool VerticalScrollBarEnabled { get; set; }
-        public bool WillNotDraw { get; private set; }
-        public void SetWillNotDraw(bool willNotDraw) => WillNotDraw = willNotDraw;
         public virtual float Alpha { get; set; } = 1;
         public float Rotation { get; set; }
-        public float RotationX { get; set; }
-        public float RotationY { get; set; }
-        public float ScaleX { get; set; } = 1;
-        public float ScaleY { get; set; } = 1;
-        public float PivotX { get; set; }
-        public float PivotY { get; set; }
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
         public float Elevation { get; set; }
         public float GetX() => Left + TranslationX;
         public float GetY() => Top + TranslationY;
-        public void SetX(float x) => TranslationX = x - Left;
-        public void SetY(float y) => TranslationY = y - Top;
         public int ScrollX { get; set; }
         public virtual void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
-        public virtual void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
         public void SetFadingEdgeLength(int length) { }
         public bool ScrollContainer { get; private set; }
         public void SetScrollContainer(bool isScrollContainer) => ScrollContainer = isScrollContainer;
@@ -86,16 +64,9 @@ namespace Android.Views
         internal void RaiseAnimationStart() => OnAnimationStart();
         internal void RaiseAnimationEnd() => OnAnimationEnd();
         public int ScrollY { get; set; }
-        public string ContentDescription { get; set; }
         public int MinimumWidth { get; set; }
         public int MinimumHeight { get; set; }
         public void SetMinimumWidth(int w) => MinimumWidth = w;
-        public void SetMinimumHeight(int h) => MinimumHeight = h;
-        public ScrollbarStyles ScrollBarStyle { get; set; }
-        public OverScrollMode OverScrollMode { get; set; }
-        public LayerType LayerType { get; private set; }
-        public void SetLayerType(LayerType type, Paint paint) => LayerType = type;
-        public SystemUiFlags SystemUiVisibility { get; set; }
 
         public virtual ViewGroup.LayoutParams LayoutParameters { get => layoutParams; set { layoutParams = value; RequestLayout(); } }
         public IViewParent Parent { get; internal set; }
@@ -107,7 +78,6 @@ namespace Android.Views
         public int[] GetDrawableState() => new int[0];
         public void RefreshDrawableState() => DrawableStateChanged();
         protected virtual void DrawableStateChanged() { Background?.SetState(GetDrawableState()); }
-        public void SetBackgroundResource(int resid) => Background = Context?.Resources.GetDrawable(resid);
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
@@ -122,8 +92,6 @@ namespace Android.Views
         public int Height => bottom - top;
         public int MeasuredWidth => measuredWidth;
         public int MeasuredHeight => measuredHeight;
-        public int MeasuredWidthAndState => measuredWidth;
-        public int MeasuredHeightAndState => measuredHeight;
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { this.measuredWidth = measuredWidth; this.measuredHeight = measuredHeight; }
 
         /// <summary>Sizes come from the layout params: an exact size is kept, match/wrap take the size offered.</summary>
@@ -153,30 +121,13 @@ namespace Android.Views
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         /// <summary>Asks for a layout pass of this view's window (run once on the main loop).</summary>
         public virtual void RequestLayout() { if (RootView is Window.Decor d) d.Owner.ScheduleLayout(); }
-        public void ForceLayout() => RequestLayout();
-        public bool IsLayoutRequested => false;
-        public bool IsShown { get { View v = this; while (v != null) { if (v.Visibility != ViewStates.Visible) return false; v = v.Parent as View; } return true; } }
         public bool IsAttachedToWindow => RootView is Window.Decor;
-        public void GetLocationOnScreen(int[] location) { GetLocationInWindow(location); }
-        public void GetLocationInWindow(int[] location)
-        {
-            int x = 0, y = 0; View v = this;
-            while (v != null) { x += v.Left; y += v.Top; v = v.Parent as View; }
-            location[0] = x; location[1] = y;
-        }
-        public bool GetGlobalVisibleRect(Rect r) { var loc = new int[2]; GetLocationOnScreen(loc); r.Set(loc[0], loc[1], loc[0] + Width, loc[1] + Height); return IsShown; }
-        public void GetDrawingRect(Rect outRect) => outRect.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
-        public void GetHitRect(Rect outRect) => outRect.Set(Left, Top, Right, Bottom);
 
         public virtual void Invalidate() { }
         public void Invalidate(Rect dirty) { }
-        public void PostInvalidate() { }
-        public void PostInvalidateDelayed(long delay) { }
         public virtual void Draw(Canvas canvas) { Background?.Draw(canvas); OnDraw(canvas); DispatchDraw(canvas); }
         protected virtual void OnDraw(Canvas canvas) { }
         protected virtual void DispatchDraw(Canvas canvas) { }
-        public Bitmap DrawingCache => null;
-        public void BuildDrawingCache() { }
         public void DestroyDrawingCache() { }
         protected virtual void OnAttachedToWindow() { }
         protected virtual void OnDetachedFromWindow() { }
@@ -185,16 +136,12 @@ namespace Android.Views
             if (attached) OnAttachedToWindow(); else OnDetachedFromWindow();
             if (this is ViewGroup g) for (int i = 0; i < g.ChildCount; i++) g.GetChildAt(i).DispatchAttached(attached);
         }
-        protected virtual void OnFinishInflate() { }
-        protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
         public virtual void OnWindowFocusChanged(bool hasWindowFocus) { }
 
         public bool Post(Action action) { Looper.MainLooper.Enqueue(action, 0, action); return true; }
         public bool Post(Java.Lang.IRunnable action) { Looper.MainLooper.Enqueue(action.Run, 0, action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { Looper.MainLooper.Enqueue(action, delayMillis, action); return true; }
         public bool PostDelayed(Java.Lang.IRunnable action, long delayMillis) { Looper.MainLooper.Enqueue(action.Run, delayMillis, action); return true; }
-        public bool RemoveCallbacks(Action action) { Looper.MainLooper.Remove(action); return true; }
-        public bool RemoveCallbacks(Java.Lang.IRunnable action) { Looper.MainLooper.Remove(action); return true; }
         public Handler Handler => new Handler(Looper.MainLooper);
 
         // focus
@@ -202,24 +149,17 @@ namespace Android.Views
         public virtual bool HasFocus => IsFocused;
         public bool RequestFocus() { Window.SetFocus(this); FocusChange?.Invoke(this, new FocusChangeEventArgs(true)); return true; }
         public bool RequestFocus(FocusSearchDirection direction) => RequestFocus();
-        public bool RequestFocusFromTouch() => RequestFocus();
-        public void ClearFocus() { if (IsFocused) { Window.SetFocus(null); FocusChange?.Invoke(this, new FocusChangeEventArgs(false)); } }
-        public IBinder WindowToken => new IBinder();
-        public IBinder ApplicationWindowToken => WindowToken;
 
         // finding
         public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
         public View FindViewById(int id) => FindViewTraversal(id);
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
-        public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
         internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => Tag != null && Tag.Equals(tag) ? this : null;
 
         // animation
         public Android.Views.Animations.Animation Animation { get; private set; }
         public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; animation?.Run(this); }
         public void SetAnimation(Android.Views.Animations.Animation animation) => Animation = animation;
-        public void ClearAnimation() { var a = Animation; Animation = null; a?.Cancel(); }
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
         // events
         public event EventHandler Click;
@@ -228,7 +168,6 @@ namespace Android.Views
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
-        public event EventHandler ViewAttachedToWindow;
         IOnClickListener clickListener;
         IOnLongClickListener longClickListener;
         IOnTouchListener touchListener;
@@ -237,9 +176,6 @@ namespace Android.Views
         public void SetOnClickListener(IOnClickListener l) { clickListener = l; Clickable = true; }
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
-        public void SetOnFocusChangeListener(IOnFocusChangeListener l) => focusListener = l;
-        public void SetOnKeyListener(IOnKeyListener l) => keyListener = l;
-        public IOnFocusChangeListener OnFocusChangeListener { get => focusListener; set => focusListener = value; }
         public bool HasOnClickListeners => clickListener != null || Click != null;
 
         /// <summary>Raises Click (and the click listener), as a tap would.</summary>
@@ -250,16 +186,7 @@ namespace Android.Views
             if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
             return handled;
         }
-        public bool CallOnClick() => PerformClick();
-        public virtual bool PerformLongClick()
-        {
-            bool handled = false;
-            if (longClickListener != null) handled |= longClickListener.OnLongClick(this);
-            if (LongClick != null) { var e = new LongClickEventArgs(true); LongClick(this, e); handled |= e.Handled; }
-            return handled;
-        }
         public bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => true;
-        public void PlaySoundEffect(SoundEffects soundConstant) { }
 
         /// <summary>Hands a touch to the listener, the Touch event and then OnTouchEvent.</summary>
         public virtual bool DispatchTouchEvent(MotionEvent e)
@@ -273,23 +200,14 @@ namespace Android.Views
             if (e.Action == MotionEventActions.Up && (Clickable || HasOnClickListeners)) return PerformClick();
             return Clickable;
         }
-        public virtual bool DispatchKeyEvent(KeyEvent e)
-        {
-            if (keyListener != null && keyListener.OnKey(this, e.KeyCode, e)) return true;
-            if (KeyPress != null) { var a = new KeyEventArgs(true, e.KeyCode, e); KeyPress(this, a); if (a.Handled) return true; }
-            return e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
-        }
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
-        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
-        public virtual bool OnKeyPreIme(Keycode keyCode, KeyEvent e) => false;
-        protected virtual void OnFocusChanged(bool gainFocus, FocusSearchDirection direction, Rect previouslyFocusedRect) { }
         internal void RaiseFocusChange(bool hasFocus) { focusListener?.OnFocusChange(this, hasFocus); }
 
         public interface IOnClickListener : IJavaObject { void OnClick(View v); }
         public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
         public interface IOnTouchListener : IJavaObject { bool OnTouch(View v, MotionEvent e); }
         public interface IOnFocusChangeListener : IJavaObject { void OnFocusChange(View v, bool hasFocus); }
-        public interface IOnKeyListener : IJavaObject { bool OnKey(View v, Keycode keyCode, KeyEvent e); }
+        public interface IOnKeyListener : IJavaObject { }
 
         public class LongClickEventArgs : EventArgs { public LongClickEventArgs(bool handled) { Handled = handled; } public bool Handled { get; set; } }
         public class TouchEventArgs : EventArgs
@@ -322,32 +240,5 @@ namespace Android.Views
 
     public enum MeasureSpecMode { Unspecified = 0, Exactly = 0x40000000, AtMost = unchecked((int)0x80000000) }
     public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
-    public enum ScrollbarStyles { InsideOverlay = 0, InsideInset = 0x01000000, OutsideOverlay = 0x02000000, OutsideInset = 0x03000000 }
-    public enum OverScrollMode { Always = 0, IfContentScrolls = 1, Never = 2 }
-    public enum LayerType { None = 0, Software = 1, Hardware = 2 }
-    [Flags] public enum SystemUiFlags { Visible = 0, LowProfile = 1, HideNavigation = 2, Fullscreen = 4, LayoutStable = 256, LayoutHideNavigation = 512, LayoutFullscreen = 1024, Immersive = 2048, ImmersiveSticky = 4096 }
-    public enum FeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ClockTick = 4, ContextClick = 6 }
-    public enum SoundEffects { Click = 0, NavigationLeft = 1, NavigationUp = 2, NavigationRight = 3, NavigationDown = 4 }
-
-    public class IBinder : Java.Lang.Object { }
-
-    /// <summary>Property animations end at once: the end values are set and the end action runs on the main loop.</summary>
-    public class ViewPropertyAnimator : Java.Lang.Object
-    {
-        readonly View view;
-        Action end;
-        internal ViewPropertyAnimator(View view) { this.view = view; Looper.MainLooper.Enqueue(() => end?.Invoke(), 0); }
-        public ViewPropertyAnimator Alpha(float v) { view.Alpha = v; return this; }
-        public ViewPropertyAnimator TranslationX(float v) { view.TranslationX = v; return this; }
-        public ViewPropertyAnimator TranslationY(float v) { view.TranslationY = v; return this; }
-        public ViewPropertyAnimator ScaleX(float v) { view.ScaleX = v; return this; }
-        public ViewPropertyAnimator ScaleY(float v) { view.ScaleY = v; return this; }
-        public ViewPropertyAnimator Rotation(float v) { view.Rotation = v; return this; }
-        public ViewPropertyAnimator SetDuration(long ms) => this;
-        public ViewPropertyAnimator SetStartDelay(long ms) => this;
-        public ViewPropertyAnimator WithEndAction(Action a) { end = a; return this; }
-        public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable r) { end = r.Run; return this; }
-        public void Start() { }
-        public void Cancel() { end = null; }
-    }
+    public enum FeedbackConstants { LongPress = 0, VirtualKey = 1}
 }

@@ -19,14 +19,6 @@ namespace Android.Views
         IViewParent IViewParent.Parent => Parent;
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
-        public bool ClipChildren { get; set; } = true;
-        public bool ClipToPadding { get; set; } = true;
-        public DescendantFocusability DescendantFocusability { get; set; }
-        public bool MotionEventSplittingEnabled { get; set; }
-        public Android.Animation.LayoutTransition LayoutTransition { get; set; }
-        public void SetClipChildren(bool clip) => ClipChildren = clip;
-        public void SetClipToPadding(bool clip) => ClipToPadding = clip;
 
         public virtual void AddView(View child) => AddView(child, -1);
         public virtual void AddView(View child, int index) => AddView(child, index, child.LayoutParameters ?? GenerateDefaultLayoutParams());
@@ -43,7 +35,6 @@ namespace Android.Views
             if (IsAttachedToWindow) child.DispatchAttached(true);
             RequestLayout();
         }
-        public bool AddViewInLayout(View child, int index, LayoutParams @params) { AddView(child, index, @params); return true; }
         public virtual void RemoveView(View view)
         {
             if (view == null || !children.Remove(view)) return;
@@ -54,21 +45,15 @@ namespace Android.Views
             RequestLayout();
         }
         public virtual void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
-        public void RemoveViews(int start, int count) { for (int i = 0; i < count; i++) RemoveViewAt(start); }
-        public void RemoveViewInLayout(View view) => RemoveView(view);
         public virtual void RemoveAllViews() { while (children.Count > 0) RemoveViewAt(children.Count - 1); }
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
         public virtual void OnViewAdded(View child) { }
         public virtual void OnViewRemoved(View child) { }
         public void BringChildToFront(View child) { if (children.Remove(child)) children.Add(child); }
         public void UpdateViewLayout(View view, LayoutParams @params) => view.LayoutParameters = @params;
-        public View FocusedChild { get { foreach (var c in children) if (c.HasFocus) return c; return null; } }
         public override bool HasFocus { get { if (IsFocused) return true; foreach (var c in children) if (c.HasFocus) return true; return false; } }
-        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
         public virtual bool OnInterceptTouchEvent(Android.Views.MotionEvent ev) => false;
 
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
-        public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => GenerateDefaultLayoutParams();
 
         /// <summary>The spec a child gets from its layout params and what the parent offers (Android's rules).</summary>
         public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
@@ -169,11 +154,7 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public int MarginStart { get => LeftMargin; set => LeftMargin = value; }
-            public int MarginEnd { get => RightMargin; set => RightMargin = value; }
             public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
-
-    public enum DescendantFocusability { BeforeDescendants = 0x20000, AfterDescendants = 0x40000, BlockDescendants = 0x60000 }
 }

@@ -15,35 +15,25 @@ namespace Android.Views
         public ContextThemeWrapper(Context context, int themeResId) : base(context) { ThemeResId = themeResId; }
         protected ContextThemeWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int ThemeResId { get; private set; }
-        public virtual void SetTheme(int resid) => ThemeResId = resid;
     }
 
-    public enum WindowFeatures { OptionsPanel = 0, NoTitle = 1, Progress = 2, LeftIcon = 3, RightIcon = 4, IndeterminateProgress = 5, ContextMenu = 6, CustomTitle = 7, ActionBar = 8, ActionBarOverlay = 9, ActionModeOverlay = 10 }
+    public enum WindowFeatures { NoTitle = 1, Progress = 2, ContextMenu = 6}
 
     [Flags]
     public enum SoftInput
     {
-        StateUnspecified = 0, StateUnchanged = 1, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5,
-        AdjustUnspecified = 0, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48, MaskState = 15, MaskAdjust = 240
-    }
+StateAlwaysVisible = 5, AdjustResize = 16    }
 
     [Flags]
     public enum WindowManagerFlags
     {
-        AllowLockWhileScreenOn = 1, DimBehind = 2, BlurBehind = 4, NotFocusable = 8, NotTouchable = 16, NotTouchModal = 32,
-        KeepScreenOn = 128, LayoutInScreen = 256, LayoutNoLimits = 512, Fullscreen = 1024, ForceNotFullscreen = 2048,
-        Secure = 8192, ShowWhenLocked = 524288, DismissKeyguard = 4194304, TurnScreenOn = 2097152, HardwareAccelerated = 16777216,
-        TranslucentStatus = 67108864, TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = int.MinValue
-    }
+Fullscreen = 1024,         Secure = 8192, HardwareAccelerated = 16777216    }
 
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
     {
         public WindowManagerLayoutParams() : base(MatchParent, MatchParent) { }
         public WindowManagerFlags Flags { get; set; }
-        public SoftInput SoftInputMode { get; set; }
         public GravityFlags Gravity { get; set; }
-        public float DimAmount { get; set; }
-        public float ScreenBrightness { get; set; } = -1;
         public float Alpha { get; set; } = 1;
         public int X { get; set; }
         public int Y { get; set; }
@@ -82,10 +72,7 @@ namespace Android.Views
         public Context Context { get; }
         public View DecorView => decor;
         public View ContentView => decor.ChildCount > 0 ? decor.GetChildAt(0) : null;
-        public View CurrentFocus => focused != null && focused.RootView == decor ? focused : null;
         public WindowManagerLayoutParams Attributes { get; set; } = new WindowManagerLayoutParams();
-        public Android.Graphics.Color StatusBarColor { get; set; }
-        public Android.Graphics.Color NavigationBarColor { get; set; }
 
         internal void SetContentView(View view)
         {
@@ -101,16 +88,11 @@ namespace Android.Views
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
         public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
         public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
-        public void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
         public void SetBackgroundDrawable(Drawable drawable) => decor.Background = drawable;
-        public void SetBackgroundDrawableResource(int resId) { }
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
         public void SetTitle(string title) { }
         public bool RequestFeature(WindowFeatures featureId) => true;
-        public void SetFeatureInt(WindowFeatures featureId, int value) { }
-        public void SetWindowAnimations(int resId) { }
-        public void SetDimAmount(float amount) => Attributes.DimAmount = amount;
 
         internal sealed class Decor : Android.Widget.FrameLayout
         {
@@ -138,14 +120,10 @@ namespace Android.Views
         public SurfaceOrientation Orientation => Rotation;
         public int Width => ScreenWidth;
         public int Height => ScreenHeight;
-        public int DisplayId => 0;
-        public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.SetTo(DisplayMetrics.Current());
-        public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
         public void GetSize(Android.Graphics.Point outSize) { outSize.X = ScreenWidth; outSize.Y = ScreenHeight; }
-        public void GetRealSize(Android.Graphics.Point outSize) => GetSize(outSize);
     }
 
-    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
+    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1}
 
     /// <summary>There are no layout files to inflate: known ids give the view registered for them, others an empty frame.</summary>
     public class LayoutInflater : Java.Lang.Object
@@ -168,23 +146,14 @@ namespace Android.Views
         }
     }
 
-    public class MenuInflater : Java.Lang.Object
-    {
-        internal MenuInflater(Context context) { }
-        public void Inflate(int menuRes, IMenu menu) { }
-    }
-
     public interface IMenu : IJavaObject
     {
         IMenuItem Add(string title);
         IMenuItem Add(int groupId, int itemId, int order, string title);
         IMenuItem Add(int groupId, int itemId, int order, Java.Lang.ICharSequence title);
-        IMenuItem FindItem(int id);
         IMenuItem GetItem(int index);
         int Size();
         void Clear();
-        void RemoveItem(int id);
-        bool HasVisibleItems { get; }
     }
 
     public interface IMenuItem : IJavaObject
@@ -193,20 +162,14 @@ namespace Android.Views
         int GroupId { get; }
         int Order { get; }
         string Title { get; }
-        Java.Lang.ICharSequence TitleFormatted { get; }
         bool IsVisible { get; }
         bool IsEnabled { get; }
         bool IsChecked { get; }
-        IMenuItem SetVisible(bool visible);
         IMenuItem SetEnabled(bool enabled);
-        IMenuItem SetChecked(bool isChecked);
         IMenuItem SetIcon(int iconRes);
         IMenuItem SetIcon(Drawable icon);
         IMenuItem SetTitle(string title);
-        void SetShowAsAction(ShowAsAction actionEnum);
     }
-
-    [Flags] public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
 
     /// <summary>An options menu the host can build and open (the activity's OnCreateOptionsMenu fills it).</summary>
     public class Menu : Java.Lang.Object, IMenu
@@ -215,12 +178,9 @@ namespace Android.Views
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem(groupId, itemId, order, title); items.Add(i); return i; }
         public IMenuItem Add(int groupId, int itemId, int order, Java.Lang.ICharSequence title) => Add(groupId, itemId, order, title?.ToString());
-        public IMenuItem FindItem(int id) => items.FirstOrDefault(i => i.ItemId == id);
         public IMenuItem GetItem(int index) => items[index];
         public int Size() => items.Count;
         public void Clear() => items.Clear();
-        public void RemoveItem(int id) => items.RemoveAll(i => i.ItemId == id);
-        public bool HasVisibleItems => items.Any(i => i.IsVisible);
     }
 
     public class MenuItem : Java.Lang.Object, IMenuItem
@@ -230,16 +190,12 @@ namespace Android.Views
         public int GroupId { get; }
         public int Order { get; }
         public string Title { get; private set; }
-        public Java.Lang.ICharSequence TitleFormatted => new Java.Lang.String(Title);
         public bool IsVisible { get; private set; } = true;
         public bool IsEnabled { get; private set; } = true;
         public bool IsChecked { get; private set; }
-        public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
-        public IMenuItem SetChecked(bool isChecked) { IsChecked = isChecked; return this; }
         public IMenuItem SetIcon(int iconRes) => this;
         public IMenuItem SetIcon(Drawable icon) => this;
         public IMenuItem SetTitle(string title) { Title = title; return this; }
-        public void SetShowAsAction(ShowAsAction actionEnum) { }
     }
 }

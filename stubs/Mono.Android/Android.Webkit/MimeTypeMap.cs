@@ -24,8 +24,6 @@ namespace Android.Webkit
             return dot >= 0 ? name.Substring(dot + 1) : "";
         }
         public string GetMimeTypeFromExtension(string extension) { string t; return extension != null && types.TryGetValue(extension.ToLowerInvariant(), out t) ? t : null; }
-        public string GetExtensionFromMimeType(string mimeType) => types.FirstOrDefault(kv => kv.Value == mimeType).Key;
         public bool HasExtension(string extension) => extension != null && types.ContainsKey(extension.ToLowerInvariant());
-        public bool HasMimeType(string mimeType) => types.ContainsValue(mimeType);
     }
 }

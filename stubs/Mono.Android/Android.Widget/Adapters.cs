@@ -17,10 +17,8 @@ namespace Android.Widget
         int Count { get; }
         bool HasStableIds { get; }
         bool IsEmpty { get; }
-        int ViewTypeCount { get; }
         Java.Lang.Object GetItem(int position);
         long GetItemId(int position);
-        int GetItemViewType(int position);
         View GetView(int position, View convertView, ViewGroup parent);
         void RegisterDataSetObserver(DataSetObserver observer);
         void UnregisterDataSetObserver(DataSetObserver observer);
@@ -28,7 +26,6 @@ namespace Android.Widget
 
     public interface IListAdapter : IAdapter
     {
-        bool AreAllItemsEnabled();
         bool IsEnabled(int position);
     }
 
@@ -45,18 +42,14 @@ namespace Android.Widget
         public abstract int Count { get; }
         public virtual bool HasStableIds => false;
         public virtual bool IsEmpty => Count == 0;
-        public virtual int ViewTypeCount => 1;
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
-        public virtual int GetItemViewType(int position) => 0;
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool AreAllItemsEnabled() => true;
         public virtual bool IsEnabled(int position) => true;
         public virtual void RegisterDataSetObserver(DataSetObserver observer) { if (observer != null) observers.Add(observer); }
         public virtual void UnregisterDataSetObserver(DataSetObserver observer) => observers.Remove(observer);
         public virtual void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in observers.ToList()) o.OnInvalidated(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -82,7 +75,6 @@ namespace Android.Widget
         public int Resource { get; }
         public int DropDownViewResource { get; private set; }
         public bool NotifyOnChange { get; set; } = true;
-        public void SetNotifyOnChange(bool notifyOnChange) => NotifyOnChange = notifyOnChange;
         public void SetDropDownViewResource(int resource) => DropDownViewResource = resource;
         public override int Count => items.Count;
         public override T this[int position] => items[position];
@@ -91,8 +83,6 @@ namespace Android.Widget
         public int GetPosition(T item) => items.IndexOf(item);
         void Changed() { if (NotifyOnChange) NotifyDataSetChanged(); }
         public void Add(T item) { items.Add(item); Changed(); }
-        public void AddAll(ICollection<T> collection) { items.AddRange(collection); Changed(); }
-        public void AddAll(params T[] values) { items.AddRange(values); Changed(); }
         public void Insert(T item, int index) { items.Insert(index, item); Changed(); }
         public void Remove(T item) { items.Remove(item); Changed(); }
         public void Clear() { items.Clear(); Changed(); }
@@ -115,15 +105,6 @@ namespace Android.Widget
 
     public abstract class Filter : Java.Lang.Object
     {
-        protected abstract FilterResults PerformFiltering(Java.Lang.ICharSequence constraint);
-        protected abstract void PublishResults(Java.Lang.ICharSequence constraint, FilterResults results);
-        public void InvokeFilter(Java.Lang.ICharSequence constraint) => PublishResults(constraint, PerformFiltering(constraint));
-        public void InvokeFilter(string constraint) => InvokeFilter(new Java.Lang.String(constraint));
-        public class FilterResults : Java.Lang.Object
-        {
-            public int Count { get; set; }
-            public Java.Lang.Object Values { get; set; }
-        }
     }
 
     /// <summary>The non-generic base of adapter views: item events and their arguments.</summary>
@@ -136,30 +117,20 @@ namespace Android.Widget
         protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
         IOnItemClickListener itemClickListener;
         IOnItemLongClickListener itemLongClickListener;
         IOnItemSelectedListener itemSelectedListener;
-        public IOnItemClickListener OnItemClickListener { get => itemClickListener; set => itemClickListener = value; }
-        public IOnItemLongClickListener OnItemLongClickListener { get => itemLongClickListener; set => itemLongClickListener = value; }
-        public IOnItemSelectedListener OnItemSelectedListener { get => itemSelectedListener; set => itemSelectedListener = value; }
-        public void SetOnItemClickListener(IOnItemClickListener l) => itemClickListener = l;
-        public void SetOnItemLongClickListener(IOnItemLongClickListener l) => itemLongClickListener = l;
-        public void SetOnItemSelectedListener(IOnItemSelectedListener l) => itemSelectedListener = l;
         public View EmptyView { get; set; }
         public abstract IAdapter RawAdapter { get; }
         public int Count => RawAdapter?.Count ?? 0;
         public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         public long GetItemIdAtPosition(int position) => RawAdapter?.GetItemId(position) ?? InvalidRowId;
         public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => Count - 1;
-        public int GetPositionForView(View view) { for (int i = 0; i < ChildCount; i++) { View v = view; while (v != null) { if (v == GetChildAt(i)) return i; v = v.Parent as View; } } return InvalidPosition; }
 
         int selected = InvalidPosition;
         public virtual int SelectedItemPosition => selected;
-        public long SelectedItemId => selected < 0 ? InvalidRowId : GetItemIdAtPosition(selected);
         public Java.Lang.Object SelectedItem => selected < 0 || selected >= Count ? null : GetItemAtPosition(selected);
         public View SelectedView => selected < 0 ? null : GetChildAt(selected);
         public virtual void SetSelection(int position)
@@ -176,21 +147,6 @@ namespace Android.Widget
                 itemSelectedListener?.OnNothingSelected(this);
                 NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
             }
-        }
-
-        /// <summary>Raises ItemClick (and the listener), as a tap on the item would.</summary>
-        public virtual bool PerformItemClick(View view, int position, long id)
-        {
-            bool handled = false;
-            if (itemClickListener != null) { itemClickListener.OnItemClick(this, view, position, id); handled = true; }
-            if (ItemClick != null) { ItemClick(this, new ItemClickEventArgs(this, view, position, id)); handled = true; }
-            return handled;
-        }
-        public bool PerformItemLongClick(View view, int position, long id)
-        {
-            bool handled = itemLongClickListener?.OnItemLongClick(this, view, position, id) ?? false;
-            if (ItemLongClick != null) { var e = new ItemLongClickEventArgs(true, this, view, position, id); ItemLongClick(this, e); handled |= e.Handled; }
-            return handled;
         }
 
         /// <summary>Rebuilds the child views from the adapter.</summary>
@@ -221,18 +177,13 @@ namespace Android.Widget
         }
 
         public interface IOnItemClickListener : IJavaObject { void OnItemClick(AdapterView parent, View view, int position, long id); }
-        public interface IOnItemLongClickListener : IJavaObject { bool OnItemLongClick(AdapterView parent, View view, int position, long id); }
+        public interface IOnItemLongClickListener : IJavaObject { }
         public interface IOnItemSelectedListener : IJavaObject { void OnItemSelected(AdapterView parent, View view, int position, long id); void OnNothingSelected(AdapterView parent); }
 
         public class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
             public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
-        }
-        public class ItemLongClickEventArgs : EventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) { Handled = handled; Parent = parent; View = view; Position = position; Id = id; }
-            public bool Handled { get; set; } public AdapterView Parent { get; } public View View { get; } public int Position { get; } public long Id { get; }
         }
         public class ItemSelectedEventArgs : EventArgs
         {
@@ -263,55 +214,25 @@ namespace Android.Widget
         public override IAdapter RawAdapter => adapter;
     }
 
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2, MultipleModal = 3 }
-    public enum ScrollState { Idle = 0, TouchScroll = 1, Fling = 2 }
-    public enum TranscriptMode { Disabled = 0, Normal = 1, AlwaysScroll = 2 }
-
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
         readonly HashSet<int> checkedItems = new HashSet<int>();
         protected AbsListView(Context context) : base(context) { }
         protected AbsListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public Drawable Selector { get; set; }
-        public void SetSelector(Drawable sel) => Selector = sel;
-        public void SetSelector(int resID) { }
         public Android.Graphics.Color CacheColorHint { get; set; }
-        public void SetCacheColorHint(Android.Graphics.Color color) => CacheColorHint = color;
-        public bool ScrollingCacheEnabled { get; set; } = true;
-        public bool FastScrollEnabled { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; } = true;
-        public bool StackFromBottom { get; set; }
-        public TranscriptMode TranscriptMode { get; set; }
-        public ChoiceMode ChoiceMode { get; set; }
-        public int CheckedItemCount => checkedItems.Count;
-        public int CheckedItemPosition => checkedItems.Count == 1 ? checkedItems.First() : InvalidPosition;
-        public void SetItemChecked(int position, bool value) { if (ChoiceMode == ChoiceMode.Single) checkedItems.Clear(); if (value) checkedItems.Add(position); else checkedItems.Remove(position); }
-        public bool IsItemChecked(int position) => checkedItems.Contains(position);
-        public void ClearChoices() => checkedItems.Clear();
-        public void SmoothScrollToPosition(int position) { }
         public void InvalidateViews() => Populate();
-        public void SmoothScrollToPositionFromTop(int position, int offset) { }
-        public void SmoothScrollBy(int distance, int duration) { }
         public event EventHandler<ScrollEventArgs> Scroll;
-        public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
-        public void SetOnScrollListener(IOnScrollListener l) => scrollListener = l;
         IOnScrollListener scrollListener;
         internal void RaiseScroll() { scrollListener?.OnScroll(this, FirstVisiblePosition, Count, Count); Scroll?.Invoke(this, new ScrollEventArgs(this, FirstVisiblePosition, Count, Count)); }
         public interface IOnScrollListener : IJavaObject
         {
             void OnScroll(AbsListView view, int firstVisibleItem, int visibleItemCount, int totalItemCount);
-            void OnScrollStateChanged(AbsListView view, ScrollState scrollState);
         }
         public class ScrollEventArgs : EventArgs
         {
             public ScrollEventArgs(AbsListView view, int first, int visible, int total) { View = view; FirstVisibleItem = first; VisibleItemCount = visible; TotalItemCount = total; }
             public AbsListView View { get; } public int FirstVisibleItem { get; } public int VisibleItemCount { get; } public int TotalItemCount { get; }
-        }
-        public class ScrollStateChangedEventArgs : EventArgs
-        {
-            public ScrollStateChangedEventArgs(AbsListView view, ScrollState state) { View = view; ScrollState = state; }
-            public AbsListView View { get; } public ScrollState ScrollState { get; }
         }
         public new class LayoutParams : ViewGroup.LayoutParams
         {
@@ -331,18 +252,9 @@ namespace Android.Widget
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Drawable Divider { get; set; }
         public int DividerHeight { get; set; } = 1;
-        public bool ItemsCanFocus { get; set; }
-        public bool HeaderDividersEnabled { get; set; } = true;
-        public bool FooterDividersEnabled { get; set; } = true;
         public int HeaderViewsCount => headers.Count;
-        public int FooterViewsCount => footers.Count;
         public void AddHeaderView(View v) => AddHeaderView(v, null, true);
         public void AddHeaderView(View v, Java.Lang.Object data, bool isSelectable) { headers.Add(v); Populate(); }
-        public bool RemoveHeaderView(View v) { var r = headers.Remove(v); Populate(); return r; }
-        public void AddFooterView(View v) => AddFooterView(v, null, true);
-        public void AddFooterView(View v, Java.Lang.Object data, bool isSelectable) { footers.Add(v); Populate(); }
-        public bool RemoveFooterView(View v) { var r = footers.Remove(v); Populate(); return r; }
-        public void SetSelectionFromTop(int position, int y) => SetSelection(position);
         protected new void Populate()
         {
             base.Populate();
@@ -371,18 +283,12 @@ namespace Android.Widget
         public Spinner(Context context, SpinnerMode mode) : base(context) { Mode = mode; }
         protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public SpinnerMode Mode { get; }
-        public string Prompt { get; set; }
-        public void SetPrompt(string prompt) => Prompt = prompt;
-        public int DropDownWidth { get; set; }
-        public int DropDownVerticalOffset { get; set; }
-        public void SetPopupBackgroundDrawable(Drawable background) { }
-        public void SetPopupBackgroundResource(int resId) { }
         public GravityFlags Gravity { get; private set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
         internal override View GetItemView(IAdapter adapter, int position, View convert) => (adapter as ISpinnerAdapter)?.GetDropDownView(position, convert, this) ?? adapter.GetView(position, convert, this);
     }
 
-    public enum SpinnerMode { Dialog = 0, Dropdown = 1 }
+    public enum SpinnerMode { Dialog = 0}
 
     public class Gallery : AbsSpinner
     {
@@ -391,12 +297,8 @@ namespace Android.Widget
         protected Gallery(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int Spacing { get; private set; }
         public void SetSpacing(int spacing) => Spacing = spacing;
-        public float UnselectedAlpha { get; private set; } = 1;
-        public void SetUnselectedAlpha(float unselectedAlpha) => UnselectedAlpha = unselectedAlpha;
         public GravityFlags Gravity { get; private set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public void SetCallbackDuringFling(bool shouldCallback) { }
-        public void SetAnimationDuration(int animationDurationMillis) { }
         public new class LayoutParams : ViewGroup.LayoutParams
         {
             public LayoutParams(int w, int h) : base(w, h) { }
@@ -409,7 +311,6 @@ namespace Android.Widget
         int GroupCount { get; }
         bool HasStableIds { get; }
         bool IsEmpty { get; }
-        bool AreAllItemsEnabled();
         Java.Lang.Object GetChild(int groupPosition, int childPosition);
         long GetChildId(int groupPosition, int childPosition);
         int GetChildrenCount(int groupPosition);
@@ -418,8 +319,6 @@ namespace Android.Widget
         long GetGroupId(int groupPosition);
         View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
         bool IsChildSelectable(int groupPosition, int childPosition);
-        void OnGroupCollapsed(int groupPosition);
-        void OnGroupExpanded(int groupPosition);
         void RegisterDataSetObserver(DataSetObserver observer);
         void UnregisterDataSetObserver(DataSetObserver observer);
     }
@@ -432,7 +331,6 @@ namespace Android.Widget
         public abstract int GroupCount { get; }
         public abstract bool HasStableIds { get; }
         public virtual bool IsEmpty => GroupCount == 0;
-        public virtual bool AreAllItemsEnabled() => true;
         public abstract Java.Lang.Object GetChild(int groupPosition, int childPosition);
         public abstract long GetChildId(int groupPosition, int childPosition);
         public abstract int GetChildrenCount(int groupPosition);
@@ -441,18 +339,9 @@ namespace Android.Widget
         public abstract long GetGroupId(int groupPosition);
         public abstract View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
         public abstract bool IsChildSelectable(int groupPosition, int childPosition);
-        public virtual void OnGroupCollapsed(int groupPosition) { }
-        public virtual void OnGroupExpanded(int groupPosition) { }
-        public virtual int ChildTypeCount => 1;
-        public virtual int GroupTypeCount => 1;
-        public virtual int GetChildType(int groupPosition, int childPosition) => 0;
-        public virtual int GetGroupType(int groupPosition) => 0;
-        public virtual long GetCombinedChildId(long groupId, long childId) => (groupId << 32) | (childId & 0xFFFFFFFF);
-        public virtual long GetCombinedGroupId(long groupId) => groupId << 32;
         public virtual void RegisterDataSetObserver(DataSetObserver observer) { if (observer != null) observers.Add(observer); }
         public virtual void UnregisterDataSetObserver(DataSetObserver observer) => observers.Remove(observer);
         public virtual void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in observers.ToList()) o.OnInvalidated(); }
     }
 
     /// <summary>Group views, each followed by its child views while it is expanded; clicks raise the group/child events.</summary>
@@ -464,7 +353,6 @@ namespace Android.Widget
         public ExpandableListView(Context context) : base(context) { observer = new Obs(this); }
         public ExpandableListView(Context context, IAttributeSet attrs) : base(context, attrs) { observer = new Obs(this); }
         protected ExpandableListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { observer = new Obs(this); }
-        public IExpandableListAdapter ExpandableListAdapter => adapter;
         public void SetAdapter(IExpandableListAdapter value)
         {
             adapter?.UnregisterDataSetObserver(observer);
@@ -485,55 +373,8 @@ namespace Android.Widget
                 for (int c = 0; c < n; c++) AddView(adapter.GetChildView(g, c, c == n - 1, null, this));
             }
         }
-        public bool IsGroupExpanded(int groupPosition) => expanded.Contains(groupPosition);
-        public bool ExpandGroup(int groupPosition) => ExpandGroup(groupPosition, false);
-        public bool ExpandGroup(int groupPosition, bool animate)
-        {
-            if (!expanded.Add(groupPosition)) return false;
-            adapter?.OnGroupExpanded(groupPosition); Rebuild();
-            GroupExpand?.Invoke(this, new GroupExpandEventArgs(groupPosition));
-            return true;
-        }
-        public bool CollapseGroup(int groupPosition)
-        {
-            if (!expanded.Remove(groupPosition)) return false;
-            adapter?.OnGroupCollapsed(groupPosition); Rebuild();
-            GroupCollapse?.Invoke(this, new GroupCollapseEventArgs(groupPosition));
-            return true;
-        }
-        /// <summary>A tap on a group: the GroupClick event, else expand/collapse.</summary>
-        public bool PerformGroupClick(int groupPosition)
-        {
-            if (GroupClick != null) { var e = new GroupClickEventArgs(this, null, groupPosition, adapter?.GetGroupId(groupPosition) ?? 0); GroupClick(this, e); if (e.Handled) return true; }
-            return IsGroupExpanded(groupPosition) ? CollapseGroup(groupPosition) : ExpandGroup(groupPosition);
-        }
-        public bool PerformChildClick(int groupPosition, int childPosition)
-        {
-            if (ChildClick == null) return false;
-            var e = new ChildClickEventArgs(this, null, groupPosition, childPosition, adapter?.GetChildId(groupPosition, childPosition) ?? 0);
-            ChildClick(this, e); return e.Handled;
-        }
         public void SetGroupIndicator(Drawable groupIndicator) { }
-        public void SetChildIndicator(Drawable childIndicator) { }
-        public void SetIndicatorBounds(int left, int right) { }
-        public void SetChildDivider(Drawable childDivider) { }
-        public event EventHandler<GroupClickEventArgs> GroupClick;
-        public event EventHandler<ChildClickEventArgs> ChildClick;
-        public event EventHandler<GroupExpandEventArgs> GroupExpand;
-        public event EventHandler<GroupCollapseEventArgs> GroupCollapse;
         sealed class Obs : DataSetObserver { readonly ExpandableListView v; public Obs(ExpandableListView v) { this.v = v; } public override void OnChanged() => v.Rebuild(); public override void OnInvalidated() => v.Rebuild(); }
-        public class GroupClickEventArgs : EventArgs
-        {
-            public GroupClickEventArgs(ExpandableListView parent, View clickedView, int groupPosition, long id) { Parent = parent; ClickedView = clickedView; GroupPosition = groupPosition; Id = id; }
-            public bool Handled { get; set; } public ExpandableListView Parent { get; } public View ClickedView { get; } public int GroupPosition { get; } public long Id { get; }
-        }
-        public class ChildClickEventArgs : EventArgs
-        {
-            public ChildClickEventArgs(ExpandableListView parent, View clickedView, int groupPosition, int childPosition, long id) { Parent = parent; ClickedView = clickedView; GroupPosition = groupPosition; ChildPosition = childPosition; Id = id; }
-            public bool Handled { get; set; } public ExpandableListView Parent { get; } public View ClickedView { get; } public int GroupPosition { get; } public int ChildPosition { get; } public long Id { get; }
-        }
-        public class GroupExpandEventArgs : EventArgs { public GroupExpandEventArgs(int g) { GroupPosition = g; } public int GroupPosition { get; } }
-        public class GroupCollapseEventArgs : EventArgs { public GroupCollapseEventArgs(int g) { GroupPosition = g; } public int GroupPosition { get; } }
     }
 
     /// <summary>A pop-up list: Show puts a ListView of the adapter up (as a dialog the host lists); item taps raise ItemClick.</summary>
@@ -548,19 +389,13 @@ namespace Android.Widget
         public View AnchorView { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
-        public int HorizontalOffset { get; set; }
         public int VerticalOffset { get; set; }
         public bool Modal { get; set; }
-        public GravityFlags DropDownGravity { get; set; }
         public Drawable Background { get; private set; }
         public void SetBackgroundDrawable(Drawable d) => Background = d;
-        public void SetContentWidth(int width) => Width = width;
-        public void SetPromptView(View prompt) { }
         public ListView ListView { get; private set; }
-        public bool IsShowing => dialog != null && dialog.IsShowing;
         public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
         AdapterView.IOnItemClickListener listener;
-        public void SetOnItemClickListener(AdapterView.IOnItemClickListener l) => listener = l;
         public event EventHandler DismissEvent;
         public void Show()
         {
@@ -572,6 +407,5 @@ namespace Android.Widget
             dialog.Show();
         }
         public void Dismiss() => dialog?.Dismiss();
-        public bool PerformItemClick(int position) => ListView?.PerformItemClick(ListView.GetChildAt(position), position, position) ?? false;
     }
 }

@@ -16,7 +16,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public bool MeasureAllChildren { get; set; }
         public Android.Graphics.Drawables.Drawable Foreground { get; set; }
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
 
@@ -40,11 +39,7 @@ namespace Android.Widget
         public GravityFlags Gravity { get; private set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
         public void SetHorizontalGravity(GravityFlags gravity) => Gravity = gravity;
-        public void SetVerticalGravity(GravityFlags gravity) => Gravity = gravity;
         public float WeightSum { get; set; }
-        public bool BaselineAligned { get; set; }
-        public ShowDividers ShowDividers { get; set; }
-        public Android.Graphics.Drawables.Drawable DividerDrawable { get; set; }
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
             => Orientation == Orientation.Horizontal ? new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent) : new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
@@ -113,13 +108,10 @@ namespace Android.Widget
         }
     }
 
-    [Flags] public enum ShowDividers { None = 0, Beginning = 1, Middle = 2, End = 4 }
-
     public enum LayoutRules
     {
-        LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignBaseline = 4, AlignLeft = 5, AlignTop = 6, AlignRight = 7, AlignBottom = 8,
-        AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14,
-        CenterVertical = 15, StartOf = 16, EndOf = 17, AlignStart = 18, AlignEnd = 19, AlignParentStart = 20, AlignParentEnd = 21, True = -1
+AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterHorizontal = 14,
+        CenterVertical = 15, True = -1
     }
 
     public class RelativeLayout : ViewGroup
@@ -132,7 +124,6 @@ namespace Android.Widget
         public GravityFlags Gravity { get; private set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
         public void SetHorizontalGravity(GravityFlags gravity) => Gravity = gravity;
-        public void SetVerticalGravity(GravityFlags gravity) => Gravity = gravity;
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
 
         public new class LayoutParams : ViewGroup.MarginLayoutParams
@@ -143,9 +134,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public void AddRule(LayoutRules verb) => rules[verb] = True;
             public void AddRule(LayoutRules verb, int subject) => rules[verb] = subject;
-            public void RemoveRule(LayoutRules verb) => rules.Remove(verb);
-            public int[] GetRules() { var a = new int[22]; foreach (var kv in rules) if ((int)kv.Key >= 0 && (int)kv.Key < a.Length) a[(int)kv.Key] = kv.Value; return a; }
-            public bool AlignWithParent { get; set; }
         }
     }
 }

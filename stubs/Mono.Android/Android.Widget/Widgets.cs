@@ -20,27 +20,17 @@ namespace Android.Widget
         public Drawable Drawable { get; private set; }
         public virtual void SetImageDrawable(Drawable drawable) => Drawable = drawable;
         public virtual void SetImageBitmap(Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable(bm);
-        public virtual void SetImageResource(int resId) => Drawable = Context?.Resources.GetDrawable(resId);
-        public virtual void SetImageURI(Android.Net.Uri uri) => Drawable = uri == null ? null : Drawable.CreateFromPath(AndroidHost.PathOfUri(uri));
         ScaleType scaleType = ScaleType.FitCenter;
         public void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
-        public ScaleType GetScaleType() => scaleType;
         public Matrix ImageMatrix { get; set; } = new Matrix();
-        public void SetImageMatrix(Matrix matrix) => ImageMatrix = matrix ?? new Matrix();
         public bool AdjustViewBounds { get; set; }
         public void SetAdjustViewBounds(bool adjust) => AdjustViewBounds = adjust;
-        public void SetMaxWidth(int maxWidth) => MaxWidth = maxWidth;
-        public void SetMaxHeight(int maxHeight) => MaxHeight = maxHeight;
-        public int MaxWidth { get; private set; } = int.MaxValue;
-        public int MaxHeight { get; private set; } = int.MaxValue;
         public int ImageAlpha { get; set; } = 255;
         public void SetAlpha(int alpha) => ImageAlpha = alpha;
         public ColorFilter ColorFilter { get; private set; }
         public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
         public void SetColorFilter(Color color) => ColorFilter = new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop);
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void ClearColorFilter() => ColorFilter = null;
-        public bool CropToPadding { get; set; }
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
             => SetMeasuredDimension(ResolveSize(Math.Max(Math.Max(0, Drawable?.IntrinsicWidth ?? 0) + PaddingLeft + PaddingRight, MinimumWidth), widthMeasureSpec),
                                     ResolveSize(Math.Max(Math.Max(0, Drawable?.IntrinsicHeight ?? 0) + PaddingTop + PaddingBottom, MinimumHeight), heightMeasureSpec));
@@ -59,9 +49,7 @@ namespace Android.Widget
             public static readonly ScaleType FitXy = new ScaleType("FIT_XY");
             public static readonly ScaleType FitStart = new ScaleType("FIT_START");
             public static readonly ScaleType FitCenter = new ScaleType("FIT_CENTER");
-            public static readonly ScaleType FitEnd = new ScaleType("FIT_END");
             public static readonly ScaleType Center = new ScaleType("CENTER");
-            public static readonly ScaleType CenterCrop = new ScaleType("CENTER_CROP");
             public static readonly ScaleType CenterInside = new ScaleType("CENTER_INSIDE");
             public override string ToString() => name;
         }
@@ -85,13 +73,7 @@ namespace Android.Widget
         public virtual int Progress { get => progress; set => SetProgressInternal(value, false); }
         public virtual int Max { get => max; set { max = Math.Max(0, value); if (progress > max) progress = max; } }
         public int Min { get; set; }
-        public int SecondaryProgress { get => secondary; set => secondary = Math.Max(0, Math.Min(max, value)); }
         public bool Indeterminate { get; set; }
-        public bool IsIndeterminate => Indeterminate;
-        public Drawable ProgressDrawable { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
-        public void IncrementProgressBy(int diff) => Progress = progress + diff;
-        public void SetProgress(int value, bool animate) => Progress = value;
         internal void SetProgressInternal(int value, bool fromUser)
         {
             value = Math.Max(0, Math.Min(max, value));
@@ -108,8 +90,6 @@ namespace Android.Widget
         protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Drawable Thumb { get; set; }
-        public int ThumbOffset { get; set; }
-        public int KeyProgressIncrement { get; set; } = 1;
     }
 
     public class SeekBar : AbsSeekBar
@@ -119,16 +99,6 @@ namespace Android.Widget
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected SeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-        public void SetOnSeekBarChangeListener(IOnSeekBarChangeListener l) => listener = l;
-        /// <summary>A drag by the user: start tracking, set the progress (from user), stop tracking.</summary>
-        public void DragTo(int value)
-        {
-            listener?.OnStartTrackingTouch(this); StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this));
-            SetProgressInternal(value, true);
-            listener?.OnStopTrackingTouch(this); StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this));
-        }
         internal override void OnProgressRefresh(bool fromUser)
         {
             listener?.OnProgressChanged(this, Progress, fromUser);
@@ -137,16 +107,12 @@ namespace Android.Widget
         public interface IOnSeekBarChangeListener : IJavaObject
         {
             void OnProgressChanged(SeekBar seekBar, int progress, bool fromUser);
-            void OnStartTrackingTouch(SeekBar seekBar);
-            void OnStopTrackingTouch(SeekBar seekBar);
         }
         public class ProgressChangedEventArgs : EventArgs
         {
             public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
             public SeekBar SeekBar { get; } public int Progress { get; } public bool FromUser { get; }
         }
-        public class StartTrackingTouchEventArgs : EventArgs { public StartTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
-        public class StopTrackingTouchEventArgs : EventArgs { public StopTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
     }
 
     public abstract class CompoundButton : Button
@@ -164,9 +130,6 @@ namespace Android.Widget
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         IOnCheckedChangeListener listener;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) => listener = l;
-        public void SetButtonDrawable(Drawable d) { }
-        public void SetButtonDrawable(int resid) { }
         public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
         public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
     }
@@ -191,14 +154,8 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FillViewport { get; set; }
-        public void SetFillViewport(bool fill) => FillViewport = fill;
         public bool SmoothScrollingEnabled { get; set; } = true;
         public override void ScrollTo(int x, int y) { ScrollX = x; ScrollY = Math.Max(0, y); }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public void SmoothScrollBy(int dx, int dy) => ScrollBy(dx, dy);
-        public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Down ? Math.Max(0, (GetChildAt(0)?.Height ?? 0) - Height) : 0); return true; }
-        public bool PageScroll(FocusSearchDirection direction) => FullScroll(direction);
-        public int MaxScrollAmount => (int)(Height * 0.5);
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -209,9 +166,6 @@ namespace Android.Widget
         public bool FillViewport { get; set; }
         public bool SmoothScrollingEnabled { get; set; } = true;
         public override void ScrollTo(int x, int y) { ScrollX = Math.Max(0, x); ScrollY = y; }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public void SmoothScrollBy(int dx, int dy) => ScrollBy(dx, dy);
-        public bool FullScroll(FocusSearchDirection direction) { ScrollTo(direction == FocusSearchDirection.Right ? Math.Max(0, (GetChildAt(0)?.Width ?? 0) - Width) : 0, 0); return true; }
     }
 
     public class ViewAnimator : FrameLayout
@@ -222,9 +176,6 @@ namespace Android.Widget
         protected ViewAnimator(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Android.Views.Animations.Animation InAnimation { get; set; }
         public Android.Views.Animations.Animation OutAnimation { get; set; }
-        public void SetInAnimation(Context context, int resourceID) => InAnimation = Android.Views.Animations.AnimationUtils.LoadAnimation(context, resourceID);
-        public void SetOutAnimation(Context context, int resourceID) => OutAnimation = Android.Views.Animations.AnimationUtils.LoadAnimation(context, resourceID);
-        public bool AnimateFirstView { get; set; } = true;
         public int DisplayedChild
         {
             get => displayed;
@@ -255,15 +206,9 @@ namespace Android.Widget
         public ViewSwitcher(Context context) : base(context) { }
         public ViewSwitcher(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected ViewSwitcher(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        /// <summary>Makes the two views the switcher flips between.</summary>
-        public void SetFactory(IViewFactory factory)
-        {
-            this.factory = factory;
-            while (ChildCount < 2) AddView(factory.MakeView());
-        }
         public View NextView => GetChildAt(DisplayedChild == 0 ? 1 : 0);
         public void Reset() { for (int i = 0; i < ChildCount; i++) GetChildAt(i).Visibility = ViewStates.Gone; }
-        public interface IViewFactory : IJavaObject { View MakeView(); }
+        public interface IViewFactory : IJavaObject { }
     }
 
     public enum ToastLength { Short = 0, Long = 1 }
@@ -283,7 +228,6 @@ namespace Android.Widget
         public void SetText(string s) => Text = s;
         public void SetText(int resId) => Text = Context.GetString(resId);
         public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) => Gravity = gravity;
-        public void SetDuration(ToastLength duration) => Duration = duration;
         public virtual void Show() => AndroidHost.ShowToast(this);
         public virtual void Cancel() { }
     }

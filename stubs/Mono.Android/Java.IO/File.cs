@@ -14,15 +14,10 @@ namespace Java.IO
         public File(string parent, string child) { path = System.IO.Path.Combine(parent ?? "", child); }
         public File(File parent, string child) : this(parent?.path, child) { }
         protected File(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { path = ""; }
-        public static readonly string Separator = "/";
-        public static readonly char SeparatorChar = '/';
         public string Path => path;
         public string AbsolutePath => System.IO.Path.GetFullPath(path.Length == 0 ? "." : path);
-        public string CanonicalPath => AbsolutePath;
-        public File AbsoluteFile => new File(AbsolutePath);
         public string Name => System.IO.Path.GetFileName(path.TrimEnd('/'));
         public string Parent => System.IO.Path.GetDirectoryName(AbsolutePath);
-        public File ParentFile => Parent == null ? null : new File(Parent);
         public bool Exists() => System.IO.File.Exists(path) || Directory.Exists(path);
         public bool IsDirectory => Directory.Exists(path);
         public bool IsFile => System.IO.File.Exists(path);
@@ -30,35 +25,15 @@ namespace Java.IO
         public bool CanWrite() => Exists();
         public long Length() => IsFile ? new FileInfo(path).Length : 0;
         public long LastModified() => Exists() ? new DateTimeOffset(System.IO.File.GetLastWriteTimeUtc(path)).ToUnixTimeMilliseconds() : 0;
-        public long FreeSpace => new DriveInfo(System.IO.Path.GetPathRoot(AbsolutePath)).AvailableFreeSpace;
-        public long TotalSpace => new DriveInfo(System.IO.Path.GetPathRoot(AbsolutePath)).TotalSize;
-        public long UsableSpace => FreeSpace;
         public bool Mkdir() { if (Exists()) return false; Directory.CreateDirectory(path); return true; }
         public bool Mkdirs() => Mkdir();
-        public bool CreateNewFile() { if (Exists()) return false; System.IO.File.Create(path).Dispose(); return true; }
         public bool Delete()
         {
             if (IsFile) { System.IO.File.Delete(path); return true; }
             if (IsDirectory && !Directory.EnumerateFileSystemEntries(path).Any()) { Directory.Delete(path); return true; }
             return false;
         }
-        public bool RenameTo(File dest)
-        {
-            try { if (IsDirectory) Directory.Move(path, dest.path); else System.IO.File.Move(path, dest.path); return true; }
-            catch (IOException) { return false; }
-        }
         public string[] List() => IsDirectory ? Directory.GetFileSystemEntries(path).Select(System.IO.Path.GetFileName).ToArray() : null;
-        public File[] ListFiles() => IsDirectory ? Directory.GetFileSystemEntries(path).Select(p => new File(p)).ToArray() : null;
-        public bool SetLastModified(long time) { System.IO.File.SetLastWriteTimeUtc(path, DateTimeOffset.FromUnixTimeMilliseconds(time).UtcDateTime); return true; }
-        public bool SetReadable(bool readable) => true;
-        public bool SetWritable(bool writable) => true;
-        public static File CreateTempFile(string prefix, string suffix, File directory)
-        {
-            var dir = directory?.path ?? System.IO.Path.GetTempPath();
-            var p = System.IO.Path.Combine(dir, prefix + Guid.NewGuid().ToString("N").Substring(0, 10) + (suffix ?? ".tmp"));
-            System.IO.File.Create(p).Dispose();
-            return new File(p);
-        }
         public override string ToString() => path;
         public override bool Equals(object o) => o is File f && f.AbsolutePath == AbsolutePath;
         public override int GetHashCode() => AbsolutePath.GetHashCode();

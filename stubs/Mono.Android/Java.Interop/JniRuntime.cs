@@ -120,7 +120,7 @@ namespace Java.Interop
         public double Double => d;
     }
 
-    public enum JniManagedPeerStates { None = 0, Activatable = 1, Replaceable = 2 }
+    public enum JniManagedPeerStates { None = 0}
 
     public interface IJavaPeerable : IDisposable
     {
@@ -179,29 +179,14 @@ namespace Java.Interop
         public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters) { }
 
         public void InvokeVirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
-        public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
         public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
             => new JniObjectReference(JniHandles.NewHandle());
-        public JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
-            => new JniObjectReference(JniHandles.NewHandle());
-        public void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
         public int InvokeVirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
         public int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
         public bool InvokeVirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
-        public bool InvokeAbstractBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => false;
         public double InvokeVirtualDoubleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
         public long InvokeVirtualInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
         public float InvokeVirtualSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
-    }
-
-    /// <summary>The same calls for callers that pass their arguments as a reference array.</summary>
-    public static class JniInstanceMethodsArrayExtensions
-    {
-        public static unsafe void InvokeVirtualVoidMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualVoidMethod(id, self, null);
-        public static unsafe JniObjectReference InvokeVirtualObjectMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualObjectMethod(id, self, null);
-        public static unsafe int InvokeVirtualInt32Method(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualInt32Method(id, self, null);
-        public static unsafe bool InvokeVirtualBooleanMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualBooleanMethod(id, self, null);
-        public static unsafe double InvokeVirtualDoubleMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualDoubleMethod(id, self, null);
     }
 
     public unsafe class JniStaticMethods
@@ -213,7 +198,6 @@ namespace Java.Interop
         public int InvokeInt32Method(string encodedMember, JniArgumentValue* parameters) => 0;
         public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => false;
         public double InvokeDoubleMethod(string encodedMember, JniArgumentValue* parameters) => 0;
-        public long InvokeInt64Method(string encodedMember, JniArgumentValue* parameters) => 0;
     }
 
     /// <summary>Instance fields keep the values set on them, per object.</summary>
@@ -231,8 +215,6 @@ namespace Java.Interop
         public int GetInt32Value(string encodedMember, IJavaPeerable self) => JniHandles.GetField<int>(H(self), encodedMember);
         public bool GetBooleanValue(string encodedMember, IJavaPeerable self) => JniHandles.GetField<bool>(H(self), encodedMember);
         public double GetDoubleValue(string encodedMember, IJavaPeerable self) => JniHandles.GetField<double>(H(self), encodedMember);
-        public float GetSingleValue(string encodedMember, IJavaPeerable self) => JniHandles.GetField<float>(H(self), encodedMember);
-        public long GetInt64Value(string encodedMember, IJavaPeerable self) => JniHandles.GetField<long>(H(self), encodedMember);
         public JniObjectReference GetObjectValue(string encodedMember, IJavaPeerable self) => new JniObjectReference(JniHandles.GetObjectField(H(self), encodedMember));
     }
 

@@ -10,15 +10,6 @@ namespace Java.Lang
         void Run();
     }
 
-    /// <summary>A runnable made from a delegate.</summary>
-    public class Runnable : Object, IRunnable
-    {
-        readonly Action action;
-        public Runnable() { }
-        public Runnable(Action handler) { action = handler; }
-        public virtual void Run() => action?.Invoke();
-    }
-
     internal class IRunnableInvoker : Object, IRunnable
     {
         public IRunnableInvoker(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -29,7 +20,6 @@ namespace Java.Lang
     public abstract class Enum : Object
     {
         protected Enum(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual int Ordinal() => 0;
         public virtual string Name() => ToString();
     }
 
@@ -39,9 +29,7 @@ namespace Java.Lang
         internal Class(Type type) { Type = type; }
         public Type Type { get; }
         public string Name => JNIEnv.GetJniName(Type).Replace('/', '.');
-        public string SimpleName => Type.Name;
         public static Class FromType(Type type) => new Class(type);
-        public static Class ForName(string className) => new Class(Type.GetType(className));
     }
 
     public class Throwable : System.Exception, IJavaObject
@@ -52,10 +40,7 @@ namespace Java.Lang
         public Throwable(string message, System.Exception inner) : base(message, inner) { }
         public Throwable(IntPtr handle, JniHandleOwnership transfer) { }
         public IntPtr Handle => peer.Handle;
-        public virtual string LocalizedMessage => Message;
-        public void PrintStackTrace() => Console.Error.WriteLine(this);
         public void Dispose() => peer.Dispose();
-        public static Throwable FromException(System.Exception e) => e as Throwable ?? new Throwable(e.Message, e);
     }
 
     public class Exception : Throwable

@@ -153,7 +153,6 @@ namespace Java.Lang
         public String(string value) { this.value = value; }
         public override string ToString() => value;
         public int Length() => value.Length;
-        public char CharAt(int index) => value[index];
         public override bool Equals(object o) => o is String s ? s.value == value : o is string t && t == value;
         public override int GetHashCode() => value == null ? 0 : value.GetHashCode();
     }

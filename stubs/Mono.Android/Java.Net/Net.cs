@@ -6,10 +6,4 @@ namespace Java.Net
         public static string Encode(string s) => Encode(s, "UTF-8");
         public static string Encode(string s, string enc) => System.Web.HttpUtility.UrlEncode(s, System.Text.Encoding.GetEncoding(enc)).Replace("(", "%28").Replace(")", "%29").Replace("!", "%21").Replace("*", "*");
     }
-
-    public static class URLDecoder
-    {
-        public static string Decode(string s) => Decode(s, "UTF-8");
-        public static string Decode(string s, string enc) => System.Web.HttpUtility.UrlDecode(s, System.Text.Encoding.GetEncoding(enc));
-    }
 }

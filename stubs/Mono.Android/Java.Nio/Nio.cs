@@ -9,13 +9,6 @@ namespace Java.Nio
         protected int position, limit, capacity;
         public int Position() => position;
         public Buffer Position(int newPosition) { position = newPosition; return this; }
-        public int Limit() => limit;
-        public Buffer Limit(int newLimit) { limit = newLimit; return this; }
-        public int Capacity() => capacity;
-        public int Remaining() => limit - position;
-        public bool HasRemaining => position < limit;
-        public Buffer Rewind() { position = 0; return this; }
-        public Buffer Flip() { limit = position; position = 0; return this; }
         public Buffer Clear() { position = 0; limit = capacity; return this; }
     }
 
@@ -23,9 +16,6 @@ namespace Java.Nio
     {
         internal byte[] Bytes;
         protected ByteBuffer(byte[] bytes) { Bytes = bytes; capacity = limit = bytes.Length; }
-        public static ByteBuffer Allocate(int capacity) => new ByteBuffer(new byte[capacity]);
-        public static ByteBuffer AllocateDirect(int capacity) => Allocate(capacity);
-        public static ByteBuffer Wrap(byte[] array) => new ByteBuffer(array);
         public byte[] ToArray() => Bytes;
         public sbyte Get() => (sbyte)Bytes[position++];
         public ByteBuffer Get(byte[] dst) { Array.Copy(Bytes, position, dst, 0, dst.Length); position += dst.Length; return this; }
@@ -37,7 +27,6 @@ namespace Java.Nio
     {
         protected MappedByteBuffer(byte[] bytes) : base(bytes) { }
         public MappedByteBuffer Load() => this;
-        public bool IsLoaded => true;
         public abstract MappedByteBuffer Force();
     }
 }
@@ -75,7 +64,6 @@ namespace Java.IO
         public RandomAccessFile(File file, string mode) : this(file.AbsolutePath, mode) { }
         public Java.Nio.Channels.FileChannel Channel => new StreamChannel(stream);
         public long Length() => stream.Length;
-        public long FilePointer => stream.Position;
         public void Seek(long pos) => stream.Position = pos;
         public int Read(byte[] buffer) => stream.Read(buffer, 0, buffer.Length);
         public void Write(byte[] buffer) => stream.Write(buffer, 0, buffer.Length);
