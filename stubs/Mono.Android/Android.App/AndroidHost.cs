@@ -216,8 +216,12 @@ namespace Android.App
 
         public static void Quit() => Looper.MainLooper.Quit();
 
-        /// <summary>The back key: the current activity's OnBackPressed, on the main loop.</summary>
-        public static void PressBack() => Looper.MainLooper.Enqueue(() => CurrentActivity?.OnBackPressed(), 0);
+        /// <summary>The back key, on the main loop: to the top dialog when one is showing, else to the current activity.</summary>
+        public static void PressBack() => Looper.MainLooper.Enqueue(() =>
+        {
+            var d = Dialogs.LastOrDefault();
+            if (d != null) d.OnBackPressed(); else CurrentActivity?.OnBackPressed();
+        }, 0);
 
         /// <summary>The local path behind a file:// or content:// URI (content URIs map through FileProvider's registered roots).</summary>
         public static string PathOfUri(Android.Net.Uri uri)

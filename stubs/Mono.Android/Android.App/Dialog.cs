@@ -79,6 +79,13 @@ namespace Android.App
         public virtual void OnBackPressed() { if (Cancelable) Cancel(); }
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { OnBackPressed(); return true; } return false; }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
+        /// <summary>Hands a key to the KeyPress event, then the back key to OnBackPressed (the host calls it).</summary>
+        public virtual bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (KeyPress != null) { var a = new KeyEventArgs(true, e.KeyCode, e); KeyPress(this, a); if (a.Handled) return true; }
+            if (e.KeyCode == Keycode.Back && e.Action == KeyEventActions.Up) { OnBackPressed(); return true; }
+            return false;
+        }
         public virtual bool DispatchTouchEvent(MotionEvent ev) => Window.DecorView.DispatchTouchEvent(ev) || OnTouchEvent(ev);
         public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnAttachedToWindow() { }

@@ -186,6 +186,18 @@ namespace Android.Views
             if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
             return handled;
         }
+        /// <summary>Raises LongClick, as a long press would (the host calls it).</summary>
+        public virtual bool PerformLongClick()
+        {
+            if (LongClick == null) return false;
+            var e = new LongClickEventArgs(true); LongClick(this, e); return e.Handled;
+        }
+        /// <summary>Hands a key to the KeyPress event, then OnKeyDown/OnKeyUp (the host calls it).</summary>
+        public virtual bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (KeyPress != null) { var a = new KeyEventArgs(true, e.KeyCode, e); KeyPress(this, a); if (a.Handled) return true; }
+            return e.Action == KeyEventActions.Down ? OnKeyDown(e.KeyCode, e) : OnKeyUp(e.KeyCode, e);
+        }
         public bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => true;
 
         /// <summary>Hands a touch to the listener, the Touch event and then OnTouchEvent.</summary>
@@ -201,6 +213,7 @@ namespace Android.Views
             return Clickable;
         }
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) => false;
+        public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
         internal void RaiseFocusChange(bool hasFocus) { focusListener?.OnFocusChange(this, hasFocus); }
 
         public interface IOnClickListener : IJavaObject { void OnClick(View v); }

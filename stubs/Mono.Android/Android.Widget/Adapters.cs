@@ -119,9 +119,15 @@ namespace Android.Widget
         public event EventHandler<ItemClickEventArgs> ItemClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
-        IOnItemClickListener itemClickListener;
-        IOnItemLongClickListener itemLongClickListener;
         IOnItemSelectedListener itemSelectedListener;
+
+        /// <summary>Raises ItemClick, as a tap on the item would (the host calls it).</summary>
+        public virtual bool PerformItemClick(View view, int position, long id)
+        {
+            if (ItemClick == null) return false;
+            ItemClick(this, new ItemClickEventArgs(this, view, position, id));
+            return true;
+        }
         public View EmptyView { get; set; }
         public abstract IAdapter RawAdapter { get; }
         public int Count => RawAdapter?.Count ?? 0;

@@ -1,4 +1,0 @@
-// Stands in for Android.Animation (LayoutTransition, ValueAnimator) of Mono.Android.
-namespace Android.Animation
-{
-}
