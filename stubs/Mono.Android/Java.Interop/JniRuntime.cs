@@ -1,6 +1,7 @@
 // Stands in for Xamarin.Android's Java.Interop (JniPeerMembers, JniObjectReference, JniArgumentValue): JNI with no Java VM behind it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Java.Interop
 {
@@ -81,7 +82,20 @@ namespace Java.Interop
 
         static IntPtr ToHandleInner(object v) => v is FreshPeer f ? f.Handle : ToHandle(v);
 
-        public static void RegisterPeer(IntPtr handle, object peer) { if (handle != IntPtr.Zero) lock (values) peers[handle] = new WeakReference(peer); }
+        public static void RegisterPeer(IntPtr handle, object peer)
+        {
+            if (handle == IntPtr.Zero) return;
+            lock (values)
+            {
+                peers[handle] = new WeakReference(peer);
+                if (peers.Count > nextPurge)
+                {
+                    foreach (var dead in peers.Where(p => !p.Value.IsAlive).Select(p => p.Key).ToList()) peers.Remove(dead);
+                    nextPurge = Math.Max(10000, peers.Count * 2);
+                }
+            }
+        }
+        static int nextPurge = 10000;
         public static void UnregisterPeer(IntPtr handle) { lock (values) peers.Remove(handle); }
 
         public static void SetField(IntPtr instance, string field, object value) { lock (values) fields[(instance, field)] = value; }

@@ -47,7 +47,7 @@ namespace Java.Lang
             var type = typeof(T);
             if (type.IsInterface || type.IsAbstract)
             {
-                var name = (type.IsInterface && type.Name.StartsWith("I") ? type.Name : type.Name) + "Invoker";
+                var name = type.Name + "Invoker";
                 var invoker = type.DeclaringType?.GetNestedType(name, BindingFlags.Public | BindingFlags.NonPublic)
                     ?? type.Assembly.GetType((type.Namespace == null ? "" : type.Namespace + ".") + name);
                 if (invoker == null) return null;
