@@ -48,6 +48,14 @@ namespace Android.App
             set => assetsDirectory = value;
         }
 
+        /// <summary>The folder that holds the app's resource files (layout/…). Default: Resources beside the program.</summary>
+        public static string ResourcesDirectory
+        {
+            get => resourcesDirectory ?? (resourcesDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"));
+            set => resourcesDirectory = value;
+        }
+        static string resourcesDirectory;
+
         public static Application Application { get; private set; }
 
         /// <summary>The activity on top (resumed), or null.</summary>

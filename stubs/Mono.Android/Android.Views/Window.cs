@@ -6,6 +6,8 @@ using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
+using System.IO;
+using System.Xml.Linq;
 
 namespace Android.Views
 {
@@ -94,7 +96,7 @@ Fullscreen = 1024,         Secure = 8192, HardwareAccelerated = 16777216    }
         public void SetTitle(string title) { }
         public bool RequestFeature(WindowFeatures featureId) => true;
 
-        internal sealed class Decor : Android.Widget.FrameLayout
+        internal sealed class Decor : global::Android.Widget.FrameLayout
         {
             public Decor(Context c, Window owner) : base(c) { Owner = owner; }
             public Window Owner { get; }
@@ -125,10 +127,12 @@ Fullscreen = 1024,         Secure = 8192, HardwareAccelerated = 16777216    }
 
     public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1}
 
-    /// <summary>There are no layout files to inflate: known ids give the view registered for them, others an empty frame.</summary>
+    /// <summary>Inflates the app's layout files (Resources/layout/&lt;name&gt;.xml or .axml under AndroidHost.ResourcesDirectory), naming
+    /// ids through the app's generated Resource class; a layout id the host registered builds its view in code instead.</summary>
     public class LayoutInflater : Java.Lang.Object
     {
         static readonly Dictionary<int, Func<Context, View>> layouts = new Dictionary<int, Func<Context, View>>();
+        static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         readonly Context context;
         LayoutInflater(Context context) { this.context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
@@ -140,9 +144,75 @@ Fullscreen = 1024,         Secure = 8192, HardwareAccelerated = 16777216    }
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             Func<Context, View> build;
-            var v = layouts.TryGetValue(resource, out build) ? build(context) : new Android.Widget.FrameLayout(context);
+            View v;
+            if (layouts.TryGetValue(resource, out build)) v = build(context);
+            else
+            {
+                var name = AppResources.NameOf("Layout", resource);
+                var file = name == null ? null : new[] { ".xml", ".axml" }.Select(ext => Path.Combine(App.AndroidHost.ResourcesDirectory, "layout", name + ext)).FirstOrDefault(File.Exists);
+                if (file == null) throw new global::Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + resource.ToString("x"));
+                v = Build(XDocument.Load(file).Root);
+            }
             if (root != null && attachToRoot) { root.AddView(v); return root; }
             return v;
+        }
+
+        View Build(XElement e)
+        {
+            var tag = e.Name.LocalName;
+            var type = tag.Contains(".") ? FindType(tag)
+                : new[] { "Android.Widget.", "Android.Views.", "Android.Webkit." }.Select(ns => typeof(View).Assembly.GetType(ns + tag)).FirstOrDefault(t => t != null);
+            if (type == null) throw new InvalidOperationException("Binary XML: Error inflating class " + tag);
+            var view = (View)(type.GetConstructor(new[] { typeof(Context) }) != null ? Activator.CreateInstance(type, context)
+                : Activator.CreateInstance(type, context, null));
+            string A(string n) => (string)e.Attribute(AndroidNs + n);
+            var id = A("id");
+            if (id != null) view.Id = AppResources.IdOf("Id", id.Substring(id.IndexOf('/') + 1));
+            if (A("text") != null && view is global::Android.Widget.TextView tv) tv.Text = A("text");
+            if (A("orientation") != null && view is global::Android.Widget.LinearLayout ll) ll.Orientation = A("orientation") == "vertical" ? global::Android.Widget.Orientation.Vertical : global::Android.Widget.Orientation.Horizontal;
+            if (A("visibility") != null) view.Visibility = A("visibility") == "gone" ? ViewStates.Gone : A("visibility") == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+            var lp = new global::Android.Widget.LinearLayout.LayoutParams(Size(A("layout_width")), Size(A("layout_height")));
+            float weight;
+            if (float.TryParse(A("layout_weight"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out weight)) lp.Weight = weight;
+            view.LayoutParameters = lp;
+            if (view is ViewGroup g) foreach (var child in e.Elements()) g.AddView(Build(child));
+            return view;
+        }
+
+        static int Size(string v)
+        {
+            if (v == null || v == "wrap_content") return ViewGroup.LayoutParams.WrapContent;
+            if (v == "match_parent" || v == "fill_parent") return ViewGroup.LayoutParams.MatchParent;
+            var unit = v.TrimStart("0123456789.".ToCharArray()); float n;
+            float.TryParse(v.Substring(0, v.Length - unit.Length), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out n);
+            var m = global::Android.Util.DisplayMetrics.Current();
+            return (int)Math.Round(unit == "dp" || unit == "dip" ? n * m.Density : unit == "sp" ? n * m.ScaledDensity : n);
+        }
+
+        static Type FindType(string fullName)
+            => AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(fullName)).FirstOrDefault(t => t != null);
+
+        /// <summary>The app's generated Resource class (a class named Resource with nested Layout/Id classes of int constants).</summary>
+        static class AppResources
+        {
+            static Type resource;
+            static Type Find()
+            {
+                if (resource != null) return resource;
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (asm == typeof(View).Assembly) continue;
+                    Type[] types;
+                    try { types = asm.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException x) { types = x.Types.Where(t => t != null).ToArray(); }
+                    var r = types.FirstOrDefault(t => t.Name == "Resource" && t.GetNestedType("Layout") != null);
+                    if (r != null) return resource = r;
+                }
+                return null;
+            }
+            static IEnumerable<System.Reflection.FieldInfo> Fields(string kind)
+                => Find()?.GetNestedType(kind)?.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static) ?? Enumerable.Empty<System.Reflection.FieldInfo>();
+            public static string NameOf(string kind, int value) => Fields(kind).FirstOrDefault(f => f.FieldType == typeof(int) && (int)f.GetValue(null) == value)?.Name;
+            public static int IdOf(string kind, string name) { var f = Fields(kind).FirstOrDefault(x => x.Name == name); return f == null ? View.NoId : (int)f.GetValue(null); }
         }
     }
 
