@@ -203,6 +203,17 @@ namespace Java.Interop
         public float InvokeVirtualSingleMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => 0;
     }
 
+    /// <summary>The same calls for callers that pass their arguments as a reference array (none are passed on: there is no VM).</summary>
+    public static class JniInstanceMethodsArrayExtensions
+    {
+        public static unsafe void InvokeVirtualVoidMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualVoidMethod(id, self, null);
+        public static unsafe JniObjectReference InvokeVirtualObjectMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualObjectMethod(id, self, null);
+        public static unsafe int InvokeVirtualInt32Method(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualInt32Method(id, self, null);
+        public static unsafe bool InvokeVirtualBooleanMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualBooleanMethod(id, self, null);
+        public static unsafe double InvokeVirtualDoubleMethod(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualDoubleMethod(id, self, null);
+        public static unsafe long InvokeVirtualInt64Method(this JniInstanceMethods m, string id, IJavaPeerable self, JniObjectReference[] args) => m.InvokeVirtualInt64Method(id, self, null);
+    }
+
     public unsafe class JniStaticMethods
     {
         readonly JniPeerMembers members;
