@@ -1,4 +1,4 @@
-// Stands in for Android.App.Dialog and AlertDialog (Mono.Android): a dialog holds its own view tree; Show/Dismiss tell the host.
+// Stands in for Android.App.Dialog (Mono.Android): a dialog holds its own view tree; Show/Dismiss tell the host.
 using System;
 using Android.Content;
 using Android.OS;

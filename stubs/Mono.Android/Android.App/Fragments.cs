@@ -1,4 +1,4 @@
-// Stands in for Android.App.FragmentManager, FragmentTransaction, Fragment and ActionBar of Mono.Android.
+// Stands in for Android.App.FragmentManager, FragmentTransaction and Fragment of Mono.Android.
 using System;
 using System.Collections.Generic;
 using Android.OS;

@@ -1,4 +1,4 @@
-// Stands in for Android.Content.Context, ContextWrapper, Intent and SharedPreferences (Mono.Android): files, preferences and assets live in the host's folders.
+// Stands in for Android.Content.Context, ContextWrapper and SharedPreferences (Mono.Android): files, preferences and assets live in the host's folders.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stands in for Android.Net.Uri and ConnectivityManager (Mono.Android).
+// Stands in for Android.Net.Uri and ConnectivityManager/NetworkInfo (Mono.Android).
 using System;
 using System.Collections.Generic;
 using System.Linq;

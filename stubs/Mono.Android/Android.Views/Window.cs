@@ -1,4 +1,4 @@
-// Stands in for Android.Views.Window, ContextThemeWrapper, LayoutInflater, menus and input events (Mono.Android).
+// Stands in for Android.Views.Window, ContextThemeWrapper, LayoutInflater, Display and menus (Mono.Android).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for Java.Net.URLEncoder/URLDecoder (Mono.Android): form encoding (UTF-8).
+// Stands in for Java.Net.URLEncoder (Mono.Android): form encoding (UTF-8).
 namespace Java.Net
 {
     public static class URLEncoder

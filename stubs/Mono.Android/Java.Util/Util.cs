@@ -1,4 +1,4 @@
-// Stands in for Java.Util (Date, Locale, Timer, UUID) of Mono.Android.
+// Stands in for Java.Util (Date, Timer, TimerTask) of Mono.Android.
 using System;
 using Android.Runtime;
 
