@@ -48,6 +48,14 @@ namespace Android.App
             set => assetsDirectory = value;
         }
 
+        /// <summary>The folder that holds the app's resource files (layout/…). Default: Resources beside the program.</summary>
+        public static string ResourcesDirectory
+        {
+            get => resourcesDirectory ?? (resourcesDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"));
+            set => resourcesDirectory = value;
+        }
+        static string resourcesDirectory;
+
         public static Application Application { get; private set; }
 
         /// <summary>The activity on top (resumed), or null.</summary>
@@ -216,8 +224,12 @@ namespace Android.App
 
         public static void Quit() => Looper.MainLooper.Quit();
 
-        /// <summary>The back key: the current activity's OnBackPressed, on the main loop.</summary>
-        public static void PressBack() => Looper.MainLooper.Enqueue(() => CurrentActivity?.OnBackPressed(), 0);
+        /// <summary>The back key, on the main loop: to the top dialog when one is showing, else to the current activity.</summary>
+        public static void PressBack() => Looper.MainLooper.Enqueue(() =>
+        {
+            var d = Dialogs.LastOrDefault();
+            if (d != null) d.OnBackPressed(); else CurrentActivity?.OnBackPressed();
+        }, 0);
 
         /// <summary>The local path behind a file:// or content:// URI (content URIs map through FileProvider's registered roots).</summary>
         public static string PathOfUri(Android.Net.Uri uri)

@@ -47,7 +47,7 @@ namespace Java.Lang
             var type = typeof(T);
             if (type.IsInterface || type.IsAbstract)
             {
-                var name = (type.IsInterface && type.Name.StartsWith("I") ? type.Name : type.Name) + "Invoker";
+                var name = type.Name + "Invoker";
                 var invoker = type.DeclaringType?.GetNestedType(name, BindingFlags.Public | BindingFlags.NonPublic)
                     ?? type.Assembly.GetType((type.Namespace == null ? "" : type.Namespace + ".") + name);
                 if (invoker == null) return null;
@@ -153,7 +153,6 @@ namespace Java.Lang
         public String(string value) { this.value = value; }
         public override string ToString() => value;
         public int Length() => value.Length;
-        public char CharAt(int index) => value[index];
         public override bool Equals(object o) => o is String s ? s.value == value : o is string t && t == value;
         public override int GetHashCode() => value == null ? 0 : value.GetHashCode();
     }
