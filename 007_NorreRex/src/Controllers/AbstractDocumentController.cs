@@ -459,11 +459,11 @@ namespace NorreRex.Controllers
 		{
 			if (_result.Complete)
 			{
-				Document.Status = Constants.Status.Complete;
+				Document.Status = NorreRex.Objects.Constants.Status.Complete;
 			}
 			else
 			{
-				Document.Status = Constants.Status.Incomplete;
+				Document.Status = NorreRex.Objects.Constants.Status.Incomplete;
 			}
 		}
 

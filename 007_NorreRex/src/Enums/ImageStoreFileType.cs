@@ -17,7 +17,32 @@ namespace NorreRex.Enums
         [EnumMember(Value = "originalsthumbs")]
         OriginalThumbnail = 2,
         [EnumMember(Value = "drawingsthumbs")]
-        DrawingThumbnail = 3
+        DrawingThumbnail = 3,
+        [EnumMember(Value = "mini")]
+        Mini = 4,
+        [EnumMember(Value = "micro")]
+        Micro = 5,
+        Undefined = -1,
+
+        // Other names the callers use for the files above.
+        OriginalData = Original,
+        ImageOriginal = Original,
+        OrigImage = Original,
+        Image = Original,
+        JPEG = Original,
+        Media = Original,
+        Blob = Original,
+        Device = Original,
+        External = Original,
+        DrawingData = Drawing,
+        ImageDrawing = Drawing,
+        DWG = Drawing,
+        Primary = Drawing,
+        OriginalThumb = OriginalThumbnail,
+        ImageOriginalThumb = OriginalThumbnail,
+        DrawingThumb = DrawingThumbnail,
+        ImageDrawingThumb = DrawingThumbnail,
+        Thumbnail = DrawingThumbnail
    }
 
 }

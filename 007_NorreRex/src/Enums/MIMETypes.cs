@@ -472,7 +472,34 @@ namespace NorreRex.Enums
         CSV,// Comma Separated Values
 
         [EnumMember(Value = "application/octet-stream")]
-        QO // Queryobject
+        QO, // Queryobject
+
+        // Names the callers use for the members above.
+        ContentTypeXMLOctetStream = QO,
+        OctetStream = BIN,
+        ApplicationPDF = PDF,
+        ImageJPEG = JPEG,
+        ImagePNG = PNG,
+        ImagePng = PNG,
+        Png = PNG,
+        ImageTIFF = TIFF,
+        MSWORD = DOC,
+        DocMSWordApplication = DOC,
+        MSEXCEL = XLS,
+        ApplicationExcel = XLS,
+        MSEXCELXLSX = XLSX,
+        ApplicationExcelOpenXML = XLSX,
+        WORDOPENXML = DOCX,
+        ApplicationWordOpenXML = DOCX,
+
+        [EnumMember(Value = "image/*")]
+        Image = QO + 1, // any image
+        [EnumMember(Value = "text/uri-list")]
+        Hyperlink, // a link instead of a file
+        [EnumMember(Value = "image/png")]
+        ImageBarcode, // a barcode drawn as an image
+        [EnumMember(Value = "application/biome-25282208")]
+        application_biome_25282208 // the product's own archive
     }
 
 }

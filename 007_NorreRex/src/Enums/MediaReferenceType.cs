@@ -10,6 +10,15 @@ namespace NorreRex.Enums
         /// </summary>
         Path = 0,
         Stream = 1,
-        InMemory = 2
+        InMemory = 2,
+
+        // Other names the callers use for the kinds above.
+        File = Path,
+        Actual = Path,
+        FullMediaReference = Path,
+        Drawing = Path,
+        Transient = Path,
+        MediaStream = Stream,
+        InMemoryObject = InMemory
     }
 }

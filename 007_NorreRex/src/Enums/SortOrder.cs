@@ -10,6 +10,7 @@ namespace NorreRex.Enums
         /// </summary>
         Ascending = 0,
         Decending = 1,
-        Descending = Decending
+        Descending = Decending,
+        asc = Ascending
     }
 }

@@ -17,6 +17,14 @@ namespace NorreRex.Enums
         NoAppAccess = 7,
         FailedDueToBadVersion = 8,
         FailedDueToNoCache = 9,
-        FailedNoClient = 10
+        FailedNoClient = 10,
+        UserNotFound = 11,
+        InvalidClient = 12,
+        InvalidCredentials = 13,
+        ContractExpired = 14,
+        AuthenticationCallFailed = 15,
+        LicenseMeteringEnforced = 16,
+        PermissionDenied = 17,
+        NoConnectivity = NoConnection
     }
 }

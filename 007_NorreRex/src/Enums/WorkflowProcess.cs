@@ -26,6 +26,7 @@ namespace NorreRex.Enums
         List = 14,
         ReportingMediaRequest = 15,
         ReportRender = 16,
-        Archive = 17
+        Archive = 17,
+        CreateUser = 18
     }
 }

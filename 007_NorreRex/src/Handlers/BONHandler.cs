@@ -935,7 +935,7 @@ namespace NorreRex.Handlers
             }
             // The split is reversed before it is pushed, so the first segment sits on top and is
             // popped first.
-            Stack<string> stack = new Stack<string>(foundVariable.Split(new string[] { "."}, StringSplitOptions.RemoveEmptyEntries).Reverse());
+            Stack<string> stack = new Stack<string>(Enumerable.Reverse(foundVariable.Split(new string[] { "."}, StringSplitOptions.RemoveEmptyEntries)));
         
             // m_contextStack is pusher, it's goal is to keep the doc and the question together, as we need to know what document we are going into.
             // for legacy reasons, this is top heavy where the last one is on the top of the stack.

@@ -72,6 +72,14 @@ namespace NorreRex.Helpers
             return _dateTime.Date;
         }
 
+        /// <summary>
+        /// The time of day on the first day of the calendar, so times compare without their date.
+        /// </summary>
+        public static System.DateTime GetTimeOnlyFormatted(System.DateTime _dateTime)
+        {
+            return System.DateTime.SpecifyKind(System.DateTime.MinValue.Add(_dateTime.TimeOfDay), _dateTime.Kind);
+        }
+
         public static DateTime Parse(string _val)
         {
             // Tries the invariant US pattern first, e.g. "3/7/2024 4:05:09 PM", then falls back to

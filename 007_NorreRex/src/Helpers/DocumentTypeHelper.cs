@@ -488,7 +488,7 @@ namespace NorreRex.Helpers
 						_value = _value.PadRight(8, '\0');
 					}
 					
-					return BitConverter.ToUInt64(Encoding.UTF8.GetBytes(_value).Reverse().ToArray(), 0);
+					return BitConverter.ToUInt64(Enumerable.Reverse(Encoding.UTF8.GetBytes(_value)).ToArray(), 0);
 				}
 			}
 			catch {}

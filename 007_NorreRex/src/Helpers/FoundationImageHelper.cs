@@ -3,6 +3,7 @@ using System.IO;
 using System.Drawing;
 
 using Android.Graphics;
+using Bitmap = Android.Graphics.Bitmap;
 using Android.App;
 using NorreRex.Enums;
 

@@ -95,7 +95,7 @@ namespace NorreRex.Objects
                 {
                     // An empty value list is passed on as null to mark a check on document state
                     // alone.
-                    conditionsDone = this.Conditions.IsConditionSatisfied(null, _document);
+                    conditionsDone = this.Conditions.IsConditionSatisfied((IList)null, _document);
                 }
                 else
                 {

@@ -82,6 +82,22 @@ namespace NorreRex.Objects
             return sum;
         }
 
+        public static Distance operator *(Distance _a, double _factor)
+        {
+            Distance product = new Distance();
+            product.Units = _a.Units;
+            product.MeterValue = _a.MeterValue * _factor;
+            return product;
+        }
+
+        /// <summary>
+        /// The area of a rectangle with these sides, in square meters.
+        /// </summary>
+        public static Area operator *(Distance _a, Distance _b)
+        {
+            return new Area(_a.MeterValue * _b.MeterValue, AreaUnits.SquareMeters);
+        }
+
         public int CompareTo(Distance _other)
         {
             return _other == null ? 1 : MeterValue.CompareTo(_other.MeterValue);

@@ -47,6 +47,23 @@ namespace NorreRex.Objects
         public double TimeDilutionOfPrecision { get; set; }
         public string DeviceId { get; set; }
 
+        public Position Copy()
+        {
+            return Helpers.QueuedObjectHelper.CopyObject(this);
+        }
+
+        /// <summary>
+        /// "lat, lon" to six places; with details also the elevation and the horizontal dilution of
+        /// precision.
+        /// </summary>
+        public string ToString(bool _bDetails)
+        {
+            string text = string.Format(CultureInfo.InvariantCulture, "{0:0.000000}, {1:0.000000}", Latitude, Longitude);
+            if (_bDetails)
+                text += string.Format(CultureInfo.InvariantCulture, " ({0:0.#} m, HDOP {1:0.#})", Elevation, HorizontalDilutionOfPrecision);
+            return text;
+        }
+
         #region ISpatialObject Members
         /// <summary>
         /// Well-known text, longitude first as in Line: "POINT (-93.1 45.2)".

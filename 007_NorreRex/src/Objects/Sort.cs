@@ -16,6 +16,11 @@ namespace NorreRex.Objects
         public SortOrder SortOrder { get; set; }
         public int SequenceNumber { get; set; }
 
+        public bool IsStaticQuestionType
+        {
+            get { return SortOn is StaticQuestionType; }
+        }
+
         /// <summary>
         /// The column, e.g. "[LastModifiedDateTime]"; null without a question type.
         /// </summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
+using NorreRex.Interfaces.Actions;
 
 namespace NorreRex.Objects.Facades {
     /// <summary>
@@ -28,7 +29,7 @@ namespace NorreRex.Objects.Facades {
                     continue;
                 Operator = OperatorHelper.ToString(condition.Operator);
                 foreach (object value in condition.GetConstantValues()) {
-                    Values.Add(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+                    Values.Add(System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
                 }
                 break;
             }

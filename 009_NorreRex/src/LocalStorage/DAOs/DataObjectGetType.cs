@@ -25,5 +25,24 @@ namespace NorreRex.LocalStorage.DAOs
 
 		/// <summary>The ultra lite agg.</summary>
 		UltraLiteAgg = 6,
+
+		// Other names the callers use for the column sets above.
+		Full = Normal,
+		Standard = Normal,
+		Data = Normal,
+		All = Normal,
+		ActiveOnly = Normal,
+		CurrentVersion = Normal,
+		Immutable = Normal,
+		PreferCache = Normal,
+		SystemData = Normal,
+		Light = Lite,
+		SkeletonWithData = Lite,
+		UltraLight = UltraLite,
+		Abstract = UltraLite,
+		ImageIds = UltraLite,
+		Aggregate = NormalAgg,
+		LiteAggregateAndData = LiteAgg,
+		SkeletonWithDataAndAggregate = LiteAgg,
 	}
 }
