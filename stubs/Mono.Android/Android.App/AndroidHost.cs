@@ -48,6 +48,14 @@ namespace Android.App
             set => assetsDirectory = value;
         }
 
+        /// <summary>The folder that holds the app's resource files (layout/…). Default: Resources beside the program.</summary>
+        public static string ResourcesDirectory
+        {
+            get => resourcesDirectory ?? (resourcesDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"));
+            set => resourcesDirectory = value;
+        }
+        static string resourcesDirectory;
+
         public static Application Application { get; private set; }
 
         /// <summary>The activity on top (resumed), or null.</summary>
@@ -56,6 +64,20 @@ namespace Android.App
 
         /// <summary>Called with each toast text and each line the host wants a person to see.</summary>
         public static Action<string> Notice { get; set; } = s => Console.WriteLine(s);
+
+        static readonly List<Dialog> dialogs = new List<Dialog>();
+        /// <summary>The dialogs that are showing, oldest first.</summary>
+        public static IReadOnlyList<Dialog> Dialogs { get { lock (dialogs) return dialogs.ToList(); } }
+        internal static void DialogShown(Dialog d, bool showing) { lock (dialogs) { dialogs.Remove(d); if (showing) dialogs.Add(d); } }
+
+        /// <summary>The last toasts shown (newest last).</summary>
+        public static IReadOnlyList<string> Toasts { get { lock (toasts) return toasts.ToList(); } }
+        static readonly List<string> toasts = new List<string>();
+        internal static void ShowToast(Android.Widget.Toast toast)
+        {
+            lock (toasts) { toasts.Add(toast.Text); if (toasts.Count > 20) toasts.RemoveAt(0); }
+            Notice?.Invoke("[toast] " + toast.Text);
+        }
 
         /// <summary>Creates the application class (or a plain Application), makes it the application context and runs OnCreate.
         /// The calling thread becomes the main thread.</summary>
@@ -202,8 +224,12 @@ namespace Android.App
 
         public static void Quit() => Looper.MainLooper.Quit();
 
-        /// <summary>The back key: the current activity's OnBackPressed, on the main loop.</summary>
-        public static void PressBack() => Looper.MainLooper.Enqueue(() => CurrentActivity?.OnBackPressed(), 0);
+        /// <summary>The back key, on the main loop: to the top dialog when one is showing, else to the current activity.</summary>
+        public static void PressBack() => Looper.MainLooper.Enqueue(() =>
+        {
+            var d = Dialogs.LastOrDefault();
+            if (d != null) d.OnBackPressed(); else CurrentActivity?.OnBackPressed();
+        }, 0);
 
         /// <summary>The local path behind a file:// or content:// URI (content URIs map through FileProvider's registered roots).</summary>
         public static string PathOfUri(Android.Net.Uri uri)
