@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using NorreRex.Database.Configuration;
 using NorreRex.Helpers;
 
@@ -34,7 +33,10 @@ namespace NorreRex.Configuration
                 m_loading = true;
                 try
                 {
-                    string path = Path.Combine(GetConfigPath() ?? "", CONFIG_FILE_NAME);
+                    // FileSystem.GetConfigPath: the storage path (the Android application's data folder,
+                    // empty, i.e. the current directory, without an Android context) plus the
+                    // ConfigPath sub folder.
+                    string path = Path.Combine(FileSystem.GetConfigPath() ?? "", CONFIG_FILE_NAME);
                     if (File.Exists(path))
                     {
                         configuration = ConfigurationFile.Load(path);
@@ -71,19 +73,6 @@ namespace NorreRex.Configuration
             {
                 m_configuration = null;
             }
-        }
-
-        /// <summary>
-        /// FileSystem.GetConfigPath: the storage path (the Android application's data folder),
-        /// plus the ConfigPath sub folder. FileSystem is built on the Android host; where it is not
-        /// part of the assembly the folder is the one it gives without an Android context: the
-        /// current directory.
-        /// </summary>
-        private static string GetConfigPath()
-        {
-            Type fileSystem = typeof(ConfigurationManager).Assembly.GetType("NorreRex.Helpers.FileSystem");
-            MethodInfo getConfigPath = fileSystem == null ? null : fileSystem.GetMethod("GetConfigPath", Type.EmptyTypes);
-            return getConfigPath == null ? "" : (string)getConfigPath.Invoke(null, null);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Drawing;
 
 using Android.Graphics;
+using Bitmap = Android.Graphics.Bitmap;
 using Android.App;
 using NorreRex.Enums;
 
@@ -91,9 +92,9 @@ namespace NorreRex.Helpers
 				return null;
 
 			string fileName = pathToFile;
-			if ( !Path.IsPathRooted( pathToFile ) )
+			if ( !System.IO.Path.IsPathRooted( pathToFile ) )
 			{
-				fileName = Path.Combine( FileSystem.GetStoragePath() , pathToFile );
+				fileName = System.IO.Path.Combine( FileSystem.GetStoragePath() , pathToFile );
 			}
 
 			if ( !File.Exists( fileName ) )

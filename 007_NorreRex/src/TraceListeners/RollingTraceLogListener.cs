@@ -12,6 +12,7 @@ namespace NorreRex.TraceListeners
     /// Writes trace output to one log file a day ("trace_yyyyMMdd" plus LogFileExtension, ".log"
     /// by default) in the LogFolder setting ("Logs" beside the program by default), and keeps the
     /// newest LogFileArchives files (10 by default), deleting older ones when a new day starts.
+    /// The TraceLevel setting (a BiomeTraceLevel name or number) sets the lowest level logged.
     /// </summary>
     public class RollingTraceLogListener : TraceListener
     {
@@ -32,6 +33,9 @@ namespace NorreRex.TraceListeners
             m_extension = Config.GetSettingValue(ConfigNames.LogFileExtension, ".log");
             if (!m_extension.StartsWith(".")) m_extension = "." + m_extension;
             m_archives = Config.GetIntegerValue(ConfigNames.LogFileArchives, 10);
+            BiomeTraceLevel level;
+            if (Enum.TryParse(Config.GetSettingValue(ConfigNames.TraceLevel, ""), true, out level))
+                TraceFileHelper.TraceLevel = level;
         }
 
         /// <summary>
