@@ -19,14 +19,6 @@ namespace Android.Views
         IViewParent IViewParent.Parent => Parent;
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
-        public bool ClipChildren { get; set; } = true;
-        public bool ClipToPadding { get; set; } = true;
-        public DescendantFocusability DescendantFocusability { get; set; }
-        public bool MotionEventSplittingEnabled { get; set; }
-        public Android.Animation.LayoutTransition LayoutTransition { get; set; }
-        public void SetClipChildren(bool clip) => ClipChildren = clip;
-        public void SetClipToPadding(bool clip) => ClipToPadding = clip;
 
         public virtual void AddView(View child) => AddView(child, -1);
         public virtual void AddView(View child, int index) => AddView(child, index, child.LayoutParameters ?? GenerateDefaultLayoutParams());
@@ -43,7 +35,6 @@ namespace Android.Views
             if (IsAttachedToWindow) child.DispatchAttached(true);
             RequestLayout();
         }
-        public bool AddViewInLayout(View child, int index, LayoutParams @params) { AddView(child, index, @params); return true; }
         public virtual void RemoveView(View view)
         {
             if (view == null || !children.Remove(view)) return;
@@ -54,25 +45,59 @@ namespace Android.Views
             RequestLayout();
         }
         public virtual void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
-        public void RemoveViews(int start, int count) { for (int i = 0; i < count; i++) RemoveViewAt(start); }
-        public void RemoveViewInLayout(View view) => RemoveView(view);
         public virtual void RemoveAllViews() { while (children.Count > 0) RemoveViewAt(children.Count - 1); }
-        public void RemoveAllViewsInLayout() => RemoveAllViews();
         public virtual void OnViewAdded(View child) { }
         public virtual void OnViewRemoved(View child) { }
         public void BringChildToFront(View child) { if (children.Remove(child)) children.Add(child); }
         public void UpdateViewLayout(View view, LayoutParams @params) => view.LayoutParameters = @params;
-        public View FocusedChild { get { foreach (var c in children) if (c.HasFocus) return c; return null; } }
         public override bool HasFocus { get { if (IsFocused) return true; foreach (var c in children) if (c.HasFocus) return true; return false; } }
-        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept) { }
         public virtual bool OnInterceptTouchEvent(Android.Views.MotionEvent ev) => false;
 
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
-        public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => GenerateDefaultLayoutParams();
 
+        /// <summary>The spec a child gets from its layout params and what the parent offers (Android's rules).</summary>
+        public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
+        {
+            var mode = MeasureSpec.GetMode(spec); int size = Math.Max(0, MeasureSpec.GetSize(spec) - padding);
+            if (childDimension >= 0) return MeasureSpec.MakeMeasureSpec(childDimension, MeasureSpecMode.Exactly);
+            if (childDimension == LayoutParams.MatchParent) return MeasureSpec.MakeMeasureSpec(size, mode == MeasureSpecMode.Unspecified ? MeasureSpecMode.Unspecified : MeasureSpecMode.Exactly);
+            return MeasureSpec.MakeMeasureSpec(size, mode == MeasureSpecMode.Unspecified ? MeasureSpecMode.Unspecified : MeasureSpecMode.AtMost);
+        }
+        protected virtual void MeasureChild(View child, int parentWidthMeasureSpec, int parentHeightMeasureSpec)
+        {
+            var lp = child.LayoutParameters ?? GenerateDefaultLayoutParams();
+            int mh = 0, mv = 0;
+            if (lp is MarginLayoutParams m) { mh = m.LeftMargin + m.RightMargin; mv = m.TopMargin + m.BottomMargin; }
+            child.Measure(GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight + mh, lp.Width),
+                          GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom + mv, lp.Height));
+        }
+        protected void MeasureChildren(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            foreach (var c in children) if (c.Visibility != ViewStates.Gone) MeasureChild(c, widthMeasureSpec, heightMeasureSpec);
+        }
+        protected static int SizeFor(int content, int spec)
+        {
+            var mode = MeasureSpec.GetMode(spec); int size = MeasureSpec.GetSize(spec);
+            return mode == MeasureSpecMode.Exactly ? size : mode == MeasureSpecMode.AtMost ? Math.Min(content, size) : content;
+        }
+        /// <summary>Children are measured; the group takes the largest child (within what it is offered).</summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            MeasureChildren(widthMeasureSpec, heightMeasureSpec);
+            int w = 0, h = 0;
+            foreach (var c in children) if (c.Visibility != ViewStates.Gone) { w = Math.Max(w, c.MeasuredWidth); h = Math.Max(h, c.MeasuredHeight); }
+            SetMeasuredDimension(SizeFor(Math.Max(w + PaddingLeft + PaddingRight, MinimumWidth), widthMeasureSpec), SizeFor(Math.Max(h + PaddingTop + PaddingBottom, MinimumHeight), heightMeasureSpec));
+        }
+        /// <summary>Children sit at the top left (inside padding and margins) with their measured size.</summary>
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
-            foreach (var c in children) c.Layout(0, 0, r - l, b - t);
+            foreach (var c in children)
+            {
+                if (c.Visibility == ViewStates.Gone) continue;
+                int x = PaddingLeft, y = PaddingTop;
+                if (c.LayoutParameters is MarginLayoutParams m) { x += m.LeftMargin; y += m.TopMargin; }
+                c.Layout(x, y, x + c.MeasuredWidth, y + c.MeasuredHeight);
+            }
         }
         protected override void DispatchDraw(Android.Graphics.Canvas canvas)
         {
@@ -129,11 +154,7 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public int MarginStart { get => LeftMargin; set => LeftMargin = value; }
-            public int MarginEnd { get => RightMargin; set => RightMargin = value; }
             public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
-
-    public enum DescendantFocusability { BeforeDescendants = 0x20000, AfterDescendants = 0x40000, BlockDescendants = 0x60000 }
 }
