@@ -92,9 +92,9 @@ namespace NorreRex.Helpers
 				return null;
 
 			string fileName = pathToFile;
-			if ( !Path.IsPathRooted( pathToFile ) )
+			if ( !System.IO.Path.IsPathRooted( pathToFile ) )
 			{
-				fileName = Path.Combine( FileSystem.GetStoragePath() , pathToFile );
+				fileName = System.IO.Path.Combine( FileSystem.GetStoragePath() , pathToFile );
 			}
 
 			if ( !File.Exists( fileName ) )
