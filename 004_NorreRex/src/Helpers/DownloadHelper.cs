@@ -138,7 +138,7 @@ namespace NorreRex.Helpers
 				LastModifiedByDeviceId = _remoteSession.DeviceID,
 				LastModifiedBySystemUserGuid = _remoteSession.SystemUserGuid,
 				PersistSourceGuid = new Guid(headers["X-ME-PersistSourceGuid"]),
-				PersistSourceTypeId = (Constants.BiomeObjectTypeID)Enum.Parse(typeof(Constants.BiomeObjectTypeID), headers["X-ME-PersistSourceTypeId"]),
+				PersistSourceTypeId = (NorreRex.Objects.Constants.BiomeObjectTypeID)Enum.Parse(typeof(NorreRex.Objects.Constants.BiomeObjectTypeID), headers["X-ME-PersistSourceTypeId"]),
 				Extension = headers["X-ME-Extension"],
 				UniqueGuid = _uniqueGuid
 			};

@@ -10,6 +10,9 @@ namespace NorreRex.Enums
     {
         DeviceFound = 1,
         DeviceNotPresent = 2,
-        DeviceDetectionInProgress = 3
+        DeviceDetectionInProgress = 3,
+        FOUND = DeviceFound,
+        NOT_FOUND = DeviceNotPresent,
+        INITIALIZING = DeviceDetectionInProgress
     }
 }

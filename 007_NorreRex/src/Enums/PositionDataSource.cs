@@ -22,6 +22,7 @@ namespace NorreRex.Enums
         PostProcessed = 10,
         MultiPointAverage = 11,
         DeviceWithUnknownMethod = 12,
-        DefaultPosition = 13
+        DefaultPosition = 13,
+        GPS = GPSDevice
     }
 }

@@ -135,7 +135,7 @@ namespace NorreRex.Factories
         /// new aggregate guid has to be added to both places, or it will not get sequence number
         /// 99.
         /// </summary>
-        public static bool IsAggregate(Guid _questionTypeGuid)
+        public static bool IsAggregate(this Guid _questionTypeGuid)
         {
             if (_questionTypeGuid == GuidConstants.DOC_SP_AGG_COUNT
                 || _questionTypeGuid == GuidConstants.DOC_SP_AGG_CREATED_BY

@@ -12,7 +12,7 @@ namespace NorreRex.Helpers
         /// Fixed names for these three generic types leave out the assembly-qualified type
         /// arguments that FullName would include.
         /// </summary>
-        public static string GetPortableTypeName(Type _objectType)
+        public static string GetPortableTypeName(this Type _objectType)
         {
             if (_objectType == typeof(List<Answer>)) return "System.Collections.Generic.List`1[[NorreRex.Objects.Answer]]";
             if (_objectType == typeof(List<BlobPointer>)) return "System.Collections.Generic.List`1[[NorreRex.Objects.BlobPointer]]";

@@ -219,7 +219,7 @@ namespace NorreRex.Managers
                 string filenameGuidPart = Guid.NewGuid().ToString();
                 byte[] data = m_cb.encrypt(_qo.SerializeToBytes());
                 var biomeObjectTypeID = BiomeTypeHelper.GetBiomeObjectTypeID(TypeFactory.GetType(_qo.QueuedObjectTypeName));
-                m_CurrentArchive.PersistFile(data, filenameGuidPart, (ushort)biomeObjectTypeID);
+                m_CurrentArchive.PersistFile(data, filenameGuidPart, (ushort)biomeObjectTypeID, false);
             }
 
             CheckTriggers();

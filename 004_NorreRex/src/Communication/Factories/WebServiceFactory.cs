@@ -3,7 +3,7 @@ namespace NorreRex.Communication.Factories
     using System;
     using Constants;
     using NorreRex.Objects.Constants;
-    using RestAgents;
+    using NorreRex.RestAgents;
 
     /// <summary>
     /// Routes a named service call to the matching AppCommAgent method, unpacking loosely typed

@@ -1067,6 +1067,11 @@ namespace NorreRex.LocalStorage.DAOs
             return Get(null, _id);
         }
 
+        public override DataObject Get(IDbTransaction _transaction, int _id)
+        {
+            return Get(_transaction, _id, DataObjectGetType.Normal);
+        }
+
         /// <summary>
         /// Retrieves the specified DataObject.
         /// </summary>

@@ -181,6 +181,14 @@ namespace NorreRex.LocalStorage.DAOs
 		}
 
 		/// <summary>The drop indexes.</summary>
+		/// <summary>Rows are written by Persist(transaction, document, dataObjectID) and read by
+		/// the query runners; documents are not loaded from this table.</summary>
+		public override AbstractDocument Populate(DataRow _dr) { throw new NotSupportedException(); }
+		public override int Persist(IDbTransaction _transaction, AbstractDocument _entity) { throw new NotSupportedException(); }
+		public override AbstractDocument Get(int _id) { throw new NotSupportedException(); }
+		public override AbstractDocument Get(IDbTransaction _transaction, int _id) { throw new NotSupportedException(); }
+		public override AbstractDocument GetNewItem() { throw new NotSupportedException(); }
+
 		public override void DropIndexes()
 		{
 			return;

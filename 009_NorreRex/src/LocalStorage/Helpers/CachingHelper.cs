@@ -412,7 +412,7 @@ namespace NorreRex.LocalStorage.Helpers
             var dataObject = new DataObject
                 {
                     Data = byteData,
-                    DataObjectType = typeof (Query),
+                    DataObjectType = typeof (NorreRex.Objects.Query),
                     DateTimeStamp = DateTime.UtcNow,
                     Guid = _query.Guid
                 };

@@ -17,7 +17,11 @@ namespace NorreRex.LocalStorage.LocalStorage
             Int32 = 3,
             Bitmap = 4,
             String = 5,
-            GenericFile = 6
+            GenericFile = 6,
+            VECTOR_BACKGROUND = 7,
+            VECTOR_THUMBNAIL = 8,
+            UNKNOWN = Default,
+            COLOR_FILL = ColorBytes
         }
 
         #region Constants
