@@ -6,12 +6,12 @@ using NorreRex.Interfaces;
 using NorreRex.Objects;
 
 namespace NorreRex.Helpers {
-    public class MessagingHelper {
+    public static class MessagingHelper {
         /// <summary>
         /// Copies only the body bytes and label; priority, recoverability and dead-letter settings
         /// take the new message's defaults.
         /// </summary>
-        public static Message cloneMessage(Message message) {
+        public static Message cloneMessage(this Message message) {
             var body = message.BodyStream;
             var buffer = new byte[body.Length];
             // Rewinds so a body that was already read still copies from its start.
@@ -22,7 +22,7 @@ namespace NorreRex.Helpers {
             clone.Label = message.Label;
             return clone;
         }
-        public static Message getMessage(MessagePayload messagePayload) {
+        public static Message getMessage(this MessagePayload messagePayload) {
             // The label holds the payload's portable type name, which a receiver can pass to
             // getMessagePayload as payloadType.
             Message message =

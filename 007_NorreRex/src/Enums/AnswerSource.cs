@@ -11,6 +11,7 @@ namespace NorreRex.Enums
         SetByUser = 0,
         SetByDefault = 1,
         SetBySystem = 2,
-        SetByExternalProvider = 3
+        SetByExternalProvider = 3,
+        Validated = 4
     }
 }

@@ -9,6 +9,7 @@ namespace NorreRex.Enums
         /// Inscribed is zero and is what a default value selects.
         /// </summary>
         Inscribed = 0,
-        Circumscribed = 1
+        Circumscribed = 1,
+        Orthogonal = Circumscribed
     }
 }

@@ -11,7 +11,7 @@ public static class GuidHelper
 {
     private const string GUID_CHECK = "[A-Z0-9]{32}|[A-Z0-9]{8}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{12}|\\([A-Z0-9]{8}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{12}\\)|\\{[A-Z0-9]{8}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{4}-[A-Z0-9]{12}\\}";
 
-    public static bool IsValidGuidString(string _guidString)
+    public static bool IsValidGuidString(this string _guidString)
     {
         Guid guid;
 

@@ -82,6 +82,16 @@ namespace NorreRex.Objects
             return sum;
         }
 
+        public static bool operator >(Distance _a, Distance _b)
+        {
+            return _a.MeterValue > _b.MeterValue;
+        }
+
+        public static bool operator <(Distance _a, Distance _b)
+        {
+            return _a.MeterValue < _b.MeterValue;
+        }
+
         public static Distance operator *(Distance _a, double _factor)
         {
             Distance product = new Distance();
