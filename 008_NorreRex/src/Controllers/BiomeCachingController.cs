@@ -97,7 +97,7 @@ namespace NorreRex.Controllers
 
         public void QueueImages(AbstractDocument _document)
         {
-            m_ImageRequestHelper.Process(_document);
+            m_ImageRequestHelper.Process(_document, m_MCC.MemoryCachedObjects.CurrentParty);
         }
 
         public void Start()
@@ -358,7 +358,7 @@ namespace NorreRex.Controllers
                             }
                             else
                             {
-                                m_ImageRequestHelper.Process(_e.AbstractObject);
+                                m_ImageRequestHelper.Process(_e.AbstractObject, null);
                             }
                         }
                     }
@@ -598,7 +598,7 @@ namespace NorreRex.Controllers
             if ((m_lastDocType != null) && (m_lastDocType.Guid == _docTypeGuid))
                 return m_lastDocType;
             
-            m_lastDocType = m_MCC.DocTypeManager.GetDocTypeGroup(_transaction, _docTypeGuid, true);
+            m_lastDocType = m_MCC.DocTypeManager.GetDocTypeGroup(_transaction, _docTypeGuid, true) as AbstractDocumentType;
             
             return m_lastDocType;
         }

@@ -995,7 +995,7 @@ namespace NorreRex.Controllers
         /// </summary>
         public bool LoadBlobPointer(BlobPointer _pointer, string _fileLocation)
         {
-            if (BlobManager.LoadBlob(_pointer))
+            if (BlobManager.LoadBlob(_pointer, ImageStoreFileType.OriginalData, MediaReferenceType.File))
             {
                 if (File.Exists(_fileLocation))
                 {

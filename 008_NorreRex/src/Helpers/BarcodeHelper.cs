@@ -129,7 +129,7 @@ namespace NorreRex.Helpers
             options.PureBarcode = GetPureBarcode(_questionType);
             options.Margin = 10;
 
-            BarcodeWriter writer = new BarcodeWriter();
+            ZXing.Mobile.BarcodeWriter writer = new ZXing.Mobile.BarcodeWriter();
             writer.Format = barcodeFormat;
             writer.Options = options;
 

@@ -283,6 +283,17 @@ namespace NorreRex.Helpers
 			}
 		}
 
+		public static Size GetImageSize(string _path)
+		{
+			int width = 0;
+			int height = 0;
+			using (Stream strm = new FileStream(_path, FileMode.Open, FileAccess.Read))
+			{
+				GetImageSize(strm, ref width, ref height);
+			}
+			return new Size(width, height);
+		}
+
 		public static Android.Graphics.Bitmap CreateMutableBitmap(Android.Graphics.Bitmap _bitmap)
 		{
 			Android.Graphics.Bitmap mutableBmp = null;

@@ -214,7 +214,7 @@ namespace NorreRex.Helpers
 
                     mcc.SetUserAndPassword(ldLocalUserInfo, password);
 
-                    mcc.UpdateConnectionStatus();
+                    mcc.UpdateConnectionStatus(false);
 
                     return PasswordResult.Success;
                 }

@@ -55,7 +55,7 @@ namespace NorreRex.Helpers
                         }
 
                         //Since the data is in a file anyway, let's serialize now and clean it up.
-                        MobileCoreController.GetInstance().BlobManager.PrepBlob(_blobPointer);
+                        MobileCoreController.GetInstance().BlobManager.PrepBlob(_blobPointer, false);
                     }
                 }
             }

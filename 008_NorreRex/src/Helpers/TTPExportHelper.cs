@@ -812,7 +812,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
                                         _parentAppender.AddPosition("LastModifiedPosition", q.LastModifiedPosition);
                                     }
 
-                                    if (q.HasBlobAnswer())
+                                    if (QuestionHelper.HasBlobAnswer(q))
                                         ExportBlob(instanceFolderPath, docType, fullDoc, qt, q, _parentAppender, newDoc);
                                     else
                                         if (_parentAppender != null)
@@ -942,7 +942,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
                     int fileCounter = 1;
                     foreach (Answer a in _q.Answers.Values)
                     {
-                        if (a.Active && a.Value is BlobPointer && ((BlobPointer)a.Value).MIMEType.IsImageMIMEType())
+                        if (a.Active && a.Value is BlobPointer && MIMETypeHelper.IsImageMIMEType(((BlobPointer)a.Value).MIMEType))
                         {
                             // The folder is created only when there is an image to write, so empty
                             // questions leave no empty folders.
@@ -965,7 +965,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
                                     // from the blob's MIME type.
                                     if (!Path.HasExtension(fileName))
                                     {
-                                        fileName = String.Format("{0}.{1}", fileName, bp.MIMEType.MIMETypeToExtension(""));
+                                        fileName = String.Format("{0}.{1}", fileName, MIMETypeHelper.MIMETypeToExtension(bp.MIMEType, ""));
                                     }
 
                                     // An earlier export's file of the same name is replaced, since

@@ -20,6 +20,8 @@ namespace NorreRex.Managers
     using NorreRex.Security;
     using NorreRex.Local.Objects;
     using NorreRex.Local.Enums;
+    using NorreRex.Enums;
+    using NorreRex.Interfaces;
 
     /// <summary>
     /// Imports a downloaded report-data archive into the local data cache and reports object counts

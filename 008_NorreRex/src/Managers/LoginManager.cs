@@ -9,7 +9,6 @@ using NorreRex.Database.Configuration;
 using NorreRex.Helpers;
 using NorreRex.Local.Objects;
 using NorreRex.Objects;
-using DataLayerTypes = DataLayerTypes;
 
 namespace NorreRex.Managers
 {

@@ -449,7 +449,7 @@ namespace NorreRex.Managers
                 Guid systemUserGuid = mcc.ValidationInfo.Credentials.CurrentUserGuid;
                 SystemUser currentUser = GetSystemUser(systemUserGuid);
 
-                Query query;
+                Objects.Query query;
                 while ((query = currentUser.UserQueries.Values.FirstOrDefault(q => q.Name == "Unnamed Query")) is not null)
                 {
                     if (query.Name.Equals("Unnamed Query"))

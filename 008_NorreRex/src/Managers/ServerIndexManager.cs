@@ -49,7 +49,7 @@ namespace NorreRex.Managers
                         List<NorreRex.QueryResult> results = ArchiveHelper.HandleAFPResults(
                             this.DataCacheManager,
                             afp,
-                            MobileCoreController.MemoryCachedObjects.DocTypeGuids
+                            MobileCoreController.MemoryCachedObjects.DocTypeGuids, true, true, null
                             );
 
 

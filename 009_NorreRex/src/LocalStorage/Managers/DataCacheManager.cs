@@ -293,7 +293,7 @@ namespace NorreRex.LocalStorage.Managers
             DataObjectDAO.RollbackTransaction(_transaction);
         }
 
-        public bool Persist(BiomeObjectTypeID _objectTypeID, IQueueSerializable _serializableObject, Guid? _parentGuid, AbstractObject _typeObject)
+        public bool Persist(BiomeObjectTypeID _objectTypeID, IQueueSerializable _serializableObject, Guid? _parentGuid = null, AbstractObject _typeObject = null)
         {
             return Persist(null, _objectTypeID, _serializableObject, _parentGuid, _typeObject);
         }
@@ -302,7 +302,7 @@ namespace NorreRex.LocalStorage.Managers
             return Persist(null, _objectTypeID, _serializableObject, _parentGuid, _typeObject, _localOnly);
         }
         public bool Persist(IDbTransaction _transaction, BiomeObjectTypeID _objectTypeID, IQueueSerializable _serializableObject, 
-                            Guid? _parentGuid, AbstractObject _typeObject)
+                            Guid? _parentGuid, AbstractObject _typeObject = null)
         {
             return Persist(_transaction, _objectTypeID, _serializableObject, _parentGuid, _typeObject,false);
         }
