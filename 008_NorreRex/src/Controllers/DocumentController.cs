@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using NorreRex.Constants;
 using NorreRex.Helpers;
+using NorreRex.Interfaces;
 using NorreRex.Interfaces.Actions;
 using NorreRex.LocalStorage.Query;
 using NorreRex.Managers;

@@ -557,15 +557,15 @@ namespace NorreRex.Managers
             // InspectionType becomes a Form.
             if (_docType is ItemType)
             {
-                newDoc = qo.GetObject<Item>();
+                newDoc = QueuedObject.GetObject<Item>(qo);
             }
             else if (_docType is InspectionType)
             {
-                newDoc = qo.GetObject<Inspection>();
+                newDoc = QueuedObject.GetObject<Inspection>(qo);
             }
             else
             {
-                newDoc = qo.GetObject<Form>();
+                newDoc = QueuedObject.GetObject<Form>(qo);
             }
 
             // Creation fields are reset so the copy counts as new, made now by the current user on
@@ -827,7 +827,7 @@ namespace NorreRex.Managers
                         _doc.SpatialObject = toggleAnswer;
                     }
                 }
-                return _doc.Questions.RemoveFakeGeoQuestion();
+                return QuestionHelper.RemoveFakeGeoQuestion(_doc.Questions);
             }
             return null;
         }

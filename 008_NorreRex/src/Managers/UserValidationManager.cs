@@ -141,7 +141,7 @@ namespace NorreRex.Managers
                     // check for valid app version
                     AppCommAgent versionAgent = new AppCommAgent();
                     versionAgent.SetAppCommBaseUrl(appServerUrl);
-                    if (!versionAgent.CheckForValidVersion(_validationInfo.AppGuid, _validationInfo.VersionNumber))
+                    if (!versionAgent.CheckForValidVersion(_validationInfo.AppGuid, _validationInfo.VersionNumber).ValidVersion)
                     {
                         return new ValidationInfoWithStatus { ValidationResult = ValidationResult.ContractExpired };
                     }
