@@ -19,6 +19,18 @@ namespace NorreRex.Enums
         FailedNoConnection = 2,
         FailedToEmail = 3,
         FailedToRemoveLog = 4,
-        FailedOther = 5
+        FailedOther = 5,
+
+        /// <summary>
+        /// Other names the Android pages use for the values above.
+        /// </summary>
+        EmptyName = FailedNoConnection,
+        NoConnection = FailedNoConnection,
+        IOError = FailedToWriteLog,
+        WriteFailure = FailedToWriteLog,
+        UnableToSendEmail = FailedToEmail,
+        NoEmailAgent = FailedToEmail,
+        LogNotCleared = FailedToRemoveLog,
+        SuccessButNotCleared = FailedToRemoveLog
     }
 }

@@ -9,6 +9,7 @@ namespace NorreRex.Local.Enums
     public enum CachingUserPermission
     {
         Unknown = 0,
+        Undecided = Unknown,
         Granted = 1,
         Deferred = 2,
         Denied = 3,
