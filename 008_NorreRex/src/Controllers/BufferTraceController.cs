@@ -125,7 +125,7 @@ namespace NorreRex.Controllers
             {
                 return SendLogResult.FailedToEmail;
             }
-            _activity.StartActivity(Intent.CreateChooser(email, "Send logs"));
+            _activity.StartActivity(email);
 
             lock (m_lines)
             {
