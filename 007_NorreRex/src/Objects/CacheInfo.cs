@@ -37,6 +37,7 @@ namespace NorreRex.Objects
 		public ulong WorkflowTypeLastVersion { get; set; }
 		public ulong ReportRenderRequestVersion { get; set; }
 		public ulong ReportingMediaRequestVersion { get; set; }
+		public ulong FileEntryVersion { get; set; }
 
 		/// <summary>
 		/// A DeletedObject carries the type ID of the record it removed, because its own runtime
@@ -248,6 +249,14 @@ namespace NorreRex.Objects
 				if (ReportingMediaRequestVersion < _rowVer)
 				{
 					ReportingMediaRequestVersion = _rowVer;
+				}
+			}
+
+			else if (_type == BiomeObjectTypeID.FileEntryVersion)
+			{
+				if (FileEntryVersion < _rowVer)
+				{
+					FileEntryVersion = _rowVer;
 				}
 			}
 		}

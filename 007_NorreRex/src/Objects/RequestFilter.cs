@@ -15,6 +15,11 @@ namespace NorreRex.Objects
 		{
 		}
 
+		public RequestFilter(BiomeObjectTypeID _objectTypeID)
+		{
+			this.ObjectTypeID = _objectTypeID;
+		}
+
 		public RequestFilter(BiomeObjectTypeID _objectTypeID, UInt64 _lastRowVersion)
 		{
 			this.ObjectTypeID = _objectTypeID;

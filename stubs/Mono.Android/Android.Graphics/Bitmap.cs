@@ -14,6 +14,10 @@ namespace Android.Graphics
 
         /// <summary>The System.Drawing image behind this bitmap.</summary>
         public SD.Bitmap ToSystem() => Image;
+        /// <summary>The desktop and service parts run the core's Android image helpers: a bitmap passes to and
+        /// from System.Drawing as the same image.</summary>
+        public static implicit operator SD.Bitmap(Bitmap b) => b?.Image;
+        public static implicit operator Bitmap(SD.Bitmap image) => image == null ? null : new Bitmap(image);
 
         public int Width => Image?.Width ?? 0;
         public int Height => Image?.Height ?? 0;
@@ -26,6 +30,7 @@ namespace Android.Graphics
             for (int j = 0; j < height; j++) for (int i = 0; i < width; i++) Image.SetPixel(x + i, y + j, SD.Color.FromArgb(pixels[offset + j * stride + i]));
         }
         public void EraseColor(Color c) { using (var g = SD.Graphics.FromImage(Image)) g.Clear(c.ToSystem()); }
+        public void EraseColor(int c) { EraseColor(new Color(c)); }
         /// <summary>Pixels from a buffer of 4-byte RGBA pixels, row by row.</summary>
         public void CopyPixelsFromBuffer(Java.Nio.Buffer src)
         {

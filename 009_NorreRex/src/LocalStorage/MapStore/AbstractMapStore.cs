@@ -45,7 +45,7 @@ namespace NorreRex.LocalStorage.MapStore
                         if (_tile.Height == 1 && _tile.Width == 1)
                         {
                             var _color = _tile.GetPixel(0, 0);
-                            return FoundationImageHelper.CreateBitmap(GeoHelper.TILE_WIDTH, GeoHelper.TILE_HEIGHT, _color);
+                            return FoundationImageHelper.CreateBitmap(GeoHelper.TILE_WIDTH, GeoHelper.TILE_HEIGHT, _color.ToArgb());
                         }
                         else
                             return _tile;
