@@ -31,6 +31,9 @@ namespace NorreRex.Enums
         Stopping = 16,
         Stopped = 17,
         StoppedButStillProcessing = 18,
-        AbstractObjectCached = 19
+        AbstractObjectCached = 19,
+        StartRequested = 20,
+        RecordCached = 21,
+        StopRequested = 22
     }
 }

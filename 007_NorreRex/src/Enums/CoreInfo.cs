@@ -18,6 +18,9 @@ namespace NorreRex.Enums
         StoppingQueueing = 6,
         StoppingPositioning = 7,
         LoadingListTypeGroups = 8,
-        LoadingParties = 9
+        LoadingParties = 9,
+        LoadingCachedClient = 10,
+        LoadingSystemUser = 11,
+        StoppingBreadcrumbing = 12
     }
 }

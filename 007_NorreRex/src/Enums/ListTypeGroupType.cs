@@ -9,6 +9,7 @@ namespace NorreRex.Enums
         /// </summary>
         UserDefined = 0,
         UnitOfMeasure = 1,
-        BypassReason = 2
+        BypassReason = 2,
+        System = 3
     }
 }

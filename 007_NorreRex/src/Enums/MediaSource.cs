@@ -14,6 +14,8 @@ namespace NorreRex.Enums
         [EnumMember(Value = "camera")]
         Camera = 1,
         [EnumMember(Value = "microphone")]
-        Microphone = 2
+        Microphone = 2,
+        [EnumMember(Value = "team")]
+        Team = 3
     }
 }

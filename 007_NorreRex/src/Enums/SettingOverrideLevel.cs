@@ -12,6 +12,8 @@ namespace NorreRex.Enums
         System = 0,
         Client = 1,
         Department = 2,
-        User = 3
+        User = 3,
+        Party = 4,
+        IOSApplication = 5
     }
 }

@@ -964,6 +964,25 @@ namespace NorreRex.Helpers
 			}
 			return validFileName.ToString();
 		}
+
+		/// <summary>
+		/// Validates a file or folder name for an FTP server by also stripping the characters
+		/// Windows servers reject, whatever the local platform allows.
+		/// </summary>
+		/// <param name="fileName">Name of the file.</param>
+		/// <returns></returns>
+		public static string MakeValidFTPFileName(string fileName)
+		{
+			var validFileName = new StringBuilder();
+			foreach (var ichar in MakeValidFileName(fileName))
+			{
+				if ("\\/:*?\"<>|".IndexOf(ichar) < 0 && !char.IsControl(ichar))
+				{
+					validFileName.Append(ichar);
+				}
+			}
+			return validFileName.ToString();
+		}
 		#endregion
 	}
 }

@@ -9,5 +9,6 @@ namespace NorreRex.Helpers
         Bmp,
         Png,
         Gif,
+        Tiff,
     }
 }

@@ -14,6 +14,7 @@ namespace NorreRex.Interfaces
         Status Status { get; set; }
         Guid PartyGuid { get; set; }
         Guid RootPartyGuid { get; set; }
+        Guid SystemUserGuid { get; set; }
         DateTime StartDateTime { get; set; }
         DateTime EndDateTime { get; set; }
         Position StartPosition { get; set; }

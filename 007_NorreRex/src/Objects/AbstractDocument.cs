@@ -61,6 +61,8 @@ namespace NorreRex.Objects
         public Guid? ParentObjectGuid { get; set; }
         public Guid PartyGuid { get; set; }
         public Guid RootPartyGuid { get; set; }
+        /// <summary>The system user who saved the document.</summary>
+        public Guid SystemUserGuid { get; set; }
         public DateTime StartDateTime { get; set; }
         public DateTime EndDateTime { get; set; }
         public Position StartPosition { get; set; }
@@ -128,6 +130,7 @@ namespace NorreRex.Objects
             queuedObject.Add("ParentObjectGuid", ParentObjectGuid);
             queuedObject.Add("PartyGuid", PartyGuid);
             queuedObject.Add("RootPartyGuid", RootPartyGuid);
+            queuedObject.Add("SystemUserGuid", SystemUserGuid);
             queuedObject.Add("StartDateTime", StartDateTime);
             queuedObject.Add("EndDateTime", EndDateTime);
             queuedObject.Add("StartPosition", StartPosition);
@@ -154,6 +157,7 @@ namespace NorreRex.Objects
             ParentObjectGuid = _queuedObject.GetNullableGuid("ParentObjectGuid");
             PartyGuid = _queuedObject.GetGuid("PartyGuid");
             RootPartyGuid = _queuedObject.GetGuid("RootPartyGuid");
+            SystemUserGuid = _queuedObject.GetGuid("SystemUserGuid");
             StartDateTime = _queuedObject.GetDate("StartDateTime");
             EndDateTime = _queuedObject.GetDate("EndDateTime");
             StartPosition = _queuedObject.GetObject<Position>("StartPosition");

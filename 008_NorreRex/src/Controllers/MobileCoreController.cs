@@ -1293,7 +1293,7 @@ namespace NorreRex.Controllers
                 }
 
                 TraceFileHelper.Verbose("Initializing store at {0}", m_blobStorePath);
-                BinaryStore.Initialize(StorageMedium.File, m_blobStorePath);
+                BinaryStore.Initialize(StorageMedium.FileSystem, m_blobStorePath, 0);
 
                 TraceFileHelper.Verbose("Image Store - Completed Opening");
             }

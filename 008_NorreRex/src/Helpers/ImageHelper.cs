@@ -74,7 +74,7 @@ namespace NorreRex.Helpers
 
 		public static BiomeImageFormats GetBiomeImageFormat(ImageFormat imageFormat)
 		{
-			return BiomeImageFormats.Jpg;
+			return BiomeImageFormats.JPG;
 		}
 
 		public static byte[] BlobPointerToBytes(BlobManager _im, BlobPointer _blobPointer, ImageStoreFileType _fileType)

@@ -813,7 +813,7 @@ namespace NorreRex.Managers
             // an answer, the first answer's Position becomes the document's spatial object. The
             // question is then removed and returned so that Persist can restore it. Non-geospatial
             // types return null.
-            if (_docType.GeospatialType != GeospatialTypes.None)
+            if (_docType.GeospatialType != GeospatialTypes.NotGeospatial)
             {
 				Position toggleAnswer = null;
                 Question toggleQuestion = null;

@@ -420,7 +420,7 @@ namespace NorreRex.Managers
 			_tags.ImageTag.Latitude = position.Latitude;
 			_tags.ImageTag.Longitude = position.Longitude;
 			_tags.ImageTag.Altitude = position.Elevation;
-			_blobPointer.ExifPositionSource = AnswerSource.System;
+			_blobPointer.ExifPositionSource = AnswerSource.SetBySystem;
 		    }
 		    else if (!string.IsNullOrEmpty(exifInjectionPos) && _blobPointer.StampExpression != null)
 		    {
@@ -439,7 +439,7 @@ namespace NorreRex.Managers
 				_tags.ImageTag.Latitude = position.Latitude;
 				_tags.ImageTag.Longitude = position.Longitude;
 				_tags.ImageTag.Altitude = position.Elevation;
-				_blobPointer.ExifPositionSource = AnswerSource.System;
+				_blobPointer.ExifPositionSource = AnswerSource.SetBySystem;
 			    }
 			}
 			catch (Exception ex )

@@ -150,7 +150,7 @@ namespace NorreRex.Managers
           return ListHelper.GetUserListType(MobileCoreController.GetInstance().MemoryCachedObjects.CurrentClientGuid);
         } // if (_listTypeGuid == GuidConstants.USER_LIST_TYPE)
 
-        return DataCacheManager.GetDataObject<ListType>(_listTypeGuid);
+        return DataCacheManager.GetDataObject<ListType>(_listTypeGuid, DataObjectGetType.Normal);
       } // lock (m_LockObject)
     } // GetListType(Guid)
 
@@ -193,7 +193,7 @@ namespace NorreRex.Managers
     public BiomeDictionary<ListType> GetListTypes()
     {
       // This read takes no lock, unlike most reads in this class.
-      return DataCacheManager.DataObjectDAO.GetDataObjects<ListType>();
+      return DataCacheManager.DataObjectDAO.GetDataObjects<ListType>(DataObjectGetType.Normal);
     } // GetListTypes()
     #endregion
 
@@ -206,7 +206,7 @@ namespace NorreRex.Managers
     public BiomeDictionary<ListTypeGroup> GetListTypeGroups()
     {
       // This read takes no lock, unlike most reads in this class.
-      return DataCacheManager.DataObjectDAO.GetDataObjects<ListTypeGroup>();
+      return DataCacheManager.DataObjectDAO.GetDataObjects<ListTypeGroup>(DataObjectGetType.Normal);
     } // GetListTypeGroups()
 
     /// <summary>
@@ -219,7 +219,7 @@ namespace NorreRex.Managers
       lock (m_LockObject)
       {
         // No transaction is passed; the group is read outside any transaction.
-        return DataCacheManager.GetDataObject<ListTypeGroup>(null, _listTypeGroupGuid);
+        return DataCacheManager.GetDataObject<ListTypeGroup>(null, _listTypeGroupGuid, DataObjectGetType.Normal);
       } // lock (m_LockObject)
     } // GetListTypeGroup(Guid)
 
@@ -338,7 +338,7 @@ namespace NorreRex.Managers
         {
           // Only User groups are kept. List types whose parent is some other kind of group are
           // skipped in the loop below rather than failing.
-          if (group.GroupType == ListTypeGroupType.User) // don't worry with address groups.
+          if (group.GroupType == ListTypeGroupType.UserDefined) // don't worry with address groups.
           {
             userGroups.Add(group);
           }
@@ -600,7 +600,7 @@ namespace NorreRex.Managers
       // This method takes no lock of its own. When called from GetListValuesByParentAndType it
       // runs under that method's lock.
       BiomeDictionary<ListValue> listValues = new BiomeDictionary<ListValue>();
-      List<SystemUser> users = new List<SystemUser>(DataCacheManager.DataObjectDAO.GetDataObjects<SystemUser>().Values);
+      List<SystemUser> users = new List<SystemUser>(DataCacheManager.DataObjectDAO.GetDataObjects<SystemUser>(DataObjectGetType.Normal).Values);
       // Users are sorted before numbering so that sequence numbers follow name order.
       users.Sort(SystemUserComparison);
       // The counter only advances for users that are included, so sequence numbers have no gaps.

@@ -78,10 +78,10 @@ namespace NorreRex.Managers
             try
             {
                 Monitor.Enter(m_LockObject);
-                BiomeDictionary<Party> availableParties = DataCacheManager.DataObjectDAO.GetDataObjects<Party>();
+                BiomeDictionary<Party> availableParties = DataCacheManager.DataObjectDAO.GetDataObjects<Party>(DataObjectGetType.Normal);
                 TraceFileHelper.Verbose("Loaded all parties");
 
-                BiomeDictionary<Client> availableClients = DataCacheManager.DataObjectDAO.GetDataObjects<Client>();
+                BiomeDictionary<Client> availableClients = DataCacheManager.DataObjectDAO.GetDataObjects<Client>(DataObjectGetType.Normal);
 
                 if (availableClients != null)
                 {
@@ -134,7 +134,7 @@ namespace NorreRex.Managers
         public BiomeDictionary<SystemUser> GetAllSystemUsers()
         {
             TraceFileHelper.Verbose("Loaded all System Users");
-            return DataCacheManager.DataObjectDAO.GetDataObjects<SystemUser>();
+            return DataCacheManager.DataObjectDAO.GetDataObjects<SystemUser>(DataObjectGetType.Normal);
         }
 
         public List<QueryResult> GetAllSystemUsersAsQueryResults()
@@ -144,7 +144,7 @@ namespace NorreRex.Managers
 
         public SystemUser GetSystemUser(Guid _systemUserGuid)
         {
-            return DataCacheManager.DataObjectDAO.Get<SystemUser>(_systemUserGuid);
+            return DataCacheManager.DataObjectDAO.Get<SystemUser>(_systemUserGuid, DataObjectGetType.Normal);
         }
 
         public List<SystemUser> GetSystemUsers(Guid _parentPartyGuid)
@@ -177,19 +177,19 @@ namespace NorreRex.Managers
                 return GetClientLite();
             }
 
-            return (DataCacheManager.GetDataObject<Party>(_partyGuid));
+            return (DataCacheManager.GetDataObject<Party>(_partyGuid, DataObjectGetType.Normal));
         }
 
         public List<SystemUser> GetPartySystemUsers(Guid _partyGuid)
         {
-            return (DataCacheManager.GetDataObjectsByParent(_partyGuid).Select(x => x.GetObject<SystemUser>()).Where(x => x != null).ToList());
+            return (DataCacheManager.GetDataObjectsByParent(_partyGuid, DataObjectGetType.Normal).Select(x => x.GetObject<SystemUser>()).Where(x => x != null).ToList());
         }
 
         #region Client
 
         public string GetClientName()
         {
-            Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient);
+            Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient, DataObjectGetType.Normal);
 
             if (retVal != null)
             {
@@ -211,7 +211,7 @@ namespace NorreRex.Managers
 
                 TraceFileHelper.Verbose("getClient - Started");
 
-                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient);
+                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient, DataObjectGetType.Normal);
 
                 if (retVal != null)
                 {
@@ -230,7 +230,7 @@ namespace NorreRex.Managers
                     TraceFileHelper.Verbose("Loaded all WorkflowTypes");
 
                     // Setup the association
-                    retVal.IndexClient(docTypeWorkflows);
+                    retVal.IndexClient(docTypeWorkflows, false);
                 }
                 TraceFileHelper.Verbose("getClient - Complete");
                 return (retVal);
@@ -254,7 +254,7 @@ namespace NorreRex.Managers
 
                 TraceFileHelper.Verbose("getClient - Started");
 
-                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient);
+                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient, DataObjectGetType.Normal);
 
                 if (retVal != null)
                 {
@@ -327,7 +327,7 @@ namespace NorreRex.Managers
                 Monitor.Enter(m_LockObject);
                 TraceFileHelper.Verbose("getClientLite - Started");
 
-                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient);
+                Client retVal = DataCacheManager.GetDataObject<Client>(GuidConstants.CachedClient, DataObjectGetType.Normal);
 
                 if (retVal == null)
                 {
@@ -594,7 +594,7 @@ namespace NorreRex.Managers
             {
                 Monitor.Enter(m_LockObject);
                 TraceFileHelper.Verbose("Getting Cached User Settings - Beginning");
-                CachedUserSettings retVal = DataCacheManager.GetDataObject<CachedUserSettings>(GuidConstants.CachedUserSettings);
+                CachedUserSettings retVal = DataCacheManager.GetDataObject<CachedUserSettings>(GuidConstants.CachedUserSettings, DataObjectGetType.Normal);
                 TraceFileHelper.Verbose("Getting Cached User Settings - Complete");
                 return (retVal);
             }
@@ -853,7 +853,7 @@ namespace NorreRex.Managers
 
         public List<ReportRenderRequest> GetUserRenderRequests(string _filterString = null)
         {
-            var objects = MobileCoreController.DataCacheManager.GetDataObjects(typeof(ReportRenderRequest));
+            var objects = MobileCoreController.DataCacheManager.GetDataObjects(typeof(ReportRenderRequest), DataObjectGetType.Normal);
 
             // Retrieve the current user.
             SystemUser currentUser = MobileCoreController.MemoryCachedObjects.CurrentSystemUser;
@@ -898,7 +898,7 @@ namespace NorreRex.Managers
 
                 var liTypes = new List<Type> { typeof(SystemUser) };
 
-                foreach (DataObject dataObject in dcm.GetDataObjectsByBonIdentifier(liTypes, _bonId, maxRows: _maxRows))
+                foreach (DataObject dataObject in dcm.GetDataObjectsByBonIdentifier(liTypes, _bonId, DataObjectGetType.Normal, _maxRows))
                 {
                     SystemUser systemUser = dataObject.GetObject<SystemUser>();
                     liSystemUsers.Add(systemUser);
@@ -920,14 +920,14 @@ namespace NorreRex.Managers
 
             if (_loadQuestions is true)
             {
-                liItemTypes = dcm.GetDataObjects<ItemType>();
+                liItemTypes = dcm.GetDataObjects<ItemType>(DataObjectGetType.Normal);
             }
             else
             {
                 liItemTypes = dcm.GetDataObjects<ItemType>((DataObjectGetType)LocalStorage.Constants.LocalObjectGetType.Lite);
             }
 
-            liDocumentGroups = dcm.GetDataObjects<DocumentTypeGroup>();
+            liDocumentGroups = dcm.GetDataObjects<DocumentTypeGroup>(DataObjectGetType.Normal);
             
             BiomeDictionary<IDocumentType> created = new BiomeDictionary<IDocumentType>();            
             BiomeDictionary<IDocumentTypeGroup> liDictionaryDocGroups = new BiomeDictionary<IDocumentTypeGroup>();
@@ -941,7 +941,7 @@ namespace NorreRex.Managers
             {
                 liDictionaryDocGroups.Add(dtype);
             }
-            _client.IndexClient(created, null, null, liDictionaryDocGroups);
+            _client.IndexClient(created, null, null, liDictionaryDocGroups, false);
         }
 
         private BiomeDictionary<IDocumentType> GetDicInspectionTypes(bool _loadQuestions, LocalStorage.Managers.DataCacheManager dcm)
@@ -950,7 +950,7 @@ namespace NorreRex.Managers
 
             if (_loadQuestions is true)
             {
-                liInspectionTypes = dcm.GetDataObjects<InspectionType>();
+                liInspectionTypes = dcm.GetDataObjects<InspectionType>(DataObjectGetType.Normal);
             }
             else
             {
@@ -972,7 +972,7 @@ namespace NorreRex.Managers
 
             if (_loadQuestions is true)
             {
-                liFormTypes = dcm.GetDataObjects<FormType>();
+                liFormTypes = dcm.GetDataObjects<FormType>(DataObjectGetType.Normal);
             }
             else
             {
@@ -994,7 +994,7 @@ namespace NorreRex.Managers
 
             if (_loadQuestions is true)
             {
-                liItemTypes = dcm.GetDataObjects<ItemType>();
+                liItemTypes = dcm.GetDataObjects<ItemType>(DataObjectGetType.Normal);
             }
             else
             {
@@ -1011,7 +1011,7 @@ namespace NorreRex.Managers
 
         private BiomeDictionary<IDocumentTypeGroup> GetDicDocGroups(LocalStorage.Managers.DataCacheManager dcm)
         {
-            List<DocumentTypeGroup> liDocumentGroups = dcm.GetDataObjects<DocumentTypeGroup>();
+            List<DocumentTypeGroup> liDocumentGroups = dcm.GetDataObjects<DocumentTypeGroup>(DataObjectGetType.Normal);
             BiomeDictionary<IDocumentTypeGroup> idg = new BiomeDictionary<IDocumentTypeGroup>();
             foreach (DocumentTypeGroup dtype in liDocumentGroups)
             {
@@ -1032,7 +1032,7 @@ namespace NorreRex.Managers
 
             BiomeDictionary<IDocumentTypeGroup> liDictionaryDocGroups = GetDicDocGroups(dcm);
 
-            _client.IndexClient(liDictionaryItemTypes, liDictionaryInspectionTypes, liDictionaryFormTypes, liDictionaryDocGroups);
+            _client.IndexClient(liDictionaryItemTypes, liDictionaryInspectionTypes, liDictionaryFormTypes, liDictionaryDocGroups, false);
         }
     }
 }

@@ -682,6 +682,14 @@ namespace NorreRex.LocalStorage.Managers
             return DataObjectDAO.GetCountByParent(_parentGuid);
         }
 
+        /// <summary>
+        /// Counts the document types (item, inspection and form types) stored under the parent.
+        /// </summary>
+        public int GetChildCountByDocumentType(Guid _parentGuid)
+        {
+            return GetDataObjectCount<ItemType>(_parentGuid) + GetDataObjectCount<InspectionType>(_parentGuid) + GetDataObjectCount<FormType>(_parentGuid);
+        }
+
         public int GetDataObjectCountByTypeGuid(Guid _typeGuid)
         {
             return DataObjectDAO.GetCountByTypeGuid(_typeGuid);
