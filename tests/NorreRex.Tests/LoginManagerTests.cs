@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using NorreRex.Configuration;
+using NorreRex.Helpers;
 using NorreRex.Local.Objects;
 using NorreRex.Managers;
 using NorreRex.Objects;
@@ -14,8 +15,8 @@ namespace NorreRex.Tests
     public class LoginManagerTests
     {
         /// <summary>
-        /// Writes the settings file (me.config) where the core looks for it without an Android
-        /// context (the current folder): SQLite, with the databases in a fresh folder.
+        /// Writes the settings file (me.config) where the core looks for it: SQLite, with the
+        /// databases in a fresh folder.
         /// </summary>
         internal static string UseSqliteSettings()
         {
@@ -25,7 +26,7 @@ namespace NorreRex.Tests
             file.AppSettings.Add(new AppSettingItem { Key = "LoginDBPath", Value = dir });
             file.AppSettings.Add(new AppSettingItem { Key = "LocalDBPath", Value = dir });
             file.AppSettings.Add(new AppSettingItem { Key = "EncryptDatabase", Value = "false" });
-            using (var stream = File.Create(ConfigurationManager.CONFIG_FILE_NAME))
+            using (var stream = File.Create(Path.Combine(FileSystem.GetConfigPath() ?? "", ConfigurationManager.CONFIG_FILE_NAME)))
             {
                 new XmlSerializer(typeof(ConfigurationFile)).Serialize(stream, file);
             }
