@@ -12,6 +12,7 @@ using Xunit;
 
 namespace NorreRex.Tests
 {
+    [Collection("core settings")]
     public class LoginManagerTests
     {
         /// <summary>
@@ -37,35 +38,32 @@ namespace NorreRex.Tests
         [Fact]
         public void StoredUserUnlocksTheCacheKeyWithItsPasswordOnly()
         {
-            lock (typeof(ConfigurationManager))
+            UseSqliteSettings();
+            using (var manager = new LoginManager())
             {
-                UseSqliteSettings();
-                using (var manager = new LoginManager())
-                {
-                    LoginClient client = null;
-                    manager.AddToLoginDB(ref client, Guid.NewGuid(), "Acme", "http://acme.example/", false, "acme");
-                    LoginSystemUser user = null;
-                    var systemUser = new SystemUser { Username = "jdoe", PartyGuid = Guid.NewGuid() };
-                    manager.AddToLoginDB(ref user, client, systemUser, "Field", "s3cret", "cache-key", false);
-                }
+                LoginClient client = null;
+                manager.AddToLoginDB(ref client, Guid.NewGuid(), "Acme", "http://acme.example/", false, "acme");
+                LoginSystemUser user = null;
+                var systemUser = new SystemUser { Username = "jdoe", PartyGuid = Guid.NewGuid() };
+                manager.AddToLoginDB(ref user, client, systemUser, "Field", "s3cret", "cache-key", false);
+            }
 
-                // A second manager reads the stored login database back (the version marker keeps it).
-                using (var manager = new LoginManager())
-                {
-                    LoginClient client = manager.GetLoginClients("Acme").Single();
-                    LoginSystemUser user = manager.GetLoginSystemUser(client, "JDOE");
-                    Assert.Equal("cache-key", user.getDecryptedDatabaseKey("s3cret"));
+            // A second manager reads the stored login database back (the version marker keeps it).
+            using (var manager = new LoginManager())
+            {
+                LoginClient client = manager.GetLoginClients("Acme").Single();
+                LoginSystemUser user = manager.GetLoginSystemUser(client, "JDOE");
+                Assert.Equal("cache-key", user.getDecryptedDatabaseKey("s3cret"));
 
-                    string wrong = null;
-                    try { wrong = user.getDecryptedDatabaseKey("guess"); }
-                    catch (CryptographicException) { }
-                    Assert.NotEqual("cache-key", wrong);
+                string wrong = null;
+                try { wrong = user.getDecryptedDatabaseKey("guess"); }
+                catch (CryptographicException) { }
+                Assert.NotEqual("cache-key", wrong);
 
-                    string company, userName;
-                    manager.GetLastLogin(out company, out userName);
-                    Assert.Equal("Acme", company);
-                    Assert.Equal("jdoe", userName);
-                }
+                string company, userName;
+                manager.GetLastLogin(out company, out userName);
+                Assert.Equal("Acme", company);
+                Assert.Equal("jdoe", userName);
             }
         }
     }

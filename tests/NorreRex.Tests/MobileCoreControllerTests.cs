@@ -1,28 +1,34 @@
 using System;
 using System.IO;
 using Android.App;
-using NorreRex.Configuration;
 using NorreRex.Controllers;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
 using NorreRex.Enums;
 using NorreRex.Helpers;
-using NorreRex.LocalStorage.Managers;
 using NorreRex.Local.Objects;
+using NorreRex.LocalStorage.Managers;
+using NorreRex.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 using Xunit;
 
 namespace NorreRex.Tests
 {
-    public class MobileCoreControllerTests
+    [Collection("core settings")]
+    public class MobileCoreControllerTests : IClassFixture<MobileCoreControllerTests.OfflineStart>
     {
-        [Fact]
-        public void StartLoadsTheLoggedInUserAndStoresItInTheLocalCache()
+        /// <summary>
+        /// The core started offline after a login, as the app does: on the Android stand-in, over
+        /// a fresh SQLite cache.
+        /// </summary>
+        public class OfflineStart : IDisposable
         {
-            lock (typeof(ConfigurationManager))
+            public readonly MobileCoreController Controller;
+            public readonly SystemUser User = new SystemUser { Username = "jdoe", GivenName = "Jane", FamilyName = "Doe", PartyGuid = Guid.NewGuid() };
+
+            public OfflineStart()
             {
-                // The core runs on the Android stand-in: an application context over a fresh folder.
                 AndroidHost.DataDirectory = Path.Combine(Path.GetTempPath(), "nrandroid" + Guid.NewGuid().ToString("N"));
                 FileSystem.ApplicationContext = Android.App.Application.Context;
                 string dir = LoginManagerTests.UseSqliteSettings();
@@ -40,26 +46,58 @@ namespace NorreRex.Tests
                     DBType = DataLayerTypes.SQLite,
                     Credentials = new MEValidationCredentials { DBPassword = "cachepw" }
                 };
-                // As after an online login: the user the server returned is loaded at start and stored
-                // for offline starts.
-                var user = new SystemUser { Username = "jdoe", GivenName = "Jane", FamilyName = "Doe", PartyGuid = Guid.NewGuid() };
-                validation.Credentials.ConnectedLoginSystemUser = user;
-                MobileCoreController mcc = MobileCoreController.GetInstance(validation);
-                Assert.NotNull(mcc);
-                try
-                {
-                    mcc.Start();
-                    Assert.Same(user, mcc.MemoryCachedObjects.CurrentSystemUser);
-                    SystemUser cached = mcc.PartyManager.GetSystemUser(user.Guid);
-                    Assert.Equal("jdoe", cached.Username);
-                    Assert.Contains(mcc.PartyManager.GetSystemUsers(user.PartyGuid), u => u.Guid == user.Guid);
-                }
-                finally
-                {
-                    mcc.Stop();
-                }
-                Assert.True(File.Exists(Path.Combine(dir, "bCache.db")));
+                // The user the server returned at login.
+                validation.Credentials.ConnectedLoginSystemUser = User;
+                Controller = MobileCoreController.GetInstance(validation);
+                Controller.Start();
             }
+
+            public void Dispose()
+            {
+                Controller.Stop();
+            }
+        }
+
+        private readonly OfflineStart m_start;
+
+        public MobileCoreControllerTests(OfflineStart _start)
+        {
+            m_start = _start;
+        }
+
+        [Fact]
+        public void StartLoadsTheLoggedInUserAndStoresItInTheLocalCache()
+        {
+            MobileCoreController mcc = m_start.Controller;
+            Assert.Same(m_start.User, mcc.MemoryCachedObjects.CurrentSystemUser);
+            SystemUser cached = mcc.PartyManager.GetSystemUser(m_start.User.Guid);
+            Assert.Equal("jdoe", cached.Username);
+            Assert.Contains(mcc.PartyManager.GetSystemUsers(m_start.User.PartyGuid), u => u.Guid == m_start.User.Guid);
+        }
+
+        [Fact]
+        public void SavedDocumentComesBackFromTheLocalCacheStampedWithTheUser()
+        {
+            MobileCoreController mcc = m_start.Controller;
+            var type = new ItemType { Name = "Pole" };
+            // The type arrives through caching, which builds its query table.
+            mcc.DataCacheManager.Persist(BiomeObjectTypeID.ItemType, type);
+            var item = new Item(type);
+            mcc.DocInstanceManager.Persist(item, type);
+
+            Item saved = mcc.DocInstanceManager.GetDocument<Item>(item.Guid);
+            Assert.Equal("Pole", saved.TypeName);
+            Assert.Equal(m_start.User.Guid, saved.SystemUserGuid);
+        }
+
+        [Fact]
+        public void PasswordChangeIsQueuedForUpload()
+        {
+            MobileCoreController mcc = m_start.Controller;
+            mcc.PartyManager.EnqueuePasswordChange(m_start.User.Guid, "n3w-secret");
+            PersistanceQueueManager.Instance.SyncNow();
+
+            Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistArchive");
         }
     }
 }

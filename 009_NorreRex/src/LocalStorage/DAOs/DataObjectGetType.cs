@@ -39,7 +39,7 @@ namespace NorreRex.LocalStorage.DAOs
 		Light = Lite,
 		SkeletonWithData = Lite,
 		UltraLight = UltraLite,
-		Abstract = UltraLite,
+		Abstract = Normal,
 		ImageIds = UltraLite,
 		Aggregate = NormalAgg,
 		LiteAggregateAndData = LiteAgg,
