@@ -1,16 +1,20 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.App;
 using NorreRex.Controllers;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
 using NorreRex.Enums;
+using NorreRex.Data;
 using NorreRex.Helpers;
+using NorreRex.Interfaces;
 using NorreRex.Local.Objects;
 using NorreRex.LocalStorage.Managers;
 using NorreRex.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
+using NorreRex.Query;
 using Xunit;
 
 namespace NorreRex.Tests
@@ -98,6 +102,26 @@ namespace NorreRex.Tests
             PersistanceQueueManager.Instance.SyncNow();
 
             Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistArchive");
+        }
+
+        [Fact]
+        public void DocTypeExportedToAFileImportsForAnotherClientUnderNewGuids()
+        {
+            var provider = new LocalClientDataProvider(m_start.Controller);
+            var type = new ItemType { Name = "Pole" };
+            var question = new QuestionType { Name = "Height" };
+            type.QuestionTypes.Add(question);
+            string file = Path.Combine(Path.GetTempPath(), "nrexport" + Guid.NewGuid().ToString("N"), "pole.xml");
+
+            Assert.True(new DocTypeExporter(provider, Guid.NewGuid(), type, file, false, false, false).Export());
+            DataImportResult result = new DocTypeImporter(provider, Guid.NewGuid(), file).Import();
+
+            IDocumentType imported = result.PrimaryDocumentType;
+            Assert.Equal("Pole", imported.Name);
+            Assert.NotEqual(type.Guid, imported.Guid);
+            QuestionType importedQuestion = imported.QuestionTypes.Values.Single();
+            Assert.Equal("Height", importedQuestion.Name);
+            Assert.NotEqual(question.Guid, importedQuestion.Guid);
         }
     }
 }

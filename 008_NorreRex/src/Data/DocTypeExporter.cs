@@ -59,7 +59,7 @@ namespace NorreRex.Data
             _allBlobPointers.AddRange(m_documentType.PushPinBlobPointers.Values);
 
             // Creates the export folder before any media or xml is written.
-            FileSystem.BuildFolderIfMissing(Path.GetDirectoryName(m_fileLocation));
+            FileSystem.BuildFolderIfMissing(m_fileLocation);
 
             // Collecting first fills the blob and list dictionaries, which media export and
             // serialization both need.
