@@ -123,5 +123,21 @@ namespace NorreRex.Tests
             Assert.Equal("Height", importedQuestion.Name);
             Assert.NotEqual(question.Guid, importedQuestion.Guid);
         }
+
+        [Fact]
+        public void MediaSavedEncryptedReadsBackWithTheSessionKey()
+        {
+            byte[] photo = Enumerable.Range(0, 70000).Select(i => (byte)(i * 7)).ToArray();
+            string file = Path.Combine(Path.GetTempPath(), "nrmedia" + Guid.NewGuid().ToString("N"), "photo.jpg");
+            MediaEncryptionHelper.EncryptAndSave(new MemoryStream(photo), file);
+
+            Assert.NotEqual(photo.Take(64), File.ReadAllBytes(file).Take(64));
+            var read = new MemoryStream();
+            using (Stream decrypted = MediaEncryptionHelper.Decrypt(file))
+            {
+                decrypted.CopyTo(read);
+            }
+            Assert.Equal(photo, read.ToArray());
+        }
     }
 }
