@@ -404,7 +404,7 @@ namespace NorreRex.DAOs
             {
                 pl.Add("@ObjectGuid", 50, _objectGuid.ToString());
 
-                if ((int)DataLayer.GetScalarValue(FillInTableName(IS_ITEM_REQUESTED_BUT_NOT_DISPATCHED), pl) > 0)
+                if (Convert.ToInt32(DataLayer.GetScalarValue(FillInTableName(IS_ITEM_REQUESTED_BUT_NOT_DISPATCHED), pl)) > 0)
                 {
                     return true;
                 }
