@@ -180,7 +180,6 @@ namespace NorreRex.LocalStorage.DAOs
 			return;
 		}
 
-		/// <summary>The drop indexes.</summary>
 		/// <summary>Rows are written by Persist(transaction, document, dataObjectID) and read by
 		/// the query runners; documents are not loaded from this table.</summary>
 		public override AbstractDocument Populate(DataRow _dr) { throw new NotSupportedException(); }
@@ -189,6 +188,7 @@ namespace NorreRex.LocalStorage.DAOs
 		public override AbstractDocument Get(IDbTransaction _transaction, int _id) { throw new NotSupportedException(); }
 		public override AbstractDocument GetNewItem() { throw new NotSupportedException(); }
 
+		/// <summary>The drop indexes.</summary>
 		public override void DropIndexes()
 		{
 			return;
