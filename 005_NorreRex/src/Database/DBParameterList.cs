@@ -210,6 +210,25 @@ namespace NorreRex.Database
 		}
 
 		/// <summary>
+		///		Adds the specified _parameter; text types are cut to _length characters.
+		/// </summary>
+		/// <param name="_parameter">The _parameter.</param>
+		/// <param name="_dt">The _dt.</param>
+		/// <param name="_length">The _length.</param>
+		/// <param name="_value">The _value.</param>
+		public void Add(string _parameter, DataType _dt, int _length, object _value)
+		{
+			if (_dt == DataType.chString || _dt == DataType.chMemo)
+			{
+				Add(_parameter, _length, _value);
+			}
+			else
+			{
+				Add(_parameter, _dt, _value);
+			}
+		}
+
+		/// <summary>
 		///		Releases the parameter manager of this instance.
 		/// </summary>
 		public void Dispose()

@@ -15,6 +15,9 @@ namespace NorreRex.Enums
         FileBucket = 3,
         ListValueImage = 4,
         [Obsolete]
-        QuestionTypeImage = 5
+        QuestionTypeImage = 5,
+        Image = 6,
+        Video = 7,
+        Blob = 8
     }
 }

@@ -29,12 +29,12 @@ public static class GuidHelper
         return true;
     }
 
-    public static string GetGuidOrNull(Guid _guid)
+    public static string GetGuidOrNull(this Guid _guid)
     {
         return GetGuidOrNull((Guid?)_guid);
     }
 
-    public static string GetGuidOrNull(Guid? _guid)
+    public static string GetGuidOrNull(this Guid? _guid)
     {
         // Returns null for Guid.Empty as well as for null.
         if (_guid.IsNullOrEmpty())

@@ -37,6 +37,7 @@ namespace NorreRex.Objects
 		public ulong WorkflowTypeLastVersion { get; set; }
 		public ulong ReportRenderRequestVersion { get; set; }
 		public ulong ReportingMediaRequestVersion { get; set; }
+		public RequestFilterLibraryObject LibraryObjects { get; set; }
 
 		/// <summary>
 		/// A DeletedObject carries the type ID of the record it removed, because its own runtime
@@ -291,6 +292,7 @@ namespace NorreRex.Objects
 
 			r.Add("WorkflowTypeLastVersion", WorkflowTypeLastVersion);
 			r.Add("ReportRenderRequestVersion", ReportRenderRequestVersion);
+			r.Add("LibraryObjects", LibraryObjects);
 
 			return r;
 		}
@@ -325,6 +327,7 @@ namespace NorreRex.Objects
 			ReportTriggerLastVersion = _queuedObject.GetULong("ReportTriggerLastVersion");
 			WorkflowTypeLastVersion = _queuedObject.GetULong("WorkflowTypeLastVersion");
 			ReportRenderRequestVersion = _queuedObject.GetULong("ReportRenderRequestVersion");
+			LibraryObjects = _queuedObject.GetObject<RequestFilterLibraryObject>("LibraryObjects");
 		}
 	}
 }

@@ -5,7 +5,6 @@ using NorreRex.Enums;
 using NorreRex.Interfaces.Actions;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.Logic;
 
 using NorreRex.Controllers;
 using NorreRex.Helpers;

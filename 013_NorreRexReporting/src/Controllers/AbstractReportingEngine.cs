@@ -123,6 +123,15 @@ namespace NorreRex.Reporting.Controllers
 
         private void VerifyDBExists()
         {
+            // The configured database type chooses the connection manager; SQLite creates the file.
+            if (m_reportingDBConfig.DBType == (int)DataLayerTypes.SQLite)
+            {
+                using (NorreRex.Database.SQLite.SQLiteConnectionManager connMngr = new NorreRex.Database.SQLite.SQLiteConnectionManager())
+                {
+                    connMngr.CheckAndBuildDatabase(m_reportingDBConfig);
+                }
+                return;
+            }
             using (SQLServerConnectionManager connMngr = new SQLServerConnectionManager())
             {
                 connMngr.CheckAndBuildReportingDatabase(m_reportingDBConfig);

@@ -4,8 +4,6 @@ using NorreRex.Database.SQLServer;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.Objects.NormelorTypes.Reporting.PluggableDAO;
-using NorreRex.Reporting.ClientPull;
 using NorreRex.Reporting.Controllers.EventArgs;
 using NorreRex.Reporting.DAOs;
 using NorreRex.Reporting.Enums;

@@ -8,11 +8,9 @@ using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.Lists;
 using NorreRex.Reporting.Enums;
 using NorreRex.Reporting.Managers;
 using NorreRex.Reporting.Objects;
-using NorreRex.Security.Entities;
 using NorreRex.Enums;
 
 namespace NorreRex.Reporting.DAOs

@@ -11,7 +11,6 @@ using NorreRex.Helpers;
 using NorreRex.Objects;
 using NorreRex.Reporting.Managers;
 using NorreRex.Reporting.Objects;
-using NorreRex.Reporting.Interfaces;
 
 namespace NorreRex.Reporting.DAOs
 {

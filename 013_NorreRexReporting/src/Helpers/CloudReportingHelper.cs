@@ -1,7 +1,6 @@
 using NorreRex.Configuration;
 using NorreRex.Database.Configuration;
 using NorreRex.Enums;
-using NorreRex.Logging;
 using NorreRex.Objects;
 using NorreRex.ServerData.Managers;
 using System;

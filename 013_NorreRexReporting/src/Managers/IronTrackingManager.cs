@@ -14,7 +14,6 @@ namespace NorreRex.Reporting.Managers
     using NorreRex.Objects.InputMethods;
     using NorreRex.Objects.InputMethods.Workflow;
     using NorreRex.Database;
-    using NorreRex.Abstractions.DAOs;
     
     
     /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using NorreRex.Database;
-using NorreRex.Logging;
 using NorreRex.Objects;
-using NorreRex.DataAccess;
 using NorreRex.Reporting.DAOs;
 using NorreRex.Reporting.Objects;
 using NorreRex.Helpers;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using NorreRex.Interfaces;
-using NorreRex.Logging;
 using NorreRex.Objects;
 using NorreRex.Reporting.DAOs;
 using NorreRex.Reporting.Objects;
@@ -19,6 +18,8 @@ using NorreRex.Configuration;
 
 namespace NorreRex.Reporting.Managers
 {
+    using Constants = NorreRex.Objects.Constants;
+
     /// <summary>
     /// Routes each synced object to its reporting DAO, raises the update events, and caches
     /// document types per instance. Dispose when done to free the memory cache.

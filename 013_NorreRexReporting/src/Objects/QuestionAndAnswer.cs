@@ -91,7 +91,7 @@ public class QuestionAndAnswer : AbstractObject
         LongQuestionText = _questionType.Description;
         ReportInformation = QuestionAnswerHelper.GetReportInformationToString(question.Answers);
         // Binary inputs such as images get no text form, so AnswersAsText stays null for them.
-        if (!TypeHelper.IsBinaryInputType(_questionType.BiomeDataType.InputMethod))
+        if (!NorreRex.Reporting.Helpers.TypeHelper.IsBinaryInputType(_questionType.BiomeDataType.InputMethod))
         {
             AnswersAsText = QuestionAnswerHelper.AnswersToString(question.Answers, _questionType.BiomeDataType);
         }

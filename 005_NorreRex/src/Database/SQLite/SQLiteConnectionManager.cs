@@ -187,11 +187,17 @@ namespace NorreRex.Database.SQLite
 
 		/// <summary>
 		/// Drops every "[dbo]." so that SQL Server-style names work in SQLite: "[dbo].Users"
-		/// becomes "Users".
+		/// becomes "Users". SQL Server-only clauses go too: NONCLUSTERED/CLUSTERED, "WITH (...)"
+		/// options and hints, "ON [PRIMARY]"; CREATE STATISTICS becomes ANALYZE of its table.
 		/// </summary>
 		private static String preprocessSQL(String sql) {
-            return sql.Replace("[dbo].", "");
+            sql = sql.Replace("[dbo].", "");
+            sql = SQL_SERVER_ONLY.Replace(sql, "");
+            return CREATE_STATISTICS.Replace(sql, "ANALYZE $1");
         }
+
+        private static readonly Regex SQL_SERVER_ONLY = new Regex(@"\b(NON)?CLUSTERED\b|\bWITH\s*\([^()]*\)|\bON\s+\[PRIMARY\]", RegexOptions.IgnoreCase);
+        private static readonly Regex CREATE_STATISTICS = new Regex(@"\bCREATE\s+STATISTICS\s+\S+\s+ON\s+([^\s(]+)\s*\([^()]*\)", RegexOptions.IgnoreCase);
 
         public override IDbCommand GetCommand()
         {

@@ -1,0 +1,21 @@
+using NorreRex.Database;
+using NorreRex.Database.Configuration;
+using NorreRex.Objects;
+using NorreRex.Reporting.Managers;
+
+namespace NorreRex.Reporting.DAOs
+{
+    /// <summary>
+    /// The own table of one form type.
+    /// </summary>
+    internal class DynamicFormDAO : AbstractDynamicDocumentDAO<Form>
+    {
+        public DynamicFormDAO(FormType _documentType, ReportManager _manager, AbstractConnectionManager _connectionManager, DatabaseConfig _dbConfig, string _tableName)
+            : base(_documentType, _manager, _connectionManager, _dbConfig, _tableName) { }
+
+        public override Form GetNewItem()
+        {
+            return new Form();
+        }
+    }
+}
