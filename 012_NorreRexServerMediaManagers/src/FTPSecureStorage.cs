@@ -31,6 +31,22 @@ namespace NorreRex.ServerMedia.Managers
             }
         }
 
+        public override byte[] GetBlobData(string _server, string _key)
+        {
+            var client = CreateClient();
+            using (FTPStream source = client.GetFile(string.Format("{0}/{1}", _server, _key)))
+            using (var data = new System.IO.MemoryStream())
+            {
+                source.CopyTo(data);
+                return data.ToArray();
+            }
+        }
+
+        public override void DeleteBlob(string _server, string _key)
+        {
+            CreateClient().DeleteFile(string.Format("{0}/{1}", _server, _key));
+        }
+
         /// <summary>
         /// Creates the given folder relative to the currently selected directory
         /// </summary>

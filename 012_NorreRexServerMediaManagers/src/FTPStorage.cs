@@ -45,6 +45,26 @@ namespace NorreRex.ServerMedia.Managers
             }
         }
 
+        public override byte[] GetBlobData(string _server, string _key)
+        {
+            var request = CreateRequest(WebRequestMethods.Ftp.DownloadFile, true, string.Format("{0}/{1}", _server, _key));
+            using (var response = (FtpWebResponse)request.GetResponse())
+            using (var responseStream = response.GetResponseStream())
+            using (var data = new MemoryStream())
+            {
+                responseStream.CopyTo(data);
+                return data.ToArray();
+            }
+        }
+
+        public override void DeleteBlob(string _server, string _key)
+        {
+            var request = CreateRequest(WebRequestMethods.Ftp.DeleteFile, true, string.Format("{0}/{1}", _server, _key));
+            using (var response = (FtpWebResponse)request.GetResponse())
+            {
+            }
+        }
+
         /// <summary>
         /// Determines if a folder exists on the FTP site
         /// </summary>

@@ -1,4 +1,4 @@
-// Stand-in for AlexPilotti.FTPS.Client.FTPSClient and FTPStream: connect, make a folder and upload a file, each as an FtpWebRequest (explicit SSL unless the mode is ClearText).
+// Stand-in for AlexPilotti.FTPS.Client.FTPSClient and FTPStream: connect, make a folder, upload, download and delete a file, each as an FtpWebRequest (explicit SSL unless the mode is ClearText).
 namespace AlexPilotti.FTPS.Client
 {
     using System;
@@ -53,6 +53,22 @@ namespace AlexPilotti.FTPS.Client
             return new FTPStream(request, request.GetRequestStream());
         }
 
+        /// <summary>
+        /// A stream to read the remote file's content from.
+        /// </summary>
+        public FTPStream GetFile(string _remoteFileName)
+        {
+            var response = (FtpWebResponse)CreateRequest(_remoteFileName, WebRequestMethods.Ftp.DownloadFile).GetResponse();
+            return new FTPStream(response);
+        }
+
+        public void DeleteFile(string _remoteFileName)
+        {
+            using (var response = (FtpWebResponse)CreateRequest(_remoteFileName, WebRequestMethods.Ftp.DeleteFile).GetResponse())
+            {
+            }
+        }
+
         FtpWebRequest CreateRequest(string _path, string _method)
         {
             if (m_host == null)
@@ -80,8 +96,15 @@ namespace AlexPilotti.FTPS.Client
     public class FTPStream : Stream
     {
         readonly FtpWebRequest m_request;
+        readonly FtpWebResponse m_response;
         readonly Stream m_inner;
         bool m_closed;
+
+        internal FTPStream(FtpWebResponse _response)
+        {
+            m_response = _response;
+            m_inner = _response.GetResponseStream();
+        }
 
         internal FTPStream(FtpWebRequest _request, Stream _inner)
         {
@@ -89,15 +112,15 @@ namespace AlexPilotti.FTPS.Client
             m_inner = _inner;
         }
 
-        public override bool CanRead => false;
+        public override bool CanRead => m_response != null;
         public override bool CanSeek => false;
-        public override bool CanWrite => true;
+        public override bool CanWrite => m_response == null;
         public override long Length => throw new NotSupportedException();
         public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
 
         public override void Write(byte[] buffer, int offset, int count) { m_inner.Write(buffer, offset, count); }
         public override void Flush() { m_inner.Flush(); }
-        public override int Read(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
+        public override int Read(byte[] buffer, int offset, int count) { return m_inner.Read(buffer, offset, count); }
         public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
         public override void SetLength(long value) { throw new NotSupportedException(); }
 
@@ -108,9 +131,12 @@ namespace AlexPilotti.FTPS.Client
             {
                 m_closed = true;
                 m_inner.Close();
-                using (var response = (FtpWebResponse)m_request.GetResponse())
-                {
-                }
+                if (m_response != null)
+                    m_response.Close();
+                else
+                    using (var response = (FtpWebResponse)m_request.GetResponse())
+                    {
+                    }
             }
             base.Dispose(disposing);
         }

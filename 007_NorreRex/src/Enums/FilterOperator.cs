@@ -24,6 +24,11 @@ namespace NorreRex.Enums
         IncludesAny = 12,
         IncludesAll = 13,
         Like = 14,
-        NotLike = 15
+        NotLike = 15,
+        Equal = Equals,
+        NotEqual = NotEquals,
+        GreatherThanOrEqual = GreaterThanOrEqual,
+        NotContains = NotContainsText,
+        IsNotSet = Null,
     }
 }

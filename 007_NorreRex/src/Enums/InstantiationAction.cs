@@ -9,6 +9,8 @@ namespace NorreRex.Enums
         /// SingleInstance is zero and is what an unset action holds.
         /// </summary>
         SingleInstance = 0,
-        InstancePerSave = 1
+        InstancePerSave = 1,
+        Create = 2,
+        Update = 3,
     }
 }

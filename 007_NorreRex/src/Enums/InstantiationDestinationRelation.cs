@@ -9,6 +9,7 @@ namespace NorreRex.Enums
         /// Related is zero, so an unset relation reads as Related.
         /// </summary>
         Related = 0,
-        Unrelated = 1
+        Unrelated = 1,
+        SameDocument = 2,
     }
 }

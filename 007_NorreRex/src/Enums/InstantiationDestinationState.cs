@@ -12,6 +12,9 @@ namespace NorreRex.Enums
         None = 0,
         Exists = 1,
         NotExists = 2,
-        LimitToOne = 4
+        LimitToOne = 4,
+        UpdatesWhenMultipleDest = 8,
+        Creates = NotExists,
+        Updates = Exists,
     }
 }

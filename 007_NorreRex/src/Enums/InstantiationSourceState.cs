@@ -10,6 +10,8 @@ namespace NorreRex.Enums
         /// New | Update is 3 and covers both. A default value of 0 matches neither flag.
         /// </summary>
         New = 1,
-        Update = 2
+        Update = 2,
+        Creates = New,
+        Updates = Update,
     }
 }

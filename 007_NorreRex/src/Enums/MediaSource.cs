@@ -14,6 +14,7 @@ namespace NorreRex.Enums
         [EnumMember(Value = "camera")]
         Camera = 1,
         [EnumMember(Value = "microphone")]
-        Microphone = 2
+        Microphone = 2,
+        FromMobileDevice = 3,
     }
 }

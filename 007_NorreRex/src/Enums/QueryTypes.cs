@@ -11,6 +11,7 @@ namespace NorreRex.Enums
         Item = 0,
         Inspection = 1,
         Form = 2,
-        All = 3
+        All = 3,
+        Asset = Item,
     }
 }

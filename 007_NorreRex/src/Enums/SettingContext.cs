@@ -11,6 +11,8 @@ namespace NorreRex.Enums
         Setting = 1,
         FunctionalSecurity = 2,
         ObjectSecurity = 3,
-        External = 4
+        External = 4,
+        SettingContextClient = 5,
+        SettingContextSystemUser = 6,
     }
 }

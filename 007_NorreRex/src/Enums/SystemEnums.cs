@@ -8,7 +8,8 @@ namespace NorreRex.Enums
         Client,
         Party,
         User,
-        Chandelier
+        Chandelier,
+        Account,
     }
 
     [Serializable]
@@ -33,6 +34,15 @@ namespace NorreRex.Enums
         IronTracking,
         ReferenceCleaner,
         InvoiceUpdate,
+        APAccountVertSync,
+        DebrisTrackerDistance,
+        PBC = PreBuilt,
+        ReportingIncremental = CloudReporting,
+        ElasticIndex = ElasticIndexing,
+        LibraryIndex = LibraryIndexing,
+        ClientIndex = ClientIndexing,
+        APAccountSync = APClientSync,
+        IronTracker = IronTracking,
     }
 
     [Serializable]
@@ -40,5 +50,8 @@ namespace NorreRex.Enums
     {
         FileSystem,
         AmazonS3,
+        Local = FileSystem,
+        S3 = AmazonS3,
+        Amazon = AmazonS3,
     }
 }

@@ -11,6 +11,8 @@ namespace NorreRex.Enums
         /// </summary>
         True = 0,
         False = 1,
-        NA = 2
+        NA = 2,
+        Allow = True,
+        No = False,
     }
 }

@@ -27,6 +27,12 @@ namespace NorreRex.Enums
         ReportingMediaRequest = 15,
         ReportRender = 16,
         Archive = 17,
-        CreateUser = 18
+        CreateUser = 18,
+        Director = 19,
+        AssemblyWorker = 20,
+        ReportAssemblyWorker = 21,
+        None = 22,
+        PersistObject = Persist,
+        ReportRenderWorker = ReportRender,
     }
 }

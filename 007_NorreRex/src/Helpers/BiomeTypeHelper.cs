@@ -147,7 +147,7 @@ namespace NorreRex.Helpers
         } 
         #endregion
         #region 'GetBiomeObjectTypeID'
-        public static BiomeObjectTypeID GetBiomeObjectTypeID(Type _objectType)
+        public static BiomeObjectTypeID GetBiomeObjectTypeID(this Type _objectType)
         {
             if (_objectType == typeof(QuestionType))
                 return BiomeObjectTypeID.QuestionType;

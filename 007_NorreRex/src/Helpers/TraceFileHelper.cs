@@ -133,6 +133,21 @@ namespace NorreRex.Helpers
             Write(BiomeTraceLevel.Error, "EXP", Format(_format, _args));
         }
 
+        public static void Exception(SystemLog _log)
+        {
+            Write(BiomeTraceLevel.Error, "EXP", _log);
+        }
+
+        public static void Warning(SystemLog _log)
+        {
+            Write(BiomeTraceLevel.Warning, "WRN", _log);
+        }
+
+        public static void Verbose(SystemLog _log)
+        {
+            Write(BiomeTraceLevel.Verbose, "VER", _log);
+        }
+
         public static void Warning(string _message)
         {
             Write(BiomeTraceLevel.Warning, "WRN", _message);

@@ -62,12 +62,17 @@ namespace NorreRex.Objects
         }
 
         /// <summary>
-        /// A log line prefixed with the workflow it is about.
+        /// A log entry prefixed with the workflow it is about, stamped with its client; callers
+        /// may fill in more values before writing it.
         /// </summary>
-        public string GetLog(string _format, params object[] _args)
+        public NorreRex.Helpers.TraceFileHelper.SystemLog GetLog(string _format, params object[] _args)
         {
             string message = _args == null || _args.Length == 0 ? _format : string.Format(_format, _args);
-            return string.Format("Workflow {0} ({1}) step {2} [{3}]: {4}", Guid, TypeName, CurrentStepName, HierarchicalOrderIdentifier, message);
+            return new NorreRex.Helpers.TraceFileHelper.SystemLog
+            {
+                Message = string.Format("Workflow {0} ({1}) step {2} [{3}]: {4}", Guid, TypeName, CurrentStepName, HierarchicalOrderIdentifier, message),
+                ClientGuid = RootPartyGuid
+            };
         }
 
         public override QueuedObject GetQueuedObject()

@@ -208,7 +208,7 @@ namespace NorreRex.Helpers
 
 		public bool TestChandelier()
 		{
-			return TestIfValueIsSet("Chandelier Name", GuidConstants.SYS_INFO_CHAND_NAME);
+			return TestIfValueIsSet("Chandelier Name", GuidConstants.SYS_INFO_PRIVENEX_NAME);
 		}
 
 		public bool TestServerIndex()

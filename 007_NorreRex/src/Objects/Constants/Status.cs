@@ -38,5 +38,18 @@ namespace NorreRex.Objects.Constants
         /// Asset Only as of 6.2.4.313: This is a ghost asset to mark that this asset is considered dead and should only be accessed by a search/sync methods.
         /// </summary>
         Dead,
+        Queued,
+        Ready,
+        InProgress,
+        Failed,
+        Error,
+        Assigned,
+        NoResponseRecorded,
+        ResponseRecorded,
+        OperatorCancelled,
+        InProcess,
+        StartedProcess,
+        Errored = Error,
+        FAILED = Failed,
     }
 }

@@ -4,34 +4,16 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
-using NorreRex.Actions;
-using NorreRex.CommonUtils;
 using NorreRex.Controllers;
 using NorreRex.Database.Configuration;
-using NorreRex.Database.Repository;
-using NorreRex.Database.Types;
 using NorreRex.Enums;
 using NorreRex.Handlers;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Interfaces.Actions;
-using NorreRex.Interfaces.Database.Managers;
-using NorreRex.Interfaces.Repositories;
-using NorreRex.Log;
-using NorreRex.MediaEngine;
-using NorreRex.MediaEngine.Image;
-using NorreRex.MediaEngine.PDF;
 using NorreRex.Objects;
-using NorreRex.Objects.Export;
-using NorreRex.Objects.Import;
-using NorreRex.Processor;
-using NorreRex.Search.Elastic;
-using NorreRex.ServerData.Communicator;
-using NorreRex.ServerData.Data;
 using NorreRex.ServerData.Enums;
-using NorreRex.ServerData.Import;
 using NorreRex.ServerData.Objects;
-using NorreRex.ServerData.Pdfs;
 using NorreRex.ServerMedia.Managers;
 using NorreRex.Subscribing;
 
@@ -185,6 +167,79 @@ namespace NorreRex.ServerData.Controllers {
         public override Guid GetCurrentSystemUserGuid()
         {
             return m_SystemUserGuid;
+        }
+
+        public override SystemUser GetCurrentSystemUser()
+        {
+            return m_clientDataProvider.GetSystemUser(m_SystemUserGuid);
+        }
+
+        public override Party GetCurrentUserParty()
+        {
+            return m_clientDataProvider.GetCurrentParty();
+        }
+
+        /// <summary>
+        /// The nearest document of the type among the child and its parents.
+        /// </summary>
+        public override IDocument GetDocumentByChildAndType(Guid _childGuid, Guid _typeGuid)
+        {
+            AbstractDocument document = m_clientDataProvider.GetDocument(_childGuid) as AbstractDocument;
+            while (document != null && document.TypeGuid != _typeGuid)
+            {
+                document = document.ParentObjectGuid.HasValue ? m_clientDataProvider.GetDocument(document.ParentObjectGuid.Value) as AbstractDocument : null;
+            }
+            return document;
+        }
+
+        public override BiomeDictionary<ListValue> GetListValuesByParentAndType(Guid? _parentGuid, Guid _nListTypeGuid)
+        {
+            BiomeDictionary<ListValue> result = new BiomeDictionary<ListValue>();
+            BiomeDictionary<ListValue> all = m_clientDataProvider.GetAllListValues(_nListTypeGuid);
+            if (all != null)
+            {
+                foreach (ListValue listValue in all.Values)
+                {
+                    if (listValue.ParentObjectGuid == _parentGuid)
+                        result.Add(listValue);
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The server has no property index; like RunQuery it returns no results.
+        /// </summary>
+        public override List<QueryResult> GetServerIndexedPropertyLookup(string[] _scans, Guid _lookupDocTypeGuid, Guid _lookupQuestionTypeGuid)
+        {
+            return new List<QueryResult>();
+        }
+
+        /// <summary>
+        /// A copy of the pointer under a new Guid. A deep copy also stores copies of the blob's
+        /// original and drawing records under that Guid, pointing at the same stored media.
+        /// </summary>
+        public override BlobPointer CopyBlob(BlobPointer _source, bool _deepCopy)
+        {
+            BlobPointer copy = QueuedObject.GetObject<BlobPointer>(_source.GetQueuedObject());
+            copy.Guid = Guid.NewGuid();
+            if (_deepCopy)
+            {
+                copy.HasEverBeenPersisted = false;
+                if (m_blobManager != null)
+                {
+                    foreach (ImageStoreFileType fileType in new[] { ImageStoreFileType.OrigImage, ImageStoreFileType.DWG })
+                    {
+                        DBBlob blob = m_blobManager.GetBlob(m_ClientGuid, _source.Guid, fileType);
+                        if (blob != null)
+                        {
+                            blob.Guid = copy.Guid;
+                            m_blobManager.PersistDBBlob(blob);
+                        }
+                    }
+                }
+            }
+            return copy;
         }
 
         /// <summary>

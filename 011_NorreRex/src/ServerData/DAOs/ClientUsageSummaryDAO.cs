@@ -65,7 +65,7 @@ namespace NorreRex.ServerData.DAOs
         /// </summary>
         public ClientUsageSummaryDAO(DatabaseConfig _databaseConfig)
         {
-            this.m_connectionManager = DBFactory.GetConnectionManager(_databaseConfig.DBType);
+            this.m_connectionManager = DBFactory.GetConnectionManager((DataLayerTypes)_databaseConfig.DBType);
             m_DatabaseConfig = _databaseConfig;
         }
 

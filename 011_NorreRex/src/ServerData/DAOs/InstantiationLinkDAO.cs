@@ -116,7 +116,7 @@ namespace NorreRex.ServerData.DAOs
         /// </summary>
         public InstantiationLinkDAO(DatabaseConfig _databaseConfig)
         {
-            this.m_connectionManager = DBFactory.GetConnectionManager(_databaseConfig.DBType);
+            this.m_connectionManager = DBFactory.GetConnectionManager((DataLayerTypes)_databaseConfig.DBType);
             m_DatabaseConfig = _databaseConfig;
         }
         #endregion Instantiation

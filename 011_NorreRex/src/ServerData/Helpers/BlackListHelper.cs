@@ -7,7 +7,6 @@ using NorreRex.Interfaces;
 using NorreRex.LocalStorage.Helpers;
 using NorreRex.ServerData.Factories;
 using NorreRex.Objects.Constants;
-using NorreRex.Server.Database;
 using NorreRex.ServerData.Managers;
 using System.Collections;
 using NorreRex.ServerData.Objects;

@@ -5,7 +5,6 @@ using NorreRex.Interfaces;
 using NorreRex.LocalStorage.Helpers;
 using NorreRex.ServerData.Factories;
 using NorreRex.Objects.Constants;
-using NorreRex.Server.Database;
 using NorreRex.ServerData.Managers;
 using NorreRex.Objects;
 using NorreRex.ServerData.Controllers;

@@ -21,14 +21,14 @@ namespace NorreRex.ServerData.Helpers
         /// </summary>
         public static ListTypeGroup GetBypassReasonGroup(Guid _clientGuid)
         {
-            var bypassGroup = new ListTypeGroup();            bypassGroup.Name = "Bypass Reason Group";            bypassGroup.Description = "Contains a group of Bypass Reason Lists";            bypassGroup.Active = true;            bypassGroup.Guid = Guid.NewGuid();            bypassGroup.GroupType = Enums.ListTypeGroupType.BypassReason;            bypassGroup.PartyGuid = _clientGuid;            bypassGroup.SequenceNumber = 1;
+            var bypassGroup = new ListTypeGroup();            bypassGroup.Name = "Bypass Reason Group";            bypassGroup.Description = "Contains a group of Bypass Reason Lists";            bypassGroup.Active = true;            bypassGroup.Guid = Guid.NewGuid();            bypassGroup.GroupType = NorreRex.Enums.ListTypeGroupType.BypassReason;            bypassGroup.PartyGuid = _clientGuid;            bypassGroup.SequenceNumber = 1;
             return bypassGroup;
         }
 
         public static ListTypeGroup GetUnitOfMeasureGroup(Guid _clientGuid)
         {
             // Sequence number 2 orders this group after the bypass reason group, which has 1.
-            var bypassGroup = new ListTypeGroup();            bypassGroup.Name = "Unit of Measure Group";            bypassGroup.Description = "Contains a group of Unit of Measure Lists";            bypassGroup.Active = true;            bypassGroup.Guid = Guid.NewGuid();            bypassGroup.GroupType = Enums.ListTypeGroupType.UnitOfMeasure;            bypassGroup.PartyGuid = _clientGuid;            bypassGroup.SequenceNumber = 2;
+            var bypassGroup = new ListTypeGroup();            bypassGroup.Name = "Unit of Measure Group";            bypassGroup.Description = "Contains a group of Unit of Measure Lists";            bypassGroup.Active = true;            bypassGroup.Guid = Guid.NewGuid();            bypassGroup.GroupType = NorreRex.Enums.ListTypeGroupType.UnitOfMeasure;            bypassGroup.PartyGuid = _clientGuid;            bypassGroup.SequenceNumber = 2;
             return bypassGroup;
         }
     }

@@ -72,7 +72,7 @@ namespace NorreRex.ServerData.Managers
                 m_host = hostFromDB.Value;
             }
             // Unlike the host, the chandelier name is read again by every instance.
-            KeyValuePair<Guid, string> chandNameKVP = systemManager.GetSysInfo(m_system.Guid, GuidConstants.SYS_INFO_CHAND_NAME); // Read from Database
+            KeyValuePair<Guid, string> chandNameKVP = systemManager.GetSysInfo(m_system.Guid, GuidConstants.SYS_INFO_PRIVENEX_NAME); // Read from Database
             if ( chandNameKVP.Value == null )
                 throw new Exception("Unable to find system info for SYS_INFO_CHAND_NAME.");
             m_chandName = chandNameKVP.Value;

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using NorreRex.Database.Configuration;
-using NorreRex.ServerData.Services;
 using NorreRex.Indexing.Objects;
 using NorreRex.Objects;
 

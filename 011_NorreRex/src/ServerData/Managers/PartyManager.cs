@@ -9,10 +9,7 @@ using NorreRex.Objects.Constants;
 using NorreRex.Helpers;
 using NorreRex.Security;
 using NorreRex.ServerData.Helpers;
-using NorreRex.Objects.PartyFeatures;
-using NorreRex.ServerData.Cloud;
 using NorreRex.Database.Configuration;
-using NorreRex.Objects.Interfaces;
 
 namespace NorreRex.ServerData.Managers
 {
@@ -411,7 +408,7 @@ namespace NorreRex.ServerData.Managers
 
                 do
                 {
-                    party = this.GetParty( _clientGuid, localPar.ParentObjectGuid.Value );
+                    party = this.GetParty( _clientGuid, localPar.ParentPartyGuid.Value );
 
                     if( null == party )
                     {

@@ -4,13 +4,10 @@ using System.Data;
 
 using NorreRex.ServerData.Interfaces;
 using NorreRex.ServerData.DAOs;
-using NorreRex.ServerData.DataLayers;
-using NorreRex.Storage.Interfaces;
 using NorreRex.ServerData.Objects;
 using NorreRex.ServerData.Factories;
 using NorreRex.ServerData.Helpers;
 using NorreRex.Objects;
-using NorreRex.Communications;
 using NorreRex.Helpers;
 
 using NorreRex.Objects.Constants;

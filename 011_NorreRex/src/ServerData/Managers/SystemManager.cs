@@ -50,14 +50,14 @@ namespace NorreRex.ServerData.Managers
         {
             // Settings are read per system guid. Each call goes to the store again, with no
             // caching here.
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.SettingType), _systemGuid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.SettingType), _systemGuid);
 
             return ServerObjectManager.GetDictionary<SettingType>(objs);
         }
 
         public BiomeDictionary<BiomeApplication> GetApplications(Guid _systemGuid)
         {
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.Application), _systemGuid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), _systemGuid);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -65,7 +65,7 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<BiomeApplication> GetApplications()
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.Application), sys.Guid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), sys.Guid);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -74,7 +74,7 @@ namespace NorreRex.ServerData.Managers
         {
             // Only objects newer than _lastRowVer are returned, which lets callers sync changes
             // incrementally. Passing 0 returns everything.
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.Application), _systemGuid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), _systemGuid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -82,14 +82,14 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<BiomeApplication> GetApplications(ulong _lastRowVer)
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.Application), sys.Guid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), sys.Guid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
 
         public BiomeApplication GetApplication(Guid _systemGuid, Guid _biomeApplicationGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.Application, _systemGuid, _biomeApplicationGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Application, _systemGuid, _biomeApplicationGuid);
             return ServerObjectManager.GetObject<BiomeApplication>(obj);
         }
 
@@ -117,7 +117,7 @@ namespace NorreRex.ServerData.Managers
                         var values = setting.SettingValues.FirstOrDefault();
                         return ((values.Value.Value is Tristate) && ((Tristate)values.Value.Value == Tristate.No));
                     }
-                    var defaultAnswers = st.Value.DefaultAnswers.FirstOrDefault();
+                    var defaultAnswers = st.Value.SettingValues.FirstOrDefault();
                     return ((defaultAnswers.Value.Value is Tristate) && ((Tristate)defaultAnswers.Value.Value == Tristate.No));
                 }
             }
@@ -149,7 +149,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public Setting GetEffectiveSetting(Guid _keysetGuid, Guid _partyGuid, Guid _settingTypeGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.Party, _keysetGuid, _partyGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Party, _keysetGuid, _partyGuid);
             if (obj != null)
             {
                 var pty = ServerObjectManager.GetObject(obj) as Party;
@@ -166,7 +166,7 @@ namespace NorreRex.ServerData.Managers
             {
                 // Reached for a guid that is not a Party. Client settings are checked once here
                 // and are not walked any further.
-                obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.Client, _keysetGuid, _partyGuid);
+                obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Client, _keysetGuid, _partyGuid);
                 if (obj != null)
                 {
                     var clt = ServerObjectManager.GetObject(obj) as Client;
@@ -189,7 +189,7 @@ namespace NorreRex.ServerData.Managers
 
         public BiomeDictionary<ObjectType> GetObjectTypes(Guid _systemGuid)
         {
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.ObjectType), _systemGuid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.ObjectType), _systemGuid);
 
             return ServerObjectManager.GetDictionary<ObjectType>(objs);
         }
@@ -197,14 +197,14 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<ObjectType> GetObjectTypes()
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.ObjectType), sys.Guid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.ObjectType), sys.Guid);
 
             return ServerObjectManager.GetDictionary<ObjectType>(objs);
         }
 
         public BiomeDictionary<ObjectType> GetObjectTypes(Guid _systemGuid, ulong _lastRowVer)
         {
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.ObjectType), _systemGuid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.ObjectType), _systemGuid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<ObjectType>(objs);
         }
@@ -212,19 +212,19 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<ObjectType> GetObjectTypes(ulong _lastRowVer)
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((Constants.BiomeObjectTypeID)((long)Constants.BiomeObjectTypeID.ObjectType), sys.Guid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.ObjectType), sys.Guid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<ObjectType>(objs);
         }
 
         public ObjectType GetObjectType(Guid _systemGuid, Guid _objectTypeGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.ObjectType, _systemGuid, _objectTypeGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.ObjectType, _systemGuid, _objectTypeGuid);
             return ServerObjectManager.GetObject<ObjectType>(obj);
         }
         public SettingType GetSettingType(Guid _systemGuid, Guid _settingTypeGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.SettingType, _systemGuid, _settingTypeGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SettingType, _systemGuid, _settingTypeGuid);
             return ServerObjectManager.GetObject<SettingType>(obj);
         }
 
@@ -234,7 +234,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public KeyValuePair<Guid, string> GetSysInfo(Guid _systemGuid, Guid _sysInfoGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
             if (obj != null)
             {
                 var ret = BinarySerializationHelper.DecompressAndDeserializeObject<KeyValuePair<Guid, string>>(obj.Data);
@@ -249,7 +249,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         private string InternalGetSysInfo(Guid _systemGuid, Guid _sysInfoGuid)
         {
-            var obj = m_SOM.GetServerObject(Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
             if (obj != null)
             {
                 var ret = BinarySerializationHelper.DecompressAndDeserializeObject<KeyValuePair<Guid, string>>(obj.Data);
@@ -261,7 +261,7 @@ namespace NorreRex.ServerData.Managers
         /// <summary>
         /// Only a missing entry gives _default here. A stored empty string is returned as it is.
         /// </summary>
-        public string GetSysInfoString(Guid _systemGuid, Guid _sysInfoGuid, string _default)
+        public string GetSysInfoString(Guid _systemGuid, Guid _sysInfoGuid, string _default = null)
         {
             var ret = InternalGetSysInfo(_systemGuid, _sysInfoGuid);
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NorreRex.Enums;
-using NorreRex.Extensions;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;

@@ -11,10 +11,7 @@ using NorreRex.Factories;
 using NorreRex.Helpers;
 using NorreRex.ServerData.Factories;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.MobileExtensions;
-using NorreRex.Util;
 using NorreRex.Objects.Constants;
-using NorreRex.Util.Collections;
 
 namespace NorreRex.ServerData.Validator
 {
@@ -533,20 +530,20 @@ namespace NorreRex.ServerData.Validator
 
         /// <summary>
         /// Reads Values[0] without a check, so the filter needs at least one value. A string is
-        /// parsed as the status number, e.g. "2" gives (Constants.Status)2. Every operator other
+        /// parsed as the status number, e.g. "2" gives (NorreRex.Objects.Constants.Status)2. Every operator other
         /// than NotEqual is treated as Equal.
         /// </summary>
         private bool TestStatus(NorreRex.Objects.Constants.Status _status, Filter _filter)
         {
             object filterValue = _filter.Values[0].Value;
-            Constants.Status filterStatus;
+            NorreRex.Objects.Constants.Status filterStatus;
             if (filterValue is string)
             {
-                filterStatus = (Constants.Status)Int32.Parse((string)filterValue);
+                filterStatus = (NorreRex.Objects.Constants.Status)Int32.Parse((string)filterValue);
             }
             else
             {
-                filterStatus = (Constants.Status)filterValue;
+                filterStatus = (NorreRex.Objects.Constants.Status)filterValue;
             }
             var result = _status == filterStatus;
             if (_filter.Operator == FilterOperator.NotEqual)

@@ -7,7 +7,6 @@ using NorreRex.Enums;
 using NorreRex.Factories;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.Utilities;
 using Constants = NorreRex.Objects.Constants;
 
 
@@ -93,7 +92,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string RESET_STATUS_BY_GUID = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)Constants.Status.FAILED + @"                    
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @"                    
              WHERE Guid = @Guid";
 
         /// <summary>
@@ -102,7 +101,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string REBUILD_BY_CLIENT = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)Constants.Status.FAILED + @",
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @",
                     [CompletionTime] = null,
                     [PreviousStartTime] = null,
                     [Retries] = 0
@@ -113,7 +112,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string REBUILD_BY_CLIENT_AND_OPERATION = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)Constants.Status.FAILED + @",
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @",
                     [CompletionTime] = null,
                     [PreviousStartTime] = null,
                     [Retries] = 0
@@ -249,7 +248,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
                 RecipientType = (CacheRecipientType)StaticRowHandler.GetInteger(_dr, "RecipientType"),
                 Frequency = StaticRowHandler.GetNullableInteger(_dr, "Frequency"),
                 Active = StaticRowHandler.GetCharAsBool(_dr, "Active"),
-                Status = (Constants.Status)StaticRowHandler.GetInteger(_dr, "Status"),
+                Status = (NorreRex.Objects.Constants.Status)StaticRowHandler.GetInteger(_dr, "Status"),
                 Operation = StaticRowHandler.GetString(_dr, "Operation"),
                 KeysetGuid = StaticRowHandler.GetStringAsGuid(_dr, "KeysetGuid"),
                 Retries = StaticRowHandler.GetInteger(_dr, "Retries")
@@ -635,7 +634,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
                         {
                             foreach (DataRow dr in rs.Rows)
                             {
-                                retValue.Add("MinStatus", (Constants.Status)StaticRowHandler.GetInteger(dr, "MinStatus"));
+                                retValue.Add("MinStatus", (NorreRex.Objects.Constants.Status)StaticRowHandler.GetInteger(dr, "MinStatus"));
                                 retValue.Add("MaxStart", StaticRowHandler.GetNullableDate(dr, "MaxStart"));
                                 retValue.Add("MaxCompletion", StaticRowHandler.GetNullableDate(dr, "MaxCompletion"));
                                 retValue.Add("Queued", StaticRowHandler.GetBoolean(dr, "Queued"));

@@ -195,10 +195,10 @@ namespace NorreRex.ServerData.DAOs
             entity.CurrentQuestionTypeGuid = StaticRowHandler.GetStringAsGuid(_dr, "WorkflowStepGuid");
             entity.CurrentStepName = StaticRowHandler.GetString(_dr, "WorkflowStepName");
             entity.Process = (WorkflowProcess)StaticRowHandler.GetInteger(_dr, "WorkflowProcess");
-            entity.Status = (Constants.Status)StaticRowHandler.GetInteger(_dr, "WorkflowStatus");
+            entity.Status = (NorreRex.Objects.Constants.Status)StaticRowHandler.GetInteger(_dr, "WorkflowStatus");
             entity.StatusSetDate = StaticRowHandler.GetDate(_dr, "WorkflowStatusSetDate");
             entity.StatusExpirationDateTime = StaticRowHandler.GetDate(_dr, "WorkflowStatusExpirationDateTime");
-            entity.CurrentQuestionStatus = (Constants.Status)StaticRowHandler.GetInteger(_dr, "WorkflowStepStatus");
+            entity.CurrentQuestionStatus = (NorreRex.Objects.Constants.Status)StaticRowHandler.GetInteger(_dr, "WorkflowStepStatus");
             entity.StepStatusExpirationDateTime = StaticRowHandler.GetDate(_dr, "WorkflowStepStatusExpirationDateTime");
             entity.StepStatusSetDate = StaticRowHandler.GetDate(_dr, "WorkflowStepStatusSetDate");
             entity.ParentObjectGuid = StaticRowHandler.GetStringAsGuid(_dr, "ParentWorkflowGuid");

@@ -74,7 +74,7 @@ namespace NorreRex.ServerData.Handlers
 
             IDocumentType triggerDocumentType = dataProvider.GetDocumentType(triggerDocument.TypeGuid);
 
-            Constants.BiomeObjectTypeID triggerObjectTypeID = BiomeTypeHelper.GetBiomeObjectTypeID(triggerDocument.GetType());
+            NorreRex.Objects.Constants.BiomeObjectTypeID triggerObjectTypeID = BiomeTypeHelper.GetBiomeObjectTypeID(triggerDocument.GetType());
 
             var triggerDocVersions = _som.GetAllServerObjectVersions(triggerObjectTypeID, _keysetGuid, triggerDocument.Guid);
 
@@ -287,16 +287,16 @@ namespace NorreRex.ServerData.Handlers
                 {
                     // The destination may be stored under any of the three document kinds, so each
                     // is tried in turn.
-                    ServerObject sso = _som.GetServerObject(Constants.BiomeObjectTypeID.Document_ManyToOne, _keysetGuid, link.DestinationGuid);
+                    ServerObject sso = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Document_ManyToOne, _keysetGuid, link.DestinationGuid);
 
                     if (sso == null)
                     {
-                        sso = _som.GetServerObject(Constants.BiomeObjectTypeID.Document_ManyToMany, _keysetGuid, link.DestinationGuid);
+                        sso = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Document_ManyToMany, _keysetGuid, link.DestinationGuid);
                     }
 
                     if (sso == null)
                     {
-                        sso = _som.GetServerObject(Constants.BiomeObjectTypeID.Document_OneToOne, _keysetGuid, link.DestinationGuid);
+                        sso = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Document_OneToOne, _keysetGuid, link.DestinationGuid);
                     }
 
                     // A link whose destination is missing, or whose stored type differs from the
@@ -786,19 +786,19 @@ namespace NorreRex.ServerData.Handlers
             {
 
 
-                ServerObject parent = _som.GetServerObject(Constants.BiomeObjectTypeID.DocumentType_ManyToOne, _keysetGuid, parentGuid);
+                ServerObject parent = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentType_ManyToOne, _keysetGuid, parentGuid);
 
                 if (parent == null)
                 {
-                    parent = _som.GetServerObject(Constants.BiomeObjectTypeID.DocumentType_ManyToMany, _keysetGuid, parentGuid);
+                    parent = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentType_ManyToMany, _keysetGuid, parentGuid);
 
                     if (parent == null)
                     {
-                        parent = _som.GetServerObject(Constants.BiomeObjectTypeID.DocumentType_OneToOne, _keysetGuid, parentGuid);
+                        parent = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentType_OneToOne, _keysetGuid, parentGuid);
 
                         if (parent == null)
                         {
-                            parent = _som.GetServerObject(Constants.BiomeObjectTypeID.DocumentType_GroundZero, _keysetGuid, parentGuid);
+                            parent = _som.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentType_GroundZero, _keysetGuid, parentGuid);
                         }
                     }
 

@@ -2,7 +2,6 @@ namespace NorreRex.ServerData.Providers
 {
     using System;
     using NorreRex.Enums;
-    using NorreRex.Extensions;
     using NorreRex.Helpers;
     using NorreRex.Interfaces;
     using NorreRex.Objects;
@@ -164,6 +163,18 @@ namespace NorreRex.ServerData.Providers
             return dictionary;
         }
 
+        public BiomeDictionary<ListValue> GetListValuesByValue(Guid _listTypeGuid, string _listValue)
+        {
+            var dictionary = new BiomeDictionary<ListValue>();
+            foreach (ListValue listValue in GetAllListValues(_listTypeGuid).Values)
+            {
+                if (listValue.Value != null && string.Equals(listValue.Value.ToString(), _listValue, StringComparison.OrdinalIgnoreCase))
+                    dictionary.Add(listValue);
+            }
+
+            return dictionary;
+        }
+
         public ListValue GetListValue(Guid _listValueGuid)
         {
             var serverObject = m_serverObjectManager.GetServerObject(BiomeObjectTypeID.ListValue, m_keysetGuid, _listValueGuid);
@@ -274,6 +285,52 @@ namespace NorreRex.ServerData.Providers
             return m_blobManager.GetBlobData(m_keysetGuid, _pointer.FileBlobGuid, _fileType);
         }
 
+        /// <summary>
+        /// True when the blob's data of that type is held on the server.
+        /// </summary>
+        public bool LoadBlob(NorreRex.Objects.BlobPointer _blobPointer, ImageStoreFileType _blobType, MediaReferenceType _refType)
+        {
+            try
+            {
+                return BlobPointerToBytes(_blobPointer, _blobType) != null;
+            }
+            catch (Exception ex)
+            {
+                TraceFileHelper.Exception(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The sum of one object descriptor (1 to 8) over the parent's child documents of the
+        /// type; null when no child has a numeric value there.
+        /// </summary>
+        public double? GetChildDescriptorSum(Guid _parentGuid, Guid _typeGuid, int _descriptorNumber)
+        {
+            AbstractDocumentType documentType = GetDocumentType(_typeGuid) as AbstractDocumentType;
+            if (documentType == null)
+                return null;
+
+            double? sum = null;
+            foreach (BiomeObjectTypeID typeId in new[] { BiomeObjectTypeID.Item, BiomeObjectTypeID.Inspection, BiomeObjectTypeID.Form })
+            {
+                foreach (var serverObject in m_serverObjectManager.GetServerObjects(typeId, m_keysetGuid, _parentGuid))
+                {
+                    AbstractDocument child = ServerObjectManager.GetObject(serverObject) as AbstractDocument;
+                    if (child == null || child.TypeGuid != _typeGuid || !child.Active)
+                        continue;
+
+                    ObjectDescriptors descriptors = ObjectDescriptorsHelper.GetObjectDescriptors(documentType, child);
+                    var property = typeof(ObjectDescriptors).GetProperty("ObjectDescriptor" + _descriptorNumber);
+                    double value;
+                    if (descriptors != null && property != null && double.TryParse(property.GetValue(descriptors, null) as string, out value))
+                        sum = (sum ?? 0) + value;
+                }
+            }
+
+            return sum;
+        }
+
         public virtual BiomeDictionary<IDocumentType> GetDocumentTypesByBonId(string _id)
         {
             var documentTypes = new BiomeDictionary<IDocumentType>();
@@ -364,7 +421,7 @@ namespace NorreRex.ServerData.Providers
             return nDO;
         }
 
-        public string GetSysInfoString(Guid _settingConstant, string _defaultValue)
+        public string GetSysInfoString(Guid _settingConstant, string _defaultValue = null)
         {
             var sysMan = new SystemManager(m_serverObjectManager.DBConfig);
             var sys = sysMan.GetSystem();

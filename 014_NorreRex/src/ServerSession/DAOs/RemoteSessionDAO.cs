@@ -96,7 +96,7 @@ namespace NorreRex.ServerSession.DAOs
         {
             // Integer id lookup uses a single typed parameter rather than a list, so there is
             // nothing to dispose.
-            DBParameter parameter = base.ParameterManager.GetParameter("@RemoteSessionID", DataType.Integer, _remoteSessionID);
+            IDataParameter parameter = base.ParameterManager.GetParameter("@RemoteSessionID", DataType.Integer, _remoteSessionID);
             return base.GetItem(GET_REMOTE_SESSION, parameter);
         }
         #endregion
@@ -123,7 +123,7 @@ namespace NorreRex.ServerSession.DAOs
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 // Unlike PersistLogDAO, failures are traced and rethrown here.
                 throw;
             }
@@ -149,7 +149,7 @@ namespace NorreRex.ServerSession.DAOs
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 throw;
             }
             finally
@@ -178,7 +178,7 @@ namespace NorreRex.ServerSession.DAOs
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 throw;
             }
             finally
@@ -262,7 +262,7 @@ namespace NorreRex.ServerSession.DAOs
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 throw;
             }
             finally
@@ -300,7 +300,7 @@ namespace NorreRex.ServerSession.DAOs
             }
             catch (Exception ex)
             {
-                Helpers.TraceFileHelper.Exception(ex);
+                NorreRex.Helpers.TraceFileHelper.Exception(ex);
                 throw;
             }
             finally

@@ -31,7 +31,7 @@ namespace NorreRex.ServerSession.Managers
         public RemoteSession GetRemoteSession(Guid _sessionGuid)
         {
             using (AbstractConnectionManager cManager =
-                DBFactory.GetConnectionManager((Enums.DataLayerTypes)(DBConfig.DBType)))
+                DBFactory.GetConnectionManager((DataLayerTypes)(DBConfig.DBType)))
             {
                 // The DAO is disposed before the connection manager, which the nested using order
                 // ensures.
@@ -201,7 +201,7 @@ namespace NorreRex.ServerSession.Managers
                 ServerData.Managers.SystemManager sysMan = new ServerData.Managers.SystemManager(DBConfig);
                 BiomeSystem sys = sysMan.GetSystem();
                 // The web service kit application bypasses version checking.
-                if (_appGuid != Constants.BiomeApplicationIdentifier.WEB_SERVICE_KIT
+                if (_appGuid != NorreRex.Objects.Constants.BiomeApplicationIdentifier.WEB_SERVICE_KIT
                     && !sysMan.ValidateVersion(sys.Guid, _version, _appGuid))
                 {
                     result = LoginResult.BadVersion;
@@ -272,7 +272,7 @@ namespace NorreRex.ServerSession.Managers
                 }
 
                 using (AbstractConnectionManager cManager =
-                DBFactory.GetConnectionManager((Enums.DataLayerTypes)(DBConfig.DBType)))
+                DBFactory.GetConnectionManager((DataLayerTypes)(DBConfig.DBType)))
                 {
                     using (NorreRex.ServerSession.DAOs.RemoteSessionDAO DAO =
                         new NorreRex.ServerSession.DAOs.RemoteSessionDAO(cManager, DBConfig))
@@ -304,7 +304,7 @@ namespace NorreRex.ServerSession.Managers
                 _session.KeysetGuid = _impersonationGuid;
                 _session.Impersonating = true;
                 _session.PartyGuid = _session.KeysetGuid;
-                _session.SystemUserGuid = GuidConstants.CHAND_ADMIN_IMPERSONATION_USER;
+                _session.SystemUserGuid = GuidConstants.PRIVENEX_ADMIN_IMPERSONATION_USER;
                 
                 return true;
             }
@@ -317,7 +317,7 @@ namespace NorreRex.ServerSession.Managers
             BiomeSystem sys = sysMan.GetSystem();
             Guid chandelierEntGuid = Guid.Empty;
             if (!Guid.TryParse(sysMan.GetSysInfoString(sys.Guid,
-                GuidConstants.SYS_INFO_CHAND_ADMIN_ENT, null), out chandelierEntGuid))
+                GuidConstants.SYS_INFO_PRIVENEX_ADMIN_ENT, null), out chandelierEntGuid))
             {
                 return false;
             }
@@ -366,7 +366,7 @@ namespace NorreRex.ServerSession.Managers
         {
             //grab entity from xml
             NorreRex.Objects.QueuedObject qo =
-                Helpers.XmlSerializationHelper.DeSerializeObject<NorreRex.Objects.QueuedObject>(
+                NorreRex.Helpers.XmlSerializationHelper.DeSerializeObject<NorreRex.Objects.QueuedObject>(
                 new System.IO.StreamReader(_context.Request.InputStream).ReadToEnd(), true);
 
             NorreRex.ServerData.Managers.ValidationManager vm = new ServerData.Managers.ValidationManager(DBConfig);

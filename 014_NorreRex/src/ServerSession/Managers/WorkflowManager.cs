@@ -67,7 +67,7 @@ namespace NorreRex.ServerSession.Managers
 
 			MAX_RETRIES = Config.GetIntegerValue("MaxWorkflowRetries", 25);
 
-			m_connectionManager   = DBFactory.GetConnectionManager(_dbConfig.DBType);
+			m_connectionManager   = DBFactory.GetConnectionManager((DataLayerTypes)_dbConfig.DBType);
 			m_workflowDAO         = new WorkflowDAO(m_connectionManager, _dbConfig);
 			m_workflowDAO.InsertOnly = _insertOnly;
 			m_serverObjectManager = new ServerObjectManager(_dbConfig, true);
@@ -640,7 +640,7 @@ namespace NorreRex.ServerSession.Managers
                     //Do we need to move to the next step?
                     Guid? currQuestionTypeGuid = _workflow.CurrentQuestionTypeGuid;
 
-                    var questionTypes = wfType.GetAllQuestionTypesOrderedByQuestionNumber();
+                    var questionTypes = QuestionHelper.GetAllQuestionTypesOrderedByQuestionNumber(wfType);
 
                     QuestionType nextQuestionType = null;
 
