@@ -165,12 +165,8 @@ namespace NorreRex.ServerData.DAOs
 
             public Where Is(string _column, object _value)
             {
-                if (Sql.Length > 0) Sql.Append(" AND ");
                 if (_value == null)
-                {
-                    Sql.AppendFormat("[{0}] IS NULL", _column);
-                    return this;
-                }
+                    return Raw(string.Format("[{0}] IS NULL", _column));
                 return Op(_column, "=", _value);
             }
 
