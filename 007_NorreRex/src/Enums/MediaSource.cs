@@ -15,6 +15,6 @@ namespace NorreRex.Enums
         Camera = 1,
         [EnumMember(Value = "microphone")]
         Microphone = 2,
-        FromMobileDevice = 3,
+        FromMobileDevice = 4,
     }
 }

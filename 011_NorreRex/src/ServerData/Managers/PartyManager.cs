@@ -282,7 +282,7 @@ namespace NorreRex.ServerData.Managers
 
             PersistAdminUser( client.Guid );
 
-            unitOfMeasureListTypeGroup = ListTypeGroupHelper.GetUnitOfMeasureGroup( client.Guid );
+            unitOfMeasureListTypeGroup = NorreRex.ServerData.Helpers.ListTypeGroupHelper.GetUnitOfMeasureGroup( client.Guid );
 
             if( !string.IsNullOrEmpty( _vertName ) )
             {

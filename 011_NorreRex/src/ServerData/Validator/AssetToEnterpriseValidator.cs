@@ -138,7 +138,7 @@ namespace NorreRex.ServerData.Validator
         private void ProcessAssignment(ItemInstanceAssignment _assignment)
         {
 
-            Query query = _assignment.Query;
+            NorreRex.Objects.Query query = _assignment.Query;
             Dictionary<Guid, bool> allowInstances = null;
             // Any query type other than Asset or Inspection is tracked as a form type.
             if (query.QueryType == QueryTypes.Asset) allowInstances = m_allowInstancesAsset;
