@@ -19,10 +19,14 @@ namespace DevExpress.XtraEditors
 
     public class XtraForm : Form
     {
+        public ImageLayout BackgroundImageLayoutStore { get { return BackgroundImageLayout; } set { BackgroundImageLayout = value; } }
+        public Image BackgroundImageStore { get { return BackgroundImage; } set { BackgroundImage = value; } }
     }
 
     public class XtraUserControl : UserControl
     {
+        public XtraUserControl() { Appearance = new AppearanceObject(); Appearance.Changed += delegate { Appearance.ApplyTo(this); }; }
+        public AppearanceObject Appearance { get; private set; }
     }
 
     public static class XtraMessageBox

@@ -156,6 +156,7 @@ namespace DevExpress.Utils
 
         public void ShowHint(string text, Control control, ToolTipLocation location) { ShowHint(text, null, control, location); }
         public void ShowHint(string text, Control control) { ShowHint(text, null, control, ToolTipLocation); }
+        public void ShowHint(string text) { ShowHint(text, null, null, ToolTipLocation); }
         public void ShowHint(string text, string title, Control control, ToolTipLocation location)
         {
             var e = new ToolTipControllerShowEventArgs { ToolTip = text, Title = title, SelectedControl = control, ToolTipLocation = location };

@@ -422,11 +422,11 @@ namespace NorreRex.UI.Helpers
             bool executeReturning = false;
             switch (_result.ResultType)
             {
-                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.CRITICAL:
+                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.Failure:
                     BubbleHelper.setShowErrorBubble(cont, _result.Message);
                     executeReturning = false;
                     break;
-                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.WARNING:
+                case NorreRex.Helpers.SystemUserValidationHelper.ResultType.Warning:
                     BubbleHelper.setShowWarningBubble(cont, _result.Message);
                     executeReturning = true;
                     break;

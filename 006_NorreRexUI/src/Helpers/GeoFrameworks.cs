@@ -565,7 +565,7 @@ namespace NorreRex.UI.Helpers
             {
                 String strUnit = _unit.ToString();
 
-                if (_unit == DistanceUnits.US_Mile || _unit == DistanceUnits.Mile)
+                if (_unit == DistanceUnits.StatuteMiles || _unit == DistanceUnits.NauticalMiles)
                     strUnit = "Miles";
 
                 return strUnit;
@@ -578,17 +578,17 @@ namespace NorreRex.UI.Helpers
             {
                 String strUnit = _unit.ToString();
 
-                if (_unit == DistanceUnits.US_Mile || _unit == DistanceUnits.Mile)
+                if (_unit == DistanceUnits.StatuteMiles || _unit == DistanceUnits.NauticalMiles)
                     strUnit = "Mi";
-                else if (_unit == DistanceUnits.Centimeter)
+                else if (_unit == DistanceUnits.Centimeters)
                     strUnit = "Cm";
                 else if (_unit == DistanceUnits.Feet)
                     strUnit = "Ft";
-                else if (_unit == DistanceUnits.Inch)
+                else if (_unit == DistanceUnits.Inches)
                     strUnit = "In";
-                else if (_unit == DistanceUnits.Kilometer)
+                else if (_unit == DistanceUnits.Kilometers)
                     strUnit = "Km";
-                else if (_unit == DistanceUnits.Meter)
+                else if (_unit == DistanceUnits.Meters)
                     strUnit = "Me";
 
                 return strUnit;
@@ -602,9 +602,9 @@ namespace NorreRex.UI.Helpers
             {
                 String strUnit = _unit.ToString();
 
-                if (_unit == DistanceUnits.US_Mile || _unit == DistanceUnits.Mile)
+                if (_unit == DistanceUnits.StatuteMiles || _unit == DistanceUnits.NauticalMiles)
                     strUnit = "Mile";
-                else if (_unit == DistanceUnits.Inch)
+                else if (_unit == DistanceUnits.Inches)
                     strUnit = "Inch";
                 else if (_unit == DistanceUnits.Feet)
                     strUnit = "Feet";

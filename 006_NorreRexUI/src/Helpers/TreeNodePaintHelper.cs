@@ -230,6 +230,15 @@ namespace NorreRex.UI.Helpers
             return _node.Text;
         }
 
+        /// <summary>Draw the selection arrow at the given x: the 24 pixel arrow on a thin node, the 32 pixel one on a full node</summary>
+        public static void DrawSelectionArrow(DrawTreeViewNodeEventArgs e, int _xPosition)
+        {
+            if (e.NodeBounds.Height == NorreRex.UI.Constants.Trees.ThinNodeHeight)
+                e.Graphics.DrawBitmap(ImageLibrary.GetImage("aifIcon24_arrow"), _xPosition, 1);
+            else
+                e.Graphics.DrawBitmap(ImageLibrary.GetImage("aifIcon32_arrow"), _xPosition, 5);
+        }
+
         public static bool AreNodesPaintedWithBonId()
         {
             // This falls back to false when the value has never been saved.

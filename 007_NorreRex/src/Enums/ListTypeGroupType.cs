@@ -9,6 +9,8 @@ namespace NorreRex.Enums
         /// </summary>
         UserDefined = 0,
         UnitOfMeasure = 1,
-        BypassReason = 2
+        BypassReason = 2,
+        System = 3,
+        Compatibility = 4
     }
 }

@@ -238,7 +238,7 @@ namespace NorreRex.Helpers
         /// <summary>
         /// Converts a list of one type to a list of another.
         /// </summary>
-        public static List<T> ConvertListToType<T, U>(List<U> _inputList) where T : class
+        public static List<T> ConvertListToType<T, U>(this List<U> _inputList) where T : class
         {
             List<T> newList = new List<T>();
             foreach (U list in _inputList)

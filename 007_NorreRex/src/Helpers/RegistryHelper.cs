@@ -12,6 +12,7 @@ namespace NorreRex.Helpers
 	{
 		const string ROOT_PATH = @"ROOTPATH";
 		const string ROOT_MACHINE_PATH = @"ROOTMACHINEPATH";
+		public const string ME_SOFTWARE_USER_PATH = @"MESOFTWAREUSER";
 
 		public static ISharedPreferences SharedPreferences { get; set; }
 
@@ -54,6 +55,12 @@ namespace NorreRex.Helpers
 		public static object Load( string _strAppName , string _strValueName)
 		{
 			return GetPreference(Path.Combine(ROOT_PATH,_strAppName),_strValueName,null);
+		}
+		public static bool LoadBool( string _strAppName , string _strValueName , bool _default )
+		{
+			bool value;
+			object stored = Load( _strAppName , _strValueName );
+			return stored != null && bool.TryParse( stored.ToString() , out value ) ? value : _default;
 		}
 		public static object LoadFromMachine( string _strAppName , string _strValueName )
 		{

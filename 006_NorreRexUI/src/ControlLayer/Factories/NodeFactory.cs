@@ -35,11 +35,11 @@ namespace NorreRex.UI.ControlLayer.Factories
     {
       switch(party.PartyRole)
       {
-        case PartyRole.DepartmentRole:
+        case PartyRole.Department:
           return new DepartmentNode(party);
-        case PartyRole.CustomerRole:
+        case PartyRole.Customer:
           return new CustomerNode(party);
-        case PartyRole.VendorRole:
+        case PartyRole.Vendor:
           return new VendorNode(party);
         default: 
           return null;
@@ -52,16 +52,16 @@ namespace NorreRex.UI.ControlLayer.Factories
     /// </summary>
     public static AbstractNode CreateQueryNode(NorreRex.Objects.Query query)
     {
-      if (query.QueryType == QueryTypes.InspectionQuery)
+      if (query.QueryType == QueryTypes.Inspection)
       {
           return new InspectionQueryNode(query, NodeAppearance.Hashed, false);
       }
 
-      if (query.QueryType == QueryTypes.ItemQuery)
+      if (query.QueryType == QueryTypes.Item)
       {
           return new AssetQueryNode(query, NodeAppearance.Hashed, false);
       }
-      if (query.QueryType == QueryTypes.FormQuery)
+      if (query.QueryType == QueryTypes.Form)
       {
           return new FormQueryNode(query, NodeAppearance.Hashed, false);
       }

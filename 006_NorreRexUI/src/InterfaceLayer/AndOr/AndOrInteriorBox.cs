@@ -19,7 +19,7 @@ namespace NorreRex.UI.InterfaceLayer.AndOr
     /// </summary>
     /// <typeparam name="T">Dataentry control, example: InactivateCenterSelector</typeparam>
     public partial class AndOrInteriorBox<T> : XtraUserControl, IRemovable 
-        where T : Control, IInitialize, new()
+        where T : Control, Common.IInitialize, new()
     {
         #region Class Attributes
         #region Private

@@ -58,8 +58,8 @@ namespace NorreRex.UI.InterfaceLayer.DataEntry
         {
             // The masked fields accept digits only, so subtraction comes from this operator rather
             // than from a sign in the counts.
-            NameValueParameter<Operators>[] nvp = new NameValueParameter<Operators>[]{new NameValueParameter<Operators>("+", Operators.Add),
-                new NameValueParameter<Operators>("-", Operators.Subtract)};
+            NameValueParameter<Operators>[] nvp = new NameValueParameter<Operators>[]{new NameValueParameter<Operators>("+", Operators.Plus),
+                new NameValueParameter<Operators>("-", Operators.Minus)};
 
             this.m_cmbOperator.Properties.Items.AddRange(nvp);
             this.m_cmbOperator.SelectedIndex = 0;

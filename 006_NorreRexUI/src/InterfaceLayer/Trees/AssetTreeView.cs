@@ -146,7 +146,7 @@ namespace NorreRex.UI.InterfaceLayer.Trees
                         ProcessQuestionContainer(doc as IDocumentType, questionNode);
                     }
 
-                    IOrderedEnumerable<IDocumentTypeGroup> childList = ListHelper.GetListSortedBySequence(doc.ChildDocumentTypes, doc.ChildDocumentGroups);
+                    IOrderedEnumerable<IDocumentTypeGroup> childList = ListHelper.GetListSortedBySequence<IDocumentTypeGroup, IDocumentType, IDocumentTypeGroup>(doc.ChildDocumentTypes, doc.ChildDocumentGroups);
 
                     PopulateTree(childList, node);
                 }

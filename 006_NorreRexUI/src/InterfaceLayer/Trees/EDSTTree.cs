@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using NorreRex.Helpers;
 using NorreRex.Objects;
+using static NorreRex.UI.Constants.Trees;
 using NorreRex.UI.ControlLayer.EventArgs;
 using NorreRex.UI.ControlLayer.Factories;
 using NorreRex.UI.ControlLayer.TreeNodes;

@@ -532,7 +532,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
         {
             // For example, 3 becomes "3 - ".
             string orderNumber = String.Format("{0} - ", OrderNumber);
-            var stepTextBounds = new Rectangle((Biome.AIS.CDT.PresentationLayer.Tree.AbstractNode.leftMargin + e.NodeBounds.X) + 31, e.NodeBounds.Y + 4, 65, 30);
+            var stepTextBounds = new Rectangle((NorreRex.UI.ControlLayer.TreeNodes.AbstractNode.leftMargin + e.NodeBounds.X) + 31, e.NodeBounds.Y + 4, 65, 30);
             var stepTextFont = new Font("Tahoma", 22, FontStyle.Bold);
 
             e.Graphics.DrawString(orderNumber, stepTextBounds, stepTextFont, textColor, ContentAlignment.TopLeft, StringFormat.GenericDefault, Orientation.Horizontal);
@@ -547,7 +547,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
             string orderNumber = String.Format("{0} - ", OrderNumber);
             // Ten pixels further left than the large form, with a 40×16 box sized for the 10-point
             // font.
-            var stepTextBounds = new Rectangle((Biome.AIS.CDT.PresentationLayer.Tree.AbstractNode.leftMargin - 10 + e.NodeBounds.X) + 31, e.NodeBounds.Y + 2, 40, 16);
+            var stepTextBounds = new Rectangle((NorreRex.UI.ControlLayer.TreeNodes.AbstractNode.leftMargin - 10 + e.NodeBounds.X) + 31, e.NodeBounds.Y + 2, 40, 16);
             var stepTextFont = new Font("Tahoma", 10, FontStyle.Bold);
 
             e.Graphics.DrawString(orderNumber, stepTextBounds, stepTextFont, textColor, ContentAlignment.TopLeft, StringFormat.GenericDefault, Orientation.Horizontal);

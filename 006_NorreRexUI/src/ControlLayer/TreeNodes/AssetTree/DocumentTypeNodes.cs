@@ -72,7 +72,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
         {
             get
             {
-                if (parent is DocumentGroupNode)
+                if (Parent is DocumentGroupNode)
                     return true;
 
                 return false;

@@ -30,7 +30,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
                 {
                     get
                     {
-                        if (parent is DocumentGroupNode)
+                        if (Parent is DocumentGroupNode)
                             return true;
                         else
                             return false;

@@ -102,12 +102,12 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
             // were.
             switch (geospatialType)
             {
-                case GeospatialTypes.Point:
+                case GeospatialTypes.SinglePoint:
                     Image = (Image) ImageLibrary.GetImage("aifIcon32_asset_point");
                     SmallImage = ImageLibrary.GetImage("aifIcon16_asset_point");
                     break;
 
-                case GeospatialTypes.Line:
+                case GeospatialTypes.Polyline:
                     Image = (Image) ImageLibrary.GetImage("aifIcon32_asset_polyLine");
                     SmallImage = ImageLibrary.GetImage("aifIcon16_asset_polyLine");
                     break;
@@ -117,7 +117,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.AssetTree
                     SmallImage = ImageLibrary.GetImage("aifIcon16_asset_polygon");
                     break;
 
-                case GeospatialTypes.None:
+                case GeospatialTypes.NotGeospatial:
                     Image = (Image) ImageLibrary.GetImage("aifIcon32_asset_nonGeo");
                     SmallImage = ImageLibrary.GetImage("aifIcon16_asset_nonGeo");
                     break;

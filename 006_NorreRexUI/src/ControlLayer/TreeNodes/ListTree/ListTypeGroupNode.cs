@@ -57,7 +57,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.ListTree
           {
               setImages("aif", "listGroups_system");
 
-              if (ListTypeGroup.GroupType == ListTypeGroupType.UnitMeasure)
+              if (ListTypeGroup.GroupType == ListTypeGroupType.UnitOfMeasure)
               {
                   Image = ImageLibrary.GetImage("aifIcon32_listGroup_unitMeasure");
                   SmallImage = ImageLibrary.GetImage("aifIcon16_listGroup_unitMeasure");

@@ -30,6 +30,11 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.ListTree
 			SetNodeImages();
 		}
 
+		public override NodeTypeEnum NodeType
+		{
+			get { return NodeTypeEnum.ListNode; }
+		}
+
 		public ListType ListType
 		{
 			get { return InternalAbstractNamedObject as ListType; }
@@ -43,7 +48,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.ListTree
 		    // the hierarchical icon.
 		    switch (m_listTypeGroupType)
 		    {
-                case ListTypeGroupType.MeasurementTypes:
+                case ListTypeGroupType.UnitOfMeasure:
 		            Image = (Image)ImageLibrary.GetImage("aifIcon32_listGroup_unitMeasure");
 		            SmallImage = ImageLibrary.GetImage("aifIcon16_listGroup_unitMeasure");
 		            break;

@@ -46,13 +46,13 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.SettingTree
                     {
                         IndirectSetting = _setting;
                         // Only the first value of the setting is read. It is compared with
-                        // Tristate.Yes by its string form, so any other non-null value counts as
+                        // Tristate.True by its string form, so any other non-null value counts as
                         // not allowed.
                         NorreRex.Objects.Answer answer = _setting.SettingValues.GetList()[0] as NorreRex.Objects.Answer;
                         // A null answer value leaves the check box state as it was.
                         if (answer.Value != null)
                         {
-                            if (answer.Value.ToString() == NorreRex.Enums.Tristate.Yes.ToString())
+                            if (answer.Value.ToString() == NorreRex.Enums.Tristate.True.ToString())
                             {
                                 bAllowedFromInheritance = true;
                                 SetCheckBoxState(NorreRex.UI.Enums.CheckBoxesTypes.INHERITEDCHECKED);
@@ -73,7 +73,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.SettingTree
                         NorreRex.Objects.Answer answer = _setting.SettingValues.GetList()[0] as NorreRex.Objects.Answer;
                         if (answer.Value != null)
                         {
-                            if (answer.Value.ToString() == NorreRex.Enums.Tristate.Yes.ToString())
+                            if (answer.Value.ToString() == NorreRex.Enums.Tristate.True.ToString())
                             {
                                 SetCheckBoxState(NorreRex.UI.Enums.CheckBoxesTypes.GRANTEDCHECKED);
                                 bAllowedFromInheritance = true;
@@ -126,12 +126,12 @@ namespace NorreRex.UI.ControlLayer.TreeNodes.SettingTree
             switch (_checkBoxStatus)
             {
                 case NorreRex.UI.Enums.CheckBoxesTypes.GRANTEDCHECKED:
-                    NorreRex.Objects.Answer _answer = NorreRex.UI.ControlLayer.TreeNodes.SettingTree.SettingTypeNode.GetSettingAnswer(NorreRex.Enums.Tristate.Yes);
+                    NorreRex.Objects.Answer _answer = NorreRex.UI.ControlLayer.TreeNodes.SettingTree.SettingTypeNode.GetSettingAnswer(NorreRex.Enums.Tristate.True);
                     setting.SettingValues.Add(_answer);
                     break;
 
                 case NorreRex.UI.Enums.CheckBoxesTypes.DESELECTED:                   
-                    NorreRex.Objects.Answer _answer1 = NorreRex.UI.ControlLayer.TreeNodes.SettingTree.SettingTypeNode.GetSettingAnswer(NorreRex.Enums.Tristate.No);
+                    NorreRex.Objects.Answer _answer1 = NorreRex.UI.ControlLayer.TreeNodes.SettingTree.SettingTypeNode.GetSettingAnswer(NorreRex.Enums.Tristate.False);
                     setting.SettingValues.Add(_answer1);
                     break;
                 default:
