@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using NorreRex.Objects.Constants;
+using NorreRex.UI.Enums;
+using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 using NorreRex.UI.InterfaceLayer.LoadingScreen;
 
@@ -24,7 +27,10 @@ namespace NorreRexUIExample
             ClientSize = new Size(320, 40);
             StartPosition = FormStartPosition.CenterScreen;
 
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Message box", MessageBoxDemo));
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Loading dialog", LoadingDemo));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Progress dialog", ProgressDialogDemo));
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Create-object dialog", () => new frmCreateNewObject(NodeInsertionTypeEnum.CHILD, BiomeObjectTypeID.ItemType, "Asset Type")));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Caching dialog", () => new frmCaching()));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Name dialog", () => new frmSingleStringDialog("Enter Name", "Enter Name", "Home")));
 
@@ -38,6 +44,32 @@ namespace NorreRexUIExample
                 ClientSize = new Size(320, ClientSize.Height + 30);
             }
             Controls.Add(x_panel);
+        }
+
+        /// <summary>
+        /// The library's message box is modal; with its timer it closes itself after two seconds.
+        /// </summary>
+        private Form MessageBoxDemo()
+        {
+            DialogResult x_result = meMessageBox.Show("Save the changes to this asset type?", "NorreRex", MessageBoxButtons.YesNo, MessageBoxIcon.Question, true, 2);
+            Console.WriteLine("  message box answered: " + x_result);
+            return null;
+        }
+
+        /// <summary>
+        /// The loading dialog, stepped by a timer up to its maximum and then closed.
+        /// </summary>
+        private Form LoadingDemo()
+        {
+            frmProgressLoading x_dialog = new frmProgressLoading("Loading", "Caching objects...", 1, 50);
+            Timer x_timer = new Timer { Interval = 20 };
+            x_timer.Tick += (s, e) =>
+            {
+                if (x_dialog.IsDisposed) { x_timer.Stop(); return; }
+                if (x_dialog.Step() >= x_dialog.Maximum) { x_timer.Stop(); x_dialog.Close(); }
+            };
+            x_timer.Start();
+            return x_dialog;
         }
 
         /// <summary>
@@ -80,7 +112,10 @@ namespace NorreRexUIExample
                 }
                 KeyValuePair<string, Func<Form>> x_dialog = m_dialogs[x_index++];
                 Console.WriteLine("opening " + x_dialog.Key);
+                // A modal dialog runs its own loop inside Value(): the tour waits for it.
+                x_timer.Stop();
                 x_current = x_dialog.Value();
+                x_timer.Start();
                 if (x_current != null)
                 {
                     if (!x_current.Visible)
