@@ -5,7 +5,6 @@ using Android.Widget;
 using Android.Database;
 using Android.Graphics;
 using NorreRex.Helpers;
-using NorreRex.UI.InterfaceLayer.Text;
 using Android.Views.Animations;
 using Android.Locations;
 using Android.Runtime;
@@ -18,13 +17,10 @@ using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.Interfaces;
 using NorreRex.Managers;
-using NorreRex.UI.InterfaceLayer.Compounds.QuestionControls;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.Enums;
 using NorreRex.UI.InterfaceLayer;
 using Android.Graphics.Drawables;
-using NorreRex.UI.InterfaceLayer.Misc;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViews;
 
 namespace
 	NorreRex.UI.ControlLayer.BiomeListViews.Adapters

@@ -20,10 +20,7 @@ using NorreRex.Managers;
 using Android.Graphics.Drawables;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.Misc;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViews;
-using NorreRex.UI.InterfaceLayer.Compounds.QuestionControls;
 
 namespace
 	NorreRex.UI.ControlLayer.BiomeListViews.Adapters

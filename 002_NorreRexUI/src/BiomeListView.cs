@@ -11,16 +11,10 @@ using NorreRex.Objects;
 using NorreRex.Enums;
 using NorreRex.Controllers;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.Misc;
 using NorreRex.Application;
 using NorreRex.UI.InterfaceLayer;
-using NorreRex.UI.InterfaceLayer.Text;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.InterfaceLayer.Audio;
-using NorreRex.UI.InterfaceLayer.Geo;
-using NorreRex.UI.InterfaceLayer.Meter;
-using NorreRex.UI.InterfaceLayer.App;
 
 namespace
 	NorreRex.UI.ControlLayer.BiomeListViews

@@ -5,7 +5,6 @@ using Android.Graphics;
 using Android.Util;
 using Android.Widget;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.Text;
 using Android.Content.Res;
 using Android.Views;
 using Android.Views.Animations;
@@ -17,24 +16,15 @@ using NorreRex.UI.ControlLayer.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Managers;
 using NorreRex.Enums;
-using NorreRex.MobileFileTable;
 using NorreRex.Controllers;
-using NorreRex.UI.InterfaceLayer.Misc;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 
-using BiomeHtmlWebView = NorreRex.UI.InterfaceLayer.Map.BiomeHtmlWebView;
 using NorreRex.UI.InterfaceLayer;
 using Android.Database;
 using Android.Runtime;
 using NorreRex.Application;
-using NorreRex.UI.InterfaceLayer.Audio;
-using NorreRex.UI.InterfaceLayer.Geo;
-using NorreRex.UI.InterfaceLayer.Meter;
-using NorreRex.UI.InterfaceLayer.App;
-using NorreRex.UI.InterfaceLayer.BiomeListViews.Drawables;
-using NorreRex.UI.InterfaceLayer.Misc.Drawables;
 
 
 namespace

@@ -10,7 +10,6 @@ using Android.Views;
 using NorreRex.Helpers;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.Helpers;
-using NorreRex.UI.Skinning;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Views.Animations;
 

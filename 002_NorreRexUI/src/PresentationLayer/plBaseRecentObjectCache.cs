@@ -4,8 +4,6 @@ using NorreRex.Objects;
 using NorreRex.Interfaces;
 using NorreRex.Application;
 using NorreRex.Controllers;
-using NorreRex.ViewObjects;
-using NorreRex.Collections;
 using NorreRex.Helpers;
 
 namespace NorreRex.UI.PresentationLayer

@@ -1,7 +1,6 @@
 using System;
 using Android.Graphics;
 using NorreRex.Helpers;
-using NorreRex.ViewObjects;
 using NorreRex.UI.ControlLayer.Interfaces;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.ControlLayer.Skinning;
@@ -80,9 +79,9 @@ namespace NorreRex.UI.PresentationLayer
         public static void SkinTextOverride(string _buttonPath, string _text, ISkinnable sender)
         {
             // show the text
-            if (!string.IsNullOrEmpty(_text) && (sender as NormelorButtonBase) != null)
+            if (!string.IsNullOrEmpty(_text) && (sender as BiomeButtonBase) != null)
             {
-                (sender as NormelorButtonBase).Text = _text;
+                (sender as BiomeButtonBase).Text = _text;
             }
 
             //now that we have have the final string, skin the control
@@ -91,9 +90,9 @@ namespace NorreRex.UI.PresentationLayer
             string _iconSkinPath = (string)SkinManager.Instance.LoadComponentValue(_buttonPath + "\\txt_ImagePath");
 
             // show the text
-            if (!string.IsNullOrEmpty(_text) && (sender as NormelorButtonBase) != null)
+            if (!string.IsNullOrEmpty(_text) && (sender as BiomeButtonBase) != null)
             {
-                (sender as NormelorButtonBase).Text = _text;
+                (sender as BiomeButtonBase).Text = _text;
             }
 
             // Text path is null so the skin does not overwrite the text set above.
@@ -132,9 +131,9 @@ namespace NorreRex.UI.PresentationLayer
                     sender.SetTextShadowColor((Color)SkinManager.Instance.LoadComponentValue(sBackgroundBranch + _color + TEXT_SHADOW_SKIN_PATH, true, null));
                 }
 
-                if (!string.IsNullOrEmpty(_textSkinPath) && (sender as NormelorButtonBase) != null)
+                if (!string.IsNullOrEmpty(_textSkinPath) && (sender as BiomeButtonBase) != null)
                 {
-                    (sender as NormelorButtonBase).Text = (string)SkinManager.Instance.LoadComponentValue(_textSkinPath, false, null);
+                    (sender as BiomeButtonBase).Text = (string)SkinManager.Instance.LoadComponentValue(_textSkinPath, false, null);
                 }
 
                 //used for the icon buttons
@@ -151,12 +150,12 @@ namespace NorreRex.UI.PresentationLayer
                 }
 
                 // need to force a load on parent buttons(root parent button will not propagate backwards
-                if ((sender as NormelorButtonBase) != null && ((sender as NormelorButtonBase).ParentButton == null))
+                if ((sender as BiomeButtonBase) != null && ((sender as BiomeButtonBase).ParentButton == null))
                 {
-                    (sender as NormelorButtonBase).LoadArt();
+                    (sender as BiomeButtonBase).LoadArt();
                 }
 
-                (sender as NormelorButtonBase).RefreshDrawableState();
+                (sender as BiomeButtonBase).RefreshDrawableState();
             }
             catch (Exception _exception)
             {

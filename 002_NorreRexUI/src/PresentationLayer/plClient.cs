@@ -1,6 +1,5 @@
 using System;
 
-using NorreRex.Control;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;

@@ -12,9 +12,6 @@ namespace NorreRex.UI.PresentationLayer
     using NorreRex.Managers;
     using NorreRex.Objects;
     using NorreRex.UI.ControlLayer;
-    using NorreRex.UI.ControlLayer.Dialogs;
-    using NorreRex.UI.PlatformDisplayElements;
-    using NorreRex.UI.PlatformDisplayElements.Widgets;
 
     using Android.App;
     using Android.Content;

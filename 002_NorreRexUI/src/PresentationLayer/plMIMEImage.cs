@@ -2,7 +2,6 @@ namespace NorreRex.UI.PresentationLayer
 {
     using NorreRex.Enums;
     using NorreRex.UI.ControlLayer.Skinning;
-    using NorreRex.UI.PlatformDisplayElements.Collections;
 
     using Android.Graphics;
     using Android.Widget;

@@ -6,7 +6,6 @@ namespace NorreRex.UI.PresentationLayer
     using NorreRex.Interfaces;
     using NorreRex.Objects;
     using NorreRex.Objects.Constants;
-    using NorreRex.Objects.Listable;
 
     public class plRecentAssetCache : plBaseRecentObjectCache
     {

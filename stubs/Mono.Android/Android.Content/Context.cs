@@ -21,6 +21,8 @@ namespace Android.Content
         public const string LocationService = "location";
         public const string PowerService = "power";
         public const string PrintService = "print";
+        public const string TelephonyService = "phone";
+        public const string WifiService = "wifi";
         public const string WindowService = "window";
 
         protected Context() { }

@@ -24,6 +24,7 @@ namespace Android.Content
         public const string ActionGetContent = "android.intent.action.GET_CONTENT";
         public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
         public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
+        public const string ActionBatteryChanged = "android.intent.action.BATTERY_CHANGED";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
@@ -75,6 +76,7 @@ namespace Android.Content
         public Intent PutExtra(string name, Java.Lang.Object value) { E.PutParcelable(name, value); return this; }
         public bool HasExtra(string name) => Extras != null && Extras.ContainsKey(name);
         public string GetStringExtra(string name) => Extras?.GetString(name);
+        public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
     }
 
     public class IntentFilter : Java.Lang.Object

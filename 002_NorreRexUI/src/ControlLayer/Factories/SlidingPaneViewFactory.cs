@@ -25,6 +25,7 @@ namespace NorreRex.UI.ControlLayer.Factories
         /// These peer properties only have getters with no setter, so they keep their default
         /// values.
         /// </summary>
+        public IntPtr Handle { get; }
         public int JniIdentityHashCode { get; }
         public JniObjectReference PeerReference { get; }
         public JniPeerMembers JniPeerMembers { get; }

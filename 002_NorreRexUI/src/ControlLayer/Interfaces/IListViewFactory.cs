@@ -1,4 +1,4 @@
-using NorreRex.UI.ControlLayer.NormelorListViews;
+using NorreRex.UI.ControlLayer.BiomeListViews;
 
 namespace NorreRex.UI.ControlLayer.Interfaces
 {
@@ -7,6 +7,6 @@ namespace NorreRex.UI.ControlLayer.Interfaces
     /// </summary>
     public interface IListViewFactory
     {
-        NormelorRowView CreateInstance(NormelorDataRow _dataRow, object _context);
+        BiomeRowView CreateInstance(BiomeDataRow _dataRow, object _context);
     }
 }

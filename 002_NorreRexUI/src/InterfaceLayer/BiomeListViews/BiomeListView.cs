@@ -16,7 +16,6 @@ using Android.Text;
 using Android.Graphics.Drawables;
 using Android.Graphics.Drawables.Shapes;
 using NorreRex.UI.Helpers;
-using NorreRex.Common;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using Android.OS;
 

@@ -13,7 +13,6 @@ using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.Helpers;
 using NorreRex.Helpers;
-using NorreRex.Localization;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 

@@ -8,9 +8,7 @@ using NorreRex.Objects;
 using Android.Views;
 using Android.Content.Res;
 using Android.Runtime;
-using NorreRex.Objects.Geometry;
 using NorreRex.Controllers;
-using Android.Media.Tv;
 
 namespace NorreRex.UI.InterfaceLayer.Dialogs
 {

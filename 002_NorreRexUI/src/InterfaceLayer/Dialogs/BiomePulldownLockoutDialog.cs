@@ -6,7 +6,6 @@ using Android.Content.PM;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Widget;
-using Android.Support.V4.Widget;
 using Android.Views;
 using Android.Util;
 using NorreRex.UI.Helpers;

@@ -1,18 +1,14 @@
 using System;
 using System.Linq;
 using Android.Content;
-using Android.Nfc;
 using Android.Views;
 using Android.Widget;
-using Normelor.ObjectModel;
-using NorreRex.UI.ControlLayer.Managers;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
 using Android.Text;
 using Android.Util;
-using Java.Util.Zip;
 using Orientation = Android.Widget.Orientation;
 
 namespace NorreRex.UI.InterfaceLayer.Dialogs
@@ -21,7 +17,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
     /// Dialog for setting a new password after the old one has expired, with a second field that
     /// must match the first. The user cannot leave it by back, by touch or by a Cancel button.
     /// </summary>
-    public class NormelorChangePasswordDialog : NormelorMessageDialog
+    public class NormelorChangePasswordDialog : BiomeMessageDialog
     {
         public event EventHandler ChangePasswordAcceptEvent;
         public event EventHandler ChangePasswordCancelEvent;

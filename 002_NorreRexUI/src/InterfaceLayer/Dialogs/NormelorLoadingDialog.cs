@@ -13,7 +13,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs {
     /// Shows at most one loading dialog at a time. The static m_instance points to the one on
     /// screen, and the static Title and Message hold the text it shows.
     /// </summary>
-    public class NormelorLoadingDialog : NormelorBaseDialog {
+    public class NormelorLoadingDialog : BiomeBaseDialog {
         private TextView m_txtTitle;
         public static string Message {
             get;
@@ -127,7 +127,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs {
             // Runs after both text views exist, because SetColors dereferences them.
             SetColors();
             if (_bShowCloseButton) {
-                NormelorButtonBase close = new NormelorButtonBase(this.Context);
+                BiomeButtonBase close = new BiomeButtonBase(this.Context);
                 close.Skin(CLOSE_BUTTON_SKIN_PATH);
                 // Reuses Param, so the button gets the same 15-unit top margin as the spinner row.
                 m_mainLayout.AddView(close, Param);

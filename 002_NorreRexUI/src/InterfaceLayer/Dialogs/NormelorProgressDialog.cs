@@ -5,8 +5,6 @@ using Android.Widget;
 using Android.Text;
 using Android.Graphics;
 using Android.Views;
-using Android.Text.Style;
-using NorreRex.UI.ControlLayer.Managers;
 using NorreRex.UI.Helpers;
 using Android.Views.InputMethods;
 using Android.App;
@@ -17,7 +15,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
     /// Progress dialog with a title, a message, a progress bar and an optional single OK or Cancel
     /// button. It uses m_CurrentActivity to post UI changes to the main thread.
     /// </summary>
-    public class NormelorProgressDialog : NormelorBaseDialog
+    public class NormelorProgressDialog : BiomeBaseDialog
     {
         public enum ButtonType
         {
@@ -31,11 +29,11 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         private LinearLayout m_layoutButtons;
         private TextView m_txtTitle;
         private TextView m_txtMessage;
-        private NormelorProgressBar m_progressBar;
-        private NormelorButtonBase m_okay;
-        private NormelorButtonBase m_cancel;
+        private BiomeProgressBar m_progressBar;
+        private BiomeButtonBase m_okay;
+        private BiomeButtonBase m_cancel;
         protected Activity m_CurrentActivity;
-        private List<NormelorButtonBase> m_Buttons;
+        private List<BiomeButtonBase> m_Buttons;
         
         /// <summary>
         /// These defaults choose the skin type set and the button skin. Skin() and TypeSetName can
@@ -77,7 +75,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                     m_CurrentActivity.RunOnUiThread(() => m_txtMessage.Text = value);
             }
         }
-        public NormelorProgressBar ProgressBar
+        public BiomeProgressBar ProgressBar
         {
             get { return m_progressBar; }
             set { m_progressBar = value; }
@@ -143,7 +141,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             LinearLayout.LayoutParams messageLayoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             m_mainLayout.AddView(m_txtMessage, messageLayoutParams);
 
-            m_progressBar = new NormelorProgressBar(this.Context, m_CurrentActivity);
+            m_progressBar = new BiomeProgressBar(this.Context, m_CurrentActivity);
             FrameLayout progressFrameLayout = new FrameLayout(this.Context);
             FrameLayout.LayoutParams progressParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
             progressFrameLayout.AddView(m_progressBar, progressParams);
@@ -159,7 +157,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             this.Hide();
         }
 
-        public List<NormelorButtonBase> Buttons
+        public List<BiomeButtonBase> Buttons
         {
             get { return m_Buttons; }
         }
@@ -205,7 +203,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             m_layoutButtons = new LinearLayout(m_CurrentActivity);
             m_layoutButtons.Orientation = Android.Widget.Orientation.Horizontal;
             m_layoutButtons.SetPadding(0, 10, 0, 5);
-            m_Buttons = new List<NormelorButtonBase>();
+            m_Buttons = new List<BiomeButtonBase>();
 
             switch ( _buttonType )
             {
@@ -216,7 +214,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                     var megumiOkayLayoutParam = new LinearLayout.LayoutParams(0, ViewGroup.LayoutParams.MatchParent, 0.3f);
                     var megumiOkayView = new View(m_CurrentActivity);
                     var megumiOkayView2 = new View(m_CurrentActivity);
-                    m_okay = new NormelorButtonBase(m_CurrentActivity);
+                    m_okay = new BiomeButtonBase(m_CurrentActivity);
                     m_okay.Skin(m_okaySkinName, m_okaySkinImagePath);
                     m_Buttons.Add(m_okay);
                     m_layoutButtons.AddView(megumiOkayView, megumiOkayLayoutParam);
@@ -234,7 +232,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                     var megumiCancelLayoutParam = new LinearLayout.LayoutParams(0, ViewGroup.LayoutParams.MatchParent, 0.3f);
                     var megumiCancelView = new View(m_CurrentActivity);
                     var megumiCancelView2 = new View(m_CurrentActivity);
-                    m_cancel = new NormelorButtonBase(m_CurrentActivity);
+                    m_cancel = new BiomeButtonBase(m_CurrentActivity);
                     m_cancel.Skin(m_okaySkinName, m_okaySkinImagePath);
                     m_Buttons.Add(m_cancel);
                     m_layoutButtons.AddView(megumiCancelView, megumiCancelLayoutParam);
@@ -271,7 +269,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         {
             if ( m_Buttons != null )
             {
-                foreach (NormelorButtonBase button in m_Buttons)
+                foreach (BiomeButtonBase button in m_Buttons)
                 {
                     button.Dispose();
                 }

@@ -13,7 +13,6 @@ using Android.Widget;
 using System.Diagnostics;
 
 using NorreRex.Helpers;
-using NorreRex.ApplicationState.Session;
 using NorreRex.Local.Enums;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.Application;
@@ -22,10 +21,7 @@ using NorreRex.Controllers;
 using Android.Graphics.Drawables;
 using Java.IO;
 using Android.Views;
-using NorreRex.Local.Payloads;
-using Android.Database.Sqlite;
 using Android.App;
-using NorreRex.ApplicationState;
 
 namespace NorreRex.UI.InterfaceLayer.Dialogs
 {
@@ -34,13 +30,13 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
     /// rows (request, download, processing, incoming media, outgoing) once a second until the user
     /// presses OK.
     /// </summary>
-    public class NormelorSyncProgressDialog : NormelorBaseDialog
+    public class NormelorSyncProgressDialog : BiomeBaseDialog
     {
-        NormelorTimer m_Timer;
+        BiomeTimer m_Timer;
         bool m_running = false;
         LinearLayout m_layoutButtons;
-        NormelorButtonBase m_okay;
-        NormelorButtonBase m_cancel;
+        BiomeButtonBase m_okay;
+        BiomeButtonBase m_cancel;
         TextView m_txtStatus;
         TextView m_txtRequest;
         TextView m_txtDownloading;
@@ -53,11 +49,11 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         ProgressBar m_indicatorProcessing;
         ProgressBar m_indicatorInMedia;
         ProgressBar m_indicatorOut;
-        NormelorProgressBar m_proBarRequest;
-        NormelorProgressBar m_proBarDownloading;
-        NormelorProgressBar m_proBarProcessing;
-        NormelorProgressBar m_proBarInMedia;
-        NormelorProgressBar m_proBarOut;
+        BiomeProgressBar m_proBarRequest;
+        BiomeProgressBar m_proBarDownloading;
+        BiomeProgressBar m_proBarProcessing;
+        BiomeProgressBar m_proBarInMedia;
+        BiomeProgressBar m_proBarOut;
         SimpleImageView m_imgRequest;
         SimpleImageView m_imgDownloading;
         SimpleImageView m_imgProcessing;
@@ -73,9 +69,9 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         public delegate void CancelDelegate();
         public event CancelDelegate OnCancel;
         private Display m_display;
-        private List<NormelorButtonBase> m_Buttons;
+        private List<BiomeButtonBase> m_Buttons;
 
-        public List<NormelorButtonBase> Buttons { get { return m_Buttons; } }
+        public List<BiomeButtonBase> Buttons { get { return m_Buttons; } }
         /// <summary>
         /// Both parameters are ignored. The button is re-skinned with the stored skin name and
         /// image path.
@@ -91,7 +87,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             : base(context)
         {
             m_CurrentActivity = _currentActivity;
-            this.DialogMode = NormelorBaseDialog.Mode.ReadOnly;
+            this.DialogMode = BiomeBaseDialog.Mode.ReadOnly;
             CreateViews();
         }
 
@@ -114,7 +110,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             // the timer is assigned. Because m_Timer is still null here, this call falls into the
             // else branch and does nothing.
             tmr_Elapsed(this);
-            m_Timer = new NormelorTimer(1000);
+            m_Timer = new BiomeTimer(1000);
             m_Timer.Elapsed += tmr_Elapsed;
             m_Timer.AutoReset = true;
             m_Timer.Start();
@@ -278,7 +274,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         /// check image, and a column holding the label above the bar. The spinner and the check
         /// share the frame, and the update methods show one and hide the other.
         /// </summary>
-        protected void AddDataControls(ProgressBar _spinner, SimpleImageView _imgProgress, TextView _text, NormelorProgressBar _progress)
+        protected void AddDataControls(ProgressBar _spinner, SimpleImageView _imgProgress, TextView _text, BiomeProgressBar _progress)
         {
             LinearLayout.LayoutParams spinnerParams = new LinearLayout.LayoutParams(0, LinearLayout.LayoutParams.MatchParent, 1);
             LinearLayout.LayoutParams containerParams = new LinearLayout.LayoutParams(0, LinearLayout.LayoutParams.MatchParent, 4);
@@ -375,7 +371,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             }
             m_txtRequest.SetTextSize(ComplexUnitType.Dip, 14);
 
-            m_proBarRequest = new NormelorProgressBar(m_CurrentActivity, m_CurrentActivity);
+            m_proBarRequest = new BiomeProgressBar(m_CurrentActivity, m_CurrentActivity);
             // The request, download and processing bars are set up with a final argument of 2,
             // while the media and outgoing bars use 1.
             m_proBarRequest.SetupProgressBar(0, 100, 2);
@@ -403,7 +399,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             m_txtDownloading.SetTextSize(ComplexUnitType.Dip, 14);
 
             SetupDefaultLabel(m_txtDownloading);
-            m_proBarDownloading = new NormelorProgressBar(m_CurrentActivity, m_CurrentActivity);
+            m_proBarDownloading = new BiomeProgressBar(m_CurrentActivity, m_CurrentActivity);
             m_proBarDownloading.SetupProgressBar(0, 100, 2);
             m_proBarDownloading.NoPulse = true;
             m_proBarDownloading.SetTextSize(Android.Util.ComplexUnitType.Dip, 14);
@@ -430,7 +426,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
 
             SetupDefaultLabel(m_txtProcessing);
 
-            m_proBarProcessing = new NormelorProgressBar(m_CurrentActivity, m_CurrentActivity);
+            m_proBarProcessing = new BiomeProgressBar(m_CurrentActivity, m_CurrentActivity);
             m_proBarProcessing.SetupProgressBar(0, 100, 2);
             m_proBarProcessing.NoPulse = true;
             m_proBarProcessing.SetTextSize(Android.Util.ComplexUnitType.Dip, 14);
@@ -468,7 +464,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             m_txtInMedia.SetTextSize(ComplexUnitType.Dip, 14);
 
             SetupDefaultLabel(m_txtInMedia);
-            m_proBarInMedia = new NormelorProgressBar(m_CurrentActivity, m_CurrentActivity);
+            m_proBarInMedia = new BiomeProgressBar(m_CurrentActivity, m_CurrentActivity);
             m_proBarInMedia.SetupProgressBar(0, 100, 1);
             m_proBarInMedia.NoPulse = true;
             m_proBarInMedia.SetTextSize(Android.Util.ComplexUnitType.Dip, 14);
@@ -507,7 +503,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             m_txtOut.SetTextSize(ComplexUnitType.Dip, 14);
 
             SetupDefaultLabel(m_txtOut);
-            m_proBarOut = new NormelorProgressBar(m_CurrentActivity, m_CurrentActivity);
+            m_proBarOut = new BiomeProgressBar(m_CurrentActivity, m_CurrentActivity);
             m_proBarOut.SetupProgressBar(0, 100, 1);
             m_proBarOut.NoPulse = true;
             m_proBarOut.SetTextSize(Android.Util.ComplexUnitType.Dip, 14);
@@ -602,7 +598,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             m_layoutButtons = new LinearLayout(m_CurrentActivity);
             m_layoutButtons.Orientation = Orientation.Horizontal;
             m_layoutButtons.SetPadding(0, 10, 0, 5);
-            m_Buttons = new List<NormelorButtonBase>();
+            m_Buttons = new List<BiomeButtonBase>();
             if (_buttonType == NormelorProgressDialog.ButtonType.OK)
             {
                 LinearLayout.LayoutParams buttonParams = new LinearLayout.LayoutParams(0, LinearLayout.LayoutParams.MatchParent, .4F);
@@ -611,7 +607,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                 Android.Views.View fillRight = new Android.Views.View(m_CurrentActivity);
 
                 // OK
-                m_okay = new NormelorButtonBase(m_CurrentActivity);
+                m_okay = new BiomeButtonBase(m_CurrentActivity);
                 m_okay.Skin(m_okaySkinName, m_okaySkinImagePath);
                 m_Buttons.Add(m_okay);
 
@@ -666,7 +662,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         /// <summary>
         /// The bar is forced to 100 and given the complete text, whatever the real counts are.
         /// </summary>
-        void MarkBarAsComplete(NormelorProgressBar _progressBar)
+        void MarkBarAsComplete(BiomeProgressBar _progressBar)
         {
             if (_progressBar != null)
             {
@@ -676,7 +672,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             }
         }
 
-        void MarkBarAsStarting(NormelorProgressBar _progressBar)
+        void MarkBarAsStarting(BiomeProgressBar _progressBar)
         {
             if (_progressBar != null)
             {

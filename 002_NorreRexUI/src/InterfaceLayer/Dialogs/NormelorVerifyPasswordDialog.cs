@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using NorreRex.UI.ControlLayer.Managers;
 using NorreRex.UI.ControlLayer.Skinning;
 
 namespace NorreRex.UI.InterfaceLayer.Dialogs
@@ -13,7 +12,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
     /// <summary>
     /// Dialog that asks for the current password in one field, with OK and Cancel buttons.
     /// </summary>
-    public class NormelorVerifyPasswordDialog : NormelorMessageDialog
+    public class NormelorVerifyPasswordDialog : BiomeMessageDialog
     {
         public event EventHandler VerifyAcceptEvent;
         public event EventHandler VerifyCancelEvent;

@@ -10,7 +10,6 @@ using NorreRex.Application;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.Helpers;
 using System.ComponentModel;
-using Biome.Common;
 
 namespace NorreRex.UI.InterfaceLayer.SlidingPane
 {

@@ -20,8 +20,6 @@ using NorreRex.Helpers;
 using Android.Locations;
 using Android.OS;
 using Android.Support.V4.App;
-using NorreRex.UI.PresentationLayer.Managers;
-using NorreRex.UI.PresentationLayer.Screens;
 
 namespace NorreRex.UI.InterfaceLayer.SlippyMap
 {

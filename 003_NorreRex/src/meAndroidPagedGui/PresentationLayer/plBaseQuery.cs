@@ -18,7 +18,6 @@ using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Queries;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.Factories;
 using NorreRex.UI.Helpers;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.Pages;

@@ -14,10 +14,8 @@ using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.Helpers;
 using NorreRex.Helpers;
-using NorreRex.Localization;
 using Android.Graphics;
 using NorreRex.UI.ControlLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.InstanceVerify;
 using NorreRex.Controllers;
 
 namespace NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs

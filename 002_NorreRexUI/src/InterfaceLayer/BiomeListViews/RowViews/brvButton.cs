@@ -7,10 +7,7 @@ using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using NorreRex.UI.ControlLayer.Media;
 using NorreRex.UI.Helpers;
-using NorreRex.Common;
-using NorreRex.UI.ControlLayer.TypeLogic;
 using Android.Views;
 
 namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews

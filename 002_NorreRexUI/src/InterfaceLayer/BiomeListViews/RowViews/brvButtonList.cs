@@ -7,19 +7,13 @@ using NorreRex.UI.ControlLayer.BiomeListViews;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using System.Collections.Generic;
-using NorreRex.UI.ControlLayer.Media;
 using NorreRex.UI.Helpers;
-using NorreRex.Common;
-using Android.Database.Sqlite;
 using Android.Widget;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using Android.Media;
-using NorreRex.UI.ControlLayer.Communication;
-using NorreRex.UI.ControlLayer.TypeLogic;
 using NorreRex.Objects;
 using NorreRex.Helpers;
 using Android.Text;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViews.brvStandardHelpers;
 using Android.Content.Res;
 
 namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews

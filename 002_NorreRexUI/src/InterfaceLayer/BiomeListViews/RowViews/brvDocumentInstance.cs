@@ -8,7 +8,6 @@ using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.Helpers;
-using NorreRex.UI.InterfaceLayer.Activities;
 
 using Android.Util;
 using Android.Graphics.Drawables;

@@ -9,7 +9,6 @@ using Android.Util;
 using Java.Interop;
 
 using NorreRex.UI.ControlLayer;
-using NorreRex.UI.ControlLayer.Person;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.Helpers;

@@ -5,22 +5,16 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Text;
-using Android.Text.Method;
-using Android.Text.Style;
-using Android.Text.Util;
 using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Views.InputMethods;
 using Android.Widget;
 
-using NorreRex.Events;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.Helpers;
-using NorreRex.UI.InterfaceLayer.Media;
-using NorreRex.UI.ModelLayer.Contracts;
 namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews {
 	/// <summary>
 	/// Summary row with a bold field label on top, a value or link below, and an optional square

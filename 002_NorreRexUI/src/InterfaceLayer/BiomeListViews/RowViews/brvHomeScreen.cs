@@ -6,8 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 
-using NorreRex.UI.AndroidLayer;
-using NorreRex.UI.AndroidLayer.Controls;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.Helpers;
 

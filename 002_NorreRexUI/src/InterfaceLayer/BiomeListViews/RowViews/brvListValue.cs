@@ -3,8 +3,6 @@ using Android.Graphics;
 using Android.Util;
 using Android.Widget;
 
-using NorreRex.Core.BiomeClasses;
-using NorreRex.UI.AndroidLayer.Controls;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 
 namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews

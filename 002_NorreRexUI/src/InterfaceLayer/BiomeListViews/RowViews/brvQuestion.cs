@@ -11,12 +11,8 @@ using NorreRex.Objects;
 using NorreRex.UI.Helpers;
 using Android.Graphics;
 using NorreRex.Objects.InputMethods;
-using NorreRex.DataAccess.BOs;
 using NorreRex.UI.PresentationLayer;
 using Android.Support.V4.App;
-using Android.Support.V4.View;
-using NorreRex.DataAccess;
-using NorreRex.UI.InterfaceLayer.Activities;
 using Android.Views.Animations;
 using Android.Views;
 

@@ -6,10 +6,7 @@ using Android.Content;
 
 using NorreRex.UI.ControlLayer;
 using NorreRex.UI.ControlLayer.BiomeListViews;
-using NorreRex.UI.ControlLayer.Person;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.LocalStorage.DataAccessLayer;
-using NorreRex.Foundation.InterfaceLayer.Logging;
 using Android;
 using Android.Widget;
 using Android.Util;

@@ -71,7 +71,7 @@ namespace meAndroidPagedGui.ControlLayer.Pages
         private string m_strTestMenuTitle = "Test";
         private string m_strCollectMenuTitle = "Collect";
 
-        private BiomeSyncProgressDialog m_SyncDialog;
+        private NormelorSyncProgressDialog m_SyncDialog;
 
         protected Android.Net.Uri m_imageUri; 
         
@@ -328,7 +328,7 @@ namespace meAndroidPagedGui.ControlLayer.Pages
 						{
 							// A new dialog replaces any earlier one, and OnBackPressed hides only
 							// the latest.
-							m_SyncDialog = new BiomeSyncProgressDialog(this, this);
+							m_SyncDialog = new NormelorSyncProgressDialog(this, this);
 							m_SyncDialog.Show();
 						}
 						return true;

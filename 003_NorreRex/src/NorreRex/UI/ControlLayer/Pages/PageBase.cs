@@ -5,7 +5,6 @@ using System.Linq;
 using NorreRex.Helpers;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.PresentationLayer;
-using NorreRex.UI.PresentationLayer.SynchLayer;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.App;
 using Android.Content.Res;
@@ -14,7 +13,6 @@ using Android.Util;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;
-using NorreRex.Events;
 using NorreRex.Enums;
 using meAndroidPagedGui.ControlLayer.AsyncWorkers;
 using NorreRex.Interfaces;
@@ -584,7 +582,7 @@ namespace NorreRex.UI.ControlLayer.Pages
             Dispose();
         }
 
-        public override void OnConfigurationChanged(Configuration newConfig)
+        public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
             base.OnConfigurationChanged(newConfig);
         }

@@ -4,7 +4,6 @@ using System.Linq;
 
 using Android.Graphics;
 using Android.Media;
-using NorreRex.Configs.Managers;
 using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.UI.Constants;

@@ -1,4 +1,3 @@
-using Android.Animation;
 using Android.Content.Res;
 using Android.Util;
 using Android.Views;
