@@ -55,7 +55,7 @@ namespace Android.Runtime
 
     /// <summary>JNI calls over the stand-in's handle table: object-returning calls hand back a new handle, the rest return defaults,
     /// strings, arrays and fields keep what was put in them.</summary>
-    public static unsafe class JNIEnv
+    public static unsafe partial class JNIEnv
     {
         public static IntPtr Handle => IntPtr.Zero;
 
