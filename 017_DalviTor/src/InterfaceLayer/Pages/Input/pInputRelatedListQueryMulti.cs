@@ -5,6 +5,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.Runtime;
 using Android.Views;
+using NorreRex;
 using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Pages;
