@@ -3,7 +3,7 @@ using Android.Content.PM;
 using Android.Runtime;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.PageHeader;
+using NorreRex.UI.InterfaceLayer;
 using Android.Widget;
 using Android.Views;
 using NorreRex.LocalStorage.Query;

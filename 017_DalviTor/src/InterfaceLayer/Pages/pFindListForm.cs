@@ -4,7 +4,7 @@ using Android.Runtime;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.PageHeader;
+using NorreRex.UI.InterfaceLayer;
 using com.dalvitor.PresentationLayer;
 
 namespace DalviTor.InterfaceLayer.Pages

@@ -13,7 +13,7 @@ using NorreRex.Local.Enums;
 using NorreRex.Local.Objects;
 using NorreRex.Managers;
 using NorreRex.UI.ControlLayer.Pages;
-using NorreRex.UI.InterfaceLayer.NormelorListViews.Dialogs;
+using NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 
 using meAndroidPagedGui.ControlLayer.Pages;

@@ -27,17 +27,12 @@ using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.Controllers;
 using NorreRex.Interfaces;
 using NorreRex.Helpers;
-using m_Helpers;
-using m_Controllers;
-using m_Providers;
 
 using NorreRex.UI.ControlLayer.Pages.Animations;
 
 
 using DalviTor.InterfaceLayer.Pages;
 using DalviTor.ControlLayer.Managers.Webview;
-using meAndroidGui.UI.ControlLayer.Pages;
-using meAndroidGui.ControlLayer.Pages;
 using meAndroidPagedGui.ControlLayer.Pages;
 
 namespace com.dalvitor

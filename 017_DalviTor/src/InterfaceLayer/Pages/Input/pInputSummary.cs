@@ -15,7 +15,7 @@ using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.UI.ControlLayer.Input.InputBank;
+using NorreRex.UI.ControlLayer.Input;
 using NorreRex.UI.ControlLayer.MobileBondedObjectTypes;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.InterfaceLayer.BottleActions;
