@@ -32,6 +32,7 @@ using NorreRex.UI.ControlLayer.Pages.Animations;
 
 
 using DalviTor.InterfaceLayer.Pages;
+using Resource = DalviTor.Resource;
 using DalviTor.ControlLayer.Managers.Webview;
 using meAndroidPagedGui.ControlLayer.Pages;
 

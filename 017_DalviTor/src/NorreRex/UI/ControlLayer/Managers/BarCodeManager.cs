@@ -20,6 +20,7 @@ using NorreRex.UI.InterfaceLayer.Pages;
 using NorreRex.UI.PresentationLayer;
 using DalviTor.ControlLayer.Helpers;
 using DalviTor.PresentationLayer;
+using Resource = DalviTor.Resource;
 using ZXing.Mobile;
 using Plugin.SimpleAudioPlayer;
 using NorreRex.UI.InterfaceLayer;
