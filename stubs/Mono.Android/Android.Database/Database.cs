@@ -30,7 +30,7 @@ namespace Android.Database
     {
         int ColumnCount { get; }
         int Count { get; }
-        Bundle Extras { get; }
+        Bundle Extras { get; set; }
         bool IsAfterLast { get; }
         bool IsBeforeFirst { get; }
         bool IsClosed { get; }
