@@ -19,7 +19,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 {
     /// <summary>
     /// Text input page, also the page for any answer type without a page of its own. A text
-    /// input method that disables the keyboard keeps the soft keyboard closed (a wedge scanner
+    /// input method that disables the keyboard does not open the soft keyboard (a wedge scanner
     /// types into the box instead).
     /// </summary>
     [Activity(Label = "Touch Mobile", MainLauncher = false, ConfigurationChanges = ConfigChanges.Keyboard | ConfigChanges.KeyboardHidden | ConfigChanges.Orientation | ConfigChanges.ScreenLayout | ConfigChanges.ScreenSize, WindowSoftInputMode = SoftInput.StateAlwaysVisible | SoftInput.AdjustResize)]
@@ -66,7 +66,8 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             m_etInputText = new EditText(this);
             m_etInputText.SetBackgroundColor(Color.White);
             m_etInputText.Gravity = GravityFlags.Top | GravityFlags.Left;
-            m_etInputText.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagMultiLine | Android.Text.InputTypes.TextFlagCapSentences;
+            m_etInputText.InputType = Android.Text.InputTypes.ClassText;
+            m_etInputText.SetSingleLine(false);
 
             m_layVerticalSpacer = new LinearLayout(this);
 
@@ -94,15 +95,11 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 m_etInputText.SetSelectAllOnFocus(true);
             }
 
+            // A text input method that disables the keyboard leaves the soft keyboard closed.
             TextInputMethod tim = m_bdtType == null ? null : m_bdtType.InputMethod as TextInputMethod;
-            m_imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
-            if (tim != null && tim.DisableKeyboard)
+            if (tim == null || !tim.DisableKeyboard)
             {
-                m_etInputText.ShowSoftInputOnFocus = false;
-                m_imm.HideSoftInputFromWindow(m_etInputText.WindowToken, HideSoftInputFlags.None);
-            }
-            else
-            {
+                m_imm = (InputMethodManager)GetSystemService(Context.InputMethodService);
                 m_imm.ToggleSoftInput(ShowFlags.Implicit, HideSoftInputFlags.ImplicitOnly);
             }
             m_etInputText.RequestFocus();
