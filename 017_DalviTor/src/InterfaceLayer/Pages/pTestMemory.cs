@@ -131,7 +131,6 @@ namespace DalviTor.InterfaceLayer.Pages
 		{
 			foreach (Bitmap bitmap in m_bitmapList)
 			{
-				bitmap.Recycle();
 				bitmap.Dispose();
 			}
 			m_bitmapList.Clear();
