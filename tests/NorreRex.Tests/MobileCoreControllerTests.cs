@@ -139,5 +139,19 @@ namespace NorreRex.Tests
             }
             Assert.Equal(photo, read.ToArray());
         }
+
+        [Fact]
+        public void BarcodeAnswerIsAnImageThatScansBackToItsValue()
+        {
+            var question = new QuestionType { Name = "Tag" };
+            question.Identifiers["BARCODE_FORMAT"] = "QR_CODE";
+            BlobPointer barcode = BarcodeHelper.CreateBarcode("POLE-0042", question);
+
+            Assert.Equal("POLE-0042", barcode.Description);
+            using (var bitmap = new System.Drawing.Bitmap(barcode.DrawingMediaReference.FileLocation))
+            {
+                Assert.Equal("POLE-0042", new ZXing.BarcodeReader().Decode(bitmap).Text);
+            }
+        }
     }
 }

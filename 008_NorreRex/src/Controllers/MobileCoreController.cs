@@ -1366,7 +1366,7 @@ namespace NorreRex.Controllers
                 {
                     string path = FileSystem.GetTempPath();
                     FileSystem.ClearFolder(path);
-                    FileSystem.BuildFolderIfMissing(path);
+                    Directory.CreateDirectory(path);
                 }
             }
             catch (Exception exception)
