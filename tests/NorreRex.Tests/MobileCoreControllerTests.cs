@@ -153,5 +153,20 @@ namespace NorreRex.Tests
                 Assert.Equal("POLE-0042", new ZXing.BarcodeReader().Decode(bitmap).Text);
             }
         }
+
+        [Fact]
+        public void AttachedMediaIsStoredAndQueuedForUpload()
+        {
+            MobileCoreController mcc = m_start.Controller;
+            var type = new ItemType { Name = "Sign" };
+            mcc.DataCacheManager.Persist(BiomeObjectTypeID.ItemType, type);
+            var item = new Item(type);
+            BlobPointer media = BarcodeHelper.CreateBarcode("SIGN-7", new QuestionType { Name = "Tag" });
+            item.BlobPointers.Add(media);
+            mcc.DocInstanceManager.Persist(item, type);
+
+            Assert.True(mcc.BlobManager.FileExsits(media, ImageStoreFileType.Drawing));
+            Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistBlob");
+        }
     }
 }
