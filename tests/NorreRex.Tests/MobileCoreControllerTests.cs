@@ -168,5 +168,33 @@ namespace NorreRex.Tests
             Assert.True(mcc.BlobManager.FileExsits(media, ImageStoreFileType.Drawing));
             Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistBlob");
         }
+
+        [Fact]
+        public void ListTypeWithItsGroupAndValueComesBackThroughTheListManager()
+        {
+            ListManager lists = m_start.Controller.ListManager;
+            var group = new ListTypeGroup { Name = "Materials", GroupType = ListTypeGroupType.UserDefined };
+            lists.Persist(group);
+            var list = new ListType { Name = "Wood", ParentObjectGuid = group.Guid };
+            lists.Persist(list);
+            lists.Persist(new ListValue { Value = "Oak", ListTypeGuid = list.Guid });
+
+            Assert.Equal("Wood", lists.GetListType(list.Guid).Name);
+            Assert.Equal("Materials", lists.GetListTypeGroup(group.Guid).Name);
+            ListTypeGroup userGroup = lists.GetUserGroupsWithHierarchy(lists.GetListTypeGroups(), lists.GetListTypes())[group.Guid];
+            Assert.True(userGroup.ListTypes.ContainsKey(list.Guid));
+            Assert.Equal("Oak", lists.GetListValuesByType(list.Guid).Values.Single().Value);
+        }
+
+        [Fact]
+        public void PartySavedComesBackAmongAllParties()
+        {
+            PartyManager parties = m_start.Controller.PartyManager;
+            var crew = new Party { Name = "North crew" };
+            parties.Persist(crew);
+
+            Assert.Equal("North crew", parties.GetParty(crew.Guid).Name);
+            Assert.True(parties.GetAllParties().ContainsKey(crew.Guid));
+        }
     }
 }
