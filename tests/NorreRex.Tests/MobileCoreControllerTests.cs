@@ -196,5 +196,27 @@ namespace NorreRex.Tests
             Assert.Equal("North crew", parties.GetParty(crew.Guid).Name);
             Assert.True(parties.GetAllParties().ContainsKey(crew.Guid));
         }
+
+        [Fact]
+        public void PartySettingReplacesAClientSettingButNotAUserSetting()
+        {
+            var party = new Party { Name = "South crew" };
+            Guid mapType = Guid.NewGuid(), unitsType = Guid.NewGuid();
+            var clientMap = new Setting { SettingTypeGuid = mapType, SettingLevel = SettingOverrideLevel.Client };
+            var userUnits = new Setting { SettingTypeGuid = unitsType, SettingLevel = SettingOverrideLevel.User };
+            party.DirectSettings.Add(clientMap);
+            party.DirectSettings.Add(userUnits);
+
+            SettingManager settings = m_start.Controller.SettingManager;
+            var partyMap = new Setting { SettingTypeGuid = mapType, SettingLevel = SettingOverrideLevel.Party };
+            var partyUnits = new Setting { SettingTypeGuid = unitsType, SettingLevel = SettingOverrideLevel.Party };
+            settings.AddSettingToParty(partyMap, party);
+            settings.AddSettingToParty(partyUnits, party);
+
+            Assert.False(party.DirectSettings.ContainsKey(clientMap.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(partyMap.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(userUnits.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(partyUnits.Guid));
+        }
     }
 }
