@@ -396,6 +396,8 @@ namespace NorreRex.LocalStorage.LocalStorage
                 {
                         // Tiff or other
                     case (ushort) BiomeArchive.FileType.UNKNOWN:
+                    case (ushort) BiomeArchive.FileType.MapTile:
+                    case (ushort) BiomeArchive.FileType.Bitmap:
                     case (ushort) BiomeArchive.FileType.VECTOR_BACKGROUND:
                     case (ushort) BiomeArchive.FileType.VECTOR_THUMBNAIL:
                         {

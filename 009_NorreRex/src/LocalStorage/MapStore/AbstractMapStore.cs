@@ -134,7 +134,7 @@ namespace NorreRex.LocalStorage.MapStore
                             }
                             var _tile = FoundationImageHelper.CreateBitmap(_parentTile.Width, _parentTile.Height);
                             // The chosen crop is scaled up to fill the whole parent-sized tile.
-                            FoundationImageHelper.DrawImage(_tile, _parentTile, _destRect, _sourceRect);
+                            FoundationImageHelper.DrawImage(_parentTile, _tile, _sourceRect, _destRect);
                             return _tile;
                         }
                     }
