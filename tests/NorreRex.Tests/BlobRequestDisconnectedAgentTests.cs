@@ -59,6 +59,7 @@ namespace NorreRex.Tests
             finally
             {
                 BlobRequestDisconnectedAgentCallback.RequestException -= onException;
+                Directory.Delete(dir, true);
             }
         }
 

@@ -23,6 +23,7 @@ namespace NorreRex.Tests
             }
             using (DataCacheManager dcm = Open(dir))
                 Assert.Equal(7UL, CachingHelper.GetLastCacheVer(dcm).CacheVersion);
+            Directory.Delete(dir, true);
         }
 
         private static DataCacheManager Open(string _dir)
