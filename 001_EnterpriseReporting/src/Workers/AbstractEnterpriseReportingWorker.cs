@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NorreRex.Helpers;
-using NorreRex.Local.Config;
 using NorreRex.Local.Objects;
 using NorreRex.Objects;
 using NorreRex.Objects.Constants;
@@ -85,7 +84,7 @@ namespace EnterpriseReporting.Workers
             m_validationInfo = new ValidationInfoWithStatus
                  {
 					 Credentials = m_creds,
-				     AppGuid = Constants.BiomeApplicationIdentifier.REPORT_MANAGER,
+				     AppGuid = NorreRex.Objects.Constants.BiomeApplicationIdentifier.REPORT_MANAGER,
                      VersionNumber = LoginHelper.GetVersion(),
                      DeviceDescription = LoginHelper.GetDeviceDescription(),
                      OSVersion = LoginHelper.GetOSVersion()
