@@ -15,6 +15,8 @@ namespace NorreRex.Enums
         Camera = 1,
         [EnumMember(Value = "microphone")]
         Microphone = 2,
+        [EnumMember(Value = "team")]
+        Team = 3,
         FromMobileDevice = 4,
     }
 }

@@ -37,6 +37,8 @@ namespace NorreRex.Objects
 		public ulong WorkflowTypeLastVersion { get; set; }
 		public ulong ReportRenderRequestVersion { get; set; }
 		public ulong ReportingMediaRequestVersion { get; set; }
+		public ulong FileEntryVersion { get; set; }
+		public RequestFilterLibraryObject LibraryObjects { get; set; }
 
 		/// <summary>
 		/// A DeletedObject carries the type ID of the record it removed, because its own runtime
@@ -250,6 +252,14 @@ namespace NorreRex.Objects
 					ReportingMediaRequestVersion = _rowVer;
 				}
 			}
+
+			else if (_type == BiomeObjectTypeID.FileEntryVersion)
+			{
+				if (FileEntryVersion < _rowVer)
+				{
+					FileEntryVersion = _rowVer;
+				}
+			}
 		}
 
 
@@ -291,6 +301,7 @@ namespace NorreRex.Objects
 
 			r.Add("WorkflowTypeLastVersion", WorkflowTypeLastVersion);
 			r.Add("ReportRenderRequestVersion", ReportRenderRequestVersion);
+			r.Add("LibraryObjects", LibraryObjects);
 
 			return r;
 		}
@@ -325,6 +336,7 @@ namespace NorreRex.Objects
 			ReportTriggerLastVersion = _queuedObject.GetULong("ReportTriggerLastVersion");
 			WorkflowTypeLastVersion = _queuedObject.GetULong("WorkflowTypeLastVersion");
 			ReportRenderRequestVersion = _queuedObject.GetULong("ReportRenderRequestVersion");
+			LibraryObjects = _queuedObject.GetObject<RequestFilterLibraryObject>("LibraryObjects");
 		}
 	}
 }
