@@ -718,6 +718,21 @@ namespace NorreRex.UI.PresentationLayer
             }
             return null;
         }
+        public Party GetCurrentParty()
+        {
+            return MobileCoreController.GetInstance().MemoryCachedObjects.CurrentParty;
+        }
+
+        public string GetCurrentPartyName()
+        {
+            return GetCurrentParty().Name;
+        }
+
+        public Guid GetCurrentPartyGuid()
+        {
+            return GetCurrentParty().Guid;
+        }
+
         public SystemUser GetCurrentLoggedInUser()
         {
             return MobileCoreController.GetInstance().MemoryCachedObjects.CurrentSystemUser;

@@ -1,6 +1,5 @@
 using System;
 
-using METypes = NorreRex.Types;
 
 using NorreRex.Controllers;
 using NorreRex.Helpers;
