@@ -302,7 +302,7 @@ namespace
             {
 				NorreRex.Helpers.TraceFileHelper.Exception("=== Canceling threading in BLAB");
                 m_mediaWorkerThread.DoWork -= new DoWorkEventHandler(MediaWorker_proc);
-                m_mediaWorkerThread.Cancel();
+                m_mediaWorkerThread.CancelAsync();
             }
             m_mediaWorkerThread = null;
         }

@@ -60,6 +60,19 @@ namespace
         /// InitializeStandard.
         /// </summary>
         protected bool m_bExpandedView;
+        protected bool ExpandedView
+        {
+            get { return m_bExpandedView; }
+            set { m_bExpandedView = value; }
+        }
+
+        /// <summary>
+        /// Subclasses wire their listeners (and the row's click and long-click listeners) only
+        /// while these are set; a subclass clears them to keep taps from being reported.
+        /// </summary>
+        protected bool HandleEvents = true;
+        protected bool HandleClickEvents = true;
+        protected bool HandleLongClickEvents = true;
         protected bool m_bUseLinkColor = true;
         protected bool m_bDropShadow = true;
         protected bool m_bDisableOnClickForChildren = true;

@@ -1029,7 +1029,7 @@ namespace NorreRex.UI.InterfaceLayer
                     m_borderGradient = new LinearGradient(0, 0, 0, Height, m_borderA, m_borderB, Android.Graphics.Shader.TileMode.Clamp);
 
                     m_borderPaint = new Paint();
-                    m_borderPaint.SetStyle(Paint.Style.Stroke);
+                    m_borderPaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     m_borderPaint.StrokeWidth = GuiUtility.ScaledFloat(BORDER_WIDTH, m_Context);
                     m_borderPaint.SetShader(m_borderGradient);
                     m_borderPaint.AntiAlias = true;

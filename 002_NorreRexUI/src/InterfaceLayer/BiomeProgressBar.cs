@@ -267,7 +267,7 @@ namespace NorreRex.UI.InterfaceLayer
 
 			Gravity = GravityFlags.Center;
 			m_borderPaint = new Paint();
-			m_borderPaint.SetStyle(Paint.Style.Stroke);
+			m_borderPaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
 			m_borderPaint.StrokeWidth = GuiUtility.ScaledFloat(BorderWidth, Context);
 			// m_borderGradient is still null here; it is only built in SetupGraphicsObjects.
 			m_borderPaint.SetShader(m_borderGradient);

@@ -42,7 +42,7 @@ namespace NorreRex.UI.InterfaceLayer
                 {
                     Paint borderPaint = new Paint();
                     borderPaint.Color = BorderColor;
-                    borderPaint.SetStyle(Paint.Style.Stroke);
+                    borderPaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     borderPaint.StrokeWidth = BorderWidth;
 
                     // Half the stroke width, so the top and left strokes lie fully inside the

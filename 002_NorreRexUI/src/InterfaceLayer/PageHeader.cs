@@ -525,7 +525,7 @@ namespace NorreRex.UI.InterfaceLayer
                 // Lower text starts 14% below the band's height; a 28 px band puts it at y=31.
                 int actualHeaderHeight = (int)((double)topMargin * 1.14);
 
-                using (StaticLayout staticLayout = new StaticLayout(TextLower, m_lowerTextPaint, Width, Layout.Alignment.AlignCenter, 1.0f, 0.0f, true))
+                using (StaticLayout staticLayout = new StaticLayout(TextLower, m_lowerTextPaint, Width, Android.Text.Layout.Alignment.AlignCenter, 1.0f, 0.0f, true))
                 {
                     // The canvas is moved to place the layout, then moved back by the same amount
                     // so later drawing is not shifted.

@@ -45,7 +45,7 @@ namespace NorreRex.UI.PresentationLayer
         /// </summary>
         public static void PersistRecentCache()
         {
-            NormelorBackgroundWorker _backgroundWorker = new NormelorBackgroundWorker();
+            BiomeBackgroundWorker _backgroundWorker = new BiomeBackgroundWorker();
             _backgroundWorker.DoWork += new DoWorkEventHandler(PersistCache);
             _backgroundWorker.RunWorkerAsync();
         }

@@ -55,8 +55,8 @@ namespace NorreRex.UI.PresentationLayer
             if (parent != null)
             {
                 // A matching document type takes priority over a group with the same GUID.
-                _child.ParentObjectTypeID = NormelorTypeHelper.GetNormelorObjectTypeID(parent.GetType());
-                DocumentTypeHelper.SetDocumentTypeNormelorObjectTypeFlags((parent as IDocumentType), _child);
+                _child.ParentObjectTypeID = BiomeTypeHelper.GetBiomeObjectTypeID(parent.GetType());
+                DocumentTypeHelper.SetDocumentTypeBiomeObjectTypeFlags((parent as IDocumentType), _child);
             }
             else
             {
@@ -68,8 +68,8 @@ namespace NorreRex.UI.PresentationLayer
                     parent = _client;
                 }
 
-                _child.ParentObjectTypeID = NormelorTypeHelper.GetNormelorObjectTypeID(parent.GetType());
-                DocumentTypeHelper.SetDocumentTypeGroupNormelorObjectTypeFlags(_client, parent, _child);
+                _child.ParentObjectTypeID = BiomeTypeHelper.GetBiomeObjectTypeID(parent.GetType());
+                DocumentTypeHelper.SetDocumentTypeGroupBiomeObjectTypeFlags(_client, parent, _child);
             }
 
             // Document types and document groups go into separate child lists on the parent.

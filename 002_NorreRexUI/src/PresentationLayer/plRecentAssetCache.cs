@@ -22,7 +22,7 @@ namespace NorreRex.UI.PresentationLayer
             RecentlyViewedObject rvObject = new RecentlyViewedObject(_nAssetGuid, null, new BiomeType(typeof(Item)));
             MobileCoreController.GetInstance().MemoryCachedObjects.RecentItems.Add(rvObject);
 
-            if (_docStatus != NorreRex.Objects.Constants.Status.cmplt)
+            if (_docStatus != NorreRex.Objects.Constants.Status.Complete)
             {
                 MobileCoreController.GetInstance().MemoryCachedObjects.RecentIncompleteItems.Add(rvObject);
             }

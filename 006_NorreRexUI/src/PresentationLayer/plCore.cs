@@ -234,5 +234,19 @@ namespace NorreRex.UI.PresentationLayer
     {
     }
 
+    /// <summary>
+    /// True for a position GetPos made up from the default settings rather than read from a
+    /// device.
+    /// </summary>
+    public static bool IsDefaultPosition(Position _pos)
+    {
+      return _pos.DataSource == PositionDataSource.Generated;
+    }
+
+    public static void CacheOnNextTick()
+    {
+      Core.CacheOnNextTick();
+    }
+
   }
 }

@@ -1176,6 +1176,35 @@ namespace NorreRex.UI.PresentationLayer
             }
         }
 
+        /// <summary>
+        /// Whether answers in the details list open as links (phone, address, e-mail). Unset reads
+        /// as false.
+        /// </summary>
+        public static bool AllowLinksInDetails
+        {
+            get
+            {
+                Tristate? allow = (Tristate?)SettingManager[SettingConstants.UserSettings.UI_ALLOW_LINKS_IN_DETAILS_AN];
+                return (allow != null && TristateToBool((Tristate)allow));
+            }
+        }
+
+        //
+        // Hidden buttons
+        //
+
+        /// <summary>
+        /// The buttons the tenant hides on Android. Unset reads as an empty set.
+        /// </summary>
+        public static HideButtonSet HideButtons
+        {
+            get
+            {
+                HideButtonSet set = SettingManager[SettingConstants.UserSettings.UI_SPD_HIDE_BUTTON_AN] as HideButtonSet;
+                return set ?? new HideButtonSet();
+            }
+        }
+
 
     }
 }

@@ -11,6 +11,10 @@ namespace NorreRex.Enums
         /// </summary>
         None = 0,
         ChildLevel = 2,
-        SameLevel = 4
+        SameLevel = 4,
+
+        // Names the Android UI callers use for the members above.
+        Inspection = ChildLevel,
+        StandaloneForm = SameLevel
     }
 }

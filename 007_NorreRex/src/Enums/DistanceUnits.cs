@@ -16,6 +16,15 @@ namespace NorreRex.Enums
         Inches = 3,
         Feet = 4,
         StatuteMiles = 5,
-        NauticalMiles = 6
+        NauticalMiles = 6,
+
+        // Names the Android UI callers use for the members above.
+        METERS = Meters,
+        KILOMETERS = Kilometers,
+        KiloM = Kilometers,
+        FEET = Feet,
+        MILES = StatuteMiles,
+        Miles = StatuteMiles,
+        NautMiles = NauticalMiles
     }
 }

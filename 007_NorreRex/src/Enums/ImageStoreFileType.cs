@@ -42,7 +42,15 @@ namespace NorreRex.Enums
         ImageOriginalThumb = OriginalThumbnail,
         DrawingThumb = DrawingThumbnail,
         ImageDrawingThumb = DrawingThumbnail,
-        Thumbnail = DrawingThumbnail
-   }
+        Thumbnail = DrawingThumbnail,
+
+        // Names the Android UI callers use for the members above.
+        Ref = Original,
+        Preview = DrawingThumbnail,
+        LargePreview = Mini,
+        Icon = Micro,
+        BikePin = Micro,
+        List = DrawingThumbnail
+    }
 
 }

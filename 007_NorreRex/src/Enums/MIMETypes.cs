@@ -491,6 +491,22 @@ namespace NorreRex.Enums
         ApplicationExcelOpenXML = XLSX,
         WORDOPENXML = DOCX,
         ApplicationWordOpenXML = DOCX,
+        APP1 = APPBIN,
+        APP2 = BIN,
+        THREE_GPP = G3P,
+        JPEG2 = JPG,
+        Jpg = JPG,
+        image_jpeg = JPEG,
+        MP4VIDEO = M4V,
+        MPEG2 = MPE,
+        MPEG3 = MPG,
+        Powerpoint = PPT,
+        RDL2 = RDLC,
+        XML1 = XSL,
+        XML2 = XSLT,
+        XML3 = DTD,
+        XML4 = XHT,
+        ifImage = Image,
 
         [EnumMember(Value = "image/*")]
         Image = QO + 1, // any image
@@ -499,7 +515,11 @@ namespace NorreRex.Enums
         [EnumMember(Value = "image/png")]
         ImageBarcode, // a barcode drawn as an image
         [EnumMember(Value = "application/biome-25282208")]
-        application_biome_25282208 // the product's own archive
+        application_biome_25282208, // the product's own archive
+        [EnumMember(Value = "video/mp4")]
+        MP4VIDEO2, // mp4 video
+        [EnumMember(Value = "audio/wav")]
+        WAVY // wav
     }
 
 }

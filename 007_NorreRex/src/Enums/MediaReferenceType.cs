@@ -19,6 +19,11 @@ namespace NorreRex.Enums
         Drawing = Path,
         Transient = Path,
         MediaStream = Stream,
-        InMemoryObject = InMemory
+        InMemoryObject = InMemory,
+
+        // Names the Android UI callers use for the members above.
+        Bitmap = InMemory,
+        BitmapObject = InMemory,
+        Thumbnail = InMemory
     }
 }

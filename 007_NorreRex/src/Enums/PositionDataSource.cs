@@ -23,6 +23,9 @@ namespace NorreRex.Enums
         MultiPointAverage = 11,
         DeviceWithUnknownMethod = 12,
         DefaultPosition = 13,
-        GPS = GPSDevice
+        GPS = GPSDevice,
+
+        // Names the Android UI callers use for the members above.
+        Generated = DefaultPosition
     }
 }

@@ -11,6 +11,10 @@ namespace NorreRex.Enums
         Item = 0,
         Inspection = 1,
         Form = 2,
-        All = 3
+        All = 3,
+
+        // Names the Android UI callers use for the members above.
+        Assets = Item,
+        Inspections = Inspection
     }
 }

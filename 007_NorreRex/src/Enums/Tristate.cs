@@ -11,6 +11,10 @@ namespace NorreRex.Enums
         /// </summary>
         True = 0,
         False = 1,
-        NA = 2
+        NA = 2,
+
+        // Names the Android UI callers use for the members above.
+        e_TRUE = True,
+        e_FALSE = False
     }
 }

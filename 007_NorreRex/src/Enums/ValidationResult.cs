@@ -25,6 +25,20 @@ namespace NorreRex.Enums
         AuthenticationCallFailed = 15,
         LicenseMeteringEnforced = 16,
         PermissionDenied = 17,
-        NoConnectivity = NoConnection
+        NoConnectivity = NoConnection,
+
+        // Names the Android UI callers use for the members above.
+        ValidationSuccess = Success,
+        ValidationFailed = Failure,
+        ValidationFailedConnection = NoConnection,
+        ValidationFailedLocalCred = FailureCachedCredentialsDoNotMatch,
+        ValidationFailedException = FailedDueToException,
+        ValidationFailedNoWebServices = FailedUnableToDiscoverURL,
+        ValidationFailedAccess = NoAppAccess,
+        ValidationFailedInvalidClientVersion = FailedDueToBadVersion,
+        ValidationFailedNoCachePresent = FailedDueToNoCache,
+
+        Unknown = 0,
+        ValidationSyncInProgress = 18
     }
 }

@@ -1,6 +1,5 @@
 using System;
 
-using Android.App;
 
 using NorreRex.Objects;
 
@@ -12,7 +11,7 @@ namespace NorreRex.UI.ControlLayer.Managers
     /// </summary>
     public class CameraManager
     {
-        public delegate void CameraResultDelegate(Result _result, BlobPointer _resultBlob);
+        public delegate void CameraResultDelegate(Android.App.Result _result, BlobPointer _resultBlob);
 
         public event CameraResultDelegate CameraResult;
 

@@ -327,7 +327,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
             StreamWriter sw = new StreamWriter(stream);
             sw.Write(strSerialized);
             sw.Flush();
-            m_baArchive.PersistFile(stream, Skin.STORE_NAME);
+            m_baArchive.PersistFile(stream, Skin.STORE_NAME, (ushort)EntryType.Unknown, false);
 
             sw.Dispose();
             stream.Dispose();
@@ -640,19 +640,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                     {
                         if (_scComponent.Kind == SkinComponentType.Color)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile, false);
                         }
 
                         // Fires only after a successful write.
@@ -682,19 +682,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                     {
                         if (_scComponent.Kind == SkinComponentType.Color)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile, false);
                         }
 
                         if (OnComponentPersisted != null)

@@ -102,7 +102,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         {
             base.Show(0f, -1f);
             SetStatus(CachingState.Starting);
-            NormelorBackgroundWorker bw = new NormelorBackgroundWorker();
+            BiomeBackgroundWorker bw = new BiomeBackgroundWorker();
             bw.DoWork += SyncNowDoWork;
             bw.RunWorkerAsync();//let's stop blocking
             m_running = true;

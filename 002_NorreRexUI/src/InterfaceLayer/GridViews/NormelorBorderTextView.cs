@@ -91,7 +91,7 @@ namespace NorreRex.UI.InterfaceLayer.GridViews
 
             // new properties
             paint.Color = BorderColor;
-            paint.SetStyle(Paint.Style.Stroke);
+            paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
             paint.StrokeWidth = BorderWidth;
 
             // Half the stroke width offsets the left and top lines so the thick stroke is not half

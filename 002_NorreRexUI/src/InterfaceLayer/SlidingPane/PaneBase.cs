@@ -112,7 +112,7 @@ namespace NorreRex.UI.InterfaceLayer.SlidingPane
 			// Skipped when loading has already finished, so the dialog is not left on screen.
 			if (!m_doneLoading)
 			{
-				BiomeLoadingDialog.Show(m_strWaitDialogText, m_Activity);
+				NormelorLoadingDialog.Show(m_strWaitDialogText, m_Activity);
 			}
 		}
 		/// <summary>Finishes up after the loading has completed</summary>
@@ -122,7 +122,7 @@ namespace NorreRex.UI.InterfaceLayer.SlidingPane
 			// The flag is set before hiding, so a ShowLoadingWindow that has not yet run will not
 			// open the dialog again; it is never reset, so a second SwapIn shows no dialog.
 			m_doneLoading = true;
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
 		}
 		/// <summary>Does the actual loading in the background</summary>
 		protected virtual void Loading(object sender, DoWorkEventArgs e)

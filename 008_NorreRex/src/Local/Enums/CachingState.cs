@@ -24,5 +24,21 @@ namespace NorreRex.Local.Enums
         Stopped = 13,
         FailedCacheTooOld = 14,
         FailedToLoginBadCredentials = 15,
+
+        // Names the Android UI callers use for the members above.
+        Starting = Started,
+        NotStarted = WaitingOnRequest,
+        CheckingUpdates = GettingHeader,
+        SynchronizingContents = DownloadingIndex,
+        Synchronizing = DownloadingData,
+        Process = ProcessingData,
+        Ended = Stopped,
+        Ended_WithErrors = Complete,
+        FullyCached = Complete,
+        NotCached = Started,
+        Error = Failed,
+        ReloadRequired = FailedToLogin,
+        ContentExpired = FailedCacheTooOld,
+        Success = Complete
     }
 }

@@ -13,5 +13,10 @@ namespace NorreRex.Local.Enums
         Granted = 1,
         Deferred = 2,
         Denied = 3,
+
+        // Names the Android UI callers use for the members above.
+        Accept = Granted,
+        Wait = Deferred,
+        Cancel = Denied
     }
 }

@@ -74,7 +74,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
         {
             // Initialize runs after the base constructor, so it overrides whatever the base set
             // for this field.
-            af = false;
+            m_bEnableRowClickIndicator = false;
             Click += brvDetails_Click;
         }
 

@@ -104,7 +104,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
         public brvMediaFile(Context context, bool
                                         _bExpandedView) : base(context, _bExpandedView)
         {
-            this.bExpandedView = _bExpandedView;
+            this.ExpandedView = _bExpandedView;
         }
         #region inheritted methods
 
@@ -179,7 +179,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 
             // Listeners are attached only when the base flag allows it; a subclass can also empty
             // StandardSetupEvents to keep taps from being reported.
-            if (bStandardSetupEvents)
+            if (HandleEvents)
             {
                 StandardSetupEvents();
             }
@@ -194,7 +194,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
         /// </summary>
         public static int GetRowHeight(Context _context)
         {
-            int iHeight = System.Convert.ToInt32((_context.Resources.DisplayMetrics.HeightPixels.PixelToDP(_context) * 0.10));
+            int iHeight = System.Convert.ToInt32((GuiUtility.PixelToDP(_context.Resources.DisplayMetrics.HeightPixels, _context) * 0.10));
             return System.Math.Max(iHeight, 80);
         }
         /// <summary>
@@ -209,12 +209,12 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 
         protected virtual void StandardSetupEvents()
         {
-            if (bOnClick)
+            if (HandleClickEvents)
             {
                 this.SetOnClickListener(new brvMediaFileOnClick());
             }
 
-            if (bOnLongClick)
+            if (HandleLongClickEvents)
             {
                 this.SetOnLongClickListener(new brvMediaFileOnLongClick());
             }

@@ -31,7 +31,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
         public brvMediaFileFake(Context context, bool _bExpandedView)
             : base(context, _bExpandedView)
         {
-            this.bExpandedView = _bExpandedView;
+            this.ExpandedView = _bExpandedView;
         }
         #region Overrides
         /// <summary>

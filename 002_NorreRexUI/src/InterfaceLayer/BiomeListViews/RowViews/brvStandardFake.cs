@@ -608,7 +608,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 			m_sivStandardLeftImage = new SimpleImageView(this.Context);
 			m_sivStandardLeftImage.SetScaleType(ImageView.ScaleType.CenterInside);
 			RelativeLayout.LayoutParams prmImageParams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-			prmImageParams.SetMargins(Library.UI.Helpers.GuiUtility.ScaledInt(5, this.Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context), Library.UI.Helpers.GuiUtility.ScaledInt(5, Context), Library.UI.Helpers.GuiUtility.ScaledInt(5, Context));
+			prmImageParams.SetMargins(NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, this.Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context));
 			_layStandardLeftContainer.AddView(m_sivStandardLeftImage, prmImageParams);
 		}
 
@@ -687,7 +687,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 
 			// The image and the number share one 40 × 20 layout, so the number is drawn over the
 			// badge image.
-			FrameLayout.LayoutParams versionParams = new FrameLayout.LayoutParams(Library.UI.Helpers.GuiUtility.ScaledInt(40, Context), Library.UI.Helpers.GuiUtility.ScaledInt(20, Context));
+			FrameLayout.LayoutParams versionParams = new FrameLayout.LayoutParams(NorreRex.UI.Helpers.GuiUtility.ScaledInt(40, Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(20, Context));
 			m_tvVersionNumber.Gravity = GravityFlags.Center;
 
 			_layStandardRightContainer.AddView(m_ivVersion, versionParams);
@@ -703,7 +703,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 			FrameLayout flPushPin = new FrameLayout(Context);
 			// The pin frame is PushPinHeight wide and half as tall. For example, with a pin height
 			// of 40 the frame is 40 × 20 before scaling.
-			FrameLayout.LayoutParams prmTopRight = new FrameLayout.LayoutParams(Library.UI.Helpers.GuiUtility.ScaledInt(PushPinHeight(Context), Context), Library.UI.Helpers.GuiUtility.ScaledInt(PushPinHeight(Context) / 2, Context));
+			FrameLayout.LayoutParams prmTopRight = new FrameLayout.LayoutParams(NorreRex.UI.Helpers.GuiUtility.ScaledInt(PushPinHeight(Context), Context), NorreRex.UI.Helpers.GuiUtility.ScaledInt(PushPinHeight(Context) / 2, Context));
 			// Bottom-right gravity places the pin below a version badge that sits at the top left
 			// of the same frame.
 			prmTopRight.Gravity = GravityFlags.Right | GravityFlags.Bottom;
@@ -721,7 +721,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 				m_tvPushpinNumber.SetBackgroundColor(Color.Transparent);
 				m_tvPushpinNumber.SetTypeface(Typeface.DefaultBold, TypefaceStyle.Bold);
 				m_tvPushpinNumber.SetTextSize(ComplexUnitType.Dip, GetPushPinTextHeight(Context));
-				m_tvPushpinNumber.SetPadding(0, Library.UI.Helpers.GuiUtility.ScaledInt(-1, Context), 0, Library.UI.Helpers.GuiUtility.ScaledInt(2, Context));
+				m_tvPushpinNumber.SetPadding(0, NorreRex.UI.Helpers.GuiUtility.ScaledInt(-1, Context), 0, NorreRex.UI.Helpers.GuiUtility.ScaledInt(2, Context));
 				m_tvPushpinNumber.SetTextColor((Android.Graphics.Color)SkinManager.Instance.LoadComponentValue(@"Common\Mapping\Color\color_PushpinText", true));
 				m_tvPushpinNumber.Gravity = GravityFlags.Center;
 				FrameLayout.LayoutParams prmPushPinText = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
@@ -876,7 +876,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 		protected virtual void ExpandedCreateCenter(LinearLayout _layExpandedCenter)
 		{
 			_layExpandedCenter.Orientation = Orientation.Vertical;
-			_layExpandedCenter.SetPadding(Library.UI.Helpers.GuiUtility.ScaledInt(5, Context), 0, Library.UI.Helpers.GuiUtility.ScaledInt(5, Context), 0);
+			_layExpandedCenter.SetPadding(NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context), 0, NorreRex.UI.Helpers.GuiUtility.ScaledInt(5, Context), 0);
 			LinearLayout.LayoutParams tvExpandedParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, 0, .25f);
 			m_tvExpandedText1 = new TextView(Context);
 			m_tvExpandedText2 = new TextView(Context);

@@ -199,7 +199,7 @@ namespace NorreRex.UI.InterfaceLayer
             string cancelCaption = (string)SkinManager.Instance.LoadComponentValue(@"PageBase\TwoButtonPage\FourButtonPage\pInputBase\Text\txt_CancelCaption");
             
             return BiomeMessageDialog.Show((string)SkinManager.Instance.LoadComponentValue(@"PageBase\TwoButtonPage\FourButtonPage\pInputBase\Text\txt_CancelMessage"),
-                cancelCaption, BiomeMessageDialog.Buttons.PositiveNegative,
+                cancelCaption, BiomeMessageDialog.Buttons.OKCancel,
                 BiomeBaseDialog.Mode.Error, PageController.Instance.CurrentPage);
         }
 

@@ -314,14 +314,14 @@ namespace meAndroidPagedGui.ControlLayer.Pages
                 {
 						// Biome Sync
 						plCore.UserInactive();
-						bool bStatus = plLogin.CurrentValidationInfo.CachingStatus;
+						bool bStatus = plLogin.CurrentValidationInfo.CachingStatus != null;
 						// biome sync
 						if (!HasConnection())
 						{
 							BiomeMessageDialog.Show(SkinManager.Instance["Dialog\\Progress\\SyncProgress\\Text\\txt_NoConnectionMessage"] as string,
 								SkinManager.Instance["Dialog\\Progress\\SyncProgress\\Text\\txt_NoConnectionCaption"] as string,
-								BiomeMessageDialog.Buttons.OK_CANCEL,
-								BiomeMessageDialog.Mode.Animation,
+								BiomeMessageDialog.Buttons.OKCancel,
+								BiomeMessageDialog.Mode.Warning,
 								this);
 						}
 						else

@@ -327,7 +327,7 @@ namespace NorreRex.UI.ControlLayer.Input
 				{
 					BiomeMessageDialog.Show("Please enter all required (red) report parameters.",
 											"Required Parameters",
-											BiomeMessageDialog.Mode.OKOnly,
+											BiomeMessageDialog.Buttons.OK,
 											PageController.Instance.CurrentPage);
 					return;
 				}
@@ -482,7 +482,7 @@ namespace NorreRex.UI.ControlLayer.Input
 			catch (Exception ex)
 			{
 				TraceFileHelper.Exception("Inputbank CompleteNext " + ex);
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 				TraceFileHelper.Exception("Error trying to complete action.");
 				TraceFileHelper.Exception(ex);
 			}
@@ -578,7 +578,7 @@ namespace NorreRex.UI.ControlLayer.Input
 			catch (Exception ex)
 			{
 				TraceFileHelper.Exception("Inputbank CompletePrevious" + ex);
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 				TraceFileHelper.Exception("Error trying to complete action.");
 				TraceFileHelper.Exception(ex);
 			}
@@ -653,12 +653,12 @@ namespace NorreRex.UI.ControlLayer.Input
 				PageController.Instance.Replace(hasNavSequence,
 												m_curPageState,
 												m_curNavSequence);
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 			}
 			catch (Exception ex)
 			{
 				TraceFileHelper.Exception("InputBank GoTo " + ex);
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 				TraceFileHelper.Exception("Error trying to complete action.");
 				TraceFileHelper.Exception(ex);
 			}
@@ -841,7 +841,7 @@ namespace NorreRex.UI.ControlLayer.Input
 			catch (Exception ex)
 			{
 				TraceFileHelper.Exception("Inputbank GoToCulDeSac  " + ex);
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 				TraceFileHelper.Exception("Error trying to complete action.");
 				TraceFileHelper.Exception(ex);
 			}

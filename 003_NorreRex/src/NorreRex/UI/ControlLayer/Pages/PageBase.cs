@@ -562,13 +562,13 @@ namespace NorreRex.UI.ControlLayer.Pages
             // the text entry.
             if (!KeyboardMode)
             {
-                BiomeLoadingDialog.Show(m_strWaitDialogText, PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show(m_strWaitDialogText, PageController.Instance.CurrentPage);
             }
         }
 
         protected virtual void DoneLoading(object sender, RunWorkerCompletedEventArgs e)
         {
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
         }
 
         protected virtual void Loading(object sender, DoWorkEventArgs e)

@@ -84,7 +84,7 @@ namespace NorreRex.UI.InterfaceLayer.Pages
                         BiomeMessageDialog.Show("Send logs to support?\r\n\r\n" + MobileCoreController.GetInstance().CurrentInfo,
                             "Send Logs",
                             BiomeMessageDialog.Buttons.YesNo,
-                            BiomeBaseDialog.Mode.Confirm, this).PositiveEvent +=
+                            BiomeBaseDialog.Mode.Info, this).PositiveEvent +=
                             delegate
                             {
                                 SendLogs();
@@ -110,14 +110,14 @@ namespace NorreRex.UI.InterfaceLayer.Pages
 
             string message = string.Empty;
             string title = string.Empty;
-            var mode = BiomeBaseDialog.Mode.Confirm;
+            var mode = BiomeBaseDialog.Mode.Info;
 
             switch (eResult)
             {
                 case SendLogResult.Success:
                     message = "Logs Successfully Sent.";
                     title = "Success!";
-                    mode = BiomeBaseDialog.Mode.Confirm;
+                    mode = BiomeBaseDialog.Mode.Info;
                     break;
                 // An EmptyName result is shown to the user as a lost connection.
                 case SendLogResult.EmptyName:
@@ -138,7 +138,7 @@ namespace NorreRex.UI.InterfaceLayer.Pages
                 case SendLogResult.LogNotCleared:
                     message = "Log was emailed but logs were not able to be cleared out.";
                     title = "Log sent but not cleared";
-                    mode = BiomeBaseDialog.Mode.Confirm;
+                    mode = BiomeBaseDialog.Mode.Info;
                     break;
                 default:
                     message = "Unexpected error sending logs please try again at another time.";
@@ -149,11 +149,11 @@ namespace NorreRex.UI.InterfaceLayer.Pages
 
             // The loading dialog is hidden here and again when the worker completes. This covers
             // the case where the result dialog would otherwise open under it.
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
 
             _activity.RunOnUiThread(delegate
             {
-                BiomeMessageDialog.Show(message, title, BiomeMessageDialog.Buttons.Ok, mode, _activity);
+                BiomeMessageDialog.Show(message, title, BiomeMessageDialog.Buttons.OK, mode, _activity);
             });
         }
 
@@ -170,12 +170,12 @@ namespace NorreRex.UI.InterfaceLayer.Pages
             };
             worker.RunWorkerCompleted += delegate (object o, RunWorkerCompletedEventArgs i)
             {
-                BiomeLoadingDialog.Hide();
+                NormelorLoadingDialog.Hide();
             };
             worker.RunWorkerAsync();
             // Shown after the worker starts. A very fast worker could therefore call Hide before
             // this Show.
-            BiomeLoadingDialog.Show("Sending Logs", _activity);
+            NormelorLoadingDialog.Show("Sending Logs", _activity);
         }
 
 
@@ -340,7 +340,7 @@ namespace NorreRex.UI.InterfaceLayer.Pages
 
         private string GetLastUsedButtonName()
         {
-            return Helpers.RegistryHelper.Load(LAST_USED_REG_LOCATION, GetType().FullName) as string;
+            return NorreRex.Helpers.RegistryHelper.Load(LAST_USED_REG_LOCATION, GetType().FullName) as string;
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace NorreRex.UI.InterfaceLayer.Pages
                 BiomeButtonBase button = sender as BiomeButtonBase;
                 if (button.ButtonName != m_btn3.ButtonName)
                 {
-                    Helpers.RegistryHelper.Save(LAST_USED_REG_LOCATION, GetType().FullName, button.ButtonName);
+                    NorreRex.Helpers.RegistryHelper.Save(LAST_USED_REG_LOCATION, GetType().FullName, button.ButtonName);
                     m_btn3.CopyButtonProperties(button);
                 }
             }

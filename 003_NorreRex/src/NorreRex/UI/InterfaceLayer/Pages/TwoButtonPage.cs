@@ -152,7 +152,7 @@ namespace NorreRex.UI.InterfaceLayer.Pages
 
             m_topLayout.AddView(m_bottomBarLayout, m_bottomBarLayoutParams);
             m_mainLayout.AddView(m_topLayout, prm);
-            SetHeaderColor(PageHeader.Mode.Primary);
+            SetHeaderColor(PageHeader.Mode.Blue);
             // Keyboard changes resize the three sections only when KeyboardMode is on.
             MainLayout.OnKeyboardStateChanged += OnKeyboardStateChanged;
         }
