@@ -16,6 +16,7 @@ namespace NorreRex.Enums
         [EnumMember(Value = "microphone")]
         Microphone = 2,
         [EnumMember(Value = "team")]
-        Team = 3
+        Team = 3,
+        FromMobileDevice = 4,
     }
 }

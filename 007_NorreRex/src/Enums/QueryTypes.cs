@@ -12,6 +12,7 @@ namespace NorreRex.Enums
         Inspection = 1,
         Form = 2,
         All = 3,
+        Asset = Item,
 
         // Names the Android UI callers use for the members above.
         Assets = Item,

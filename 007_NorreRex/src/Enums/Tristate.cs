@@ -12,6 +12,8 @@ namespace NorreRex.Enums
         True = 0,
         False = 1,
         NA = 2,
+        Allow = True,
+        No = False,
 
         // Names the Android UI callers use for the members above.
         e_TRUE = True,

@@ -38,6 +38,7 @@ namespace NorreRex.Objects
 		public ulong ReportRenderRequestVersion { get; set; }
 		public ulong ReportingMediaRequestVersion { get; set; }
 		public ulong FileEntryVersion { get; set; }
+		public RequestFilterLibraryObject LibraryObjects { get; set; }
 
 		/// <summary>
 		/// A DeletedObject carries the type ID of the record it removed, because its own runtime
@@ -300,6 +301,7 @@ namespace NorreRex.Objects
 
 			r.Add("WorkflowTypeLastVersion", WorkflowTypeLastVersion);
 			r.Add("ReportRenderRequestVersion", ReportRenderRequestVersion);
+			r.Add("LibraryObjects", LibraryObjects);
 
 			return r;
 		}
@@ -334,6 +336,7 @@ namespace NorreRex.Objects
 			ReportTriggerLastVersion = _queuedObject.GetULong("ReportTriggerLastVersion");
 			WorkflowTypeLastVersion = _queuedObject.GetULong("WorkflowTypeLastVersion");
 			ReportRenderRequestVersion = _queuedObject.GetULong("ReportRenderRequestVersion");
+			LibraryObjects = _queuedObject.GetObject<RequestFilterLibraryObject>("LibraryObjects");
 		}
 	}
 }
