@@ -10,6 +10,7 @@ namespace NorreRex.Enums
         UserDefined = 0,
         UnitOfMeasure = 1,
         BypassReason = 2,
-        System = 3
+        System = 3,
+        Compatibility = 4
     }
 }
