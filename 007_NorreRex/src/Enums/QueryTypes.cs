@@ -12,13 +12,10 @@ namespace NorreRex.Enums
         Inspection = 1,
         Form = 2,
         All = 3,
-<<<<<<< HEAD
         Asset = Item,
-=======
 
         // Names the Android UI callers use for the members above.
         Assets = Item,
         Inspections = Inspection
->>>>>>> androidui
     }
 }

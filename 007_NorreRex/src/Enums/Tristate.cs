@@ -12,14 +12,11 @@ namespace NorreRex.Enums
         True = 0,
         False = 1,
         NA = 2,
-<<<<<<< HEAD
         Allow = True,
         No = False,
-=======
 
         // Names the Android UI callers use for the members above.
         e_TRUE = True,
         e_FALSE = False
->>>>>>> androidui
     }
 }
