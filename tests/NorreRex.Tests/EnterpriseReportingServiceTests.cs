@@ -6,6 +6,9 @@ using System.Net.Sockets;
 using EnterpriseReporting;
 using Xunit;
 
+// The tests share the process's current directory and the core's static settings: one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NorreRex.Tests
 {
     [CollectionDefinition("Current directory", DisableParallelization = true)]
@@ -35,6 +38,8 @@ namespace NorreRex.Tests
             Trace.Listeners.Add(listener);
             try
             {
+                // The host's own settings file is found from the folder the run started in.
+                System.Configuration.ConfigurationManager.RefreshSection("appSettings");
                 Directory.SetCurrentDirectory(dir);
                 NorreRex.Configuration.ConfigurationManager.ClearConfiguration();
                 using (var service = new EnterpriseReportingService())
