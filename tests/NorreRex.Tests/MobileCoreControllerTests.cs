@@ -139,5 +139,34 @@ namespace NorreRex.Tests
             }
             Assert.Equal(photo, read.ToArray());
         }
+
+        [Fact]
+        public void BarcodeAnswerIsAnImageThatScansBackToItsValue()
+        {
+            var question = new QuestionType { Name = "Tag" };
+            question.Identifiers["BARCODE_FORMAT"] = "QR_CODE";
+            BlobPointer barcode = BarcodeHelper.CreateBarcode("POLE-0042", question);
+
+            Assert.Equal("POLE-0042", barcode.Description);
+            using (var bitmap = new System.Drawing.Bitmap(barcode.DrawingMediaReference.FileLocation))
+            {
+                Assert.Equal("POLE-0042", new ZXing.BarcodeReader().Decode(bitmap).Text);
+            }
+        }
+
+        [Fact]
+        public void AttachedMediaIsStoredAndQueuedForUpload()
+        {
+            MobileCoreController mcc = m_start.Controller;
+            var type = new ItemType { Name = "Sign" };
+            mcc.DataCacheManager.Persist(BiomeObjectTypeID.ItemType, type);
+            var item = new Item(type);
+            BlobPointer media = BarcodeHelper.CreateBarcode("SIGN-7", new QuestionType { Name = "Tag" });
+            item.BlobPointers.Add(media);
+            mcc.DocInstanceManager.Persist(item, type);
+
+            Assert.True(mcc.BlobManager.FileExsits(media, ImageStoreFileType.Drawing));
+            Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistBlob");
+        }
     }
 }
