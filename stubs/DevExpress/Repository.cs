@@ -111,6 +111,7 @@ namespace DevExpress.XtraEditors.Controls
     {
         public void Add(object value) { base.Add(value as CheckedListBoxItem ?? new CheckedListBoxItem(value)); }
         public void Add(object value, bool isChecked) { base.Add(new CheckedListBoxItem(value, isChecked)); }
+        public void Add(object value, CheckState state) { Add(value, state == CheckState.Checked); }
         public void Add(object value, string description) { base.Add(new CheckedListBoxItem(value, description)); }
         public void Add(object value, string description, System.Windows.Forms.CheckState state, bool enabled) { base.Add(new CheckedListBoxItem(value, description, state) { Enabled = enabled }); }
     }

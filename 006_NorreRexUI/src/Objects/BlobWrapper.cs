@@ -72,12 +72,12 @@ namespace NorreRex.UI.Objects
       _ptrBlob.RemoveAllButFileLocation();
 
       // Load actual drawing resolution & original resolution
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.LowRes, MediaReferenceType.DrawingObject);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Drawing);
       // The drawing and original references are each loaded at low and then high resolution, after
       // the clear above dropped earlier media.
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.HighRes, MediaReferenceType.DrawingObject);
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.LowRes, MediaReferenceType.OriginalImage);
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.HighRes, MediaReferenceType.OriginalImage);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Drawing);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Actual);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Actual);
 
       return blobWrapper;
     }

@@ -856,7 +856,7 @@ namespace NorreRex.UI.PresentationLayer
 
         public BiomeDictionary<IDocumentType> GetDocumentTypesByBonId(string _id)
         {
-            return MobileCoreController.GetInstance().DocTypeManager.GetDocTypes<IDocumentType>(_id);
+            return MobileCoreController.GetInstance().DocTypeManager.GetDocTypes<IDocumentType>(_id, 1);
         }
 
 
@@ -880,12 +880,12 @@ namespace NorreRex.UI.PresentationLayer
 
         public BiomeDictionary<ListType> GetListTypesByBonId(string _bonId)
         {
-            return MobileCoreController.GetInstance().ListManager.GetListTypesByBonId(_bonId);
+            return MobileCoreController.GetInstance().ListManager.GetListTypesByBonId(_bonId, 1);
         }
 
         public BiomeDictionary<SystemUser> GetSystemUsers(string _systemUsername)
         {
-            return MobileCoreController.GetInstance().PartyManager.GetSystemUsers(_systemUsername);
+            return MobileCoreController.GetInstance().PartyManager.GetSystemUsers(_systemUsername, 1);
         }
 
        

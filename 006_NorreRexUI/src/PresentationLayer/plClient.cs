@@ -68,7 +68,7 @@ namespace NorreRex.UI.PresentationLayer
 		/// </summary>
 		public static void AddToParentObject(Guid _parentGuid, IDocumentTypeGroup _child, Client _client)
 		{
-			var parent = _client.FindDocumentType(_parentGuid);
+			IDocumentTypeGroup parent = _client.FindDocumentType(_parentGuid);
 
 			// maybe it's the client
 			if (parent != null)

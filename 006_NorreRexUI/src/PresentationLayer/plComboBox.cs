@@ -35,8 +35,8 @@ namespace NorreRex.UI.PresentationLayer
 			// Cleared first so repeated calls do not duplicate the entries.
 			_comboBox.Properties.Items.Clear();
 			List<NameValueParameter<ObjectState>> list = new List<NameValueParameter<ObjectState>>();
-			list.Add(new NameValueParameter<ObjectState>("Creating", ObjectState.True));
-			list.Add(new NameValueParameter<ObjectState>("Editing", ObjectState.Edited));
+			list.Add(new NameValueParameter<ObjectState>("Creating", ObjectState.Creating));
+			list.Add(new NameValueParameter<ObjectState>("Editing", ObjectState.Editing));
 			_comboBox.Properties.Items.AddRange(list);
 		}
 

@@ -96,7 +96,7 @@ namespace NorreRex.UI.PresentationLayer
     {
       CachingState result = plLogin.CurrentValidationInfo.CachingStatus.CachingState;
 
-      if (result == CachingState.Success)
+      if (result == CachingState.Complete)
       {
         m_bIsDataCached = true;
         // Clearing the worker makes CancelPreCachingWorker return false from now on.
@@ -187,7 +187,7 @@ namespace NorreRex.UI.PresentationLayer
         else if (_bDefaultIfNull)
         {
           pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-          pos.DataSource = PositionDataSource.Generated;
+          pos.DataSource = PositionDataSource.DefaultPosition;
         }
         if (pos != null)
         {
@@ -208,7 +208,7 @@ namespace NorreRex.UI.PresentationLayer
           if (_bDefaultIfNull)
           {
             Position pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-            pos.DataSource = PositionDataSource.Generated;
+            pos.DataSource = PositionDataSource.DefaultPosition;
             return pos;
           }
         }

@@ -99,10 +99,10 @@ namespace NorreRex.UI.PresentationLayer
             switch (_type)
             {
                 
-                case QueryTypes.Asset:
+                case QueryTypes.Item:
                     collection = Core.DocTypeManager.GetDocTypeGroupsUltraLite<ItemType>();
                     break;
-                case QueryTypes.Item:
+                case QueryTypes.Inspection:
                     collection = Core.DocTypeManager.GetDocTypeGroupsUltraLite<InspectionType>();
                     break;
                 default:

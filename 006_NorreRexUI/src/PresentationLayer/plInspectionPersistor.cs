@@ -25,7 +25,7 @@ namespace NorreRex.UI.PresentationLayer
         instanceManager.Persist(_inspection, _inspectionType);
         plRecentInspectionCache.AddRecentInspection(_inspection.Guid);
 
-        if (_inspection.Status != Status.IP)
+        if (_inspection.Status != Status.Incomplete)
           Core.MemoryCachedObjects.RemoveRecentObject(_inspection.Guid, Core.MemoryCachedObjects.RecentIncompleteInspections);
       }
       catch (Exception exc)
@@ -46,13 +46,13 @@ namespace NorreRex.UI.PresentationLayer
       foreach (IDocument iSubDoc in _iInspection.ChildDocuments.Values)
       {
         Form form = (Form)iSubDoc;
-        if (form.Status == Status.IP)
+        if (form.Status == Status.Incomplete)
         {
-          _iInspection.Status = Status.IP;
+          _iInspection.Status = Status.Incomplete;
           return _iInspection.Status;
         }
       }
-      _iInspection.Status = Status.CM;
+      _iInspection.Status = Status.Complete;
       return _iInspection.Status;
     }
 

@@ -162,7 +162,7 @@ namespace NorreRex.UI.PresentationLayer
 		public static void StartCaching(ValidationInfoWithStatus _valInfo)
 		{
 			m_viCurrentValInfo = _valInfo;
-			if (m_viCurrentValInfo != null && m_viCurrentValInfo.ValidationResult == ValidationResult.ValidationSuccess)
+			if (m_viCurrentValInfo != null && m_viCurrentValInfo.ValidationResult == ValidationResult.Success)
 			{
 				m_viCurrentValInfo.Name = "Primary";
 				// Either a background worker fills the cache, or the existing local data is marked
@@ -246,7 +246,7 @@ namespace NorreRex.UI.PresentationLayer
 		{
 			// Acts only on a successful validation with an existing cache and a reset request from
 			// the server.
-			if (_val != null && _val.ValidationResult == ValidationResult.ValidationSuccess && _val.PrecachingRequired == false && _val.ResetDataRequested == true)
+			if (_val != null && _val.ValidationResult == ValidationResult.Success && _val.PrecachingRequired == false && _val.ResetDataRequested == true)
 			{
 				// Local data is deleted first and the flag set afterwards, so the following
 				// StartCaching rebuilds the cache instead of marking the deleted data as cached.
@@ -273,7 +273,7 @@ namespace NorreRex.UI.PresentationLayer
 					if (!string.IsNullOrEmpty(strCompany) && !string.IsNullOrEmpty(strUser) && !string.IsNullOrEmpty(strPassword))
 					{
 						stat = Login(strCompany, strUser, strPassword, _appGuid, _demo, _versionNumber, LoginHelper.GetDeviceDescription(), LoginHelper.GetOSVersion());
-						if (stat.ValidationResult == ValidationResult.ValidationSuccess)
+						if (stat.ValidationResult == ValidationResult.Success)
 						{
 							return stat;
 						}
@@ -502,7 +502,7 @@ namespace NorreRex.UI.PresentationLayer
 
 			// Credentials are saved only after success, so the file holds the last successful web
 			// sign-on.
-			if (valInfo.ValidationResult == ValidationResult.ValidationSuccess)
+			if (valInfo.ValidationResult == ValidationResult.Success)
 			{
 				SaveValidationCreds(credentials);
 			}
@@ -601,23 +601,23 @@ namespace NorreRex.UI.PresentationLayer
 			// Values not listed fall through to a generic message.
 			switch (_result)
 			{
-				case ValidationResult.ValidationSuccess:
+				case ValidationResult.Success:
 					return "Success.";
-				case ValidationResult.ValidationFailed:
+				case ValidationResult.Failure:
 					return "Login failed.";
 				case ValidationResult.NoConnection:
 					return "Login failed due to no connection.";
-				case ValidationResult.LocalValidationFailed:
+				case ValidationResult.FailureCachedCredentialsDoNotMatch:
 					return "Login failed local credentials do not match.";
-				case ValidationResult.UnknownError:
+				case ValidationResult.FailedDueToException:
 					return "Login failed due to an unexpected error.";
-				case ValidationResult.CantFindWebServices:
+				case ValidationResult.FailedUnableToDiscoverURL:
 					return "Was not able to find web services.";
-				case ValidationResult.UserAccessDisabled:
+				case ValidationResult.NoAppAccess:
 					return "Your user account is does not have access to the application.";
-				case ValidationResult.IncompatibleVersion:
+				case ValidationResult.FailedDueToBadVersion:
 					return "Incompatible version. Please upgrade to the current version of the application and login again.";
-				case ValidationResult.PrecachingRequired:
+				case ValidationResult.FailedDueToNoCache:
 					return "The data cache is not available yet. Please try again later.";
 				case ValidationResult.NotLoggedIn:
 					return "Your application is not ready to be logged into yet. Please try again later.";

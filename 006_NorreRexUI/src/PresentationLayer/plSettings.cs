@@ -48,7 +48,7 @@ namespace NorreRex.UI.PresentationLayer
         /// </summary>
         private static bool TristateToBool(Tristate _state)
         {
-            if (_state == Tristate.e_TRUE)
+            if (_state == Tristate.True)
             {
                 return true;
             }
@@ -216,10 +216,10 @@ namespace NorreRex.UI.PresentationLayer
                         // becomes 500 and -3 becomes 0.
                         dist = Math.Min(dist.Value, 500);
                         dist = Math.Max(dist.Value, 0);
-                        return new Distance(dist.Value, DistanceUnits.MILES);
+                        return new Distance(dist.Value, DistanceUnits.StatuteMiles);
                     }
                 }
-                return new Distance(0, DistanceUnits.MILES);
+                return new Distance(0, DistanceUnits.StatuteMiles);
             }
             set
             {
@@ -395,18 +395,18 @@ namespace NorreRex.UI.PresentationLayer
                     switch (str)
                     {
                         case "FEET":
-                            return DistanceUnits.FEET;
+                            return DistanceUnits.Feet;
                         case "KILOMETERS":
-                            return DistanceUnits.KILOMETERS;
+                            return DistanceUnits.Kilometers;
                         case "METERS":
-                            return DistanceUnits.METERS;
+                            return DistanceUnits.Meters;
                         default:
-                            return DistanceUnits.MILES;
+                            return DistanceUnits.StatuteMiles;
                     }
                 }
                 else
                 {
-                    return DistanceUnits.MILES;
+                    return DistanceUnits.StatuteMiles;
                 }
             }
             set
@@ -414,13 +414,13 @@ namespace NorreRex.UI.PresentationLayer
                 string sUOM = "";
                 switch (value)
                 {
-                    case DistanceUnits.FEET:
+                    case DistanceUnits.Feet:
                         sUOM = "FEET";
                         break;
-                    case DistanceUnits.KILOMETERS:
+                    case DistanceUnits.Kilometers:
                         sUOM = "KILOMETERS";
                         break;
-                    case DistanceUnits.METERS:
+                    case DistanceUnits.Meters:
                         sUOM = "METERS";
                         break;
                     // MILES and any other enum value are stored as "MILES", which the getter reads
@@ -478,11 +478,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.False;
                 }
             }
         }
@@ -498,11 +498,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.False;
                 }
             }
         }
@@ -518,11 +518,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.False;
                 }
             }
         }
@@ -538,11 +538,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -558,11 +558,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -578,11 +578,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -598,11 +598,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -618,11 +618,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -638,11 +638,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -658,11 +658,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.False;
                 }
             }
         }
@@ -679,11 +679,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SWIPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SWIPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SWIPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SWIPE"] = Tristate.False;
                 }
             }
         }
@@ -712,11 +712,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.False;
                 }
             }
         }
@@ -745,11 +745,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.False;
                 }
             }
         }
@@ -778,11 +778,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.False;
                 }
             }
         }
@@ -883,7 +883,7 @@ namespace NorreRex.UI.PresentationLayer
                 }
                 else
                 {
-                    return Tristate.e_FALSE;
+                    return Tristate.False;
                 }
             }
         }

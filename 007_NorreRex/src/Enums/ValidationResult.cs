@@ -25,6 +25,7 @@ namespace NorreRex.Enums
         AuthenticationCallFailed = 15,
         LicenseMeteringEnforced = 16,
         PermissionDenied = 17,
+        NotLoggedIn = 18,
         NoConnectivity = NoConnection
     }
 }

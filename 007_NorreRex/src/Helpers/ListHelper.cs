@@ -18,7 +18,7 @@ namespace NorreRex.Helpers
         /// <typeparam name="T">The type that implements IBiomeObject.</typeparam>
         /// <param name="dictionary">The dictionary to be ordered by sequence number.</param>
         /// <returns>An ordered list of the given type.</returns>
-        public static IOrderedEnumerable<T> GetListSortedBySequence<T>(BiomeDictionary<T> dictionary) where T : IBiomeObject, ISequenceObject
+        public static IOrderedEnumerable<T> GetListSortedBySequence<T>(this BiomeDictionary<T> dictionary) where T : IBiomeObject, ISequenceObject
         {
             return dictionary.Values.OrderBy(s => s.SequenceNumber);
         }

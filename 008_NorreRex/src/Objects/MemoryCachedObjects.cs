@@ -99,6 +99,23 @@ namespace NorreRex.Objects
         private Client m_curIndexedClient;
 
         /// <summary>
+        /// The current client with its type tree indexed, loaded on first use and dropped again
+        /// when a document type group is saved or deleted.
+        /// </summary>
+        public Client CurrentIndexedClient
+        {
+            get
+            {
+                lock (m_lockObject)
+                {
+                    if (m_curIndexedClient == null)
+                        m_curIndexedClient = m_MobileCoreController.PartyManager.GetClientIndexed();
+                    return m_curIndexedClient;
+                }
+            }
+        }
+
+        /// <summary>
         /// needed because the client guid is sent in every call, but in certain cases (LDAP),
         /// we may not have open an indexed client, manipulate data, and then close the indexed client.
         /// This is for all the cases where there is no open client which may be related to either

@@ -107,7 +107,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                 byte[] b = m_vGrid.Rows["m_rowImage"].Properties.Value as byte[];
                 if (b != null)
                 {
-                    BlobPointer bp = new BlobPointer(NorreRex.Enums.MIMETypes.BLOB);
+                    BlobPointer bp = new BlobPointer(NorreRex.Enums.MIMETypes.APPBIN);
                     bp.OriginalMediaReference.InMemoryObject = b; 
                     BlobManager.Persist(bp, m_listValue, null);
                     bp.CleanMediaReferences();
@@ -130,7 +130,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                 // Only the first active pointer is shown, loaded from the low image file.
                 BlobPointer bp = NorreRex.Helpers.DictionaryHelper.GetFirstActiveValue<Guid, BlobPointer>(m_listValue.BlobPointers);
                 Image im = null;
-                if (bp != null && BlobManager.LoadBlob(bp, NorreRex.Enums.ImageStoreFileType.low, NorreRex.Enums.MediaReferenceType.ORIGINAL))
+                if (bp != null && BlobManager.LoadBlob(bp, NorreRex.Enums.ImageStoreFileType.Mini, NorreRex.Enums.MediaReferenceType.Actual))
                 {
                     im = bp.DrawingMediaReference.InMemoryObject as System.Drawing.Bitmap;
                     // The pointer's drawing reference is cleared once the bitmap is held in the

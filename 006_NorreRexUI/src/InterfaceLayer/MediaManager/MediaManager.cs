@@ -113,11 +113,11 @@ namespace NorreRex.UI.InterfaceLayer.MediaManager
             {
                 // The camera opens only after the resolution dialog returns OK. Cancelling either
                 // dialog adds nothing and raises no event.
-                if (m_plCamera.TakePhoto(this,true) == DialogResult.OK)
+                if (m_plCamera.TakePhoto(this,true) == plCamera.CameraResult.OK)
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
-                    BlobPointer bp = new BlobPointer(MIMETypes.image_jpeg);
+                    BlobPointer bp = new BlobPointer(MIMETypes.JPG);
 
                     if (mrd.LowRes)
                     {

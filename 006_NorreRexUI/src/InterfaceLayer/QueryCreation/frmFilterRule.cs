@@ -479,15 +479,15 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             // leaves it empty.
             if (_questionType.BiomeDataType.InputMethod.AnswerSubType == "Yes/No/NA")
             {
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("YES", Tristate.TypeTrue));
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("NO", Tristate.TypeFalse));
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("N/A", Tristate.TypeNotApplicable));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("YES", Tristate.True));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("NO", Tristate.False));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("N/A", Tristate.NA));
             }
             else if (_questionType.BiomeDataType.InputMethod.AnswerSubType == "True/False/NA")
             {
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("TRUE", Tristate.TypeTrue));
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("FALSE", Tristate.TypeFalse));
-                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("N/A", Tristate.TypeNotApplicable));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("TRUE", Tristate.True));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("FALSE", Tristate.False));
+                cbBooleanNAAnswers.Items.Add(new ComboBoxItem("N/A", Tristate.NA));
             }
 
             if (m_filter.Values.Count > 0)
@@ -516,13 +516,13 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             // it empty.
             if (_questionType.BiomeDataType.InputMethod.AnswerSubType == "Yes/No")
             {
-                cbBooleanAnswers.Items.Add(new ComboBoxItem("YES", Tristate.TypeTrue));
-                cbBooleanAnswers.Items.Add(new ComboBoxItem("NO", Tristate.TypeFalse));
+                cbBooleanAnswers.Items.Add(new ComboBoxItem("YES", Tristate.True));
+                cbBooleanAnswers.Items.Add(new ComboBoxItem("NO", Tristate.False));
             }
             else if (_questionType.BiomeDataType.InputMethod.AnswerSubType == "True/False")
             {
-                cbBooleanAnswers.Items.Add(new ComboBoxItem("TRUE", Tristate.TypeTrue));
-                cbBooleanAnswers.Items.Add(new ComboBoxItem("FALSE", Tristate.TypeFalse));
+                cbBooleanAnswers.Items.Add(new ComboBoxItem("TRUE", Tristate.True));
+                cbBooleanAnswers.Items.Add(new ComboBoxItem("FALSE", Tristate.False));
             }
 
             if (m_filter.Values.Count > 0)
@@ -545,8 +545,8 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             cbInformationalAnswers.Location = new Point(5, 5);
             cbInformationalAnswers.Width = 212;
             cbInformationalAnswers.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbInformationalAnswers.Items.Add(new ComboBoxItem("Viewed", Tristate.TypeTrue));
-            cbInformationalAnswers.Items.Add(new ComboBoxItem("Not Viewed", Tristate.TypeFalse));
+            cbInformationalAnswers.Items.Add(new ComboBoxItem("Viewed", Tristate.True));
+            cbInformationalAnswers.Items.Add(new ComboBoxItem("Not Viewed", Tristate.False));
 
             if (m_filter.Values.Count > 0)
             {

@@ -261,9 +261,9 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             {
                 switch (Query.QueryType)
                 {
-                    case QueryTypes.Assets:
-                    case QueryTypes.Incidents:
-                    case QueryTypes.Forms:
+                    case QueryTypes.Item:
+                    case QueryTypes.Inspection:
+                    case QueryTypes.Form:
                         NorreRex.Objects.DataObject inspType = dtManager.GetDocTypeGroupUltraLite(current);
                         if (inspType != null)
                         {
@@ -302,11 +302,11 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
             else
             {
-                if (Query.QueryType == QueryTypes.Incidents)
+                if (Query.QueryType == QueryTypes.Inspection)
                 {
                     m_chkUseAggregate.Checked = true;
                 }
-                else if (Query.QueryType == QueryTypes.Forms)
+                else if (Query.QueryType == QueryTypes.Form)
                 {
                     m_chkUseAggregate.Visible = false;
                 }

@@ -60,10 +60,10 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
                 // double.Parse uses the current culture, so the decimal separator must match the
                 // user's regional settings.
                 this.Position = new Position(double.Parse(this.m_tbLat.Text), double.Parse(this.m_tbLong.Text));
-                this.Position.DataSource = NorreRex.Enums.PositionDataSource.UserProvided;
+                this.Position.DataSource = NorreRex.Enums.PositionDataSource.HandEntered;
                 // The sign is dropped, so "-5" gives a 5 mile radius, and Radius is never
                 // negative.
-                this.Radius = new Distance(Math.Abs(double.Parse(this.m_tbRadius.Text)), NorreRex.Enums.DistanceUnits.Miles);
+                this.Radius = new Distance(Math.Abs(double.Parse(this.m_tbRadius.Text)), NorreRex.Enums.DistanceUnits.StatuteMiles);
 
                 this.DialogResult = DialogResult.OK;
                 // Runs only after all three fields have parsed, so a failed OK stores nothing.

@@ -1450,8 +1450,8 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
                 // becomes 246. This repeats once per pre-buffer ring plus one.
                 for (int k = 0; k < 1 + m_nPreBufferThickness; k++)
                 {
-                    m_tgTileGrid.AddColumn(MapDirection.Lft, true);
-                    m_tgTileGrid.RemoveColumn(MapDirection.Rgt);
+                    m_tgTileGrid.AddColumn(MapDirection.West, true);
+                    m_tgTileGrid.RemoveColumn(MapDirection.East);
                     m_nLeftOffset += Tile.Size.Width;
                 }
             }
@@ -1462,8 +1462,8 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
                 // tile per step.
                 for (int k = 0; k < 1 + m_nPreBufferThickness; k++)
                 {
-                    m_tgTileGrid.AddColumn(MapDirection.Rgt, true);
-                    m_tgTileGrid.RemoveColumn(MapDirection.Lft);
+                    m_tgTileGrid.AddColumn(MapDirection.East, true);
+                    m_tgTileGrid.RemoveColumn(MapDirection.West);
                     m_nLeftOffset -= Tile.Size.Width;
                 }
             }
@@ -1475,8 +1475,8 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
                 // dropped at the bottom, and the offset grows by one tile height.
                 for (int k = 0; k < 1 + m_nPreBufferThickness; k++)
                 {
-                    m_tgTileGrid.AddRow(MapDirection.Top, true);
-                    m_tgTileGrid.RemoveRow(MapDirection.Btm);
+                    m_tgTileGrid.AddRow(MapDirection.North, true);
+                    m_tgTileGrid.RemoveRow(MapDirection.South);
                     m_nTopOffset += Tile.Size.Height;
                 }
             }
@@ -1484,8 +1484,8 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
             {
                 for (int k = 0; k < 1 + m_nPreBufferThickness; k++)
                 {
-                    m_tgTileGrid.AddRow(MapDirection.Btm, true);
-                    m_tgTileGrid.RemoveRow(MapDirection.Top);
+                    m_tgTileGrid.AddRow(MapDirection.South, true);
+                    m_tgTileGrid.RemoveRow(MapDirection.North);
                     m_nTopOffset -= Tile.Size.Height;
                 }
             }
@@ -1806,7 +1806,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
             Position posSelection = GetPosition(_ptClick);
             _posGeo.Latitude = posSelection.Latitude;
             _posGeo.Longitude = posSelection.Longitude;
-            _posGeo.DataSource = NorreRex.Enums.PositionDataSource.Map;
+            _posGeo.DataSource = NorreRex.Enums.PositionDataSource.HandEntered;
         }
 
         public Position GetPosition(Point _ptClick)
@@ -1823,7 +1823,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
             GeoHelper.TilePixelXYToLatLong(strTileName, ptTileOffset.X, ptTileOffset.Y, out nLat, out nLng);
             posResult.Latitude = nLat;
             posResult.Longitude = nLng;
-            posResult.DataSource = NorreRex.Enums.PositionDataSource.Map;
+            posResult.DataSource = NorreRex.Enums.PositionDataSource.HandEntered;
 
             return posResult;
         }

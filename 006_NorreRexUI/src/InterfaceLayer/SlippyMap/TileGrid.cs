@@ -89,7 +89,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 
 				if (_bAutoName)
 				{					
-					if (_mdSide == MapDirection.Top)
+					if (_mdSide == MapDirection.North)
 					{
 						strQuadKeyToUse = list[0].Name;
 					}
@@ -105,7 +105,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 					}
 				}
 
-				if (_mdSide == MapDirection.Top)
+				if (_mdSide == MapDirection.North)
 				{
 					list.Insert(0, tIter);
 				}
@@ -123,7 +123,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 			{
 				tIter = null;
 
-				if (_mdSide == MapDirection.Top)
+				if (_mdSide == MapDirection.North)
 				{
 					tIter = list[0];
 					list.RemoveAt(0);
@@ -160,7 +160,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 				Tile tIter = new Tile();
 				if (_bAutoName)
 				{
-					if (_mdSide == MapDirection.Left)
+					if (_mdSide == MapDirection.West)
 					{
 						strQuadKeyToUse = this[0][i].Name;
 					}
@@ -179,7 +179,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 				lstColumn.Add(tIter);
 			}
 
-			if (_mdSide == MapDirection.Left)
+			if (_mdSide == MapDirection.West)
 			{
 				this.Insert(0, lstColumn);
 			}
@@ -193,7 +193,7 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 		{
 			List<Tile> lstColumn;
 
-			if (_mdSide == MapDirection.Left)
+			if (_mdSide == MapDirection.West)
 			{
 				lstColumn = this[0];
 				this.RemoveAt(0);
@@ -219,10 +219,10 @@ namespace NorreRex.UI.InterfaceLayer.SlippyMap
 		{
 			// Rows go first so the new columns take the grown length, corners included. With
 			// auto-naming, the corner tiles are named from the new top and bottom tiles.
-			AddRow(MapDirection.Top, _bAutoName);
-			AddRow(MapDirection.Bottom, _bAutoName);
-			AddColumn(MapDirection.Left, _bAutoName);
-			AddColumn(MapDirection.Right, _bAutoName);
+			AddRow(MapDirection.North, _bAutoName);
+			AddRow(MapDirection.South, _bAutoName);
+			AddColumn(MapDirection.West, _bAutoName);
+			AddColumn(MapDirection.East, _bAutoName);
 			return;
 		}
 		#endregion

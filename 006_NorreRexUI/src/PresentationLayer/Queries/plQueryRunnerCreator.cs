@@ -117,7 +117,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             objMyAssetsSort.SortOrder = SortOrder.Descending;
             objQuery.SortCriteria.Add(objMyAssetsSort);
 
-            objQuery.QueryType = QueryTypes.Assets;
+            objQuery.QueryType = QueryTypes.Item;
 
             return GetFilterSortQueryRunner(objQuery, MAX_ROWS, plSettings.ForceQueryConnectedSearch);
         }
@@ -136,7 +136,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             objAllAssetsSort.SortOrder = SortOrder.Descending;
             objQuery.SortCriteria.Add(objAllAssetsSort);
 
-            objQuery.QueryType = QueryTypes.Assets;
+            objQuery.QueryType = QueryTypes.Item;
 
             return GetFilterSortQueryRunner(objQuery, MAX_ROWS, plSettings.ForceQueryConnectedSearch);
         }
@@ -193,7 +193,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
                 }
             }
 
-            objQuery.QueryType = QueryTypes.Inspections;
+            objQuery.QueryType = QueryTypes.Inspection;
 
             return GetFilterSortQueryRunner(objQuery, MAX_ROWS, plSettings.ForceQueryConnectedSearch);
         }
@@ -222,7 +222,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
                 }
             }
 
-            objQuery.QueryType = QueryTypes.Inspections;
+            objQuery.QueryType = QueryTypes.Inspection;
 
             return GetFilterSortQueryRunner(objQuery, MAX_ROWS, plSettings.ForceQueryConnectedSearch);
         }

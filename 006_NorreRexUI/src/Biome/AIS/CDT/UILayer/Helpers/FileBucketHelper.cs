@@ -129,15 +129,15 @@ namespace Biome.AIS.CDT.UILayer.Helpers
                 BlobManager blobManager = MobileCoreController.GetInstance().BlobManager;
 
                 // try to download this blob - just in case it's not already downloaded....
-                ImageStoreFileType type = ImageStoreFileType.PhotoAppSize;
+                ImageStoreFileType type = ImageStoreFileType.Mini;
                 // The flag defaults to false, which means app-sized photos. LocalAnswerExists and
                 // DownloadAnswer use the same rule and must stay in step with this one.
                 if (Config.GetBoolean("DownloadOriginalMedia", false))
                 {
-                    type = ImageStoreFileType.OriginalMaterial;
+                    type = ImageStoreFileType.Original;
                 }
 
-                if (blobPointer != null && blobManager.LoadBlob(blobPointer, type, MediaReferenceType.TemporaryFile))
+                if (blobPointer != null && blobManager.LoadBlob(blobPointer, type, MediaReferenceType.Transient))
                 {
                     MediaReference mediaReference = blobPointer.GetMediaReference( type );
                     string path = mediaReference.FileLocation;
@@ -160,10 +160,10 @@ namespace Biome.AIS.CDT.UILayer.Helpers
             {
                 BlobManager blobManager = MobileCoreController.GetInstance().BlobManager;
 
-                ImageStoreFileType type = ImageStoreFileType.PhotoAppSize;
+                ImageStoreFileType type = ImageStoreFileType.Mini;
                 if (Config.GetBoolean("DownloadOriginalMedia", false))
                 {
-                    type = ImageStoreFileType.OriginalMaterial;
+                    type = ImageStoreFileType.Original;
                 }
 
                 // This checks the same file type that OpenAnswer would load.
@@ -183,10 +183,10 @@ namespace Biome.AIS.CDT.UILayer.Helpers
                 {
                     BlobManager blobManager = MobileCoreController.GetInstance().BlobManager;
 
-                    ImageStoreFileType type = ImageStoreFileType.PhotoAppSize;
+                    ImageStoreFileType type = ImageStoreFileType.Mini;
                     if (Config.GetBoolean("DownloadOriginalMedia", false))
                     {
-                        type = ImageStoreFileType.OriginalMaterial;
+                        type = ImageStoreFileType.Original;
                     }
 
                     var download = new BiomeFileDownload(blobPointer, type);
