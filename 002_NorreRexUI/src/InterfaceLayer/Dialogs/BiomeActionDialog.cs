@@ -35,7 +35,17 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             ListValueMP = 6,
             ListValueH = 7,
             ListValueHMP = 8,
-            FileReportRequest = 9
+            FileReportRequest = 9,
+
+            // Other names the callers use for the modes above.
+            edit = Asset,
+            go = Inspection,
+            add = Form,
+            FileBucket = File,
+            Answer_Entry = ListValue,
+            Answer_Entry_Multiple = ListValueMP,
+            Answer_Picker = ListValueH,
+            SelectList = ListValueHMP
         }
     }
 

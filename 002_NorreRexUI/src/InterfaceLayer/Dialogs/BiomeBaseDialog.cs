@@ -25,7 +25,11 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs{
 			Error,
 			Input,
 			VerifyInput,
-			ReadOnly
+			ReadOnly,
+
+			// Other names the callers use for the modes above.
+			OK = Info,
+			Custom = ReadOnly
 		}
 
 		public enum Result{

@@ -656,7 +656,14 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             OKCancel, 
             YesNo,
             OK,
-            NextCancel
+            NextCancel,
+
+            // Other names the callers use for the sets above.
+            Ok = OK,
+            CLOSE = OK,
+            OkCancel = OKCancel,
+            OkayCancel = OKCancel,
+            YES_NO = YesNo
         }
         
         public delegate void MethodInvoker();
