@@ -1,6 +1,5 @@
 using System;
 
-
 using NorreRex.Objects;
 
 namespace NorreRex.UI.ControlLayer.Managers
@@ -14,6 +13,5 @@ namespace NorreRex.UI.ControlLayer.Managers
         public delegate void CameraResultDelegate(Android.App.Result _result, BlobPointer _resultBlob);
 
         public event CameraResultDelegate CameraResult;
-
     }
 }
