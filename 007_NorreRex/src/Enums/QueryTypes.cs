@@ -13,5 +13,9 @@ namespace NorreRex.Enums
         Form = 2,
         All = 3,
         Asset = Item,
+
+        // Names the Android UI callers use for the members above.
+        Assets = Item,
+        Inspections = Inspection
     }
 }

@@ -14,5 +14,9 @@ namespace NorreRex.Enums
         NA = 2,
         Allow = True,
         No = False,
+
+        // Names the Android UI callers use for the members above.
+        e_TRUE = True,
+        e_FALSE = False
     }
 }

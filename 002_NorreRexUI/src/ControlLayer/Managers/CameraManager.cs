@@ -1,7 +1,5 @@
 using System;
 
-using Android.App;
-
 using NorreRex.Objects;
 
 namespace NorreRex.UI.ControlLayer.Managers
@@ -12,9 +10,8 @@ namespace NorreRex.UI.ControlLayer.Managers
     /// </summary>
     public class CameraManager
     {
-        public delegate void CameraResultDelegate(Result _result, BlobPointer _resultBlob);
+        public delegate void CameraResultDelegate(Android.App.Result _result, BlobPointer _resultBlob);
 
         public event CameraResultDelegate CameraResult;
-
     }
 }
