@@ -1,5 +1,6 @@
 using System;
 using NorreRex.Enums;
+using NorreRex.Interfaces;
 
 namespace NorreRex.Objects
 {
@@ -8,7 +9,7 @@ namespace NorreRex.Objects
     /// defaults, who owns it (an application, an object or a party) and at which level it is set.
     /// </summary>
     [Serializable]
-    public class SettingType : AbstractNamedObject
+    public class SettingType : AbstractNamedObject, ISequenceObject
     {
         public SettingType()
             : base()
@@ -23,6 +24,7 @@ namespace NorreRex.Objects
         public Guid SettingOwnerGuid { get; set; }
         public SettingContext SettingContext { get; set; }
         public SettingOverrideLevel SettingLevel { get; set; }
+        public int SequenceNumber { get; set; }
 
         public override QueuedObject GetQueuedObject()
         {
@@ -35,6 +37,7 @@ namespace NorreRex.Objects
             queuedObject.Add("SettingOwnerGuid", SettingOwnerGuid);
             queuedObject.Add("SettingContext", SettingContext);
             queuedObject.Add("SettingLevel", SettingLevel);
+            queuedObject.Add("SequenceNumber", SequenceNumber);
             return queuedObject;
         }
 
@@ -48,6 +51,7 @@ namespace NorreRex.Objects
             SettingOwnerGuid = _queuedObject.GetGuid("SettingOwnerGuid");
             SettingContext = _queuedObject.GetEnum<SettingContext>("SettingContext");
             SettingLevel = _queuedObject.GetEnum<SettingOverrideLevel>("SettingLevel");
+            SequenceNumber = _queuedObject.GetInt("SequenceNumber");
         }
     }
 }

@@ -41,6 +41,21 @@ namespace NorreRex.Managers
         #endregion
         #region Manager Methods
 
+        #region Persist
+        /// <summary>
+        /// Persists a document type or group to the local storage, owned by its parent, then raises
+        /// the persisted event.
+        /// </summary>
+        public void Persist<T>(T _docTypeGroup) where T : IDocumentTypeGroup
+        {
+            lock (m_LockObject)
+            {
+                DataCacheManager.Persist(BiomeTypeHelper.GetBiomeObjectTypeID(_docTypeGroup.GetType()), _docTypeGroup, _docTypeGroup.ParentObjectGuid);
+                OnObjectPersisted(_docTypeGroup);
+            }
+        }
+        #endregion
+
         #region GetDocTypeGroups
         /// <summary>
         ///     Gets docTypeGroups from the local storage
