@@ -3,11 +3,15 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using NorreRex.Enums;
+using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 using NorreRex.UI.Enums;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 using NorreRex.UI.InterfaceLayer.LoadingScreen;
+using NorreRex.UI.InterfaceLayer.Trees;
+using Form = System.Windows.Forms.Form;
 
 namespace NorreRexUIExample
 {
@@ -31,6 +35,8 @@ namespace NorreRexUIExample
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Loading dialog", LoadingDemo));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Progress dialog", ProgressDialogDemo));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Create-object dialog", () => new frmCreateNewObject(NodeInsertionTypeEnum.CHILD, BiomeObjectTypeID.ItemType, "Asset Type")));
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Media manager", MediaManagerDemo));
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Trees", TreesDemo));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Caching dialog", () => new frmCaching()));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Name dialog", () => new frmSingleStringDialog("Enter Name", "Enter Name", "Home")));
 
@@ -70,6 +76,50 @@ namespace NorreRexUIExample
             };
             x_timer.Start();
             return x_dialog;
+        }
+
+        /// <summary>
+        /// The media manager over an empty set of media (adding media needs a logged-in core).
+        /// </summary>
+        private Form MediaManagerDemo()
+        {
+            MediaManagerDlg x_dialog = new MediaManagerDlg();
+            x_dialog.Load(new BiomeDictionary<BlobPointer>());
+            return x_dialog;
+        }
+
+        /// <summary>
+        /// The enterprise tree and the list tree, filled from objects made here with the core's classes.
+        /// </summary>
+        private Form TreesDemo()
+        {
+            Client x_client = new Client { Name = "Northwind Utilities" };
+            Party x_operations = new Party { Name = "Operations", PartyRole = PartyRole.Department, ParentPartyGuid = x_client.Guid, Active = true, SequenceNumber = 1 };
+            Party x_city = new Party { Name = "City of Springfield", PartyRole = PartyRole.Customer, ParentPartyGuid = x_client.Guid, Active = true, SequenceNumber = 2 };
+            SystemUser x_admin = new SystemUser { Username = "admin", PartyGuid = x_client.Guid, Active = true };
+            SystemUser x_crew = new SystemUser { Username = "crew1", PartyGuid = x_operations.Guid, Active = true };
+            EdstTree x_edst = new EdstTree { Dock = DockStyle.Fill };
+            x_edst.loadClient(x_client, new List<Party> { x_operations, x_city }, new List<SystemUser> { x_admin, x_crew }, false, true, true, true, true, true, true, true);
+
+            ListTypeGroup x_units = new ListTypeGroup { Name = "Units", GroupType = ListTypeGroupType.UnitOfMeasure, ParentGroupGuid = x_client.Guid, Active = true };
+            ListTypeGroup x_materials = new ListTypeGroup { Name = "Materials", GroupType = ListTypeGroupType.UserDefined, ParentGroupGuid = x_client.Guid, Active = true };
+            ListType x_length = new ListType { Name = "Length", ParentObjectGuid = x_units.Guid, Active = true };
+            ListType x_wood = new ListType { Name = "Pole material", ParentObjectGuid = x_materials.Guid, Active = true };
+            BiomeDictionary<ListTypeGroup> x_groups = new BiomeDictionary<ListTypeGroup>();
+            x_groups.Add(x_units);
+            x_groups.Add(x_materials);
+            BiomeDictionary<ListType> x_types = new BiomeDictionary<ListType>();
+            x_types.Add(x_length);
+            x_types.Add(x_wood);
+            ListTree x_lists = new ListTree { Dock = DockStyle.Fill };
+            x_lists.LoadTree(x_client, x_groups, x_types);
+
+            Form x_form = new Form { Text = "Trees", ClientSize = new Size(900, 500) };
+            SplitContainer x_split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 450 };
+            x_split.Panel1.Controls.Add(x_edst);
+            x_split.Panel2.Controls.Add(x_lists);
+            x_form.Controls.Add(x_split);
+            return x_form;
         }
 
         /// <summary>
