@@ -20,10 +20,7 @@ using NorreRex.Managers;
 using Android.Graphics.Drawables;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.Misc;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViews;
-using NorreRex.UI.InterfaceLayer.Compounds.QuestionControls;
 
 namespace
 	NorreRex.UI.ControlLayer.BiomeListViews.Adapters
@@ -305,7 +302,7 @@ namespace
             {
 				NorreRex.Helpers.TraceFileHelper.Exception("=== Canceling threading in BLAB");
                 m_mediaWorkerThread.DoWork -= new DoWorkEventHandler(MediaWorker_proc);
-                m_mediaWorkerThread.Cancel();
+                m_mediaWorkerThread.CancelAsync();
             }
             m_mediaWorkerThread = null;
         }

@@ -10,7 +10,6 @@ using Android.Views;
 using NorreRex.Helpers;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.Helpers;
-using NorreRex.UI.Skinning;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Views.Animations;
 
@@ -1030,7 +1029,7 @@ namespace NorreRex.UI.InterfaceLayer
                     m_borderGradient = new LinearGradient(0, 0, 0, Height, m_borderA, m_borderB, Android.Graphics.Shader.TileMode.Clamp);
 
                     m_borderPaint = new Paint();
-                    m_borderPaint.SetStyle(Paint.Style.Stroke);
+                    m_borderPaint.SetStyle(Android.Graphics.Paint.Style.Stroke);
                     m_borderPaint.StrokeWidth = GuiUtility.ScaledFloat(BORDER_WIDTH, m_Context);
                     m_borderPaint.SetShader(m_borderGradient);
                     m_borderPaint.AntiAlias = true;

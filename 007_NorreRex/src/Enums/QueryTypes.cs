@@ -11,6 +11,11 @@ namespace NorreRex.Enums
         Item = 0,
         Inspection = 1,
         Form = 2,
-        All = 3
+        All = 3,
+        Asset = Item,
+
+        // Names the Android UI callers use for the members above.
+        Assets = Item,
+        Inspections = Inspection
     }
 }

@@ -71,7 +71,7 @@ namespace meAndroidPagedGui.ControlLayer.Pages
         private string m_strTestMenuTitle = "Test";
         private string m_strCollectMenuTitle = "Collect";
 
-        private BiomeSyncProgressDialog m_SyncDialog;
+        private NormelorSyncProgressDialog m_SyncDialog;
 
         protected Android.Net.Uri m_imageUri; 
         
@@ -314,21 +314,21 @@ namespace meAndroidPagedGui.ControlLayer.Pages
                 {
 						// Biome Sync
 						plCore.UserInactive();
-						bool bStatus = plLogin.CurrentValidationInfo.CachingStatus;
+						bool bStatus = plLogin.CurrentValidationInfo.CachingStatus != null;
 						// biome sync
 						if (!HasConnection())
 						{
 							BiomeMessageDialog.Show(SkinManager.Instance["Dialog\\Progress\\SyncProgress\\Text\\txt_NoConnectionMessage"] as string,
 								SkinManager.Instance["Dialog\\Progress\\SyncProgress\\Text\\txt_NoConnectionCaption"] as string,
-								BiomeMessageDialog.Buttons.OK_CANCEL,
-								BiomeMessageDialog.Mode.Animation,
+								BiomeMessageDialog.Buttons.OKCancel,
+								BiomeMessageDialog.Mode.Warning,
 								this);
 						}
 						else
 						{
 							// A new dialog replaces any earlier one, and OnBackPressed hides only
 							// the latest.
-							m_SyncDialog = new BiomeSyncProgressDialog(this, this);
+							m_SyncDialog = new NormelorSyncProgressDialog(this, this);
 							m_SyncDialog.Show();
 						}
 						return true;

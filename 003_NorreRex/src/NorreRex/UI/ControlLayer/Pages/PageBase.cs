@@ -5,7 +5,6 @@ using System.Linq;
 using NorreRex.Helpers;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.PresentationLayer;
-using NorreRex.UI.PresentationLayer.SynchLayer;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.App;
 using Android.Content.Res;
@@ -14,7 +13,6 @@ using Android.Util;
 using Android.Widget;
 using Android.Views;
 using Android.Graphics;
-using NorreRex.Events;
 using NorreRex.Enums;
 using meAndroidPagedGui.ControlLayer.AsyncWorkers;
 using NorreRex.Interfaces;
@@ -564,13 +562,13 @@ namespace NorreRex.UI.ControlLayer.Pages
             // the text entry.
             if (!KeyboardMode)
             {
-                BiomeLoadingDialog.Show(m_strWaitDialogText, PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show(m_strWaitDialogText, PageController.Instance.CurrentPage);
             }
         }
 
         protected virtual void DoneLoading(object sender, RunWorkerCompletedEventArgs e)
         {
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
         }
 
         protected virtual void Loading(object sender, DoWorkEventArgs e)
@@ -584,7 +582,7 @@ namespace NorreRex.UI.ControlLayer.Pages
             Dispose();
         }
 
-        public override void OnConfigurationChanged(Configuration newConfig)
+        public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
             base.OnConfigurationChanged(newConfig);
         }
