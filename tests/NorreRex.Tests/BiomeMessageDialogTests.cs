@@ -20,13 +20,7 @@ namespace NorreRex.Tests
         [Fact]
         public void DialogBuiltFromTheShippedSkinAnswersYesAndBack()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(System.IO.Path.Combine(root, "017_DalviTor")))
-                root = System.IO.Path.GetDirectoryName(root.TrimEnd(System.IO.Path.DirectorySeparatorChar));
-            AndroidHost.CreateApplication();
-            Activity host = AndroidHost.StartActivity(new Intent(null, typeof(HostActivity)));
-            SkinManager.Instance = new SkinManager();
-            SkinManager.Instance.LoadSkin(System.IO.Path.Combine(root, "017_DalviTor", "Assets", "meSkinTI.fat"), false, true);
+            Activity host = StartWithShippedSkin();
 
             bool positive = false;
             BiomeMessageDialog dialog = BiomeMessageDialog.Show("Send logs to support?", "Send Logs",
@@ -59,6 +53,20 @@ namespace NorreRex.Tests
             Assert.False(second.IsShowing);
         }
 
+        /// <summary>
+        /// Starts a plain host activity with the app's skin (017_DalviTor/Assets/meSkinTI) loaded.
+        /// </summary>
+        internal static Activity StartWithShippedSkin()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(System.IO.Path.Combine(root, "017_DalviTor")))
+                root = System.IO.Path.GetDirectoryName(root.TrimEnd(System.IO.Path.DirectorySeparatorChar));
+            AndroidHost.CreateApplication();
+            SkinManager.Instance = new SkinManager();
+            SkinManager.Instance.LoadSkin(System.IO.Path.Combine(root, "017_DalviTor", "Assets", "meSkinTI.fat"), false, true);
+            return AndroidHost.StartActivity(new Intent(null, typeof(HostActivity)));
+        }
+
         private static void Show(Dialog _dialog)
         {
             _dialog.Window.PerformLayout();
@@ -67,7 +75,7 @@ namespace NorreRex.Tests
                 decor.Draw(new Canvas(screen));
         }
 
-        private static void Collect(View _view, List<BiomeButtonBase> _buttons)
+        internal static void Collect(View _view, List<BiomeButtonBase> _buttons)
         {
             if (_view is BiomeButtonBase)
                 _buttons.Add((BiomeButtonBase)_view);

@@ -1194,13 +1194,17 @@ namespace NorreRex.UI.PresentationLayer
         //
 
         /// <summary>
-        /// The buttons the tenant hides on Android. Unset reads as an empty set.
+        /// The buttons the tenant hides on Android. Unset reads as an empty set, and so does the time
+        /// before login, when the buttons of the login pages are skinned and there are no settings
+        /// yet.
         /// </summary>
         public static HideButtonSet HideButtons
         {
             get
             {
-                HideButtonSet set = SettingManager[SettingConstants.UserSettings.UI_SPD_HIDE_BUTTON_AN] as HideButtonSet;
+                HideButtonSet set = null;
+                if (IsSettingManagerAvailible())
+                    set = SettingManager[SettingConstants.UserSettings.UI_SPD_HIDE_BUTTON_AN] as HideButtonSet;
                 return set ?? new HideButtonSet();
             }
         }

@@ -256,7 +256,8 @@ namespace Android.Widget
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ListView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs) { }
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public Drawable Divider { get; set; }
+        /// <summary>Starts as the theme's divider, a plain gray line.</summary>
+        public Drawable Divider { get; set; } = new ColorDrawable(Android.Graphics.Color.DarkGray);
         public int DividerHeight { get; set; } = 1;
         public int HeaderViewsCount => headers.Count;
         public void AddHeaderView(View v) => AddHeaderView(v, null, true);
