@@ -39,6 +39,7 @@ namespace NorreRex.Enums
         ValidationFailedNoCachePresent = FailedDueToNoCache,
 
         Unknown = 0,
-        ValidationSyncInProgress = 18
+        ValidationSyncInProgress = 18,
+        NotLoggedIn = 19
     }
 }
