@@ -519,7 +519,9 @@ namespace NorreRex.Enums
         [EnumMember(Value = "video/mp4")]
         MP4VIDEO2, // mp4 video
         [EnumMember(Value = "audio/wav")]
-        WAVY // wav
+        WAVY, // wav
+        [EnumMember(Value = "*/*")]
+        ALL // any format: none chosen yet
     }
 
 }

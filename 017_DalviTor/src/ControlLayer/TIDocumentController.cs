@@ -1,35 +1,14 @@
 using System;
 using NorreRex.Controllers;
-using NorreRex.Debug.Ping;
 using NorreRex.Enums;
-using NorreRex.Errors;
-using NorreRex.Errors.ActionErrors;
-using NorreRex.Errors.DocumentErrors;
-using NorreRex.Errors.QuestionRuleErrors;
-using NorreRex.Errors.QuestionTypeErrors;
 using NorreRex.Helpers;
-using NorreRex.Helpers.QuestionRuleFilters;
 using NorreRex.Interfaces;
 using NorreRex.Interfaces.Actions;
-using NorreRex.Interfaces.Rules;
 using NorreRex.Managers;
-using NorreRex.Managers.BonExpressionHandling;
 using NorreRex.Objects;
-using NorreRex.Objects.DataValues;
 using NorreRex.Objects.EventArguments;
-using NorreRex.Objects.Reports;
-using NorreRex.Objects.Rules.Answers;
-using NorreRex.Objects.Rules.Actions;
-using NorreRex.Objects.Rules.Actions.DOM;
-using NorreRex.Objects.Rules.Actions.Fields;
-using NorreRex.Objects.Rules.Actions.Forms;
-using NorreRex.Objects.Rules.Actions.Inspections;
-using NorreRex.Objects.Rules.Filters;
-using NorreRex.UI.ControlLayer.Helpers;
-using NorreRex.UI.ControlLayer.Loading;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.Managers;
 using NorreRex.UI.PresentationLayer;
 using DalviTor.InterfaceLayer.Pages;
 using DalviTor.InterfaceLayer.Pages.Input;
@@ -93,14 +72,14 @@ namespace DalviTor.ControlLayer
 
                 string strSaving = (string)SkinManager.Instance.LoadComponentValue(@"Dialog\Loading\Text\txt_SavingMessage");
                 
-                ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { BiomeLoadingDialog.Show(strSaving, (Android.App.Activity)PageController.Instance.CurrentPage); });
+                ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { NormelorLoadingDialog.Show(strSaving, (Android.App.Activity)PageController.Instance.CurrentPage); });
             }
            
             base.OnAction(_action, _result);
 
             if (_action is SaveAction)
             {
-                ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { BiomeLoadingDialog.Hide(); });
+                ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { NormelorLoadingDialog.Hide(); });
             }
             
             // Navigation is only recorded here. It runs later through DoPendingNav once the action
@@ -159,7 +138,7 @@ namespace DalviTor.ControlLayer
 
             string strCaption = "Action Failed";
 
-            ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { BiomeLoadingDialog.Hide(); });
+            ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { NormelorLoadingDialog.Hide(); });
             ((Android.App.Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => { BiomeMessageDialog.Show(strMessage, strCaption, BiomeMessageDialog.Buttons.Ok, BiomeBaseDialog.Mode.Error, (Android.Content.Context)PageController.Instance.CurrentPage); });
             
         }

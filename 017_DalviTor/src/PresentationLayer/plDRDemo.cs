@@ -8,12 +8,10 @@ using NorreRex.Controllers;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using System.Collections.Generic;
-using NorreRex.UI.ControlLayer.Buttons;
 using Android.App;
 using NorreRex.UI.PresentationLayer;
 using Android.Media;
 using System;
-using NorreRex.Debug;
 using System.Security.Cryptography;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 

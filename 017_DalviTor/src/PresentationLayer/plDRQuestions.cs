@@ -10,7 +10,6 @@ using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.BiomeListViews.Adapters;
-using NorreRex.UI.ControlLayer.BiomeListViews.DetailSheets;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;

@@ -7,7 +7,6 @@ using NorreRex.Objects;
 using NorreRex.Enums;
 using NorreRex.Controllers;
 
-using NorreRex.UI.InterfaceLayer.BiomeListViews.AdapterRules;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.BiomeListViews.Adapters;
 using NorreRex.UI.ControlLayer.BiomeListViews;
@@ -17,8 +16,6 @@ using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViewModels;
-using NorreRex.UI.ControlLayer.BiomeListViews.RowViewModels.RowViews;
 
 namespace DalviTor.PresentationLayer
 {

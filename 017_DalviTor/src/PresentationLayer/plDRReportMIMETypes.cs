@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using NorreRex.Controllers;
 using NorreRex.Enums;
-using NorreRex.Finders;
 using NorreRex.Helpers;
 using NorreRex.Objects;
 
@@ -12,7 +11,6 @@ using NorreRex.UI.ControlLayer.BiomeListViews.Adapters;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.Messagebox;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 

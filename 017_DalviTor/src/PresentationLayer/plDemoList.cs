@@ -4,18 +4,14 @@ using NorreRex.Objects;
 using NorreRex.Exceptions;
 using System.IO;
 using System.Xml.Serialization;
-using NorreRex.Services;
 using NorreRex.Managers;
 using NorreRex.Helpers;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
-using NorreRex.Comms;
-using NorreRex.UI.ControlLayer.BadgeFinder;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
-using DalviTor.InterfaceLayer.Pages.Menus;
 
 namespace DalviTor.PresentationLayer
 {

@@ -5,15 +5,12 @@ using NorreRex.Exceptions;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.Objects;
 using NorreRex.Helpers;
-using NorreRex.UI.ControlLayer.Buttons;
 
 
 using Java.IO;
 using NorreRex.Enums;
-using DalviTor.Objects;
 using NorreRex.UI.ControlLayer.BiomeListViews.Adapters;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.ObjectRow;
 using Android.Support.V4.App;
 namespace DalviTor.PresentationLayer
 {

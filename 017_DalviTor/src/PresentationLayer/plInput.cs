@@ -616,7 +616,7 @@ namespace DalviTor.PresentationLayer
             {
                 //We've got some saving to do, which requires a bit of lag time, so set up a loading message
                 Activity _saveTarget = PageController.Instance.CurrentPage;
-                BiomeLoadingDialog.Show(SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Text\\txt_Saving") as string, _saveTarget);
+                NormelorLoadingDialog.Show(SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Text\\txt_Saving") as string, _saveTarget);
 
                 meAndroidPagedGui.ControlLayer.AsyncWorkers.PagedBiomeBackgroundWorker bw = new meAndroidPagedGui.ControlLayer.AsyncWorkers.PagedBiomeBackgroundWorker(_saveTarget);
                 bw.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
@@ -668,7 +668,7 @@ namespace DalviTor.PresentationLayer
         {
             // The loading dialog is hidden first, so the error dialog is not covered by the saving
             // message.
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
             BiomeMessageDialog.Show(SkinManager.Instance.LoadComponentValue("Dialog\\Message\\ImageScaling\\txt_ErrorImageToLarge") as string,
                 SkinManager.Instance.LoadComponentValue("Dialog\\Message\\ImageScaling\\txt_ErrorImageToLargeCaption") as string,
                 BiomeMessageDialog.Buttons.Ok, BiomeMessageDialog.Mode.Error, PageController.Instance.CurrentPage);

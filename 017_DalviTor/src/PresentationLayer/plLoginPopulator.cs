@@ -8,7 +8,6 @@ using System.Linq;
 using Android.App;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.Application;
-using NorreRex.Local.Controllers;
 using static NorreRex.UI.InterfaceLayer.Dialogs.BiomeMessageDialog;
 using NorreRex.Constants;
 using Java.Lang;

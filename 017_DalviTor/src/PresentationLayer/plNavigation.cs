@@ -6,7 +6,7 @@ using NorreRex.LocalStorage;
 using NorreRex.LocalStorage.Query;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.Objects.PartyObjects;
+using ScreenEntries = NorreRex.Objects.ScreenEntries;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Pages.Animations;
@@ -16,12 +16,10 @@ using DalviTor.InterfaceLayer.Pages;
 using DalviTor.ControlLayer.NavSequences;
 using DalviTor.ControlLayer.Factories;
 using DalviTor.ControlLayer;
-using NorreRex.UI.PresentationLayer.AssetTrees;
 using NorreRex.UI.PresentationLayer.Queries;
 using NorreRex.Interfaces;
 using NorreRex.Managers;
 using NorreRex.Controllers;
-using NorreRex.Enums.Exceptions;
 
 
 namespace DalviTor.PresentationLayer

@@ -42,7 +42,7 @@ namespace DalviTor.PresentationLayer
 
         private BlobManager m_blobManager;
 
-        private BiomeProgressDialog m_progressDialog;
+        private NormelorProgressDialog m_progressDialog;
 
         private BiomeFileDownload m_currentDownload;
 
@@ -145,7 +145,7 @@ namespace DalviTor.PresentationLayer
                         filebucket.DeleteTempFile = true;
                         filebucket.TempFileName = sourceFilename;
                     }
-                    BiomeLoadingDialog.Hide();
+                    NormelorLoadingDialog.Hide();
 
                     Java.IO.File file = new Java.IO.File(sourceFilename);
                     MIMETypes mimeType = ptr.DrawingMediaReference.MimeType;
@@ -196,7 +196,7 @@ namespace DalviTor.PresentationLayer
                 }
                 else
                 {
-                    BiomeLoadingDialog.Hide();
+                    NormelorLoadingDialog.Hide();
                     ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(new Action(() =>
                     {
                         string caption = (string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputFileBucket\\txt_DownloadFailed");
@@ -318,9 +318,9 @@ namespace DalviTor.PresentationLayer
         {
             // The action dialog is closed first so the progress dialog replaces it.
             _dlg.Dismiss();
-            m_progressDialog = new BiomeProgressDialog(_context, (Activity)PageController.Instance.CurrentPage);
+            m_progressDialog = new NormelorProgressDialog(_context, (Activity)PageController.Instance.CurrentPage);
             m_progressDialog.Caption = "Downloading File...";
-            m_progressDialog.SetButtons(BiomeProgressDialog.ButtonType.CANCEL);
+            m_progressDialog.SetButtons(NormelorProgressDialog.ButtonType.CANCEL);
             m_progressDialog.OnCancel += m_progressDialog_OnCancel;
             m_progressDialog.Show();
         }
@@ -362,7 +362,7 @@ namespace DalviTor.PresentationLayer
             // dialog.
             if (m_currentDownload == null || !m_currentDownload.UserCancelled)
             {
-                BiomeLoadingDialog.Show((string)SkinManager.Instance["PageBase\\Text\\txt_Loading"], (Activity)PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show((string)SkinManager.Instance["PageBase\\Text\\txt_Loading"], (Activity)PageController.Instance.CurrentPage);
                 BiomeBackgroundWorker worker = new BiomeBackgroundWorker();
                 worker.DoWork += worker_OpenFile;
                 worker.RunWorkerAsync(new object[] { _blobPointer, _fileType, _result });
@@ -471,7 +471,7 @@ namespace DalviTor.PresentationLayer
                         filebucket.DeleteTempFile = true;
                         filebucket.TempFileName = sourceFilename;
                     }
-                    BiomeLoadingDialog.Hide();
+                    NormelorLoadingDialog.Hide();
 
                     Java.IO.File file = new Java.IO.File(sourceFilename);
                     MIMETypes mimeType = _ptr.DrawingMediaReference.MimeType;
@@ -522,7 +522,7 @@ namespace DalviTor.PresentationLayer
                 }
                 else
                 {
-                    BiomeLoadingDialog.Hide();
+                    NormelorLoadingDialog.Hide();
                     ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(new Action(() =>
                     {
                         string caption = (string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputFileBucket\\txt_DownloadFailed");
@@ -708,7 +708,7 @@ namespace DalviTor.PresentationLayer
 
         private void plDocActionDialog_PositiveEvent()
         {
-            BiomeLoadingDialog.Show((string)SkinManager.Instance["Dialog\\DocumentAction\\txt_Updating"], (Activity)PageController.Instance.CurrentPage);
+            NormelorLoadingDialog.Show((string)SkinManager.Instance["Dialog\\DocumentAction\\txt_Updating"], (Activity)PageController.Instance.CurrentPage);
             var worker = new PagedBiomeBackgroundWorker((Activity)PageController.Instance.CurrentPage);
             worker.DoWork += this.ToggleWorker_DoWork;
             // The GUID is passed as the worker argument, so a later change to the field doesn't
@@ -737,7 +737,7 @@ namespace DalviTor.PresentationLayer
 
         private void FailedToggle()
         {
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
             Toast.MakeText((Context)PageController.Instance.CurrentPage, "Toggle has failed.", ToastLength.Long).Show();
         }
 

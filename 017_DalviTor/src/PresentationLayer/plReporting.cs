@@ -38,13 +38,13 @@ namespace DalviTor.PresentationLayer
             String loading = (String)SkinManager.Instance.LoadComponentValue("Dialog\\Loading\\Text\\txt_MessageLoading");
             ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(() =>
             {
-                BiomeLoadingDialog.Show(loading, (Activity)PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show(loading, (Activity)PageController.Instance.CurrentPage);
             });
         }
 
         private void StopLoadingDialog()
         {
-            ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(BiomeLoadingDialog.Hide);
+            ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(NormelorLoadingDialog.Hide);
         }
 
         public delegate void RequestPersistedDelegate(ReportRenderRequest _request);
@@ -220,7 +220,7 @@ namespace DalviTor.PresentationLayer
 
         private void RequestWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
             // A String result means DoWork caught an exception and already traced it; only the
             // message is shown here.
             if (e.Result is String)
@@ -261,7 +261,7 @@ namespace DalviTor.PresentationLayer
             // The loading dialog is shown before the worker starts and hidden in
             // RunWorkerCompleted on both the success and error paths.
             BiomeBackgroundWorker t = new BiomeBackgroundWorker((Activity)PageController.Instance.CurrentPage);
-            BiomeLoadingDialog.Show(loading, (Activity)PageController.Instance.CurrentPage);
+            NormelorLoadingDialog.Show(loading, (Activity)PageController.Instance.CurrentPage);
             t.DoWork += RequestWorker_DoWork;
             t.RunWorkerCompleted += RequestWorker_RunWorkerCompleted;
             t.RunWorkerAsync();

@@ -12,13 +12,11 @@ using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer;
 
-using DalviTor.Foundation;
 using DalviTor.PresentationLayer;
 using DalviTor.InterfaceLayer.Panes;
 
 using Ap = Android.App;
 using Pa = NorreRex.UI.ControlLayer.Pages.Animations;
-using Do = NorreRex.Data.Objects;
 using Pl = DalviTor.PresentationLayer;
 
 

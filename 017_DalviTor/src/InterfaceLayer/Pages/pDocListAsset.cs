@@ -9,8 +9,6 @@ using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.PresentationLayer;
-using NorreRex.UI.PresentationLayer.Documents;
-using NorreRex.Utilities;
 using System;
 using DalviTor.PresentationLayer;
 

@@ -4,23 +4,18 @@ using System.ComponentModel;
 using NorreRex;
 using NorreRex.Controllers;
 using NorreRex.Enums;
-using NorreRex.Extensions;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.LocalStorage;
 using NorreRex.LocalStorage.Query;
-using NorreRex.Logging;
 using NorreRex.Objects;
 using NorreRex.Query;
 using NorreRex.UI.ControlLayer.BiomeListViews;
-using NorreRex.UI.ControlLayer.Parsers;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
-using NorreRex.UI.InterfaceLayer.Controls;
-using NorreRex.UI.InterfaceLayer.CustomControls;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.Pages;
 using NorreRex.UI.InterfaceLayer.SlippyMap;
@@ -263,7 +258,7 @@ namespace DalviTor.InterfaceLayer.Pages
 			if (m_nResults > 1000)
 			{
 				string par1 = m_strLargeNumber + " " + m_nResults.ToString();
-				BiomeLoadingDialog.Show(par1, m_strLargeNumberTitle, this, false);
+				NormelorLoadingDialog.Show(par1, m_strLargeNumberTitle, this, false);
 			}
 		}
         
@@ -281,10 +276,10 @@ namespace DalviTor.InterfaceLayer.Pages
 		{
 			// An already open loading dialog, such as the large-result warning, is left showing
 			// instead of being replaced.
-			if (!BiomeLoadingDialog.IsActive())
+			if (!NormelorLoadingDialog.IsActive())
 			{
-				BiomeLoadingDialog.Hide();
-				BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText, PageController.Instance.CurrentPage);
+				NormelorLoadingDialog.Hide();
+				NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText, PageController.Instance.CurrentPage);
 			}
 
 			PagedBiomeBackgroundWorker taskforce = new PagedBiomeBackgroundWorker(this);
@@ -299,7 +294,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		private void RefreshWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			PopulateResults();
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
 		}
 
 		private void RefreshWorker_DoWork(object sender, DoWorkEventArgs e)

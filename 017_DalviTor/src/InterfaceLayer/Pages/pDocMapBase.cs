@@ -21,19 +21,14 @@ using NorreRex.Query;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.ControlLayer.Themes;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.Filter;
 using NorreRex.UI.InterfaceLayer.Pages;
-using NorreRex.UI.InterfaceLayer.Pages.DateTimePickerPage;
-using NorreRex.UI.InterfaceLayer.Pages.TextEntryPage;
 using NorreRex.UI.InterfaceLayer.SlippyMap;
 using NorreRex.UI.PresentationLayer;
-using NorreRex.UI.PresentationLayer.Facades;
 using NorreRex.UI.PresentationLayer.Queries;
 
 using Java.Lang;
@@ -432,7 +427,7 @@ namespace DalviTor.InterfaceLayer.Pages
             // The warning shows only above 1000 results; exactly 1000 shows nothing.
             if (m_nResults > 1000)
             {
-                BiomeLoadingDialog.Show(m_strLargeNumber + " " + m_nResults.ToString(), m_strLargeNumberTitle, this, false);
+                NormelorLoadingDialog.Show(m_strLargeNumber + " " + m_nResults.ToString(), m_strLargeNumberTitle, this, false);
             }
         }
 
@@ -454,7 +449,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
                 m_results = null;
 
-                BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText,
+                NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText,
                     (PageController.Instance.CurrentPage as Activity));
 
                 PagedBiomeBackgroundWorker bgwRefresh = new PagedBiomeBackgroundWorker(this);
@@ -479,7 +474,7 @@ namespace DalviTor.InterfaceLayer.Pages
         private void RefreshWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             PopulateResults();
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
         }
 
         private void RefreshWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs _e)

@@ -197,7 +197,7 @@ namespace DalviTor.InterfaceLayer.Pages
                 m_curDocTypeGroupGuid = m_rootDocTypeGuid;
 
             // Wait dialog opened before Loading runs.
-            BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
+            NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
         }
 
         protected override void Loading(object sender, DoWorkEventArgs e)

@@ -7,11 +7,9 @@ using NorreRex.UI.InterfaceLayer;
 using Android.Widget;
 using Android.Views;
 using NorreRex.LocalStorage.Query;
-using NorreRex.Objects.Behaviors.FetchBehaviors;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.PresentationLayer.Queries;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.PresentationLayer.Navigation;
 using NorreRex.Objects.ScreenEntries;
 using com.dalvitor.PresentationLayer;
 

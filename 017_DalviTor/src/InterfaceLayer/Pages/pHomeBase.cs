@@ -12,8 +12,6 @@ using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.Objects;
-using NorreRex.Objects.BaseObjects;
-using NorreRex.Objects.Images;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Graphics;
@@ -23,7 +21,6 @@ using NorreRex.LocalStorage.Query;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.PresentationLayer.Queries;
-using DalviTor.Business.Forms;
 
 namespace DalviTor.InterfaceLayer.Pages
 {

@@ -11,13 +11,9 @@ using Android.OS;
 
 using Android.Views;
 using Android.Widget;
-using NorreRex.Constants.ScreenEntries;
 using NorreRex.Controllers;
-using NorreRex.Controllers.PublishValidation;
-using NorreRex.DatabaseLayer;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.Objects.Documents;
 using NorreRex.Objects.ScreenEntries;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Pages;
@@ -31,9 +27,7 @@ using Timer = System.Timers.Timer;
 using ElapsedEventArgs = System.Timers.ElapsedEventArgs;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using com.dalvitor.PresentationLayer;
-using NorreRex.UI.ControlLayer.Dialogs;
 using DalviTor.PresentationLayer;
-using NorreRex.Objects.SurveyManagement;
 
 #endregion
 
@@ -63,7 +57,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         protected List<Bitmap> m_ilListIcons = new List<Bitmap>();
         private string m_incrementalSavePath;
-        private BiomeLoadingDialog m_loadingDialog;
+        private NormelorLoadingDialog m_loadingDialog;
         private plReporting m_plReporting;
         private ReportRenderRequest m_reportRequest;
         /// <summary>

@@ -58,7 +58,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         private List<LoginClient> m_lCompanies;
         private PageState m_State;
-        private BiomeProgressDialog m_progressDialog;
+        private NormelorProgressDialog m_progressDialog;
         private ValidationInfoWithStatus m_validationInfo;
         private string m_sLastCompany;
         private string m_sLastUser;
@@ -317,7 +317,7 @@ namespace DalviTor.InterfaceLayer.Pages
             // The worker reads the array by position: company, user, password.
             loginWorker.RunWorkerAsync(new string[] { company, user, m_txtPassword.Text });
 
-            BiomeLoadingDialog.Show((string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_WaitLogin"), this);
+            NormelorLoadingDialog.Show((string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_WaitLogin"), this);
         }
 
         private void m_btnSupport_Click(object sender, EventArgs e)
@@ -420,7 +420,7 @@ namespace DalviTor.InterfaceLayer.Pages
         private void loginWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             m_validationInfo = e.Error == null ? (ValidationInfoWithStatus)e.Result : null;
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
 
             LoginAttemptComplete();
         }
@@ -463,10 +463,10 @@ namespace DalviTor.InterfaceLayer.Pages
             {
                 plCore.PreCache_Complete += new EventHandler(plCore_PreCache_Complete);
 
-                m_progressDialog = new BiomeProgressDialog(this, this);
+                m_progressDialog = new NormelorProgressDialog(this, this);
                 m_progressDialog.Caption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_GenCacheCaption");
                 m_progressDialog.ProgressBar.StartingText = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageCacheStarting");
-                m_progressDialog.SetButtons(BiomeProgressDialog.ButtonType.None);
+                m_progressDialog.SetButtons(NormelorProgressDialog.ButtonType.None);
 
                 m_progressDialog.Show();
                 plCore.Progress += new EventHandler(plCore_Progress);
@@ -482,7 +482,7 @@ namespace DalviTor.InterfaceLayer.Pages
             // If the core is already running, the home page opens straight away.
             if (!plCore.IsCoreStarted)
             {
-                BiomeLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageStartingCore"), (Activity)PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageStartingCore"), (Activity)PageController.Instance.CurrentPage);
 
                 PagedBiomeBackgroundWorker coreWorker = new PagedBiomeBackgroundWorker();
                 coreWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(plCore.StartCore);
@@ -521,7 +521,7 @@ namespace DalviTor.InterfaceLayer.Pages
                 TraceFileHelper.Exception(ex);
             }
 
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
 
             ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => PageController.Instance.Next(m_State));
         }

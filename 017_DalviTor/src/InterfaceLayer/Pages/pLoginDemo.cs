@@ -9,13 +9,11 @@ using Android.Graphics.Drawables;
 using Android.Net;
 using Android.OS;
 using Android.Runtime;
-using Android.Speech;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 
-using NorreRex.Async;
 using NorreRex.Controllers;
 using NorreRex.Enums;
 using NorreRex.Helpers;
@@ -26,10 +24,8 @@ using NorreRex.UI.Helpers;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Pages.Animations;
-using NorreRex.UI.ControlLayer.Converters;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.BiomeListViews.BiomeListControls;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.UI.PresentationLayer;
 using NorreRex.Local.Objects;
@@ -55,7 +51,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         private List<LoginClient> m_lCompanies;
         private PageState m_State;
-        private BiomeProgressDialog m_progressDialog;
+        private NormelorProgressDialog m_progressDialog;
         private ValidationInfoWithStatus m_validationInfo;
         private LinearLayout m_topVerticalLayout;
         private ImageView m_ivLogo;
@@ -303,7 +299,7 @@ namespace DalviTor.InterfaceLayer.Pages
                 // password must match loginWorker_DoWork.
                 loginWorker.RunWorkerAsync(new string[] { sDemoURL, this.USER, this.PASS });
 
-                BiomeLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_WaitLogin"), this);
+                NormelorLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_WaitLogin"), this);
             }
 
 
@@ -417,7 +413,7 @@ namespace DalviTor.InterfaceLayer.Pages
             // The cast needs the worker to have finished without error; a faulted worker makes
             // reading Result throw here.
             m_validationInfo = (ValidationInfoWithStatus)e.Result;
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
 
             ShowContactDialog();
         }
@@ -521,10 +517,10 @@ namespace DalviTor.InterfaceLayer.Pages
                 // subscription, so calling it twice would run StartCore twice.
                 plCore.PreCache_Complete += new EventHandler(plCore_PreCache_Complete);
 
-                m_progressDialog = new BiomeProgressDialog(this, this);
+                m_progressDialog = new NormelorProgressDialog(this, this);
                 m_progressDialog.Caption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_GenCacheCaption");
                 m_progressDialog.ProgressBar.StartingText = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageCacheStarting");
-                m_progressDialog.SetButtons(BiomeProgressDialog.ButtonType.None);
+                m_progressDialog.SetButtons(NormelorProgressDialog.ButtonType.None);
 
                 m_progressDialog.Show();
                 plCore.Progress += new EventHandler(plCore_Progress);
@@ -545,7 +541,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
                 // The loading dialog is attached to the current page, which may no longer be this
                 // one by the time the core starts.
-                BiomeLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageStartingCore"), (Activity)PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Show((string)base.LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageStartingCore"), (Activity)PageController.Instance.CurrentPage);
 
                 PagedBiomeBackgroundWorker coreWorker = new PagedBiomeBackgroundWorker();
                 coreWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(plCore.StartCore);
@@ -583,7 +579,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
             // Navigation happens even if loading the skin threw, because the exception is only
             // logged.
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
 
             ((Activity)PageController.Instance.CurrentPage).RunOnUiThread(() => PageController.Instance.Next(m_State));
         }

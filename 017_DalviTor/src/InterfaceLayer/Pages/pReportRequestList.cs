@@ -94,7 +94,7 @@ namespace DalviTor.InterfaceLayer.Pages
 			// dialog over the user.
 			if (_bShowLoading)
 			{
-				BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
+				NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
 			}
 
 			BiomeBackgroundWorker refreshQueryListWorker = new BiomeBackgroundWorker(this);
@@ -111,7 +111,7 @@ namespace DalviTor.InterfaceLayer.Pages
 				// silent refresh.
 				if (_bShowLoading)
 				{
-					BiomeLoadingDialog.Hide();
+					NormelorLoadingDialog.Hide();
 				}
 			};
 			refreshQueryListWorker.RunWorkerAsync();

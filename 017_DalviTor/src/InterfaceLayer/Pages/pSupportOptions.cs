@@ -227,7 +227,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		private void ImportData_PositiveEvent()
 		{
-			BiomeLoadingDialog.Show("Importing...", "", this, false);
+			NormelorLoadingDialog.Show("Importing...", "", this, false);
 
 			String storagePath = this.FilesDir.AbsolutePath;
 			Boolean bSkinImported = false;
@@ -260,7 +260,7 @@ namespace DalviTor.InterfaceLayer.Pages
 				plSupportOptions.ImportPartyFolder(m_valInfo, m_txtPath.Text);
 			}
 
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
 
 			// A restart is only offered when something was actually imported; otherwise the user
 			// is told no file was found.
@@ -358,7 +358,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		private void ExportData_PositiveEvent()
 		{
-			BiomeLoadingDialog.Show("Exporting...", "", this, false);
+			NormelorLoadingDialog.Show("Exporting...", "", this, false);
 
 			String storagePath = this.FilesDir.AbsolutePath;
 
@@ -372,7 +372,7 @@ namespace DalviTor.InterfaceLayer.Pages
 				plSupportOptions.ExportSkinFiles(m_txtPath.Text, storagePath);
 			}
 
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
 		}
 
 
@@ -383,13 +383,13 @@ namespace DalviTor.InterfaceLayer.Pages
 			resetDataLoginWorker.DoWork += new DoWorkEventHandler(resetDataLoginWorker_DoWork);
 			resetDataLoginWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(resetDataLoginWorker_RunWorkerCompleted);
 
-			BiomeLoadingDialog.Show((String)LoadComponent(@"PageBase\pLogin\Dialog\txt_WaitReset"), this);
+			NormelorLoadingDialog.Show((String)LoadComponent(@"PageBase\pLogin\Dialog\txt_WaitReset"), this);
 			resetDataLoginWorker.RunWorkerAsync();
 		}
 
 		private void resetDataLoginWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
 			// Result is always set in DoWork, since exceptions are caught there, so this cast does
 			// not see null.
 			if ((ResetDataResult)e.Result == ResetDataResult.Success)

@@ -96,7 +96,7 @@ namespace DalviTor.InterfaceLayer.Pages
 			Activity a = PageController.Instance.CurrentPage;
 			// The dialog is shown against the page the PageController reports as current, not this
 			// instance, so it attaches to whichever activity is on top at click time.
-			BiomeLoadingDialog.Show((string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Text\\txt_Saving"), a);
+			NormelorLoadingDialog.Show((string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Text\\txt_Saving"), a);
 		}
 
 		protected override void PreviousButtonClick(object _sender, EventArgs _e)

@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.OS;
 using Android.Content;
 
-using sytaFen.Controllers;
 
 using NorreRex.Controllers;
 using NorreRex.Helpers;

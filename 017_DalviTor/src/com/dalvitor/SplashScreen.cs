@@ -17,11 +17,9 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Util;
-using Android.Graphics.Pdf;
 using Android.Provider;
 using Android.Media;
 
-using NorreRex.Providers.Messages;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.Controllers;
@@ -33,7 +31,6 @@ using NorreRex.UI.ControlLayer.Pages.Animations;
 
 using DalviTor.InterfaceLayer.Pages;
 using Resource = DalviTor.Resource;
-using DalviTor.ControlLayer.Managers.Webview;
 using meAndroidPagedGui.ControlLayer.Pages;
 
 namespace com.dalvitor

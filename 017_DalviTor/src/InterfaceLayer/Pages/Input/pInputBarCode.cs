@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using NorreRex.Enums;
-using NorreRex.Repository.XMLParsing;
 using NorreRex.UI.ControlLayer.Managers;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;

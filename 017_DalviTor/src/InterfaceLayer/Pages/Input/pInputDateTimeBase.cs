@@ -5,12 +5,9 @@ using Android.Views;
 using Android.Widget;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
-using NorreRex.Managment;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Repository.XMLParsing;
 using NorreRex.UI.ControlLayer.Pages;
-using NorreRex.UI.ControlLayer.SupportClasses;
 using NorreRex.UI.InterfaceLayer;
 
 namespace DalviTor.InterfaceLayer.Pages.Input

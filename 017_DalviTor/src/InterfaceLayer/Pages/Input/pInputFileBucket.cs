@@ -21,7 +21,6 @@ using System.IO;
 using System.Linq;
 using Android.Database;
 using Android.Webkit;
-using NorreRex.Managers.Data.Restrictions;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using System.ComponentModel;
 using System.Threading;
@@ -31,7 +30,6 @@ using Android.Support.V4.App;
 using Android.Content.PM;
 using Android.Util;
 using static Android.Support.V4.App.ActivityCompat;
-using Android.Support.V4.Content.PM;
 using DalviTor.PresentationLayer;
 
 namespace DalviTor.InterfaceLayer.Pages.Input
@@ -301,7 +299,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             // the UI thread.
             if (requestCode == REQ_CODE_BROWSE && resultCode == Android.App.Result.Ok)
             {
-                BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
+                NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText, this);
 
                 // Spawn a new thread to save.
                 (new Thread(new ThreadStart(() =>
@@ -370,7 +368,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                     RunOnUiThread(RefreshList);
                 }
             }
-            RunOnUiThread(BiomeLoadingDialog.Hide);
+            RunOnUiThread(NormelorLoadingDialog.Hide);
         }
 
         private string GetRealPathFromURI(Android.Net.Uri _uri)

@@ -26,7 +26,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using DalviTor.ApplicationLayer;
 using DalviTor.ControlLayer.Factories;
 using DalviTor.InterfaceLayer.Panes;
 using DalviTor.PresentationLayer;

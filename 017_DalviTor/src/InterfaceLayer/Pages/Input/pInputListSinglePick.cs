@@ -13,7 +13,6 @@ using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
-using NorreRex.UI.InterfaceLayer.BiomeListViews.RowColumns;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using DalviTor.PresentationLayer;

@@ -12,7 +12,6 @@ using Android.Views;
 using Android.Widget;
 
 using NorreRex.UI.ControlLayer;
-using NorreRex.UI.ControlLayer.DynamicTouchPages;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.Dialogs;
@@ -25,7 +24,6 @@ using NorreRex.Helpers;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 using NorreRex.UI.ControlLayer.BiomeListViews;
-using NorreRex.UI.ControlLayer.BiomeListViews.DataSources;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.Managers;

@@ -12,7 +12,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 
 using NorreRex.UI.ControlLayer;
-using NorreRex.UI.ControlLayer.DynamicTouchPages;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs;

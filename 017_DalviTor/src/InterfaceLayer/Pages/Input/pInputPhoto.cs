@@ -19,10 +19,8 @@ using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.Units;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.Datatypes;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.ImageEditView;
@@ -781,7 +779,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 		/// <summary>
 		/// Called from ActivityHandler when photo taken
 		/// </summary> 
-		protected override void OnActivityResult(int requestCode, Result resultCode, Intent intent)
+		protected override void OnActivityResult(int requestCode, Android.App.Result resultCode, Intent intent)
 		{
 			base.OnActivityResult(requestCode, resultCode, intent);
             // Any camera result other than Canceled is processed, and the intent may be null
@@ -789,7 +787,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             if ((requestCode == REQ_CODE_PICTURE) && (resultCode != Result.Canceled))
 			{
 				TraceFileHelper.Verbose("Photo returned from Camera.");
-				BiomeLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
+				NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
 
 				PagedBiomeBackgroundWorker bw = new PagedBiomeBackgroundWorker(this);
 				bw.DoWork += GetPhotoFromCamera;
@@ -800,7 +798,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             else if (requestCode == REQ_CODE_BROWSE && resultCode == Result.Ok && (intent != null))
             {
                 TraceFileHelper.Verbose("Photo returned from Gallery.");
-                BiomeLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
+                NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
 
                 // The URI is kept in a static field before the worker starts, so it is available
                 // to the worker if the page is rebuilt.
@@ -877,7 +875,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             catch (OutOfMemoryException)
 			{
 				// hide the loading screen
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 
 				// show the dialog
 				BiomeMessageDialog.Show(
@@ -893,7 +891,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			finally
 			{
 				// hide the loading screen
-				BiomeLoadingDialog.Hide();
+				NormelorLoadingDialog.Hide();
 				// Bitmap decoding leaves large native buffers, so a collection is forced after
 				// each load.
 				GC.Collect();
@@ -953,7 +951,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             }
             catch (OutOfMemoryException ) {
                 // hide the loading screen
-                BiomeLoadingDialog.Hide();
+                NormelorLoadingDialog.Hide();
 
                 // show the dialog
                 BiomeMessageDialog.Show(
@@ -967,7 +965,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             }
             finally {
                 // hide the loading screen
-                BiomeLoadingDialog.Hide();
+                NormelorLoadingDialog.Hide();
                 GC.Collect();
             }
         }

@@ -8,28 +8,21 @@ using Android.Widget;
 using NorreRex;
 using NorreRex.Application;
 using NorreRex.Controllers;
-using NorreRex.Domain;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Interfaces;
 using NorreRex.LocalStorage.Query;
-using NorreRex.Management;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
-using NorreRex.Objects.Questions;
 using NorreRex.Query;
-using NorreRex.Repository.Entities;
 using NorreRex.UI.Constants;
 using NorreRex.UI.ControlLayer;
 using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
-using NorreRex.UI.ControlLayer.Skinning.BD;
-using NorreRex.UI.ControlLayer.SupportClasses;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs;
 using NorreRex.UI.InterfaceLayer.Dialogs;
-using NorreRex.UI.InterfaceLayer.Lists;
 using NorreRex.UI.PresentationLayer.Queries;
 using meAndroidPagedGui.ControlLayer.AsyncWorkers;
 
@@ -167,10 +160,10 @@ namespace DalviTor.InterfaceLayer.Pages.Input
         {
             // Shows the wait dialog only when one is not already up, avoiding a second dialog
             // stacked over the first.
-            if (!BiomeLoadingDialog.IsActive())
+            if (!NormelorLoadingDialog.IsActive())
             {
-                BiomeLoadingDialog.Hide();
-                BiomeLoadingDialog.Show(PageBase.m_strWaitDialogText, PageController.Instance.CurrentPage);
+                NormelorLoadingDialog.Hide();
+                NormelorLoadingDialog.Show(PageBase.m_strWaitDialogText, PageController.Instance.CurrentPage);
             }
 
             var worker = new PagedBiomeBackgroundWorker(this);
@@ -186,7 +179,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
         private void RefreshWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             PopulateResults();
-            BiomeLoadingDialog.Hide();
+            NormelorLoadingDialog.Hide();
         }
 
         private void RefreshWorker_DoWork(object sender, DoWorkEventArgs e)

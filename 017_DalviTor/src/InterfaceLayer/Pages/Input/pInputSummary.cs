@@ -16,9 +16,7 @@ using NorreRex.Managers;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 using NorreRex.UI.ControlLayer.Input;
-using NorreRex.UI.ControlLayer.MobileBondedObjectTypes;
 using NorreRex.UI.ControlLayer.Pages;
-using NorreRex.UI.InterfaceLayer.BottleActions;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.GridViews;
 using System;
@@ -43,7 +41,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 		#region Member Variables
 		private WebView m_webView;
 		private SummaryWebViewClient m_SummaryWebViewClient;
-		private InputNav m_inputNav;
+		private InputBank.InputNav m_inputNav;
 		private BiomeTimer m_timer;
 		private int m_nScrollToX;
 		private int m_nScrollToY;

@@ -5,7 +5,6 @@ using NorreRex.Controllers;
 using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Objects;
-using NorreRex.Objects.Guis;
 using NorreRex.Objects.ScreenEntries;
 using NorreRex.UI.ControlLayer;
 using NorreRex.UI.ControlLayer.Pages;
@@ -29,7 +28,6 @@ using AndroidGraphics = Android.Graphics;
 using Android.Gms.Maps.Model;
 using Android.Gms.Maps;
 using System.IO;
-using DalviTor.Properties;
 using SkinManager = NorreRex.UI.ControlLayer.Skinning.SkinManager;
 
 namespace com.dalvitor.PresentationLayer
@@ -534,10 +532,10 @@ namespace com.dalvitor.PresentationLayer
                 InternalSendLogs(_activity);
             };
             worker.RunWorkerCompleted += (o, ea) => {
-                BiomeLoadingDialog.Hide();
+                NormelorLoadingDialog.Hide();
             };
             worker.RunWorkerAsync();
-            BiomeLoadingDialog.Show("Sending Logs", _activity);
+            NormelorLoadingDialog.Show("Sending Logs", _activity);
         }
 
         /// <summary>
@@ -589,7 +587,7 @@ namespace com.dalvitor.PresentationLayer
                     mode = BiomeMessageDialog.Mode.Error;
                     break;
             }
-			BiomeLoadingDialog.Hide();
+			NormelorLoadingDialog.Hide();
             _activity.RunOnUiThread(new Action(() =>
             {
                 BiomeMessageDialog.Show(message, title, BiomeMessageDialog.Buttons.OK, mode, _activity);

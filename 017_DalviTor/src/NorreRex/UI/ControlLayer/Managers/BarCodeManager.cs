@@ -18,7 +18,6 @@ using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.Pages;
 using NorreRex.UI.PresentationLayer;
-using DalviTor.ControlLayer.Helpers;
 using DalviTor.PresentationLayer;
 using Resource = DalviTor.Resource;
 using ZXing.Mobile;
@@ -252,7 +251,7 @@ namespace NorreRex.UI.ControlLayer.Managers
         /// <summary>
         /// Returns an empty string for other request codes or when the scan was not Ok.
         /// </summary>
-        public string GetScanResult(int requestCode, Result resultCode, Intent data)
+        public string GetScanResult(int requestCode, Android.App.Result resultCode, Intent data)
         {
             if (requestCode == REQ_CODE_SCAN)
             {

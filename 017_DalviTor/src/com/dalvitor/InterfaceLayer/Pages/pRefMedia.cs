@@ -13,13 +13,11 @@ using NorreRex.Enums;
 using NorreRex.Helpers;
 using NorreRex.Managers;
 using NorreRex.Objects;
-using NorreRex.UI.ControlLayer.Layouts;
 using NorreRex.UI.ControlLayer.Pages;
 using NorreRex.UI.ControlLayer.Skinning;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.ImageEditView;
-using NorreRex.UI.InterfaceLayer.Popovers;
 using NorreRex.Controllers;
 using ZXing;
 using ZXing.Mobile;
@@ -206,7 +204,7 @@ namespace com.dalvitor.InterfaceLayer.Pages
         /// </summary>
         protected override void DoneLoading(object sender, RunWorkerCompletedEventArgs e)
         {
-            NorreRex.UI.InterfaceLayer.Dialogs.BiomeLoadingDialog.Hide();
+            NorreRex.UI.InterfaceLayer.Dialogs.NormelorLoadingDialog.Hide();
             if(m_horizontalImageBar != null)
                 m_horizontalImageBar.ReadjustButtonSize(this.m_btn1.Width, this.m_btn1.Height);
         }
