@@ -71,7 +71,21 @@ namespace NorreRex.UI.InterfaceLayer
 			/// <summary>
 			/// Input Required Mode
 			/// </summary>
-            InputRequired
+            InputRequired,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            Default = Blue,
+            Asset = Blue,
+            AssetBlue = Blue,
+            UpperLower = Blue,
+            Inspection = Yellow,
+            Form = Green,
+            FormGreen = Green,
+            Color = Black,
+            GRAY = Black,
+            Overdue = Purple,
+            RED = InputRequired,
+            StatusRed = InputRequired
         };
 
 		/// <summary>

@@ -12,6 +12,9 @@ namespace NorreRex.Enums
         SetByDefault = 1,
         SetBySystem = 2,
         SetByExternalProvider = 3,
-        Validated = 4
+        Validated = 4,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Keyboard = SetByUser
     }
 }

@@ -7,14 +7,20 @@ namespace NorreRex.Enums
     public enum BiomeObjectTypeFlags
     {
         /// <summary>
-        /// Flag values are powers of two with 1 unused, so ChildLevel | SameLevel is 6.
+        /// Flag values are powers of two, so ChildLevel | SameLevel is 6.
         /// </summary>
         None = 0,
+        Item = 1,
         ChildLevel = 2,
         SameLevel = 4,
 
         // Names the Android UI callers use for the members above.
         Inspection = ChildLevel,
-        StandaloneForm = SameLevel
+        StandaloneForm = SameLevel,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        ITEM = Item,
+        INSPECTION = Inspection,
+        Form = StandaloneForm
     }
 }

@@ -8,7 +8,13 @@ namespace NorreRex.Enums
         /// </summary>
         Asset = 0,
         Inspection = 1,
-        Form = 2
+        Form = 2,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        DRASSETS = Asset,
+        Item = Asset,
+        DRINSPECTIONS = Inspection,
+        DRFORMS = Form
     }
 
 }

@@ -50,7 +50,17 @@ namespace NorreRex.Enums
         LargePreview = Mini,
         Icon = Micro,
         BikePin = Micro,
-        List = DrawingThumbnail
+        List = DrawingThumbnail,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        UNTOUCHED = Original,
+        OriginalStoreFile = Original,
+        Report = Original,
+        Fullsize = Drawing,
+        Photo = Drawing,
+        DrawingMediaFile = Drawing,
+        DrawingStoreFileSmall = DrawingThumbnail,
+        Thumb = DrawingThumbnail
     }
 
 }

@@ -521,7 +521,13 @@ namespace NorreRex.Enums
         [EnumMember(Value = "audio/wav")]
         WAVY, // wav
         [EnumMember(Value = "*/*")]
-        ALL // any format: none chosen yet
+        ALL, // any format: none chosen yet
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Pdf = PDF,
+        APPLICATION_PDF = PDF,
+        ImageJPG = JPG,
+        image = Image
     }
 
 }

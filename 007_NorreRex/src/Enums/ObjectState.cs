@@ -30,6 +30,10 @@ namespace NorreRex.Enums
         /// The override function usually performed is going to be SELECT, because the object shouldn't be
         /// modified at all. The exception to use this state is when the document is Bypassed.
         /// </summary>
-        ReadOnly = 4
+        ReadOnly = 4,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Create = Creating,
+        Update = Editing
     }
 }

@@ -26,6 +26,11 @@ namespace NorreRex.Enums
         GPS = GPSDevice,
 
         // Names the Android UI callers use for the members above.
-        Generated = DefaultPosition
+        Generated = DefaultPosition,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Default = GPSDevice,
+        PhoneNetwork = CellTower,
+        OFFLINE_DISABLED = DefaultPosition
     }
 }

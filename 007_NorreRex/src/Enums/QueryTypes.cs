@@ -16,6 +16,10 @@ namespace NorreRex.Enums
 
         // Names the Android UI callers use for the members above.
         Assets = Item,
-        Inspections = Inspection
+        Inspections = Inspection,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        ASSET = Item,
+        Default = All
     }
 }

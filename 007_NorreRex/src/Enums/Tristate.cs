@@ -17,6 +17,9 @@ namespace NorreRex.Enums
 
         // Names the Android UI callers use for the members above.
         e_TRUE = True,
-        e_FALSE = False
+        e_FALSE = False,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        TRUE = True
     }
 }

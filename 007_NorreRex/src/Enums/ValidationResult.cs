@@ -39,6 +39,15 @@ namespace NorreRex.Enums
         ValidationFailedNoCachePresent = FailedDueToNoCache,
 
         Unknown = 0,
-        ValidationSyncInProgress = 18
+        ValidationSyncInProgress = 18,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Successful = Success,
+        InvalidLogin = Failure,
+        NoDefaultAccountSet = FailedNoClient,
+        UnableToContactServer = FailedUnableToDiscoverURL,
+        NoAccessToProduct = NoAppAccess,
+        InvalidVersion = FailedDueToBadVersion,
+        NoValidCacheAvailable = FailedDueToNoCache
     }
 }

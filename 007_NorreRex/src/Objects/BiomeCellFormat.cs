@@ -41,7 +41,18 @@ namespace NorreRex.Objects
             BottomLeft = 6,
             TopCenter = 8,
             TopRight = 9,
-            TopLeft = 10
+            TopLeft = 10,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            fontTopLeftLeft = TopLeft,
+            fontTopLeftCenter = TopCenter,
+            fontTopLeftRight = TopRight,
+            fontCenterLeftLeft = MiddleLeft,
+            fontCenterLeftCenter = MiddleCenter,
+            fontCenterLeftRight = MiddleRight,
+            fontBottomLeftLeft = BottomLeft,
+            fontBottomLeftCenter = BottomCenter,
+            fontBottomLeftRight = BottomRight
         }
 
         public String MultiValueSeparator { get; set; }

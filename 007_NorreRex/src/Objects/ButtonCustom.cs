@@ -22,7 +22,11 @@ namespace NorreRex.Objects
             Position1,
             Position2,
             Position3,
-            Position4
+            Position4,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            MainPage = Position1,
+            Next = Position4
         }
 
 

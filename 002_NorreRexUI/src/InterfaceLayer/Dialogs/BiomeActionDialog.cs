@@ -35,7 +35,25 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             ListValueMP = 6,
             ListValueH = 7,
             ListValueHMP = 8,
-            FileReportRequest = 9
+            FileReportRequest = 9,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            Normal = None,
+            Assets = Asset,
+            edit = Asset,
+            Inspections = Inspection,
+            go = Inspection,
+            Forms = Form,
+            add = Form,
+            Files = File,
+            FileBucket = File,
+            Answer_Entry = ListValue,
+            Answer_Entry_Multiple = ListValueMP,
+            Answer_Picker = ListValueH,
+            SelectList = ListValueHMP,
+            Reports = FileReportRequest,
+            ViewReport = FileReportRequest,
+            ReportRequestList = FileReportRequest
         }
     }
 

@@ -25,7 +25,31 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs{
 			Error,
 			Input,
 			VerifyInput,
-			ReadOnly
+			ReadOnly,
+
+			// Names the Touch Mobile (017) callers use for the members above.
+			Alert = Warning,
+			Closing = Info,
+			Corral = Info,
+			Custom = Info,
+			ERROR = Error,
+			Failure = Error,
+			Fault = Error,
+			INFORMATION = Info,
+			Informational = Info,
+			ListWithButtons = Input,
+			Message = Info,
+			Modal = Info,
+			NOTIFICATION = Info,
+			NonCorral = Warning,
+			OK = Info,
+			QuestionTransistions = Input,
+			SYSTEM = Warning,
+			SinglePane = Warning,
+			Squirrel = Info,
+			StatusGreen = Info,
+			StatusOrange = Warning,
+			StatusRed = Error
 		}
 
 		public enum Result{

@@ -656,7 +656,19 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             OKCancel, 
             YesNo,
             OK,
-            NextCancel
+            NextCancel,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            Ok = OK,
+            ok = OK,
+            Okay = OK,
+            OkOnly = OK,
+            CLOSE = OK,
+            OkCancel = OKCancel,
+            OKCANCEL = OKCancel,
+            OkayCancel = OKCancel,
+            YES = YesNo,
+            YES_NO = YesNo
         }
         
         public delegate void MethodInvoker();

@@ -30,6 +30,12 @@ namespace NorreRex.Local.Enums
         /// <summary>
         ///	Value passed all acceptable ranges for associated QuestionType
         /// </summary>
-        Valid
+        Valid,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        TOO_HIGH = High,
+        TOO_LOW = Low,
+        TOO_MANY_CHRS = TooManyCharacters,
+        TOO_FEW_CHRS = TooFewCharacters
     }
 }

@@ -17,6 +17,9 @@ namespace NorreRex.Local.Enums
         // Names the Android UI callers use for the members above.
         Accept = Granted,
         Wait = Deferred,
-        Cancel = Denied
+        Cancel = Denied,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        AA_PERMANENT_PERMISSION = Granted
     }
 }

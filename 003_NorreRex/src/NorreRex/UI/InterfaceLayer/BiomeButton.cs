@@ -27,7 +27,13 @@ namespace NorreRex.UI.InterfaceLayer
         public enum BottleDirection
         {
             Up = 0,
-            Down
+            Down,
+
+            // Names the Touch Mobile (017) callers use for the members above.
+            VERTICAL = Up,
+            RightUp = Up,
+            Left = Up,
+            Horizontal = Up
         }
 
         private HorizontalButtonBar m_bottle;

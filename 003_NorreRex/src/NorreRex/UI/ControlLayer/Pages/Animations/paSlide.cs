@@ -21,6 +21,15 @@ namespace NorreRex.UI.ControlLayer.Pages.Animations
 			Right,
 			Up,
 			Down,
+
+			// Names the Touch Mobile (017) callers use for the members above.
+			SLIDE_LEFT_IN = Left,
+			Next = Left,
+			Forwards = Left,
+			FADE = Left,
+			RIGHT = Right,
+			Increasing = Up,
+			Decending = Down
 		}
 		#endregion
   }
