@@ -40,6 +40,15 @@ namespace NorreRex.Enums
 
         Unknown = 0,
         ValidationSyncInProgress = 18,
-        NotLoggedIn = 19
+        NotLoggedIn = 19,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Successful = Success,
+        InvalidLogin = Failure,
+        NoDefaultAccountSet = FailedNoClient,
+        UnableToContactServer = FailedUnableToDiscoverURL,
+        NoAccessToProduct = NoAppAccess,
+        InvalidVersion = FailedDueToBadVersion,
+        NoValidCacheAvailable = FailedDueToNoCache
     }
 }
