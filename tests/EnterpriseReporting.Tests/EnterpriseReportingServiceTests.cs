@@ -9,7 +9,7 @@ using Xunit;
 // The tests share the process's current directory and the core's static settings: one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace NorreRex.Tests
+namespace EnterpriseReporting.Tests
 {
     [CollectionDefinition("Current directory", DisableParallelization = true)]
     public class CurrentDirectoryCollection { }
@@ -38,8 +38,6 @@ namespace NorreRex.Tests
             Trace.Listeners.Add(listener);
             try
             {
-                // The host's own settings file is found from the folder the run started in.
-                System.Configuration.ConfigurationManager.RefreshSection("appSettings");
                 Directory.SetCurrentDirectory(dir);
                 NorreRex.Configuration.ConfigurationManager.ClearConfiguration();
                 using (var service = new EnterpriseReportingService())
