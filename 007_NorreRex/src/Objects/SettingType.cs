@@ -15,11 +15,13 @@ namespace NorreRex.Objects
             : base()
         {
             SettingValues = new BiomeDictionary<Answer>();
+            DefaultAnswers = new BiomeDictionary<Answer>();
         }
 
         public string GroupName { get; set; }
         public BiomeDataType BiomeDataType { get; set; }
         public BiomeDictionary<Answer> SettingValues { get; set; }
+        public BiomeDictionary<Answer> DefaultAnswers { get; set; }
         public SettingOwner SettingOwner { get; set; }
         public Guid SettingOwnerGuid { get; set; }
         public SettingContext SettingContext { get; set; }
@@ -33,6 +35,7 @@ namespace NorreRex.Objects
             queuedObject.Add("GroupName", GroupName);
             queuedObject.Add("BiomeDataType", BiomeDataType);
             queuedObject.AddDictionary("SettingValues", SettingValues);
+            queuedObject.AddDictionary("DefaultAnswers", DefaultAnswers);
             queuedObject.Add("SettingOwner", SettingOwner);
             queuedObject.Add("SettingOwnerGuid", SettingOwnerGuid);
             queuedObject.Add("SettingContext", SettingContext);
@@ -47,6 +50,7 @@ namespace NorreRex.Objects
             GroupName = _queuedObject.GetString("GroupName");
             BiomeDataType = _queuedObject.GetObject<BiomeDataType>("BiomeDataType");
             SettingValues = _queuedObject.GetDictionary<Answer>("SettingValues");
+            DefaultAnswers = _queuedObject.GetDictionary<Answer>("DefaultAnswers");
             SettingOwner = _queuedObject.GetEnum<SettingOwner>("SettingOwner");
             SettingOwnerGuid = _queuedObject.GetGuid("SettingOwnerGuid");
             SettingContext = _queuedObject.GetEnum<SettingContext>("SettingContext");

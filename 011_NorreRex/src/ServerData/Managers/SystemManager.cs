@@ -117,7 +117,7 @@ namespace NorreRex.ServerData.Managers
                         var values = setting.SettingValues.FirstOrDefault();
                         return ((values.Value.Value is Tristate) && ((Tristate)values.Value.Value == Tristate.No));
                     }
-                    var defaultAnswers = st.Value.SettingValues.FirstOrDefault();
+                    var defaultAnswers = st.Value.DefaultAnswers.FirstOrDefault();
                     return ((defaultAnswers.Value.Value is Tristate) && ((Tristate)defaultAnswers.Value.Value == Tristate.No));
                 }
             }
