@@ -7,13 +7,14 @@ namespace NorreRex.Security
     /// <summary>
     /// AES (CBC, PKCS7) over byte arrays. A new instance holds a random key and IV (for data kept
     /// only in memory); SetStaticEncryption switches to the key made from a password and StaticIV,
-    /// which is how the server encrypts cache files, media and the persistence queue
+    /// which the product's own parts use for cache files, media and the persistence queue
     /// (EncryptionHelper.GetProvider).
     /// </summary>
     public class CryptoByte
     {
         /// <summary>
-        /// The IV used with password keys.
+        /// The IV used with password keys. The product's server is not among these files, so this is
+        /// this build's own value: its parts agree with each other, not with data a server encrypted.
         /// </summary>
         public static readonly byte[] StaticIV =
         {
