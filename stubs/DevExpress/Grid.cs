@@ -736,7 +736,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int IndicatorWidth { get; set; }
         internal int RowHeight { get; set; } = -1;
-        public int GroupCount { get { return 0; } }
+        public int GroupCount { get; set; }
         public void ExpandAllGroups() { }
 
         public event RowStyleEventHandler RowStyle;
