@@ -96,7 +96,9 @@ namespace DevExpress.XtraTreeList.Nodes
         public new TreeListNode NextNode { get { return base.NextNode as TreeListNode; } }
         public new TreeListNode PrevNode { get { return base.PrevNode as TreeListNode; } }
         public new TreeListNode PrevVisibleNode { get { return base.PrevVisibleNode as TreeListNode; } }
-        public bool HasChildren { get { return base.Nodes.Count > 0; } }
+        /// <summary>Whether the node shows as expandable; set before its children are loaded on demand.</summary>
+        public bool HasChildren { get { return m_hasChildren ?? base.Nodes.Count > 0; } set { m_hasChildren = value; } }
+        private bool? m_hasChildren;
         public bool Expanded { get { return IsExpanded; } set { if (value) Expand(); else Collapse(); } }
         public bool Selected { get { return IsSelected; } set { if (value && TreeView != null) TreeView.SelectedNode = this; } }
 

@@ -30,5 +30,7 @@ namespace NorreRex.Enums
         GreatherThanOrEqual = GreaterThanOrEqual,
         NotContains = NotContainsText,
         IsNotSet = Null,
+        IsContainedWithin = 16,
+        IsNotContainedWithin = 17,
     }
 }

@@ -687,7 +687,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                     // from that guid.
                     if (_listValue.BlobPointers.Count == 0)
                     {
-                        _blobPointer = new BlobPointer(MIMETypes.imagePNG);
+                        _blobPointer = new BlobPointer(MIMETypes.PNG);
                         _blobPointer.FileBlobGuid = _listValue.ImageGuid.Value;
                     }
                     else

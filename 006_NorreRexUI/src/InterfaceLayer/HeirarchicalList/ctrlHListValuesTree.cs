@@ -223,6 +223,34 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
 
 
         /// <summary>
+        /// Loads the active values under one node, or under RootValue (the top of the list when it
+        /// is null) for the top level. A node whose children are already there is left alone. It
+        /// runs on a worker thread, so each node is added on the UI thread.
+        /// </summary>
+        private void LoadListValues(TreeListNode _parentNode)
+        {
+            Guid? parentGuid = RootValue == null ? (Guid?)null : RootValue.Guid;
+            if (_parentNode != null)
+            {
+                if (_parentNode.Nodes.Count > 0)
+                    return;
+                parentGuid = (_parentNode.Tag as ListValueWrapper).ListValue.Guid;
+            }
+
+            AddNodeCallBack addNode = AddTreeNode;
+            foreach (ListValue value in MobileCoreController.GetInstance().ListManager.GetListValuesByParentAndType(parentGuid, m_listTypeGuid).Values)
+            {
+                if (!value.Active)
+                    continue;
+
+                if (InvokeRequired)
+                    Invoke(addNode, new ListValueWrapper(value), _parentNode);
+                else
+                    addNode(new ListValueWrapper(value), _parentNode);
+            }
+        }
+
+        /// <summary>
         /// Duplicates are detected by ListValue.Guid and ignored. In single pick the list is
         /// cleared first, so it never holds more than one entry.
         /// </summary>
