@@ -285,7 +285,7 @@ namespace NorreRex.UI.InterfaceLayer.DialogBoxes
             // 
             // queryResultBindingSource
             // 
-            this.queryResultBindingSource.DataSource = typeof(NorreRex.UI.InterfaceLayer.DialogBoxes.QueryResult);
+            this.queryResultBindingSource.DataSource = typeof(NorreRex.QueryResult);
             // 
             // colName
             // 
