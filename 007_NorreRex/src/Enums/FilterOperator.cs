@@ -32,5 +32,9 @@ namespace NorreRex.Enums
         IsNotSet = Null,
         IsContainedWithin = 16,
         IsNotContainedWithin = 17,
+        DoesNotInclude = 18,
+        CannedListNotIn = 19,
+        Includes = IncludesAny,
+        CannedListIn = IncludesAll,
     }
 }
