@@ -658,11 +658,16 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             OK,
             NextCancel,
 
-            // Other names the callers use for the sets above.
+            // Names the Touch Mobile (017) callers use for the members above.
             Ok = OK,
+            ok = OK,
+            Okay = OK,
+            OkOnly = OK,
             CLOSE = OK,
             OkCancel = OKCancel,
+            OKCANCEL = OKCancel,
             OkayCancel = OKCancel,
+            YES = YesNo,
             YES_NO = YesNo
         }
         
