@@ -30,5 +30,11 @@ namespace NorreRex.Enums
         GreatherThanOrEqual = GreaterThanOrEqual,
         NotContains = NotContainsText,
         IsNotSet = Null,
+        IsContainedWithin = 16,
+        IsNotContainedWithin = 17,
+        DoesNotInclude = 18,
+        CannedListNotIn = 19,
+        Includes = IncludesAny,
+        CannedListIn = IncludesAll,
     }
 }
