@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.App;
+using NorreRex.Configuration;
 using NorreRex.Controllers;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
@@ -31,6 +33,11 @@ namespace NorreRex.Tests
             public readonly MobileCoreController Controller;
             public readonly SystemUser User = new SystemUser { Username = "jdoe", GivenName = "Jane", FamilyName = "Doe", PartyGuid = Guid.NewGuid() };
 
+            // Mono's System.Web takes over the process's configuration system when the SOAP discovery
+            // client is first built; Dispose gives the first one back for the tests that follow.
+            static readonly FieldInfo s_configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            readonly object m_configSystem = s_configSystem?.GetValue(null);
+
             public OfflineStart()
             {
                 AndroidHost.DataDirectory = Path.Combine(Path.GetTempPath(), "nrandroid" + Guid.NewGuid().ToString("N"));
@@ -59,6 +66,10 @@ namespace NorreRex.Tests
             public void Dispose()
             {
                 Controller.Stop();
+                // Later tests find the settings where a program without an Android context does.
+                FileSystem.ApplicationContext = null;
+                ConfigurationManager.ClearConfiguration();
+                s_configSystem?.SetValue(null, m_configSystem);
             }
         }
 
