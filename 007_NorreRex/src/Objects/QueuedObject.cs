@@ -164,9 +164,13 @@ namespace NorreRex.Objects
             return TryGetValue(_key, out value) ? value : null;
         }
 
+        /// <summary>
+        /// A nested record comes back as the object it was written from.
+        /// </summary>
         public object GetObject(string _key)
         {
-            return Get(_key);
+            object value = Get(_key);
+            return value is QueuedObject ? GetObject((QueuedObject) value) : value;
         }
 
         public T GetObject<T>(string _key)

@@ -64,7 +64,14 @@ namespace NorreRex.Reporting.DAOs
         #endregion
 
         protected AbstractDocumentTypeDAO(ReportManager _manager, AbstractConnectionManager _connectionManager, DatabaseConfig _dbConfig, string _tableName)
-            : base(_manager, _connectionManager, _dbConfig, _tableName) { }
+            : base(_manager, _connectionManager, _dbConfig, _tableName)
+        {
+            // A type's persist writes its question types inside its transaction; SQLite takes one
+            // writer at a time, so the QuestionType table is made here, beforehand.
+            m_questionTypeDAO = m_manager.DAOCache.GetDAO<QuestionTypeDAO>();
+        }
+
+        private QuestionTypeDAO m_questionTypeDAO;
 
         /// <summary>
         /// "AssetType", "InspectionType" or "FormType": stored as InternalTypeName.
@@ -135,11 +142,10 @@ namespace NorreRex.Reporting.DAOs
 
             // The type's question types are rewritten with it, so a question type that left the
             // type stays inactive.
-            QuestionTypeDAO questionTypeDAO = m_manager.DAOCache.GetDAO<QuestionTypeDAO>();
-            questionTypeDAO.SetActiveByDocType(_transaction, _entity.Guid, false);
+            m_questionTypeDAO.SetActiveByDocType(_transaction, _entity.Guid, false);
             foreach (QuestionType questionType in QuestionHelper.GetAllQuestionTypes(_entity).Values)
             {
-                questionTypeDAO.PersistWithResult(_transaction, questionType, _entity.Guid);
+                m_questionTypeDAO.PersistWithResult(_transaction, questionType, _entity.Guid);
             }
             return result;
         }

@@ -12,7 +12,12 @@ namespace NorreRex.Reporting.DAOs
     internal class AllInspectionDAO : AbstractDocumentInstanceDAO<Inspection>
     {
         public AllInspectionDAO(ReportManager _manager, AbstractConnectionManager _connectionManager, DatabaseConfig _dbConfig, string _tableName)
-            : base(_manager, _connectionManager, _dbConfig, _tableName) { }
+            : base(_manager, _connectionManager, _dbConfig, _tableName)
+        {
+            // A document's persist writes media rows inside its transaction; SQLite takes one
+            // writer at a time, so the Media (and ObjectTag) tables are made here, beforehand.
+            m_manager.DAOCache.GetDAO<MediaDAO>();
+        }
 
         protected override string SingleObjectName
         {
