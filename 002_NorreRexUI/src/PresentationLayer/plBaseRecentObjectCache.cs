@@ -4,8 +4,6 @@ using NorreRex.Objects;
 using NorreRex.Interfaces;
 using NorreRex.Application;
 using NorreRex.Controllers;
-using NorreRex.ViewObjects;
-using NorreRex.Collections;
 using NorreRex.Helpers;
 
 namespace NorreRex.UI.PresentationLayer
@@ -47,7 +45,7 @@ namespace NorreRex.UI.PresentationLayer
         /// </summary>
         public static void PersistRecentCache()
         {
-            NormelorBackgroundWorker _backgroundWorker = new NormelorBackgroundWorker();
+            BiomeBackgroundWorker _backgroundWorker = new BiomeBackgroundWorker();
             _backgroundWorker.DoWork += new DoWorkEventHandler(PersistCache);
             _backgroundWorker.RunWorkerAsync();
         }

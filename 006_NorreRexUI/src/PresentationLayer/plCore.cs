@@ -96,7 +96,7 @@ namespace NorreRex.UI.PresentationLayer
     {
       CachingState result = plLogin.CurrentValidationInfo.CachingStatus.CachingState;
 
-      if (result == CachingState.Success)
+      if (result == CachingState.Complete)
       {
         m_bIsDataCached = true;
         // Clearing the worker makes CancelPreCachingWorker return false from now on.
@@ -187,7 +187,7 @@ namespace NorreRex.UI.PresentationLayer
         else if (_bDefaultIfNull)
         {
           pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-          pos.DataSource = PositionDataSource.Generated;
+          pos.DataSource = PositionDataSource.DefaultPosition;
         }
         if (pos != null)
         {
@@ -208,7 +208,7 @@ namespace NorreRex.UI.PresentationLayer
           if (_bDefaultIfNull)
           {
             Position pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-            pos.DataSource = PositionDataSource.Generated;
+            pos.DataSource = PositionDataSource.DefaultPosition;
             return pos;
           }
         }
@@ -232,6 +232,20 @@ namespace NorreRex.UI.PresentationLayer
 
     public static void UserActive()
     {
+    }
+
+    /// <summary>
+    /// True for a position GetPos made up from the default settings rather than read from a
+    /// device.
+    /// </summary>
+    public static bool IsDefaultPosition(Position _pos)
+    {
+      return _pos.DataSource == PositionDataSource.Generated;
+    }
+
+    public static void CacheOnNextTick()
+    {
+      Core.CacheOnNextTick();
     }
 
   }

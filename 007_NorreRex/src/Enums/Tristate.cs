@@ -11,6 +11,12 @@ namespace NorreRex.Enums
         /// </summary>
         True = 0,
         False = 1,
-        NA = 2
+        NA = 2,
+        Allow = True,
+        No = False,
+
+        // Names the Android UI callers use for the members above.
+        e_TRUE = True,
+        e_FALSE = False
     }
 }

@@ -18,7 +18,7 @@ namespace NorreRex.Helpers
         /// <typeparam name="T">The type that implements IBiomeObject.</typeparam>
         /// <param name="dictionary">The dictionary to be ordered by sequence number.</param>
         /// <returns>An ordered list of the given type.</returns>
-        public static IOrderedEnumerable<T> GetListSortedBySequence<T>(BiomeDictionary<T> dictionary) where T : IBiomeObject, ISequenceObject
+        public static IOrderedEnumerable<T> GetListSortedBySequence<T>(this BiomeDictionary<T> dictionary) where T : IBiomeObject, ISequenceObject
         {
             return dictionary.Values.OrderBy(s => s.SequenceNumber);
         }
@@ -238,7 +238,7 @@ namespace NorreRex.Helpers
         /// <summary>
         /// Converts a list of one type to a list of another.
         /// </summary>
-        public static List<T> ConvertListToType<T, U>(List<U> _inputList) where T : class
+        public static List<T> ConvertListToType<T, U>(this List<U> _inputList) where T : class
         {
             List<T> newList = new List<T>();
             foreach (U list in _inputList)

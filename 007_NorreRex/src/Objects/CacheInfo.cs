@@ -37,6 +37,7 @@ namespace NorreRex.Objects
 		public ulong WorkflowTypeLastVersion { get; set; }
 		public ulong ReportRenderRequestVersion { get; set; }
 		public ulong ReportingMediaRequestVersion { get; set; }
+		public ulong FileEntryVersion { get; set; }
 		public RequestFilterLibraryObject LibraryObjects { get; set; }
 
 		/// <summary>
@@ -249,6 +250,14 @@ namespace NorreRex.Objects
 				if (ReportingMediaRequestVersion < _rowVer)
 				{
 					ReportingMediaRequestVersion = _rowVer;
+				}
+			}
+
+			else if (_type == BiomeObjectTypeID.FileEntryVersion)
+			{
+				if (FileEntryVersion < _rowVer)
+				{
+					FileEntryVersion = _rowVer;
 				}
 			}
 		}

@@ -45,7 +45,7 @@ namespace NorreRex.LocalStorage.MapStore
                         if (_tile.Height == 1 && _tile.Width == 1)
                         {
                             var _color = _tile.GetPixel(0, 0);
-                            return FoundationImageHelper.CreateBitmap(GeoHelper.TILE_WIDTH, GeoHelper.TILE_HEIGHT, _color);
+                            return FoundationImageHelper.CreateBitmap(GeoHelper.TILE_WIDTH, GeoHelper.TILE_HEIGHT, _color.ToArgb());
                         }
                         else
                             return _tile;
@@ -134,7 +134,7 @@ namespace NorreRex.LocalStorage.MapStore
                             }
                             var _tile = FoundationImageHelper.CreateBitmap(_parentTile.Width, _parentTile.Height);
                             // The chosen crop is scaled up to fill the whole parent-sized tile.
-                            FoundationImageHelper.DrawImage(_tile, _parentTile, _destRect, _sourceRect);
+                            FoundationImageHelper.DrawImage(_parentTile, _tile, _sourceRect, _destRect);
                             return _tile;
                         }
                     }

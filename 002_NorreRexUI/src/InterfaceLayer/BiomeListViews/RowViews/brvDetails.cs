@@ -10,10 +10,8 @@ using NorreRex.UI.ControlLayer.BiomeListViews;
 using NorreRex.UI.ControlLayer.Skinning;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using NorreRex.UI.ControlLayer.Media;
 using NorreRex.UI.Helpers;
 using System.Collections.Generic;
-using NorreRex.Common;
 using NorreRex.Helpers;
 using NorreRex.Objects;
 using NorreRex.UI.PresentationLayer;
@@ -76,7 +74,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
         {
             // Initialize runs after the base constructor, so it overrides whatever the base set
             // for this field.
-            af = false;
+            m_bEnableRowClickIndicator = false;
             Click += brvDetails_Click;
         }
 
