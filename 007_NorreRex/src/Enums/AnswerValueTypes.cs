@@ -13,6 +13,8 @@ namespace NorreRex.Enums
         ExtendedValue = 1,
         ExternalIdentifier = 2,
         Description = 3,
-        ReportInfo = 4
+        ReportInfo = 4,
+        ValueText = 5,
+        ValueObject = 6
     }
 }

@@ -76,8 +76,8 @@ namespace NorreRex.Reporting.Helpers
             _docType.BonIdentifier = "PARAM_DOC_TYPE";
             _docType.Name = _request.ReportName;
 
-            _docType.GeospatialType = GeospatialTypes.None;
-            _docType.MobilityType = MobilityTypes.Stationary;
+            _docType.GeospatialType = GeospatialTypes.NotGeospatial;
+            _docType.MobilityType = MobilityTypes.Fixed;
 
             Queue<ReportRequestParameter> dependantParams = new Queue<ReportRequestParameter>();
 
@@ -173,7 +173,7 @@ namespace NorreRex.Reporting.Helpers
             trigger.Conditions.Add(condition);
             condition.ConditionTarget = typeof(Question);
             condition.ConditionTargetGuid = _parentQuestionType.Guid;
-            condition.Operator = FilterOperator.IsNotEmpty;
+            condition.Operator = FilterOperator.NotNull;
 
             QuestionAction action = new QuestionAction();
             action.ParentObjectGuid = trigger.Guid;
@@ -275,7 +275,7 @@ namespace NorreRex.Reporting.Helpers
                 case "Boolean":
                     foreach (string str in _requestParam.DefaultValues)
                     {
-                        Tristate? tri = TypeHelper.ConvertStringToTristate(str);
+                        Tristate? tri = NorreRex.Helpers.TypeHelper.ConvertStringToTristate(str);
                         if (tri.HasValue)
                             _defaults.Add(tri.Value);
                     }
@@ -460,7 +460,7 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 1,
                 BackgroundColor = _blue,
                 ForeColor = _white,
-                CellAlignment = BiomeCellFormat.Alignment.Left
+                CellAlignment = BiomeCellFormat.Alignment.MiddleLeft
             };
         }
 
@@ -480,7 +480,7 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 1,
                 BackgroundColor = _blue,
                 ForeColor = _white,
-                CellAlignment = BiomeCellFormat.Alignment.Left
+                CellAlignment = BiomeCellFormat.Alignment.MiddleLeft
             };
         }
 
@@ -510,7 +510,7 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 3,
                 BackgroundColor = _black,
                 ForeColor = _white,
-                CellAlignment = BiomeCellFormat.Alignment.Left,
+                CellAlignment = BiomeCellFormat.Alignment.MiddleLeft,
                 FlagCell = _bFlagCell,
                 FlagCellColor = _flagColor
             };
@@ -531,7 +531,7 @@ namespace NorreRex.Reporting.Helpers
                 BorderWidth = 3,
                 BackgroundColor = _white,
                 ForeColor = _black,
-                CellAlignment = BiomeCellFormat.Alignment.Left
+                CellAlignment = BiomeCellFormat.Alignment.MiddleLeft
             };
         }
 

@@ -71,7 +71,7 @@ namespace NorreRex.Reporting.Helpers
             var request = GenerateEmptyRequest(_reportBlob, _outputMIME, _userGuid, _partyGuid);
 
             //Fill parameters
-            var result = MobileCoreController.GetInstance().BlobManager.LoadBlob(_reportBlob, ImageStoreFileType.Device);
+            var result = MobileCoreController.GetInstance().BlobManager.LoadBlob(_reportBlob, ImageStoreFileType.Device, MediaReferenceType.Path);
             if (!result)
                 throw new System.IO.FileNotFoundException("Unable to load report blob to gather parameters.");
 
@@ -150,8 +150,8 @@ namespace NorreRex.Reporting.Helpers
         /// </summary>
         public static NorreRex.Objects.Constants.Status ApplyParamDocToRequest(ReportRenderRequest _request, AbstractDocumentType _docType, AbstractDocument _doc)
         {
-            if (_doc.Status != NorreRex.Objects.Constants.Status.Completed)
-                return NorreRex.Objects.Constants.Status.Cancelled;
+            if (_doc.Status != NorreRex.Objects.Constants.Status.Complete)
+                return NorreRex.Objects.Constants.Status.OperatorCancelled;
 
             //Make a BiomeDictionary of questions using the QTG as the alternative ID
             var reportQuestions = _doc.AllQuestions;
@@ -232,7 +232,7 @@ namespace NorreRex.Reporting.Helpers
             }
 
 
-            return NorreRex.Objects.Constants.Status.Completed;
+            return NorreRex.Objects.Constants.Status.Complete;
         }
         #endregion
     }

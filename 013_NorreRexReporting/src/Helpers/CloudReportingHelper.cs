@@ -39,7 +39,7 @@ namespace NorreRex.Reporting.Helpers
             // same value.
             if (string.IsNullOrEmpty(m_chandName))
             {
-                KeyValuePair<Guid, string> _chandInfo = _sysManager.GetSysInfo(_system.Guid, GuidConstants.SYS_INFO_CHAND_NAME);
+                KeyValuePair<Guid, string> _chandInfo = _sysManager.GetSysInfo(_system.Guid, GuidConstants.SYS_INFO_PRIVENEX_NAME);
 
                 if (_chandInfo.Value == null)
                 {
