@@ -96,6 +96,18 @@ namespace NorreRex.Helpers
 			}
 		}
 
+		/// <summary>
+		/// The desktop bitmap encoded in the given format, as stored in a blob.
+		/// </summary>
+		public static byte[] GetBytes(System.Drawing.Bitmap _bitmap, System.Drawing.Imaging.ImageFormat _format)
+		{
+			using (var ms = new MemoryStream())
+			{
+				_bitmap.Save(ms, _format);
+				return ms.ToArray();
+			}
+		}
+
 		public static void GetImageBestFit(int _imageWidth, int _imageHeight, int _boundsWidth , int _boundsHeight , out int _bestFitWidth , out int _bestFitHeight) 
 		{
 			double dImageRatio = (double)_boundsWidth / (double)_imageWidth;
