@@ -656,4 +656,19 @@ namespace DevExpress.XtraEditors
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }
+
+    /// <summary>A number editor with spin buttons, on NumericUpDown; no limits unless set.</summary>
+    public class SpinEdit : BaseEdit
+    {
+        public SpinEdit() : this(new RepositoryItemSpinEdit()) { }
+        internal SpinEdit(RepositoryItemSpinEdit props) : base(props, new NumericUpDown { Minimum = decimal.MinValue, Maximum = decimal.MaxValue })
+        {
+            Box.ValueChanged += delegate { OnEditValueChanged(); };
+            ApplyProperties();
+        }
+        protected NumericUpDown Box { get { return (NumericUpDown)Inner; } }
+        public new RepositoryItemSpinEdit Properties { get { return (RepositoryItemSpinEdit)base.Properties; } }
+        public decimal Value { get { return Box.Value; } set { Box.Value = value; } }
+        public override object EditValue { get { return Box.Value; } set { Box.Value = value == null ? 0m : Convert.ToDecimal(value); } }
+    }
 }

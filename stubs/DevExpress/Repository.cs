@@ -282,4 +282,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         public void AddRange(RepositoryItem[] items) { base.AddRange(items); }
     }
+
+    public class RepositoryItemSpinEdit : RepositoryItem
+    {
+        internal override BaseEdit CreateEditor() { return new SpinEdit(this); }
+    }
 }

@@ -16,6 +16,12 @@ namespace NorreRex.Enums
         Yesterday = 4,
         YesterdayEndOfDay = 5,
         Now = 6,
-        Myself = 7
+        Myself = 7,
+        AnswerDateTime = 8,
+        DocumentCreatedDateTime = 9,
+        DocumentCompletedDateTime = 10,
+        DocumentUploadedDateTime = 11,
+        PlannedDateTime = 12,
+        DueDateTime = 13
     }
 }

@@ -19,6 +19,20 @@ namespace NorreRex.Objects
         {
         }
 
+        /// <summary>
+        /// True when a token the expression resolved to (a value here) holds the given text, for
+        /// example the "d&lt;guid&gt;" or "Q5" part of ".d&lt;guid&gt;.Q5".
+        /// </summary>
+        public bool ContainsToken(string _token)
+        {
+            foreach (string token in Values)
+            {
+                if (token != null && token.Contains(_token))
+                    return true;
+            }
+            return false;
+        }
+
         public QueuedObject GetQueuedObject()
         {
             QueuedObject queuedObject = new QueuedObject();

@@ -86,44 +86,44 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             {
                 case "Single Pick List":
                     //we only want the includes operator
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (Any)", FilterOperator.EqualToIncludesAny));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (Any)", FilterOperator.IncludesAny));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Multi-Pick List":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (All)", FilterOperator.EqualToIncludesAll));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (Any)", FilterOperator.EqualToIncludesAny));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (All)", FilterOperator.IncludesAll));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("Includes (Any)", FilterOperator.IncludesAny));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Boolean":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Boolean_NA":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "User":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "GPS Location":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("IN", FilterOperator.InBox));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("IN", FilterOperator.In));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Summary":
                 case "Informational":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 // The item order here must stay in step with returnIndex, which maps operators to
                 // these positions.
                 case "Text Entry" :
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN", FilterOperator.LessThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("GREATER THAN", FilterOperator.GreaterThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN OR EQUAL TO", FilterOperator.LessThanOrEqual));
@@ -135,12 +135,12 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     // This case sets no SelectedIndex from returnIndex, so the user has to pick
                     // the operator; the OK handler refuses a negative index.
                     case "Related Document by Query":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("IN", FilterOperator.InBox));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("IN", FilterOperator.In));
                     break;
                 default:
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.EqualTo));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqualTo));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN", FilterOperator.LessThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("GREATER THAN", FilterOperator.GreaterThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN OR EQUAL TO", FilterOperator.LessThanOrEqual));
@@ -255,11 +255,11 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             cbUsers.DropDownStyle = ComboBoxStyle.DropDownList;
             
             // Outside A2E mode the list starts with a current-user entry tagged
-            // NamedPropertyValues.CurrentUser, so a saved rule can hold either that value or a
+            // NamedPropertyValues.Myself, so a saved rule can hold either that value or a
             // user Guid.
             if (!m_bA2EMode)
             {
-                ComboBoxItem itmCurrentUser = new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.CurrentUser), NamedPropertyValues.CurrentUser);
+                ComboBoxItem itmCurrentUser = new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.Myself), NamedPropertyValues.Myself);
                 cbUsers.Items.Add(itmCurrentUser);
             }
 
@@ -381,7 +381,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.DocumentCreatedDateTime), NamedPropertyValues.DocumentCreatedDateTime));
                 cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.DocumentCompletedDateTime), NamedPropertyValues.DocumentCompletedDateTime));
                 cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.DocumentUploadedDateTime), NamedPropertyValues.DocumentUploadedDateTime));
-                cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.CurrentDateTime), NamedPropertyValues.CurrentDateTime));
+                cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.Now), NamedPropertyValues.Now));
                 cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.PlannedDateTime), NamedPropertyValues.PlannedDateTime));
                 cbStaticDates.Items.Add(new ComboBoxItem(QuestionAnswerHelper.NamedPropertyValueToString(NamedPropertyValues.DueDateTime), NamedPropertyValues.DueDateTime));
                 // If selecting the first item raises SelectedIndexChanged here, the controls are
@@ -571,7 +571,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
             ctrlHListValuesTree1.AddCurrentUserToList = true;
             LocalClientDataProvider dataProvider = new LocalClientDataProvider(MobileCoreController.GetInstance());
-            ctrlHListValuesTree1.ConfigureForQuestionType(_questionType, dataProvider, FilterOperator.InBox);
+            ctrlHListValuesTree1.ConfigureForQuestionType(_questionType, dataProvider, FilterOperator.In);
             ctrlHListValuesTree1.Dock = System.Windows.Forms.DockStyle.Fill;
 
 
@@ -827,6 +827,91 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             }
         }
         /// <summary>
+        /// Reads the filter values from the editor the Build* methods made: the picked combo
+        /// item's tag (a named date also carries the hour modifier as ExtendedValue, "Static
+        /// DateTime" takes the picker's date), the list or document selections, the map box, a
+        /// BON expression, a number from a numeric box or the plain text. No value gives an
+        /// empty list or an answer with a null value.
+        /// </summary>
+        private List<Answer> GetAnswers(Control _control)
+        {
+            List<Answer> answers = new List<Answer>();
+
+            if (_control is HeirarchicalList.ctrlHListValuesTree)
+            {
+                foreach (ListValue value in ((HeirarchicalList.ctrlHListValuesTree)_control).GetSelectedValues())
+                {
+                    answers.Add(value);
+                }
+            }
+            else if (_control is GridView.ctrlDocQuerySelection)
+            {
+                answers.AddRange(((GridView.ctrlDocQuerySelection)_control).GetSelectedValuesAsAnswers());
+            }
+            else if (_control is ComboBox)
+            {
+                ComboBox cb = (ComboBox)_control;
+                Answer answer = new Answer();
+                ComboBoxItem item = cb.SelectedItem as ComboBoxItem;
+                if (item != null)
+                {
+                    answer.Value = item.Tag;
+                    SpinEdit seHourModifier = cb.Tag as SpinEdit;
+                    if (item.Tag == null && seHourModifier != null)
+                    {
+                        answer.Value = ((DateTimePicker)PnlEnterControl.Controls["StaticDatePicker"]).Value;
+                    }
+                    else if (item.Tag is NamedPropertyValues && seHourModifier != null && seHourModifier.Enabled)
+                    {
+                        answer.ExtendedValue = Convert.ToInt32(seHourModifier.EditValue);
+                    }
+                }
+                answers.Add(answer);
+            }
+            else if (_control is DateTimePicker)
+            {
+                answers.Add(new Answer { Value = ((DateTimePicker)_control).Value });
+            }
+            else if (_control is ButtonEdit)
+            {
+                answers.Add(new Answer
+                {
+                    Value = new BonExpression
+                    {
+                        Expression = ((ButtonEdit)_control).Text,
+                        ExpectedDataType = typeof(string),
+                        PropertyUsage = new PropertyUsage()
+                    }
+                });
+            }
+            else if (_control is TextEdit)
+            {
+                TextEdit txt = (TextEdit)_control;
+                Answer answer = new Answer();
+                double number;
+                if (double.TryParse(txt.Text, out number))
+                {
+                    if (txt.Properties.Mask.EditMask == "d0")
+                        answer.Value = (int)number;
+                    else
+                        answer.Value = number;
+                }
+                answers.Add(answer);
+            }
+            else if (_control is TextBox)
+            {
+                TextBox txt = (TextBox)_control;
+                // The GPS box holds its GeoBox in Tag; other boxes give their text.
+                if (txt.Tag is GeoBox)
+                    answers.Add(new Answer { Value = txt.Tag });
+                else
+                    answers.Add(new Answer { Value = string.IsNullOrEmpty(txt.Text) ? null : txt.Text });
+            }
+
+            return answers;
+        }
+
+        /// <summary>
         /// Returns the position of the saved operator in cbOperator, so it depends on the order
         /// SetOperators adds items in the "Text Entry" and default cases: EqualTo 0, NotEqualTo 1,
         /// LessThan 2, GreaterThan 3, LessThanOrEqual 4, GreaterThanOrEqual 5, Like 6, NotLike 7.
@@ -838,9 +923,9 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         {
             switch (m_filter.Operator)
             {
-                case FilterOperator.EqualTo:
+                case FilterOperator.Equal:
                     return 0;
-                case FilterOperator.NotEqualTo:
+                case FilterOperator.NotEqual:
                     return 1;
                 case FilterOperator.LessThan:
                     return 2;
