@@ -88,7 +88,7 @@ namespace NorreRex.UI.PresentationLayer
         }
 
         /// <summary>
-        /// Builds one query per active document type group. Asset maps to ItemType, Item maps to
+        /// Builds one query per active document type group. Item maps to ItemType, Inspection maps to
         /// InspectionType, and every other value maps to FormType. The queries are not stored here.
         /// </summary>
         public static List<NorreRex.Objects.Query> GenerateStandardQueries(QueryTypes _type)
