@@ -19,7 +19,7 @@ namespace NorreRex.Tests
         /// Writes the settings file (me.config) where the core looks for it: SQLite, with the
         /// databases in a fresh folder.
         /// </summary>
-        internal static string UseSqliteSettings()
+        internal static string UseSqliteSettings(params AppSettingItem[] _more)
         {
             string dir = Path.Combine(Path.GetTempPath(), "nrtest" + Guid.NewGuid().ToString("N"));
             var file = new ConfigurationFile();
@@ -27,6 +27,7 @@ namespace NorreRex.Tests
             file.AppSettings.Add(new AppSettingItem { Key = "LoginDBPath", Value = dir });
             file.AppSettings.Add(new AppSettingItem { Key = "LocalDBPath", Value = dir });
             file.AppSettings.Add(new AppSettingItem { Key = "EncryptDatabase", Value = "false" });
+            file.AppSettings.AddRange(_more);
             using (var stream = File.Create(Path.Combine(FileSystem.GetConfigPath() ?? "", ConfigurationManager.CONFIG_FILE_NAME)))
             {
                 new XmlSerializer(typeof(ConfigurationFile)).Serialize(stream, file);
