@@ -1,5 +1,6 @@
 using System;
 using NorreRex.Enums;
+using NorreRex.Interfaces;
 
 namespace NorreRex.Objects
 {
@@ -8,21 +9,24 @@ namespace NorreRex.Objects
     /// defaults, who owns it (an application, an object or a party) and at which level it is set.
     /// </summary>
     [Serializable]
-    public class SettingType : AbstractNamedObject
+    public class SettingType : AbstractNamedObject, ISequenceObject
     {
         public SettingType()
             : base()
         {
             SettingValues = new BiomeDictionary<Answer>();
+            DefaultAnswers = new BiomeDictionary<Answer>();
         }
 
         public string GroupName { get; set; }
         public BiomeDataType BiomeDataType { get; set; }
         public BiomeDictionary<Answer> SettingValues { get; set; }
+        public BiomeDictionary<Answer> DefaultAnswers { get; set; }
         public SettingOwner SettingOwner { get; set; }
         public Guid SettingOwnerGuid { get; set; }
         public SettingContext SettingContext { get; set; }
         public SettingOverrideLevel SettingLevel { get; set; }
+        public int SequenceNumber { get; set; }
 
         public override QueuedObject GetQueuedObject()
         {
@@ -31,10 +35,12 @@ namespace NorreRex.Objects
             queuedObject.Add("GroupName", GroupName);
             queuedObject.Add("BiomeDataType", BiomeDataType);
             queuedObject.AddDictionary("SettingValues", SettingValues);
+            queuedObject.AddDictionary("DefaultAnswers", DefaultAnswers);
             queuedObject.Add("SettingOwner", SettingOwner);
             queuedObject.Add("SettingOwnerGuid", SettingOwnerGuid);
             queuedObject.Add("SettingContext", SettingContext);
             queuedObject.Add("SettingLevel", SettingLevel);
+            queuedObject.Add("SequenceNumber", SequenceNumber);
             return queuedObject;
         }
 
@@ -44,10 +50,12 @@ namespace NorreRex.Objects
             GroupName = _queuedObject.GetString("GroupName");
             BiomeDataType = _queuedObject.GetObject<BiomeDataType>("BiomeDataType");
             SettingValues = _queuedObject.GetDictionary<Answer>("SettingValues");
+            DefaultAnswers = _queuedObject.GetDictionary<Answer>("DefaultAnswers");
             SettingOwner = _queuedObject.GetEnum<SettingOwner>("SettingOwner");
             SettingOwnerGuid = _queuedObject.GetGuid("SettingOwnerGuid");
             SettingContext = _queuedObject.GetEnum<SettingContext>("SettingContext");
             SettingLevel = _queuedObject.GetEnum<SettingOverrideLevel>("SettingLevel");
+            SequenceNumber = _queuedObject.GetInt("SequenceNumber");
         }
     }
 }

@@ -37,15 +37,23 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             ListValueHMP = 8,
             FileReportRequest = 9,
 
-            // Other names the callers use for the modes above.
+            // Names the Touch Mobile (017) callers use for the members above.
+            Normal = None,
+            Assets = Asset,
             edit = Asset,
+            Inspections = Inspection,
             go = Inspection,
+            Forms = Form,
             add = Form,
+            Files = File,
             FileBucket = File,
             Answer_Entry = ListValue,
             Answer_Entry_Multiple = ListValueMP,
             Answer_Picker = ListValueH,
-            SelectList = ListValueHMP
+            SelectList = ListValueHMP,
+            Reports = FileReportRequest,
+            ViewReport = FileReportRequest,
+            ReportRequestList = FileReportRequest
         }
     }
 
