@@ -6,6 +6,7 @@ using NorreRex.Database;
 using NorreRex.Database.Configuration;
 using NorreRex.Enums;
 using NorreRex.Objects;
+using NorreRex.Objects.Constants;
 using NorreRex.Reporting.Controllers;
 using Xunit;
 
@@ -55,10 +56,17 @@ namespace NorreRex.Tests
                 Assert.Equal("12", Select(config, "Answer", "SELECT [Value] FROM [Answer]").Rows[0]["Value"]);
                 Assert.Equal(1, Select(config, "QuestionType", "SELECT [Name] FROM [QuestionType]").Rows.Count);
 
+                // A deleted asset keeps its row, marked inactive.
+                engine.Persist(new DeletedObject { Guid = item.Guid, ObjectTypeID = BiomeObjectTypeID.DataCollection, RowVersion = 8 }, out error);
+                Assert.False(Convert.ToBoolean(Select(config, "Document", "SELECT [Active] FROM [Document]").Rows[0]["Active"]));
+
                 // A list value's active blob is queued, then its bytes land in the Media row.
                 ListValue listValue = new ListValue { Value = "Red", RowVersion = 2 };
                 BlobPointer pointer = new BlobPointer(MIMETypes.JPG) { FileBlobGuid = Guid.NewGuid(), Size = 3 };
                 listValue.BlobPointers.Add(pointer.Guid, pointer);
+                // Blobs over MaxReportingMediaRequestSize (100 MB) are logged as skipped, never requested.
+                BlobPointer large = new BlobPointer(MIMETypes.JPG) { FileBlobGuid = Guid.NewGuid(), Size = 200L * 1024 * 1024 };
+                listValue.BlobPointers.Add(large.Guid, large);
                 engine.Persist(listValue, out error);
                 List<ReportingMediaRequest> requests = engine.GetMediaRequests();
                 Assert.Single(requests);
