@@ -519,7 +519,15 @@ namespace NorreRex.Enums
         [EnumMember(Value = "video/mp4")]
         MP4VIDEO2, // mp4 video
         [EnumMember(Value = "audio/wav")]
-        WAVY // wav
+        WAVY, // wav
+        [EnumMember(Value = "*/*")]
+        ALL, // any format: none chosen yet
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        Pdf = PDF,
+        APPLICATION_PDF = PDF,
+        ImageJPG = JPG,
+        image = Image
     }
 
 }

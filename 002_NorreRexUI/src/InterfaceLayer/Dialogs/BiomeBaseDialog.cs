@@ -27,9 +27,29 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs{
 			VerifyInput,
 			ReadOnly,
 
-			// Other names the callers use for the modes above.
+			// Names the Touch Mobile (017) callers use for the members above.
+			Alert = Warning,
+			Closing = Info,
+			Corral = Info,
+			Custom = Info,
+			ERROR = Error,
+			Failure = Error,
+			Fault = Error,
+			INFORMATION = Info,
+			Informational = Info,
+			ListWithButtons = Input,
+			Message = Info,
+			Modal = Info,
+			NOTIFICATION = Info,
+			NonCorral = Warning,
 			OK = Info,
-			Custom = ReadOnly
+			QuestionTransistions = Input,
+			SYSTEM = Warning,
+			SinglePane = Warning,
+			Squirrel = Info,
+			StatusGreen = Info,
+			StatusOrange = Warning,
+			StatusRed = Error
 		}
 
 		public enum Result{
