@@ -22,6 +22,17 @@ namespace NorreRex.UI.PresentationLayer
     private static bool m_bIsDataCached = false;
     private static bool m_bIsCoreStarted = false;
 
+    /// <summary>
+    /// Raised when the full precache has finished successfully.
+    /// </summary>
+    public static event EventHandler PreCache_Complete;
+
+    /// <summary>
+    /// Raised as the precache reports its status (plLogin.CurrentValidationInfo.CachingStatus holds
+    /// the position and size).
+    /// </summary>
+    public static event EventHandler Progress;
+
     public static bool IsDataCached
     {
       get { return m_bIsDataCached; }
@@ -51,6 +62,17 @@ namespace NorreRex.UI.PresentationLayer
         else
           m_bIsCoreStarted = false;
       }
+    }
+
+    /// <summary>
+    /// StartCore as a background worker's DoWork: the result is the local path of the skin the
+    /// client's settings name (SKIN_NAME), or null when none is set or it cannot be loaded.
+    /// </summary>
+    public static void StartCore(object sender, System.ComponentModel.DoWorkEventArgs e)
+    {
+      StartCore();
+      string skinName = m_bIsCoreStarted ? plSettings.SkinName : null;
+      e.Result = string.IsNullOrEmpty(skinName) ? null : Core.GetSkinLocation(skinName);
     }
 
     public static void StopCore()
@@ -84,6 +106,7 @@ namespace NorreRex.UI.PresentationLayer
     {
       m_fullCachingWorker = new FullCachingWorker(plLogin.CurrentValidationInfo.DBType, plLogin.CurrentValidationInfo);
       m_fullCachingWorker.WorkComplete += new AbstractCachingWorker.WorkCompleteHandler(CachingWorker_WorkComplete);
+      m_fullCachingWorker.StatusUpdate += (sender, e) => Progress?.Invoke(sender, e);
       m_fullCachingWorker.Start();
     }
 
@@ -101,6 +124,7 @@ namespace NorreRex.UI.PresentationLayer
         m_bIsDataCached = true;
         // Clearing the worker makes CancelPreCachingWorker return false from now on.
         m_fullCachingWorker = null;
+        PreCache_Complete?.Invoke(null, EventArgs.Empty);
       }
       else
       {
@@ -218,6 +242,20 @@ namespace NorreRex.UI.PresentationLayer
         }
         return null;
       }
+    }
+
+    /// <summary>
+    /// A position to centre a map on: the device's fix, else the default map position from the
+    /// settings (tagged Generated).
+    /// </summary>
+    public static Position GetGeoPositionForUIMap()
+    {
+      return GetGeoPositionForUIMap(0);
+    }
+
+    public static Position GetGeoPositionForUIMap(int _nTimeout)
+    {
+      return GetGeoPosition(true, _nTimeout);
     }
 
     public static bool TestConnection()

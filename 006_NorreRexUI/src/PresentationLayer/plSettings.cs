@@ -233,6 +233,22 @@ namespace NorreRex.UI.PresentationLayer
             }
         }
 
+        /// <summary>
+        /// The client's skin for Touch Mobile (empty: the bundled one).
+        /// </summary>
+        public static string SkinName
+        {
+            get { return (string)SettingManager["SKIN_NAME"] ?? ""; }
+        }
+
+        /// <summary>
+        /// The barcode scanner the client uses (BELLATIX for the RFID reader; empty: the camera).
+        /// </summary>
+        public static string BarcodeScannerId
+        {
+            get { return (string)SettingManager["BARCODE_SCANNER_ID"] ?? ""; }
+        }
+
         public static int DefaultMapZoom
         {
             get

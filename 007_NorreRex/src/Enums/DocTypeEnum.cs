@@ -14,7 +14,8 @@ namespace NorreRex.Enums
         DRASSETS = Asset,
         Item = Asset,
         DRINSPECTIONS = Inspection,
-        DRFORMS = Form
+        DRFORMS = Form,
+        Unknown = -1
     }
 
 }

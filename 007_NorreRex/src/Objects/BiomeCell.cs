@@ -24,6 +24,26 @@ namespace NorreRex.Objects
         /// </summary>
         public Guid OldForeignKeyGuid { get; set; }
 
+        /// <summary>
+        /// Rows and columns the cell covers in its grid (1: just its own).
+        /// </summary>
+        public int RowSpan { get; set; } = 1;
+        public int ColSpan { get; set; } = 1;
+
+        /// <summary>
+        /// The answer in this cell cannot be changed on the device.
+        /// </summary>
+        public bool ReadOnly { get; set; }
+
+        /// <summary>
+        /// The width and height of a spanning cell, summed from the columns and rows it covers when
+        /// the grid is laid out.
+        /// </summary>
+        [XmlIgnore]
+        public int SpanWidth { get; set; }
+        [XmlIgnore]
+        public int SpanHeight { get; set; }
+
         public QueuedObject GetQueuedObject()
         {
             QueuedObject queuedObject = new QueuedObject();
@@ -34,6 +54,9 @@ namespace NorreRex.Objects
             queuedObject.Add("SequenceNumber", SequenceNumber);
             queuedObject.Add("RelatedQuestionTypeGuid", RelatedQuestionTypeGuid);
             queuedObject.Add("OldForeignKeyGuid", OldForeignKeyGuid);
+            queuedObject.Add("RowSpan", RowSpan);
+            queuedObject.Add("ColSpan", ColSpan);
+            queuedObject.Add("ReadOnly", ReadOnly);
             return queuedObject;
         }
 
@@ -45,6 +68,9 @@ namespace NorreRex.Objects
             SequenceNumber = _queuedObject.GetInt("SequenceNumber");
             RelatedQuestionTypeGuid = _queuedObject.GetGuid("RelatedQuestionTypeGuid");
             OldForeignKeyGuid = _queuedObject.GetGuid("OldForeignKeyGuid");
+            RowSpan = _queuedObject.GetInt("RowSpan", 1);
+            ColSpan = _queuedObject.GetInt("ColSpan", 1);
+            ReadOnly = _queuedObject.GetBool("ReadOnly", false);
         }
     }
 }

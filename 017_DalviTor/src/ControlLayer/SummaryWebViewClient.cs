@@ -37,7 +37,7 @@ namespace DalviTor.ControlLayer
         /// </summary>
         private bool ParseUrl(String url)
         {
-            var elements = url.Split(':', StringSplitOptions.None);
+            var elements = url.Split(new[] { ':' }, StringSplitOptions.None);
 
             if (elements.Length > 0)
             {

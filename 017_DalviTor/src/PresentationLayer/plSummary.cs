@@ -564,7 +564,7 @@ namespace DalviTor.PresentationLayer
                                 int width = 0;
                                 int height = 0;
                                 ImageHelper.GetImageBestFit(imageWidth, imageHeight, imageViewWidth, imageViewHeight,
-								                            ref width, ref height);
+								                            out width, out height);
 
                                 sbA.AppendFormat("\"><img src=\"{0}\" width=\"{1}\" height=\"{2}\" style=\"vertical-align: {3}\">", imageUrl, width, height, align[VERTICAL]);
                             }

@@ -29,9 +29,21 @@ namespace NorreRex.Objects.InputMethods
         {
             this.RoamingDefault = source.RoamingDefault;
             this.InteractiveOption = source.InteractiveOption;
+            this.DisableKeyboard = source.DisableKeyboard;
+            this.NextEntryAfterScan = source.NextEntryAfterScan;
         }
 
         public TextInteractiveOptions InteractiveOption { get; set; }
+
+        /// <summary>
+        /// The device keeps its soft keyboard closed for this answer (a scanner types it in).
+        /// </summary>
+        public bool DisableKeyboard { get; set; }
+
+        /// <summary>
+        /// A barcode scan fills the answer and moves on to the next question.
+        /// </summary>
+        public bool NextEntryAfterScan { get; set; }
 
         public override string AnswerType { get { return "Text Entry"; } }
         public override string AnswerSubType
@@ -51,6 +63,8 @@ namespace NorreRex.Objects.InputMethods
             QueuedObject queuedObject = base.GetQueuedObject();
             queuedObject.SetTypeName(this.GetType());
             queuedObject.Add("InteractiveOption", InteractiveOption);
+            queuedObject.Add("DisableKeyboard", DisableKeyboard);
+            queuedObject.Add("NextEntryAfterScan", NextEntryAfterScan);
             return queuedObject;
         }
 
@@ -58,6 +72,8 @@ namespace NorreRex.Objects.InputMethods
         {
             base.LoadFromQueuedObject(queuedObject);
             InteractiveOption = queuedObject.GetEnum<TextInteractiveOptions>("InteractiveOption");
+            DisableKeyboard = queuedObject.GetBool("DisableKeyboard");
+            NextEntryAfterScan = queuedObject.GetBool("NextEntryAfterScan");
         }
     }
 }

@@ -20,6 +20,8 @@ using DalviTor.PresentationLayer;
 using DalviTor.InterfaceLayer.Pages.Input;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.Interfaces;
+using NorreRex.UI.ControlLayer.BiomeListViews;
+using LayoutParams = Android.Views.ViewGroup.LayoutParams;
 
 namespace DalviTor.InterfaceLayer.Dialogs
 {

@@ -16,6 +16,8 @@ using NorreRex.Exceptions;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.Enums;
 using NorreRex.UI.InterfaceLayer.Dialogs;
+using NorreRex.UI.ControlLayer.BiomeListViews;
+using LayoutParams = Android.Views.ViewGroup.LayoutParams;
 using DalviTor.PresentationLayer;
 using DalviTor.InterfaceLayer.Pages.Input;
 using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;

@@ -7,6 +7,7 @@ using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using DalviTor.ControlLayer;
 using NorreRex.Objects.EventArguments;
+using LayoutParams = Android.Views.ViewGroup.LayoutParams;
 
 namespace DalviTor.InterfaceLayer.Dialogs
 {

@@ -130,18 +130,18 @@ namespace DalviTor.InterfaceLayer.Pages
             // A runner passed in as a page param wins. Only when none exists and a GEO_POSITION
             // input is given is a proximity runner built and stored back, so returning to the page
             // reuses it.
-            bool bPageParm = base.GetPageParam("QUERY_RUNNER", out m_qrQueryRunner);
+            bool bPageParm = base.GetPageParam(ref m_qrQueryRunner, "QUERY_RUNNER");
             Position paLocation = null;
 
-            if (!(bPageParm) && (base.GetPageInputParam("GEO_POSITION", out paLocation)))
+            if (!(bPageParm) && (base.GetPageInputParam(ref paLocation, "GEO_POSITION")))
             {
                 m_qrQueryRunner = plQueryRunnerCreator.GenerateProximity(paLocation,
                     plSettings.DefaultSearchProximity);
-                base.AddPageParam("QUERY_RUNNER", m_qrQueryRunner);
+                base.AddPageParam(ref m_qrQueryRunner, "QUERY_RUNNER");
             }
 
             // A result list kept from an earlier visit stops RunQuery(false) from querying again.
-            base.GetPageParam("DOCUMENT_QR_LIST", out m_results);
+            base.GetPageParam(ref m_results, "DOCUMENT_QR_LIST");
             m_strLargeNumber = this.LoadComponent("PageBase\\Text\\txt_LargeNumberDocuments").ToString();
             m_strLargeNumberTitle = this.LoadComponent("PageBase\\Text\\txt_LargeNumberDocumentsTitle").ToString();
             swappingOut = false;
@@ -225,7 +225,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
             if (posWork == null)
             {
-                if (!base.GetPageInputParam("GEO_POSITION", out posWork))
+                if (!base.GetPageInputParam(ref posWork, "GEO_POSITION"))
                 {
                     posWork = plCore.GetGeoPosition();
 
@@ -418,7 +418,7 @@ namespace DalviTor.InterfaceLayer.Pages
                     RunOnUiThread(() => Android.Widget.Toast.MakeText(this, message, ToastLength.Long).Show());
                 }
 
-                base.AddPageParam("DOCUMENT_QR_LIST", m_results);
+                base.AddPageParam(ref m_results, "DOCUMENT_QR_LIST");
             }
         }
 

@@ -185,12 +185,12 @@ namespace DalviTor.InterfaceLayer.Pages
 
             // Only the current group comes from page params, so each level can differ. Root type,
             // flags and parents come from sequence params shared by the drill-down.
-            base.GetPageParam("CURRENT_DOCUMENT_GROUP_GUID", out m_curDocTypeGroupGuid);
-            base.GetSequenceParam("ROOT_DOCUMENT_GROUP_TYPE", out m_rootDocTypeType);
-            base.GetSequenceParam("ROOT_DOCUMENT_GROUP_GUID", out m_rootDocTypeGuid);
-            base.GetSequenceParam("DOCUMENT_TYPE_FLAG", out m_typeFlag);
-            base.GetSequenceParam("PARENT_DOCUMENT_GUID", out m_parentDocGuid);
-            base.GetSequenceParam("GRANDPARENT_DOCUMENT_GUID", out m_grandparentDocGuid);
+            base.GetPageParam(ref m_curDocTypeGroupGuid, "CURRENT_DOCUMENT_GROUP_GUID");
+            base.GetSequenceParam(ref m_rootDocTypeType, "ROOT_DOCUMENT_GROUP_TYPE");
+            base.GetSequenceParam(ref m_rootDocTypeGuid, "ROOT_DOCUMENT_GROUP_GUID");
+            base.GetSequenceParam(ref m_typeFlag, "DOCUMENT_TYPE_FLAG");
+            base.GetSequenceParam(ref m_parentDocGuid, "PARENT_DOCUMENT_GUID");
+            base.GetSequenceParam(ref m_grandparentDocGuid, "GRANDPARENT_DOCUMENT_GUID");
 
             // The first level has no current group, so it starts at the root group.
             if (m_curDocTypeGroupGuid == Guid.Empty)

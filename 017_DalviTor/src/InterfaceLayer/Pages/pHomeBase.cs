@@ -62,13 +62,13 @@ namespace DalviTor.InterfaceLayer.Pages
         {
             if (plLogin.PasswordChanged)
             {
-                BiomeVerifyPasswordDialog mb = BiomeVerifyPasswordDialog.Show(this);
+                NormelorVerifyPasswordDialog mb = NormelorVerifyPasswordDialog.Show(this);
                 mb.VerifyAcceptEvent += mb_VerifyAcceptEvent;
                 mb.VerifyCancelEvent += mb_VerifyCancelEvent;
             }
             else if (plLogin.MustChangePassword)
             {
-                BiomeChangePasswordDialog mb = BiomeChangePasswordDialog.Show(this);
+                NormelorChangePasswordDialog mb = NormelorChangePasswordDialog.Show(this);
                 mb.ChangePasswordAcceptEvent += cp_ChangePasswordAcceptEvent;
                 mb.ChangePasswordCancelEvent += cp_ChangePasswordCancelEvent;
             }
@@ -82,7 +82,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         void cp_ChangePasswordAcceptEvent(object sender, EventArgs e)
         {
-            var box = sender as BiomeChangePasswordDialog;
+            var box = sender as NormelorChangePasswordDialog;
             PasswordChangeResult(plLogin.SetNewPassword(box.Value)); 
         }
 
@@ -93,7 +93,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         protected void mb_VerifyAcceptEvent(object sender, EventArgs e)
         {
-            var box = sender as BiomeVerifyPasswordDialog;
+            var box = sender as NormelorVerifyPasswordDialog;
 
             var result = plLogin.VerifyPassword(box.Value);
             PasswordChangeResult(result);
@@ -109,19 +109,19 @@ namespace DalviTor.InterfaceLayer.Pages
             switch (_result)
             {
                 case PasswordResult.LostConnection:
-                    BiomeMessageDialog.Show(LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageLostConnection"), LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionLostConnection"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage);
+                    BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageLostConnection"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionLostConnection"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage);
                     break;
                 case PasswordResult.UnknownFailure:
-                    BiomeMessageDialog.Show(LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageUnknownFailure"), LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionUnknownFailure"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusOrange, curPage);
+                    BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageUnknownFailure"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionUnknownFailure"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusOrange, curPage);
                     break;
                 case PasswordResult.PasswordIncorrect:
-                    BiomeMessageDialog.Show(LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessagePasswordIncorrect"), LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionPasswordIncorrect"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
+                    BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessagePasswordIncorrect"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionPasswordIncorrect"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
                     break;
                 case PasswordResult.ValidationFailed:
-                    BiomeMessageDialog.Show(LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageValidationFailed"), LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionValidationFailed"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
+                    BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageValidationFailed"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionValidationFailed"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
                     break;
                 case PasswordResult.Success:
-                    BiomeMessageDialog.Show(LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessagePasswordSet"), LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionPasswordSet"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusGreen, curPage);
+                    BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessagePasswordSet"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionPasswordSet"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusGreen, curPage);
                     break;
             }
         }

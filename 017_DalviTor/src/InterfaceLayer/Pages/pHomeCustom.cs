@@ -41,6 +41,9 @@ namespace DalviTor.InterfaceLayer.Pages
     {
         #region INSTANCE VARIABLES
 
+        // Page parameter holding the row the list was scrolled to, so a return shows it again.
+        private const string PARM_SELECT_POS = "PARM_SELECT_POS";
+
         private BiomeListView m_lvButtons;
         private TextView m_lblUserName;
         private Bitmap m_bmpLogo;
@@ -373,7 +376,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
             if (HasConnection())
             {
-                BiomeSyncProgressDialog r = new BiomeSyncProgressDialog(this, this);
+                NormelorSyncProgressDialog r = new NormelorSyncProgressDialog(this, this);
                 r.Show();
             }
             else

@@ -70,10 +70,10 @@ namespace com.dalvitor
 
             Config.LoadFromMEConfig = true;
             MobileCoreController.ClearTempFolder();
-            NormelorBaseActionDialog.ActionProcessor = new plProcessActionDialog();
+            BiomeBaseActionDialog.ActionProcessor = new plProcessActionDialog();
 
-            NormelorActivity.TestPageType = typeof(pTestMemory);
-            NormelorActivity.GoHomeDelegate = DalviTor.PresentationLayer.plNavigation.GoBackHome;
+            BiomeActivity.TestPageType = typeof(pTestMemory);
+            BiomeActivity.GoHomeDelegate = DalviTor.PresentationLayer.plNavigation.GoBackHome;
 
             CacheManager.OnUILockdownRequest += CacheManagerOnOnUiLockdownRequest;
         }
@@ -89,7 +89,7 @@ namespace com.dalvitor
                 // The lambda reads CurrentPage again when it runs on the UI thread, so the dialog
                 // attaches to whatever page is current then. Both casts throw if that page is not
                 // an Activity.
-                _activity.RunOnUiThread(() => { NormelorPulldownLockoutDialog.Show(_statusObject, (Activity)PageController.Instance.CurrentPage); });
+                _activity.RunOnUiThread(() => { BiomePulldownLockoutDialog.Show(_statusObject, (Activity)PageController.Instance.CurrentPage); });
             }
             else
             {

@@ -270,7 +270,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             string path = FileSystem.GetPublicFilePath(this.ApplicationContext, _fileData.FileName);
             // A value starting with '/' is treated as a plain file path. Anything else is parsed
             // as a content or file URI.
-            Android.Net.Uri uri = _fileData.FilePath.StartsWith('/') ? Android.Net.Uri.FromFile(new Java.IO.File(_fileData.FilePath)) : Android.Net.Uri.Parse(_fileData.FilePath);
+            Android.Net.Uri uri = _fileData.FilePath.StartsWith("/") ? Android.Net.Uri.FromFile(new Java.IO.File(_fileData.FilePath)) : Android.Net.Uri.Parse(_fileData.FilePath);
             using (Stream sr = this.ContentResolver.OpenInputStream(uri))
             {
                 using (FileStream fs = File.Create(path))

@@ -142,7 +142,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			m_btnLineSize.Visibility = ViewStates.Gone;
 
 			m_botLayout = new LinearLayout(this);
-			m_botLayout.Orientation = Orientation.Horizontal;
+			m_botLayout.Orientation = Android.Widget.Orientation.Horizontal;
 			m_botLayout.AddView(m_btnAccept, m_buttonParams);
 			m_botLayout.AddView(m_btnColor, m_buttonParams);
 			m_botLayout.AddView(m_btnLineSize, m_buttonParams);
@@ -784,7 +784,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			base.OnActivityResult(requestCode, resultCode, intent);
             // Any camera result other than Canceled is processed, and the intent may be null
             // because the image is written to the output file.
-            if ((requestCode == REQ_CODE_PICTURE) && (resultCode != Result.Canceled))
+            if ((requestCode == REQ_CODE_PICTURE) && (resultCode != Android.App.Result.Canceled))
 			{
 				TraceFileHelper.Verbose("Photo returned from Camera.");
 				NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
@@ -795,7 +795,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 				bw.RunWorkerAsync(intent);
 
 			}
-            else if (requestCode == REQ_CODE_BROWSE && resultCode == Result.Ok && (intent != null))
+            else if (requestCode == REQ_CODE_BROWSE && resultCode == Android.App.Result.Ok && (intent != null))
             {
                 TraceFileHelper.Verbose("Photo returned from Gallery.");
                 NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);

@@ -24,7 +24,6 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 	public class pInputRelatedListQueryMulti : pInputRelatedListQueryBase
 	{
 		public pInputRelatedListQueryMulti() : base() { }
-		public pInputRelatedListQueryMulti(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		/// <summary>
 		/// The query's documents, the picked ones marked selected.

@@ -24,7 +24,6 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 	public class pInputRelatedListQuerySingle : pInputRelatedListQueryBase
 	{
 		public pInputRelatedListQuerySingle() : base() { }
-		public pInputRelatedListQuerySingle(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		/// <summary>
 		/// The query's documents, the picked ones marked selected.

@@ -491,9 +491,9 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 
 		private void summary_CellSelected(View _selectedView)
 		{
-			if (_selectedView is BiomeBorderTextView)
+			if (_selectedView is NormelorBorderTextView)
 			{
-				BiomeBorderTextView bbtvView = _selectedView as BiomeBorderTextView;
+				NormelorBorderTextView bbtvView = _selectedView as NormelorBorderTextView;
 				if (bbtvView != null && bbtvView.Enable && bbtvView.QuestionTypeGuid != Guid.Empty && bbtvView.NavOnTouch)
 				{
 					// Navigate to the question for the selected grid cell

@@ -29,6 +29,7 @@ using Android.Gms.Maps.Model;
 using Android.Gms.Maps;
 using System.IO;
 using SkinManager = NorreRex.UI.ControlLayer.Skinning.SkinManager;
+using Animations = NorreRex.UI.ControlLayer.Pages.Animations;
 
 namespace com.dalvitor.PresentationLayer
 {

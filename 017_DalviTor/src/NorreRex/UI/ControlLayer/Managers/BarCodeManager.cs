@@ -255,7 +255,7 @@ namespace NorreRex.UI.ControlLayer.Managers
         {
             if (requestCode == REQ_CODE_SCAN)
             {
-                if (resultCode == Result.Ok)
+                if (resultCode == Android.App.Result.Ok)
                 {
                     return data.GetStringExtra("SCAN_RESULT");
                 }
