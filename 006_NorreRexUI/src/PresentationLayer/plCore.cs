@@ -119,7 +119,7 @@ namespace NorreRex.UI.PresentationLayer
     {
       CachingState result = plLogin.CurrentValidationInfo.CachingStatus.CachingState;
 
-      if (result == CachingState.Success)
+      if (result == CachingState.Complete)
       {
         m_bIsDataCached = true;
         // Clearing the worker makes CancelPreCachingWorker return false from now on.
@@ -211,7 +211,7 @@ namespace NorreRex.UI.PresentationLayer
         else if (_bDefaultIfNull)
         {
           pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-          pos.DataSource = PositionDataSource.Generated;
+          pos.DataSource = PositionDataSource.DefaultPosition;
         }
         if (pos != null)
         {
@@ -232,7 +232,7 @@ namespace NorreRex.UI.PresentationLayer
           if (_bDefaultIfNull)
           {
             Position pos = NorreRex.UI.PresentationLayer.plSettings.GetGeoPosSmart();
-            pos.DataSource = PositionDataSource.Generated;
+            pos.DataSource = PositionDataSource.DefaultPosition;
             return pos;
           }
         }

@@ -48,7 +48,7 @@ namespace NorreRex.UI.PresentationLayer
         /// </summary>
         private static bool TristateToBool(Tristate _state)
         {
-            if (_state == Tristate.e_TRUE)
+            if (_state == Tristate.True)
             {
                 return true;
             }
@@ -216,10 +216,10 @@ namespace NorreRex.UI.PresentationLayer
                         // becomes 500 and -3 becomes 0.
                         dist = Math.Min(dist.Value, 500);
                         dist = Math.Max(dist.Value, 0);
-                        return new Distance(dist.Value, DistanceUnits.MILES);
+                        return new Distance(dist.Value, DistanceUnits.StatuteMiles);
                     }
                 }
-                return new Distance(0, DistanceUnits.MILES);
+                return new Distance(0, DistanceUnits.StatuteMiles);
             }
             set
             {
@@ -411,18 +411,18 @@ namespace NorreRex.UI.PresentationLayer
                     switch (str)
                     {
                         case "FEET":
-                            return DistanceUnits.FEET;
+                            return DistanceUnits.Feet;
                         case "KILOMETERS":
-                            return DistanceUnits.KILOMETERS;
+                            return DistanceUnits.Kilometers;
                         case "METERS":
-                            return DistanceUnits.METERS;
+                            return DistanceUnits.Meters;
                         default:
-                            return DistanceUnits.MILES;
+                            return DistanceUnits.StatuteMiles;
                     }
                 }
                 else
                 {
-                    return DistanceUnits.MILES;
+                    return DistanceUnits.StatuteMiles;
                 }
             }
             set
@@ -430,13 +430,13 @@ namespace NorreRex.UI.PresentationLayer
                 string sUOM = "";
                 switch (value)
                 {
-                    case DistanceUnits.FEET:
+                    case DistanceUnits.Feet:
                         sUOM = "FEET";
                         break;
-                    case DistanceUnits.KILOMETERS:
+                    case DistanceUnits.Kilometers:
                         sUOM = "KILOMETERS";
                         break;
-                    case DistanceUnits.METERS:
+                    case DistanceUnits.Meters:
                         sUOM = "METERS";
                         break;
                     // MILES and any other enum value are stored as "MILES", which the getter reads
@@ -494,11 +494,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_HOME_AFTER_INSPECTION"] = Tristate.False;
                 }
             }
         }
@@ -514,11 +514,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_ASSET_PROPS"] = Tristate.False;
                 }
             }
         }
@@ -534,11 +534,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_INSPECTION_QUESTIONS"] = Tristate.False;
                 }
             }
         }
@@ -554,11 +554,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -574,11 +574,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_A_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -594,11 +594,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -614,11 +614,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_I_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -634,11 +634,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_INSTANCE"] = Tristate.False;
                 }
             }
         }
@@ -654,11 +654,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_F_TYPE"] = Tristate.False;
                 }
             }
         }
@@ -674,11 +674,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_SINGLE_ROW"] = Tristate.False;
                 }
             }
         }
@@ -695,11 +695,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value == true)
                 {
-                    SettingManager["UI_SPD_SWIPE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SWIPE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SWIPE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SWIPE"] = Tristate.False;
                 }
             }
         }
@@ -728,11 +728,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SKIP_OK_DIALOGS"] = Tristate.False;
                 }
             }
         }
@@ -761,11 +761,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SHOW_ASSET_DETAILS_BUTTON"] = Tristate.False;
                 }
             }
         }
@@ -794,11 +794,11 @@ namespace NorreRex.UI.PresentationLayer
             {
                 if (value)
                 {
-                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.e_TRUE;
+                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.True;
                 }
                 else
                 {
-                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.e_FALSE;
+                    SettingManager["UI_SPD_SHOW_TOGGLE"] = Tristate.False;
                 }
             }
         }
@@ -899,7 +899,7 @@ namespace NorreRex.UI.PresentationLayer
                 }
                 else
                 {
-                    return Tristate.e_FALSE;
+                    return Tristate.False;
                 }
             }
         }

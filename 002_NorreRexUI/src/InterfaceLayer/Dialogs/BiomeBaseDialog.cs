@@ -27,11 +27,13 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs{
 			VerifyInput,
 			ReadOnly,
 
+			// Other names the callers use for the modes above.
+			OK = Info,
+			Custom = ReadOnly,
 			// Names the Touch Mobile (017) callers use for the members above.
 			Alert = Warning,
 			Closing = Info,
 			Corral = Info,
-			Custom = Info,
 			ERROR = Error,
 			Failure = Error,
 			Fault = Error,
@@ -42,7 +44,6 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs{
 			Modal = Info,
 			NOTIFICATION = Info,
 			NonCorral = Warning,
-			OK = Info,
 			QuestionTransistions = Input,
 			SYSTEM = Warning,
 			SinglePane = Warning,
