@@ -85,7 +85,8 @@ namespace NorreRex.UI.InterfaceLayer
             GRAY = Black,
             Overdue = Purple,
             RED = InputRequired,
-            StatusRed = InputRequired
+            StatusRed = InputRequired,
+            DocList = Blue
         };
 
 		/// <summary>

@@ -37,7 +37,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		protected override void CreateLayout()
 		{
 			base.CreateLayout();
-			SetHeaderColor(Mode.Form);
+			SetHeaderColor(PageHeader.Mode.Form);
 			// Forms show no tab buttons, so the tab row is removed from layout, not just hidden.
 			m_buttonTabLayout.Visibility = ViewStates.Gone;
 		}
@@ -55,7 +55,7 @@ namespace DalviTor.InterfaceLayer.Pages
 			}
 			else
 			{
-				PageName = LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsForm\\txt_PageName");
+				PageName = (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsForm\\txt_PageName");
 			}
 		}
 
@@ -121,14 +121,14 @@ namespace DalviTor.InterfaceLayer.Pages
 			}
 			else
 			{
-				PageName = LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_PageName");
+				PageName = (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_PageName");
 			}
 		}
 
 		protected override void CreateLayout()
 		{
 			base.CreateLayout();
-			SetHeaderColor(Mode.Inspection);
+			SetHeaderColor(PageHeader.Mode.Inspection);
 
 			// A 5000 ms hold on the header counts as a long press; AutoReset is on, but the
 			// handler stops the timer on its first tick, so it fires once per press.
@@ -319,7 +319,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		protected override string GetSameChildHeaderText()
 		{
-			return SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildInspections"];
+			return (string)SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildInspections"];
 		}
 
 		protected override Type GetSameChildPaneType()
@@ -329,7 +329,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		protected override string GetDiffChildHeaderText()
 		{
-			return SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildForms"];
+			return (string)SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildForms"];
 		}
 
 		protected override Type GetDiffChildPaneType()

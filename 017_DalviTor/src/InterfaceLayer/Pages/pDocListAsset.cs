@@ -31,7 +31,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		public override void PopulateResults()
 		{
 			// Rows are bound as asset instances, and the selection is restored after repopulating.
-			plDRDocument.PopulateQueryResults<brvAssetInstance>(m_listView, m_lQueryResult, GetBRVTextColors());
+			plDRDocument.PopulateQueryResults<brvAssetInstance>(m_listView, m_lQueryResult, GetBRVTextColors(), null);
 			SetSelectedRow();
 		}
 
@@ -98,7 +98,7 @@ namespace DalviTor.InterfaceLayer.Pages
         protected override void LoadSkinComponents()
 		{
 			base.LoadSkinComponents();
-			PageName = SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\FourButtonListPage\\pDocListBase\\pDocListAsset\\txt_Name");
+			PageName = (string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\FourButtonListPage\\pDocListBase\\pDocListAsset\\txt_Name");
 
 			SetTopHeaderText(PageName);
 
@@ -110,11 +110,11 @@ namespace DalviTor.InterfaceLayer.Pages
 			}
 			else
 			{
-				SetLowerHeaderText(GetPageParam("PAGE_HEADING_LOWER"));
+				SetLowerHeaderText((string)GetPageParam("PAGE_HEADING_LOWER"));
 			}
 
 
-			SetHeaderColor(Mode.DocList);
+			SetHeaderColor(PageHeader.Mode.DocList);
 		}
 
 		protected override void Initialize(PageState _psState)

@@ -132,7 +132,7 @@ namespace DalviTor.InterfaceLayer.Pages
         {
             plDRDocumentType.PopulateDocDrilldown(m_listView,
                 m_rootDocTypeType, m_curDocTypeGroupGuid,
-                m_typeFlag, GetBRVTextColors());
+                m_typeFlag, GetBRVTextColors(), null);
             SetSelectedRow();
         }
 

@@ -28,7 +28,7 @@ namespace DalviTor.InterfaceLayer.Pages
             base.LoadSkinComponents();
             // The header text comes from the skin, so the title changes with the skin rather than
             // the code.
-            SetTopHeaderText(this.LoadComponent(@"PageBase\TwoButtonPage\FourButtonPage\FourButtonListPage\pDocTypeDDBase\pDocTypeDDInspection\txt_Name"));
+            SetTopHeaderText((string)this.LoadComponent(@"PageBase\TwoButtonPage\FourButtonPage\FourButtonListPage\pDocTypeDDBase\pDocTypeDDInspection\txt_Name"));
             // PageName is read back from the header after it is set, so it always matches the
             // shown title.
             PageName = m_pageHeader.TextTop;

@@ -69,10 +69,10 @@ namespace DalviTor.InterfaceLayer.Pages
         protected override void Initialize(PageState _psState)
         {
             base.Initialize(_psState);
-            bool numeric;
+            bool numeric = false;
             // Only a present parameter that is true switches to a numeric keyboard; a missing
             // parameter or false keeps the default text input.
-            if (GetPageParam<bool>(out numeric, "NUMERIC_KEYBOARD") && numeric)
+            if (GetPageParam<bool>(ref numeric, "NUMERIC_KEYBOARD") && numeric)
             {
                 m_scanResult.SetRawInputType(Android.Text.InputTypes.ClassNumber);
             }
