@@ -11,6 +11,9 @@ namespace NorreRex.Enums
         NotGeospatial = 0,
         SinglePoint = 1,
         Polyline = 2,
-        Polygon = 3
+        Polygon = 3,
+
+        // Names the Touch Mobile (017) callers use for the members above.
+        None = NotGeospatial
     }
 }

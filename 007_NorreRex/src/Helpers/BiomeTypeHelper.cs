@@ -323,7 +323,7 @@ namespace NorreRex.Helpers
         } 
         #endregion
         #region 'TypeFlagContains'
-        public static bool TypeFlagContains(BiomeObjectTypeFlags _subject, BiomeObjectTypeFlags _target)
+        public static bool TypeFlagContains(this BiomeObjectTypeFlags _subject, BiomeObjectTypeFlags _target)
         {
             return ((_subject & _target) == _target);
         } 

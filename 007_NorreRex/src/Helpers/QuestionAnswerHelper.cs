@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using NorreRex.Enums;
 using NorreRex.Interfaces;
+using NorreRex.Local.Enums;
 using NorreRex.Objects;
 using NorreRex.Objects.InputMethods;
 
@@ -330,6 +331,61 @@ namespace NorreRex.Helpers
                 answer.SequenceNumber = sequence++;
             return answers;
         }
+        #endregion
+
+        #region Input pages
+
+        /// <summary>
+        /// The question's answers as the list an input page edits: active ones, in sequence order.
+        /// </summary>
+        public static List<Answer> CreateValueList(BiomeDictionary<Answer> _answers)
+        {
+            if (_answers == null) return new List<Answer>();
+            return _answers.Values.Where(a => a.Active).OrderBy(a => a.SequenceNumber).ToList();
+        }
+
+        /// <summary>
+        /// Checks an entered value against the input method's limits. On a failure _boundValue is
+        /// the limit that was passed (the minimum or maximum), for the message.
+        /// </summary>
+        public static AnswerValidationResult ValidateAnswer(AbstractInputMethod _inputMethod, object _value, ref object _boundValue)
+        {
+            if (_value == null) return AnswerValidationResult.Valid;
+
+            IntegerInputMethod integer = _inputMethod as IntegerInputMethod;
+            if (integer != null && _value is int)
+                return Compare((int)_value, integer.MinimumValue, integer.MaximumValue, ref _boundValue);
+
+            LongInputMethod longInput = _inputMethod as LongInputMethod;
+            if (longInput != null && (_value is long || _value is int))
+                return Compare(Convert.ToInt64(_value), longInput.MinimumValue, longInput.MaximumValue, ref _boundValue);
+
+            DecimalInputMethod decimalInput = _inputMethod as DecimalInputMethod;
+            if (decimalInput != null && (_value is double || _value is int))
+                return Compare(Convert.ToDouble(_value), decimalInput.MinimumValue, decimalInput.MaximumValue, ref _boundValue);
+
+            AbstractDateTimeInputMethod dateTime = _inputMethod as AbstractDateTimeInputMethod;
+            if (dateTime != null && _value is DateTime)
+                return Compare((DateTime)_value, dateTime.MinimumValue, dateTime.MaximumValue, ref _boundValue);
+
+            return AnswerValidationResult.Valid;
+        }
+
+        private static AnswerValidationResult Compare<T>(T _value, T? _minimum, T? _maximum, ref object _boundValue) where T : struct, IComparable<T>
+        {
+            if (_minimum.HasValue && _value.CompareTo(_minimum.Value) < 0)
+            {
+                _boundValue = _minimum.Value;
+                return AnswerValidationResult.Low;
+            }
+            if (_maximum.HasValue && _value.CompareTo(_maximum.Value) > 0)
+            {
+                _boundValue = _maximum.Value;
+                return AnswerValidationResult.High;
+            }
+            return AnswerValidationResult.Valid;
+        }
+
         #endregion
     }
 }

@@ -33,6 +33,16 @@ namespace NorreRex.Objects
             Elevation = _elevation;
         }
 
+        /// <summary>
+        /// A fix from the device's location manager: place, height, heading and speed.
+        /// </summary>
+        public Position(Android.Locations.Location _location)
+            : this(_location.Latitude, _location.Longitude, _location.Altitude)
+        {
+            Heading = _location.Bearing;
+            Speed = _location.Speed;
+        }
+
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public double Elevation { get; set; }

@@ -143,7 +143,7 @@ namespace DalviTor.PresentationLayer
                 dataRow.Cells.Add("BLOB_POINTER", bp);
 
                 // Is the file store locally.
-                dataRow.Cells.Add("DOWNLOAD_STATUS", MobileCoreController.GetInstance().BlobManager.FileExsits(bp));
+                dataRow.Cells.Add("DOWNLOAD_STATUS", MobileCoreController.GetInstance().BlobManager.FileExsits(bp, ImageStoreFileType.Original));
 
                 // Incase we need to pass the full list.
                 dataRow.Cells.Add("FILE_LIST", _lAnswers);

@@ -222,7 +222,7 @@ namespace DalviTor.PresentationLayer
 
         public static bool IsGeoSpatial(IDocumentType _docType)
         {
-            return _docType.GeospatialType != GeospatialType.None;
+            return _docType.GeospatialType != GeospatialTypes.None;
         }
 
         public static bool IsCoLocated(IDocumentType _docType, IDocument _doc)

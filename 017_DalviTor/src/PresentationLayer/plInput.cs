@@ -511,7 +511,7 @@ namespace DalviTor.PresentationLayer
             // pages won't load the option as there is not a key in the PageParameterDictionary.
             if ((_aqtQuestionType.BiomeDataType.InputMethod.AnswerType == "Multi-Pick List" && QuestionHelper.HasAnswer(_aqQuestion)) ||
                 QuestionHelper.HasAnswers(_aqQuestion) ||
-                (_aqtQuestionType.BiomeDataType.InputMethod.AnswerType == "File" && _aqtQuestionType.BiomeDataType.InputMethod.AnswerSubType == "Bucket" && QuestionHelper.HasAnswers(_aqQuestion, true))) // Bucket has list multi, e.g. excel record allows files.
+                (_aqtQuestionType.BiomeDataType.InputMethod.AnswerType == "File" && _aqtQuestionType.BiomeDataType.InputMethod.AnswerSubType == "Bucket" && QuestionHelper.HasAnswers(_aqQuestion, 1))) // Bucket has list multi, e.g. excel record allows files.
             {
                 _psNextState.PageParameters["USER_INPUT_VALUE"] = QuestionAnswerHelper.CreateValueList(_aqQuestion.Answers);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using NorreRex.Helpers;
 using NorreRex.Managers;
@@ -35,10 +36,10 @@ namespace DalviTor.PresentationLayer
             if (ltType != null)
             {
                 // Now get the items
-                List<ListValue> answers = listManager.GetListValuesByParentAndType(Guid.Empty, ltType.Guid);
+                List<ListValue> answers = listManager.GetListValuesByParentAndType(Guid.Empty, ltType.Guid).Values.ToList();
 
                 // Sort them by sequence
-                List<ListValue> answersSorted = NorreRex.Helpers.ListHelper.GetListSortedBySequence(answers);
+                List<ListValue> answersSorted = NorreRex.Helpers.ListHelper.GetListSortedBySequence(answers).ToList();
 
                 foreach (ListValue future in answersSorted)
                 {

@@ -19,6 +19,16 @@ namespace NorreRex.Objects.ScreenEntries
 
         public List<ScreenEntry> ScreenEntries { get; set; }
 
+        /// <summary>
+        /// Drops the entries whose button the tenant hides (an entry's button is named by its
+        /// entry type).
+        /// </summary>
+        public void FilterOutHiddenScreenEntries(HideButtonSet _hideButtons)
+        {
+            if (_hideButtons == null) return;
+            ScreenEntries.RemoveAll(entry => _hideButtons.ShouldHideButton(entry.EntryType));
+        }
+
         public QueuedObject GetQueuedObject()
         {
             QueuedObject queuedObject = new QueuedObject();

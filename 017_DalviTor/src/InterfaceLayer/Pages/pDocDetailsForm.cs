@@ -279,25 +279,25 @@ namespace DalviTor.InterfaceLayer.Pages
 				NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion4, m_document.CreatedDateTime.ToLocalTime());
 				AddQuestion(createQuestion4, createdDateTime);
 
-				if (m_document.AggregateCreatedDateTime.HasValue)
+				if (((AbstractDocument)m_document).AggregateCreatedDateTime.HasValue)
 				{
 					var aggCreatedDateTime = NorreRex.Factories.StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_CREATED_DATE_TIME);
 					aggCreatedDateTime.SequenceNumber = 4;
 
 					Question createQuestion6 = new Question();
 					NorreRex.Helpers.QuestionHelper.CreateQuestion(aggCreatedDateTime.Guid, plLogin.CurrentUser.Guid, null, ref createQuestion6);
-					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion6, m_document.AggregateCreatedDateTime.Value.ToLocalTime());
+					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion6, ((AbstractDocument)m_document).AggregateCreatedDateTime.Value.ToLocalTime());
 					AddQuestion(createQuestion6, aggCreatedDateTime);
 				}
 
-				if (m_document.AggregateLastModifiedDateTime.HasValue)
+				if (((AbstractDocument)m_document).AggregateLastModifiedDateTime.HasValue)
 				{
 					var aggModifiedDateTime = NorreRex.Factories.StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_LAST_MODIFIED_DATE_TIME);
 					aggModifiedDateTime.SequenceNumber = 5;
 
 					Question createQuestion7 = new Question();
 					NorreRex.Helpers.QuestionHelper.CreateQuestion(aggModifiedDateTime.Guid, plLogin.CurrentUser.Guid, null, ref createQuestion7);
-					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion7, m_document.AggregateLastModifiedDateTime.Value.ToLocalTime());
+					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion7, ((AbstractDocument)m_document).AggregateLastModifiedDateTime.Value.ToLocalTime());
 					AddQuestion(createQuestion7, aggModifiedDateTime);
 				}
 			}

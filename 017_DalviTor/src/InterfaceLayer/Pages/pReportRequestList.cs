@@ -17,6 +17,7 @@ using NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews;
 using NorreRex.UI.InterfaceLayer.Dialogs;
 using NorreRex.UI.InterfaceLayer.Pages;
 using DalviTor.PresentationLayer;
+using NorreRex.Workers;
 
 namespace DalviTor.InterfaceLayer.Pages
 {

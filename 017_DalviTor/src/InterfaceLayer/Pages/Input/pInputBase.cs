@@ -246,7 +246,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 					// The report-parameter document type gets a reduced button set in SetupBottle.
 					// This assumes DocController and DocumentType are non-null whenever membership
 					// exists.
-					m_bReportParam = CurrentState.InputBankMembership.DocController.DocumentType.AbstractDocumentType.BonIdentifier == "PARAM_DOC_TYPE";
+					m_bReportParam = ((AbstractDocumentType)CurrentState.InputBankMembership.DocController.DocumentType).BonIdentifier == "PARAM_DOC_TYPE";
 					if (QuestionHelper.HasDefaultAnswer(CurrentState.InputBankMembership.CurrentInput.Question))
 						m_bIsDefaulted = true;
 				}

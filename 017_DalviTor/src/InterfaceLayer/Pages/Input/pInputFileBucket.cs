@@ -356,7 +356,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                     bp.Size = fileinfo.Length;
 
                     // Ties the blob to this question and document before PrepBlob handles it.
-                    bp.SetConstraints(m_aqtQuestionType, Document, DocumentType);
+                    bp.SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)DocumentType);
 
                     bp.AutoDownload = false;
 

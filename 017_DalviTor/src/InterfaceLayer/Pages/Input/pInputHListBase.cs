@@ -112,7 +112,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 		// Returns a skin color based on the path.
 		protected Android.Graphics.Color GetSkinColorFromString(string _colorPath)
 		{
-			Java.Lang.Object obj = SkinManager.Instance.LoadComponentValue(_colorPath);
+			object obj = SkinManager.Instance.LoadComponentValue(_colorPath);
 
 			return (Android.Graphics.Color)obj;
 		}
@@ -142,7 +142,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 					Question parentQuestion = null;
 					QuestionType questionType = null;
 
-					CurrentState.InputBankMembership.DocController.GetParentQuestion(m_aqtQuestionType, out parentQuestion, out questionType);
+					CurrentState.InputBankMembership.DocController.GetParentQuestion(m_aqtQuestionType, ref parentQuestion, ref questionType);
 
 					if (QuestionHelper.HasAnswer(parentQuestion))
 					{

@@ -525,7 +525,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).MediaSource = MediaSource.Camera;
                 ((BlobPointer)m_objValue).OriginalMediaReference.FileLocation = m_strPhotoPath;
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)DocumentType); //setup for vaulting here
                 // Hacky bit to make the compression bitrate remain the same when doing a drawing for the same BlobPointer
                 bm.SetBlobCompressionQuality((BlobPointer)m_objValue, bm.GetCompressionQuality((BlobPointer)m_objValue));
                 // Prepares the blob with the same arguments as the camera and gallery paths.
@@ -859,7 +859,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
                 TraceFileHelper.Verbose("New blob location: " + m_strPhotoPath);
                 TraceFileHelper.Verbose("PrepBlob");
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)DocumentType); //setup for vaulting here
                 bm.PrepBlob((BlobPointer)m_objValue, false, true);
 
                 // If this is the first time we're processing this Input, flag to not do load the image from the blob
@@ -936,7 +936,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
                 TraceFileHelper.Verbose("New blob location: " + m_strPhotoPath);
                 TraceFileHelper.Verbose("PrepBlob");
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, this.DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)this.DocumentType); //setup for vaulting here
                 bm.PrepBlob((BlobPointer)m_objValue, false, true);
 
                 // If this is the first time we're processing this Input, flag to not do load the image from the blob

@@ -341,7 +341,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			string Ident = m_aqtQuestionType.Identifiers[IDENT_PDFFILENAME];
 			if (String.IsNullOrEmpty(Ident))
 				return PDFName;
-			object answer = QuestionHelper.GetAnswer(DocumentType, Document, Ident, false);
+			object answer = QuestionHelper.GetAnswer((AbstractDocumentType)DocumentType, (AbstractDocument)Document, Ident, false);
 			if (answer == null)
 				return PDFName;
 			// The answer is cast to string, so this assumes the named question holds a text

@@ -21,6 +21,8 @@ namespace NorreRex.UI.ControlLayer.Pages.Animations
 			Right,
 			Up,
 			Down,
+			// No slide: the animation factory makes no animation for it.
+			None,
 
 			// Names the Touch Mobile (017) callers use for the members above.
 			SLIDE_LEFT_IN = Left,
