@@ -37,14 +37,15 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             ListValueHMP = 8,
             FileReportRequest = 9,
 
+            // Other names the callers use for the modes above.
+            edit = Asset,
+            go = Inspection,
+            add = Form,
             // Names the Touch Mobile (017) callers use for the members above.
             Normal = None,
             Assets = Asset,
-            edit = Asset,
             Inspections = Inspection,
-            go = Inspection,
             Forms = Form,
-            add = Form,
             Files = File,
             FileBucket = File,
             Answer_Entry = ListValue,

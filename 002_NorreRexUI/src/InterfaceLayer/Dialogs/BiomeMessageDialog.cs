@@ -658,15 +658,16 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             OK,
             NextCancel,
 
-            // Names the Touch Mobile (017) callers use for the members above.
+            // Other names the callers use for the sets above.
             Ok = OK,
+            CLOSE = OK,
+            OkCancel = OKCancel,
+            OkayCancel = OKCancel,
+            // Names the Touch Mobile (017) callers use for the members above.
             ok = OK,
             Okay = OK,
             OkOnly = OK,
-            CLOSE = OK,
-            OkCancel = OKCancel,
             OKCANCEL = OKCancel,
-            OkayCancel = OKCancel,
             YES = YesNo,
             YES_NO = YesNo
         }

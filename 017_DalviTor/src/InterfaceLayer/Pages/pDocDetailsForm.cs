@@ -37,7 +37,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		protected override void CreateLayout()
 		{
 			base.CreateLayout();
-			SetHeaderColor(Mode.Form);
+			SetHeaderColor(PageHeader.Mode.Form);
 			// Forms show no tab buttons, so the tab row is removed from layout, not just hidden.
 			m_buttonTabLayout.Visibility = ViewStates.Gone;
 		}
@@ -55,7 +55,7 @@ namespace DalviTor.InterfaceLayer.Pages
 			}
 			else
 			{
-				PageName = LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsForm\\txt_PageName");
+				PageName = (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsForm\\txt_PageName");
 			}
 		}
 
@@ -121,14 +121,14 @@ namespace DalviTor.InterfaceLayer.Pages
 			}
 			else
 			{
-				PageName = LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_PageName");
+				PageName = (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_PageName");
 			}
 		}
 
 		protected override void CreateLayout()
 		{
 			base.CreateLayout();
-			SetHeaderColor(Mode.Inspection);
+			SetHeaderColor(PageHeader.Mode.Inspection);
 
 			// A 5000 ms hold on the header counts as a long press; AutoReset is on, but the
 			// handler stops the timer on its first tick, so it fires once per press.
@@ -279,25 +279,25 @@ namespace DalviTor.InterfaceLayer.Pages
 				NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion4, m_document.CreatedDateTime.ToLocalTime());
 				AddQuestion(createQuestion4, createdDateTime);
 
-				if (m_document.AggregateCreatedDateTime.HasValue)
+				if (((AbstractDocument)m_document).AggregateCreatedDateTime.HasValue)
 				{
 					var aggCreatedDateTime = NorreRex.Factories.StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_CREATED_DATE_TIME);
 					aggCreatedDateTime.SequenceNumber = 4;
 
 					Question createQuestion6 = new Question();
 					NorreRex.Helpers.QuestionHelper.CreateQuestion(aggCreatedDateTime.Guid, plLogin.CurrentUser.Guid, null, ref createQuestion6);
-					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion6, m_document.AggregateCreatedDateTime.Value.ToLocalTime());
+					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion6, ((AbstractDocument)m_document).AggregateCreatedDateTime.Value.ToLocalTime());
 					AddQuestion(createQuestion6, aggCreatedDateTime);
 				}
 
-				if (m_document.AggregateLastModifiedDateTime.HasValue)
+				if (((AbstractDocument)m_document).AggregateLastModifiedDateTime.HasValue)
 				{
 					var aggModifiedDateTime = NorreRex.Factories.StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_LAST_MODIFIED_DATE_TIME);
 					aggModifiedDateTime.SequenceNumber = 5;
 
 					Question createQuestion7 = new Question();
 					NorreRex.Helpers.QuestionHelper.CreateQuestion(aggModifiedDateTime.Guid, plLogin.CurrentUser.Guid, null, ref createQuestion7);
-					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion7, m_document.AggregateLastModifiedDateTime.Value.ToLocalTime());
+					NorreRex.Helpers.QuestionAnswerHelper.CreateAnswerAndAddtoQuestion(createQuestion7, ((AbstractDocument)m_document).AggregateLastModifiedDateTime.Value.ToLocalTime());
 					AddQuestion(createQuestion7, aggModifiedDateTime);
 				}
 			}
@@ -319,7 +319,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		protected override string GetSameChildHeaderText()
 		{
-			return SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildInspections"];
+			return (string)SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildInspections"];
 		}
 
 		protected override Type GetSameChildPaneType()
@@ -329,7 +329,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 		protected override string GetDiffChildHeaderText()
 		{
-			return SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildForms"];
+			return (string)SkinManager.Instance["PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\txt_ChildForms"];
 		}
 
 		protected override Type GetDiffChildPaneType()
