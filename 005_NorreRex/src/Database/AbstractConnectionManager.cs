@@ -87,17 +87,17 @@ namespace NorreRex.Database
         /// <summary>
         /// Boolean to determine if a specific DB is present
         /// </summary>
-        public virtual bool IsDBPresent(string _configDBName) { throw new NotSupportedException(); }
+        public abstract bool IsDBPresent(string _configDBName);
 
         /// <summary>
         /// Build the database based on parameters given
         /// </summary>
-        public virtual void BuildDatabase(string _configDBName) { throw new NotSupportedException(); }
+        public abstract void BuildDatabase(string _configDBName);
 
         /// <summary>
         /// Check existence of a database, and ensure it's built, if not already.
         /// </summary>
-        public virtual void CheckAndBuildDatabase(string _configDBName) { throw new NotSupportedException(); }
+        public abstract void CheckAndBuildDatabase(string _configDBName);
 
 
 

@@ -46,11 +46,11 @@ namespace NorreRex.Database
 
 		public abstract bool TableExists(IDbTransaction _transaction, string _tableName);
 
-		public virtual bool FunctionExists(string _functionName) { throw new NotSupportedException(); }
+		public abstract bool FunctionExists(string _functionName);
 
-		public virtual bool ProcedureExists(string _procedureName) { throw new NotSupportedException(); }
+		public abstract bool ProcedureExists(string _procedureName);
 
-		public virtual bool ViewExists(string _viewName) { throw new NotSupportedException(); }
+		public abstract bool ViewExists(string _viewName);
 
 		public abstract List<string> GetColumns(bool _isTable, string _tableName);
 
@@ -58,11 +58,11 @@ namespace NorreRex.Database
 
 		public abstract void DropFunction(string _functionName);
 
-		public virtual void DropTable(string _tableName) { throw new NotSupportedException(); }
+		public abstract void DropTable(string _tableName);
 
-		public virtual void DropView(string _viewName) { throw new NotSupportedException(); }
+		public abstract void DropView(string _viewName);
 
-		public virtual void DropProcedure(string _procedureName) { throw new NotSupportedException(); }
+		public abstract void DropProcedure(string _procedureName);
 
 		public abstract void Initialize(string _configDBName, string _tableName);
 

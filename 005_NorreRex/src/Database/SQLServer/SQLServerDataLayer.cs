@@ -66,6 +66,18 @@ namespace NorreRex.Database.SQLServer
             DROP FUNCTION [dbo].[{1}]";
 
         /// <summary>
+        /// DROP_FUNCTION's form for other objects: {2} lists the sys.objects types and {3} is
+        /// TABLE, VIEW or PROCEDURE.
+        /// </summary>
+        private const string DROP_OBJECT = @"
+        IF  EXISTS (SELECT * 
+                    FROM sys.objects 
+                    WHERE object_id = OBJECT_ID(N'[dbo].[{0}]') AND
+            type in ({2}))
+            
+            DROP {3} [dbo].[{1}]";
+
+        /// <summary>
         /// Both names are formatted in as they are given, so the caller supplies any brackets or
         /// escaping they need.
         /// </summary>
@@ -382,6 +394,31 @@ namespace NorreRex.Database.SQLServer
             // The name used in the N'' literal also doubles single quotes, e.g. o'x becomes o''x;
             // the bracket slot takes only the ']' escaping.
             ExecuteSQL(string.Format(DROP_FUNCTION, bracketedName.Replace("'", "''"), bracketedName));
+        }
+
+        public override void DropTable(string _tableName)
+        {
+            DropObject(_tableName, "N'U'", "TABLE");
+        }
+
+        public override void DropView(string _viewName)
+        {
+            DropObject(_viewName, "N'V'", "VIEW");
+        }
+
+        public override void DropProcedure(string _procedureName)
+        {
+            DropObject(_procedureName, "N'P', N'PC'", "PROCEDURE");
+        }
+
+        /// <summary>
+        /// Escapes the name as DropFunction does: ']' is doubled for the brackets, and single
+        /// quotes are doubled as well for the N'' literal.
+        /// </summary>
+        private void DropObject(string _objectName, string _types, string _kind)
+        {
+            var bracketedName = (_objectName ?? string.Empty).Replace("]", "]]");
+            ExecuteSQL(string.Format(DROP_OBJECT, bracketedName.Replace("'", "''"), bracketedName, _types, _kind));
         }
 
         /// <summary>

@@ -236,6 +236,32 @@ namespace NorreRex.Database.SQLServerCe
         }
 
         /// <summary>
+        /// The database is the file named by the configuration's DBName.
+        /// </summary>
+        public override bool IsDBPresent(string _configDBName)
+        {
+            var config = GetConfiguration(_configDBName);
+            return config != null && SQLServerCeLocalDatabaseCache.IsDatabasePresent(config.DBName);
+        }
+
+        /// <summary>
+        /// The cache creates the file, encrypted when a password is configured, when it is missing.
+        /// </summary>
+        public override void BuildDatabase(string _configDBName)
+        {
+            var config = GetConfiguration(_configDBName);
+            ((SQLServerCeLocalDatabaseCache)LocalDatabaseCache).GetDatabase(config.DBName, config.DBPassword);
+        }
+
+        public override void CheckAndBuildDatabase(string _configDBName)
+        {
+            if (!IsDBPresent(_configDBName))
+            {
+                BuildDatabase(_configDBName);
+            }
+        }
+
+        /// <summary>
         /// Constructs the connection.
         /// </summary>
         /// <param name="_connectionString">The _connection string.</param>

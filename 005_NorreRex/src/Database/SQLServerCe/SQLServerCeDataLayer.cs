@@ -62,6 +62,11 @@ namespace NorreRex.Database.SQLServerCe
         private const string DROP_INDEX = "DROP INDEX {0}.{1} ";
 
         /// <summary>
+        /// {0} is the name with ']' doubled so it stays inside the brackets.
+        /// </summary>
+        private const string DROP_TABLE = "DROP TABLE [{0}]";
+
+        /// <summary>
         /// Returns the SQLServerCe Type
         /// </summary>
         public override DataLayerTypes DBType
@@ -298,6 +303,45 @@ namespace NorreRex.Database.SQLServerCe
             var bracketedName = (_functionName ?? string.Empty).Replace("]", "]]");
             // The literal slot also doubles single quotes so the N'' string stays closed.
             ExecuteSQL(string.Format(DROP_FUNCTION, bracketedName.Replace("'", "''"), bracketedName));
+        }
+
+        /// <summary>
+        /// SQL Server Compact has no functions, procedures or views, so none exists.
+        /// </summary>
+        public override bool FunctionExists(string _functionName)
+        {
+            return false;
+        }
+
+        public override bool ProcedureExists(string _procedureName)
+        {
+            return false;
+        }
+
+        public override bool ViewExists(string _viewName)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Drops the table if it exists; Compact has no DROP TABLE IF EXISTS.
+        /// </summary>
+        /// <param name="_tableName">Name of the table.</param>
+        public override void DropTable(string _tableName)
+        {
+            if (TableExists(_tableName))
+                ExecuteSQL(string.Format(DROP_TABLE, (_tableName ?? string.Empty).Replace("]", "]]")));
+        }
+
+        /// <summary>
+        /// Compact has no views or procedures, so there is nothing to drop.
+        /// </summary>
+        public override void DropView(string _viewName)
+        {
+        }
+
+        public override void DropProcedure(string _procedureName)
+        {
         }
 
         /// <summary>

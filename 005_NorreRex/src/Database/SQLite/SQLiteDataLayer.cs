@@ -37,6 +37,8 @@ namespace NorreRex.Database.SQLite
         private const string DROP_INDEX = @"DROP INDEX IF EXISTS {0} ";
         private const string UPDATE_STATISTICS = @"ANALYZE {0} ";
         private const string DROP_FUNCTION = @"DROP FUNCTION {0}";
+        private const string DROP_TABLE = @"DROP TABLE IF EXISTS ""{0}"" ";
+        private const string DROP_VIEW = @"DROP VIEW IF EXISTS ""{0}"" ";
 
         #region Constructors
         /// <summary>
@@ -294,6 +296,26 @@ namespace NorreRex.Database.SQLite
         {
             if (FunctionExists(functionName))
                 ExecuteSQL(string.Format(DROP_FUNCTION, functionName));
+        }
+
+        /// <summary>
+        /// Quoted as in GET_TABLE_COLUMNS: embedded double quotes are doubled.
+        /// </summary>
+        public override void DropTable(string tableName)
+        {
+            ExecuteSQL(string.Format(DROP_TABLE, tableName.Replace("\"", "\"\"")));
+        }
+
+        public override void DropView(string viewName)
+        {
+            ExecuteSQL(string.Format(DROP_VIEW, viewName.Replace("\"", "\"\"")));
+        }
+
+        /// <summary>
+        /// SQLite has no stored procedures, so there is nothing to drop.
+        /// </summary>
+        public override void DropProcedure(string procedureName)
+        {
         }
 
         /// <summary>

@@ -53,6 +53,10 @@ namespace NorreRex.Database.VistaDB {
             FROM GetViewColumns(@TableName)";
 
         private const string DROP_FUNCTION = "DROP FUNCTION {0}";
+        /// <summary>
+        /// {0} is TABLE, VIEW or PROCEDURE and {1} the bracketed name, as in [database schema].
+        /// </summary>
+        private const string DROP_OBJECT = "DROP {0} [{1}]";
         private readonly string m_TableName;
         /// <summary>
         /// {0} is the table and {1} the index. Both are inserted as given, so names that need
@@ -370,6 +374,35 @@ namespace NorreRex.Database.VistaDB {
             if (FunctionExists(_functionName))
             {
                 ExecuteSQL(string.Format(DROP_FUNCTION, _functionName));
+            }
+        }
+        #endregion
+
+        #region DropTable, DropView, DropProcedure
+        /// <summary>
+        /// Like DropFunction, each checks first, so dropping an absent object is a no-op. The
+        /// type ids are those of ObjectExists: 1 table, 10 view, 14 procedure.
+        /// </summary>
+        public override void DropTable(string _tableName)
+        {
+            DropObject(1, "TABLE", _tableName);
+        }
+
+        public override void DropView(string _viewName)
+        {
+            DropObject(10, "VIEW", _viewName);
+        }
+
+        public override void DropProcedure(string _procedureName)
+        {
+            DropObject(14, "PROCEDURE", _procedureName);
+        }
+
+        private void DropObject(int _objectType, string _kind, string _objectName)
+        {
+            if (ObjectExists(null, _objectType, _objectName))
+            {
+                ExecuteSQL(string.Format(DROP_OBJECT, _kind, _objectName.Replace("]", "]]")));
             }
         }
         #endregion
