@@ -157,7 +157,7 @@ namespace NorreRexUIExample
                 {
                     x_timer.Stop();
                     Console.WriteLine("tour done");
-                    Close();
+                    Application.Exit();
                     return;
                 }
                 KeyValuePair<string, Func<Form>> x_dialog = m_dialogs[x_index++];
