@@ -17,7 +17,7 @@ namespace NorreRex.UI.PresentationLayer
     /// After persisting, the inspection is recorded as recent. Once it is no longer IP, it leaves
     /// the recent-incomplete list. Any exception is traced and returns false.
     /// </summary>
-    public bool PersistInspection(Inspection _inspection, InspectionType _inspectionType)
+    public static bool PersistInspection(Inspection _inspection, InspectionType _inspectionType)
     {
       try
       {

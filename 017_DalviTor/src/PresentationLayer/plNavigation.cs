@@ -95,7 +95,7 @@ namespace DalviTor.PresentationLayer
 
                // The inspection is persisted before navigating so the form pages can address it by
                // its Guid as their parent.
-               plInspectionPersistor.Persist( inspection, inspectionType );
+               plInspectionPersistor.PersistInspection( inspection, inspectionType );
 
                // Continue to the inspection form.
                NavToCreateForm( _slDirection, _assetGuid, inspection.Guid, inspection.TypeGuid );
