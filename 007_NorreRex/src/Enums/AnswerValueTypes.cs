@@ -13,6 +13,10 @@ namespace NorreRex.Enums
         ExtendedValue = 1,
         ExternalIdentifier = 2,
         Description = 3,
-        ReportInfo = 4
+        ReportInfo = 4,
+
+        // Names the reporting helpers (010) use for the members above.
+        ValueText = Value,
+        ValueObject = ExternalIdentifier
     }
 }

@@ -30,5 +30,8 @@ namespace NorreRex.Enums
         GreatherThanOrEqual = GreaterThanOrEqual,
         NotContains = NotContainsText,
         IsNotSet = Null,
+
+        // Names the reporting helpers (010) use for the members above.
+        IsNotEmpty = NotNull
     }
 }

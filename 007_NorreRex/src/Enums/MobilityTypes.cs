@@ -9,6 +9,9 @@ namespace NorreRex.Enums
         /// Fixed is zero and is what a default value gives.
         /// </summary>
         Fixed = 0,
-        Mobile = 1
+        Mobile = 1,
+
+        // Names the reporting helpers (010) use for the members above.
+        Stationary = Fixed
     }
 }

@@ -52,7 +52,10 @@ namespace NorreRex.Objects
             fontCenterLeftRight = MiddleRight,
             fontBottomLeftLeft = BottomLeft,
             fontBottomLeftCenter = BottomCenter,
-            fontBottomLeftRight = BottomRight
+            fontBottomLeftRight = BottomRight,
+
+            // Names the reporting helpers (010) use for the members above.
+            Left = MiddleLeft
         }
 
         public String MultiValueSeparator { get; set; }

@@ -20,6 +20,19 @@ namespace NorreRex.Objects
 	public class BlobPointer : AbstractTrackedObject, IBiomeCopy<BlobPointer>, INamedObject, IDisposable, IKeyedIdentifier, IComparable
 	{
 		/// <summary>
+		/// A blob pointer read back from its XML (as it is kept in a page's saved state); null for
+		/// no XML.
+		/// </summary>
+		public static BlobPointer FromXML(string _xml)
+		{
+			if (string.IsNullOrEmpty(_xml)) return null;
+			using (var reader = new System.IO.StringReader(_xml))
+			{
+				return (BlobPointer)new XmlSerializer(typeof(BlobPointer)).Deserialize(reader);
+			}
+		}
+
+		/// <summary>
 		/// Assigned when legacy data has DrawingDownscaled set and no DownscaleSize key.
 		/// </summary>
 		public const int DOWNSCALE_LOW_RES = 800;

@@ -174,6 +174,13 @@ namespace NorreRex.Managers
         {
             return GetProperManager(_blobPointer).LoadBlob(_blobPointer, _blobType, _refType);
         }
+        /// <summary>
+        /// The JPEG quality (0-100, -1: the DEFAULT_IMAGE_QUALITY setting) the blob is saved with.
+        /// </summary>
+        public virtual void SetBlobCompressionQuality(BlobPointer _blobPointer, int _quality)
+        {
+            _blobPointer.CompressedQuality = _quality;
+        }
         public virtual int GetCompressionQuality(BlobPointer _blobPointer)
         {
             return GetProperManager(_blobPointer).GetCompressionQuality(_blobPointer);

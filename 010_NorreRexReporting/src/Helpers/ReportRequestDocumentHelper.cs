@@ -275,7 +275,7 @@ namespace NorreRex.Reporting.Helpers
                 case "Boolean":
                     foreach (string str in _requestParam.DefaultValues)
                     {
-                        Tristate? tri = TypeHelper.ConvertStringToTristate(str);
+                        Tristate? tri = NorreRex.Helpers.TypeHelper.ConvertStringToTristate(str);
                         if (tri.HasValue)
                             _defaults.Add(tri.Value);
                     }

@@ -19,6 +19,11 @@ namespace NorreRex.UI.InterfaceLayer.ImageEditView
     /// </summary>
     public class ImageEditView : ImageView, View.IOnTouchListener
     {
+        /// <summary>
+        /// The blob the shown picture came from, when it came from one.
+        /// </summary>
+        public NorreRex.Objects.BlobPointer BlobPointer { get; set; }
+
         protected bool m_bDisposed;
 
         /// <summary>

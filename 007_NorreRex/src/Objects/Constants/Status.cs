@@ -51,5 +51,9 @@ namespace NorreRex.Objects.Constants
         StartedProcess,
         Errored = Error,
         FAILED = Failed,
+
+        // Names the reporting helpers (010) use for the members above.
+        Completed = Complete,
+        Cancelled = OperatorCancelled
     }
 }

@@ -604,6 +604,14 @@ namespace NorreRex.UI.ControlLayer.Pages
         {
         }
 
+        /// <summary>
+        /// A component of a skin section, by the section's path and the component's name.
+        /// </summary>
+        protected object LoadComponent(string _strSectionPath, string _strComponentName)
+        {
+            return LoadComponent(_strSectionPath + "\\" + _strComponentName);
+        }
+
         protected object LoadComponent(string _strPath)
         {
             try

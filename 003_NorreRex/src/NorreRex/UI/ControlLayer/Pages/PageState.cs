@@ -11,6 +11,14 @@ namespace NorreRex.UI.ControlLayer.Pages
     /// </summary>
     public class PageState : IDisposable
     {
+        /// <summary>
+        /// The saved input value of a field, or null when the state holds none.
+        /// </summary>
+        public object GetInputParam(string _strFieldName)
+        {
+            return PageParameters.ContainsInputParameter(_strFieldName) ? PageParameters.GetInputParameter(_strFieldName) : null;
+        }
+
         public PageState()
         {
             m_dicPageConfigurationParams = new PageParameterDictionary();
