@@ -36,5 +36,8 @@ namespace NorreRex.Enums
         CannedListNotIn = 19,
         Includes = IncludesAny,
         CannedListIn = IncludesAll,
+
+        // Names the reporting helpers (010) use for the members above.
+        IsNotEmpty = NotNull
     }
 }
