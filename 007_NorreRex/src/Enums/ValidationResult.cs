@@ -41,7 +41,6 @@ namespace NorreRex.Enums
         Unknown = 0,
         ValidationSyncInProgress = 18,
         NotLoggedIn = 19,
-
         // Names the Touch Mobile (017) callers use for the members above.
         Successful = Success,
         InvalidLogin = Failure,

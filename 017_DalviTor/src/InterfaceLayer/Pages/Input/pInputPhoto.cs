@@ -142,7 +142,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			m_btnLineSize.Visibility = ViewStates.Gone;
 
 			m_botLayout = new LinearLayout(this);
-			m_botLayout.Orientation = Orientation.Horizontal;
+			m_botLayout.Orientation = Android.Widget.Orientation.Horizontal;
 			m_botLayout.AddView(m_btnAccept, m_buttonParams);
 			m_botLayout.AddView(m_btnColor, m_buttonParams);
 			m_botLayout.AddView(m_btnLineSize, m_buttonParams);
@@ -525,7 +525,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).MediaSource = MediaSource.Camera;
                 ((BlobPointer)m_objValue).OriginalMediaReference.FileLocation = m_strPhotoPath;
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)DocumentType); //setup for vaulting here
                 // Hacky bit to make the compression bitrate remain the same when doing a drawing for the same BlobPointer
                 bm.SetBlobCompressionQuality((BlobPointer)m_objValue, bm.GetCompressionQuality((BlobPointer)m_objValue));
                 // Prepares the blob with the same arguments as the camera and gallery paths.
@@ -784,7 +784,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 			base.OnActivityResult(requestCode, resultCode, intent);
             // Any camera result other than Canceled is processed, and the intent may be null
             // because the image is written to the output file.
-            if ((requestCode == REQ_CODE_PICTURE) && (resultCode != Result.Canceled))
+            if ((requestCode == REQ_CODE_PICTURE) && (resultCode != Android.App.Result.Canceled))
 			{
 				TraceFileHelper.Verbose("Photo returned from Camera.");
 				NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
@@ -795,7 +795,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 				bw.RunWorkerAsync(intent);
 
 			}
-            else if (requestCode == REQ_CODE_BROWSE && resultCode == Result.Ok && (intent != null))
+            else if (requestCode == REQ_CODE_BROWSE && resultCode == Android.App.Result.Ok && (intent != null))
             {
                 TraceFileHelper.Verbose("Photo returned from Gallery.");
                 NormelorLoadingDialog.Show(LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\pInputPhoto\\txt_MessageAquiringPhoto").ToString(), this);
@@ -859,7 +859,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
                 TraceFileHelper.Verbose("New blob location: " + m_strPhotoPath);
                 TraceFileHelper.Verbose("PrepBlob");
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)DocumentType); //setup for vaulting here
                 bm.PrepBlob((BlobPointer)m_objValue, false, true);
 
                 // If this is the first time we're processing this Input, flag to not do load the image from the blob
@@ -936,7 +936,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
                 TraceFileHelper.Verbose("New blob location: " + m_strPhotoPath);
                 TraceFileHelper.Verbose("PrepBlob");
-                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, this.DocumentType); //setup for vaulting here
+                ((BlobPointer)m_objValue).SetConstraints(m_aqtQuestionType, (AbstractDocument)Document, (AbstractDocumentType)this.DocumentType); //setup for vaulting here
                 bm.PrepBlob((BlobPointer)m_objValue, false, true);
 
                 // If this is the first time we're processing this Input, flag to not do load the image from the blob
