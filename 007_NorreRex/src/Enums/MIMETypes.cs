@@ -527,7 +527,10 @@ namespace NorreRex.Enums
         Pdf = PDF,
         APPLICATION_PDF = PDF,
         ImageJPG = JPG,
-        image = Image
+        image = Image,
+
+        // The name the desktop settings (006) use for a report type not fixed in advance.
+        ServiceDefined = ALL
     }
 
 }

@@ -77,6 +77,28 @@ namespace NorreRex.UI.InterfaceLayer.DialogBoxes
         }
 
         /// <summary>
+        /// The picked object as an asset type; null when something else was picked.
+        /// </summary>
+        public ItemType SelectedItemType
+        {
+            get { return SelectedBiomeObject as ItemType; }
+        }
+
+        /// <summary>
+        /// Fills the tree with the client's base asset types only.
+        /// </summary>
+        public void LoadBaseNodeOnly(Client _client)
+        {
+            NodeManager.SuspendSequencing = true;
+            m_assetTree.Nodes.Clear();
+            if (_client != null)
+            {
+                m_assetTree.PopulateBaseAssetTypes(_client);
+            }
+            NodeManager.SuspendSequencing = false;
+        }
+
+        /// <summary>
         /// Any named object may be picked here.
         /// </summary>
         public virtual bool CheckSelection(AbstractNamedObject _object)

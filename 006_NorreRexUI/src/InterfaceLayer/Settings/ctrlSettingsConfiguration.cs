@@ -105,9 +105,9 @@ namespace NorreRex.UI.InterfaceLayer.Settings
 			BiomeDictionary<SettingType> settings = MobileCoreController.GetInstance().MemoryCachedObjects.SettingTypes;
 			foreach (SettingType setting in settings.Values)
 			{
-				// MainSettings is added once per matching setting type, so the list can hold the
+				// Setting is added once per matching setting type, so the list can hold the
 				// same value many times.
-				if (setting.SettingContext == SettingContext.MainSettings)
+				if (setting.SettingContext == SettingContext.Setting)
 					_lSettingContext.Add(setting.SettingContext);
 			}
 		}
