@@ -174,7 +174,7 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         /// </summary>
         public void UpdateCondition()
         {
-            BooleanOperators opp = BooleanOperators.AND;
+            BooleanOperators opp = BooleanOperators.And;
             if (m_booleanOpperator != null)
             {
                 opp = (BooleanOperators)m_booleanOpperator;
@@ -221,7 +221,7 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         private void m_entryTool_AddNor(object sender, EventArgs e)
         {
             andOrListBox.RemoveControl(m_entryTool);
-            m_booleanOpperator = BooleanOperators.NOR;
+            m_booleanOpperator = BooleanOperators.Nor;
             andOrListBox.AddBox(m_entryTool, m_booleanOpperator);
             setButtonVisibilityToConditions();
         }
@@ -229,7 +229,7 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         private void m_entryTool_AddNand(object sender, EventArgs e)
         {
             andOrListBox.RemoveControl(m_entryTool);
-            m_booleanOpperator = BooleanOperators.NAND;
+            m_booleanOpperator = BooleanOperators.Nand;
             andOrListBox.AddBox(m_entryTool, m_booleanOpperator);
             setButtonVisibilityToConditions();
         }
@@ -297,7 +297,7 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         private void m_entryTool_AddOr(object sender, EventArgs e)
         {
             andOrListBox.RemoveControl(m_entryTool);
-            m_booleanOpperator = BooleanOperators.OR;
+            m_booleanOpperator = BooleanOperators.Or;
             andOrListBox.AddBox(m_entryTool, m_booleanOpperator);
             setButtonVisibilityToConditions();
         }
@@ -305,7 +305,7 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         private void m_entryTool_AddAnd(object sender, EventArgs e)
         {
             andOrListBox.RemoveControl(m_entryTool);
-            m_booleanOpperator = BooleanOperators.AND;
+            m_booleanOpperator = BooleanOperators.And;
             andOrListBox.AddBox(m_entryTool, m_booleanOpperator);
             setButtonVisibilityToConditions();
         }
@@ -333,10 +333,10 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
                 }
                 switch (_collection.BooleanOperator)
                 {
-                    case BooleanOperators.AND:
+                    case BooleanOperators.And:
                         _listBox.AddAndBox(control);
                         break;
-                    case BooleanOperators.OR:
+                    case BooleanOperators.Or:
                         _listBox.AddOrBox(control);
                         break;
                     default:
@@ -374,15 +374,15 @@ namespace NorreRex.UI.InterfaceLayer.ConditionControls
         /// </summary>
         public void ConvertToOr()
         {
-            m_booleanOpperator = BooleanOperators.OR;
-            andOrListBox.SetAllOperators(BooleanOperators.OR);
+            m_booleanOpperator = BooleanOperators.Or;
+            andOrListBox.SetAllOperators(BooleanOperators.Or);
             andOrListBox.ReloadConditions();
         }
 
         public void ConvertToAnd()
         {
-            m_booleanOpperator = BooleanOperators.AND;
-            andOrListBox.SetAllOperators(BooleanOperators.AND);
+            m_booleanOpperator = BooleanOperators.And;
+            andOrListBox.SetAllOperators(BooleanOperators.And);
             andOrListBox.ReloadConditions();
         }
     }
