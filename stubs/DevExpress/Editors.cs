@@ -58,6 +58,18 @@ namespace DevExpress.XtraEditors
         public bool AutoWidthInLayoutControl { get; set; }
         public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
         public string ToolTip { get { return m_toolTip; } set { m_toolTip = value; ApplyToolTip(); } }
+        /// <summary>The border: Flat and NoBorder draw the button flat (NoBorder without its frame).</summary>
+        public BorderStyles ButtonStyle
+        {
+            get { return m_buttonStyle; }
+            set
+            {
+                m_buttonStyle = value;
+                FlatStyle = value == BorderStyles.Default ? FlatStyle.Standard : FlatStyle.Flat;
+                FlatAppearance.BorderSize = value == BorderStyles.NoBorder ? 0 : 1;
+            }
+        }
+        private BorderStyles m_buttonStyle;
         public ImageLocation ImageLocation
         {
             get { return m_imageLocation; }
