@@ -10,6 +10,7 @@ using NorreRex.UI.Enums;
 using NorreRex.UI.InterfaceLayer;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 using NorreRex.UI.InterfaceLayer.LoadingScreen;
+using NorreRex.UI.InterfaceLayer.QueryCreation;
 using NorreRex.UI.InterfaceLayer.Trees;
 using Form = System.Windows.Forms.Form;
 
@@ -39,6 +40,8 @@ namespace NorreRexUIExample
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Trees", TreesDemo));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Caching dialog", () => new frmCaching()));
             m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Name dialog", () => new frmSingleStringDialog("Enter Name", "Enter Name", "Home")));
+            // The query dialog itself reads the running core's caches; its save step stands alone.
+            m_dialogs.Add(new KeyValuePair<string, Func<Form>>("Save-query dialog", () => new frmSaveQuery(new NorreRex.Objects.Query { Name = "Open work orders" }) { CheckExisting = false }));
 
             FlowLayoutPanel x_panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoScroll = true };
             foreach (KeyValuePair<string, Func<Form>> x_dialog in m_dialogs)
