@@ -901,9 +901,12 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
             else if (_control is TextBox)
             {
                 TextBox txt = (TextBox)_control;
-                // The GPS box holds its GeoBox in Tag; other boxes give their text.
+                // The GPS box holds the GeoBox picked in Tag, or shows the saved one unchanged;
+                // other boxes give their text.
                 if (txt.Tag is GeoBox)
                     answers.Add(new Answer { Value = txt.Tag });
+                else if (txt.ReadOnly && m_filter.Values.Count > 0 && m_filter.Values[0].Value is GeoBox)
+                    answers.Add(new Answer { Value = m_filter.Values[0].Value });
                 else
                     answers.Add(new Answer { Value = string.IsNullOrEmpty(txt.Text) ? null : txt.Text });
             }
