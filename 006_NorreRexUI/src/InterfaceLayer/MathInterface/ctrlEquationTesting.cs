@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using NorreRex.Controllers;
+using NorreRex.UI.PresentationLayer;
 using NorreRex.UI.ControlLayer.EventArgs;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 
@@ -29,7 +29,7 @@ namespace NorreRex.UI.InterfaceLayer.MathInterface
         {
             using (frmSelectAssetType frm = new frmSelectAssetType())
             {
-                frm.LoadClient(MobileCoreController.GetInstance().PartyManager.GetClientLite());
+                frm.LoadClient(plBaseClientUI.SharedIndexedClient);
                 if (frm.ShowDialog(this) == DialogResult.OK && ObjectChanged != null)
                 {
                     ObjectChanged(this, new BiomeObjectChangedEventArgs(frm.SelectedBiomeObject));

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using NorreRex.Controllers;
+using NorreRex.UI.PresentationLayer;
 using NorreRex.Interfaces;
 using NorreRex.UI.InterfaceLayer.DialogBoxes;
 
@@ -24,7 +24,7 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
 
         public new DialogResult ShowDialog(IWin32Window _owner)
         {
-            LoadClient(MobileCoreController.GetInstance().PartyManager.GetClientLite());
+            LoadClient(plBaseClientUI.SharedIndexedClient);
             DialogResult result = base.ShowDialog(_owner);
             if (result != DialogResult.OK)
                 return result;
