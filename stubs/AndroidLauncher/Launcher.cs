@@ -87,7 +87,7 @@ namespace AndroidLauncher
             return type;
         }
 
-        /// <summary>The current activity's view tree and any dialog showing over it: each view's type and text, one a line.</summary>
+        /// <summary>The current activity's view tree and any dialog showing over it: each visible view's type and text, one a line.</summary>
         public static string Screen()
         {
             var text = new StringBuilder();
@@ -104,7 +104,7 @@ namespace AndroidLauncher
 
         static void Tree(View view, int depth, StringBuilder text)
         {
-            if (view == null || view.Visibility == ViewStates.Gone) return;
+            if (view == null || view.Visibility != ViewStates.Visible) return;
             text.Append(' ', depth * 2).Append(view.GetType().Name);
             var tv = view as TextView;
             if (tv != null && !string.IsNullOrEmpty(tv.Text)) text.Append(" \"").Append(tv.Text).Append('"');

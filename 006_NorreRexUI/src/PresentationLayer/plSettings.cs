@@ -1210,13 +1210,14 @@ namespace NorreRex.UI.PresentationLayer
         //
 
         /// <summary>
-        /// The buttons the tenant hides on Android. Unset reads as an empty set.
+        /// The buttons the tenant hides on Android. Unset, or before a login (no settings yet), reads
+        /// as an empty set.
         /// </summary>
         public static HideButtonSet HideButtons
         {
             get
             {
-                HideButtonSet set = SettingManager[SettingConstants.UserSettings.UI_SPD_HIDE_BUTTON_AN] as HideButtonSet;
+                HideButtonSet set = IsSettingManagerAvailible() ? SettingManager[SettingConstants.UserSettings.UI_SPD_HIDE_BUTTON_AN] as HideButtonSet : null;
                 return set ?? new HideButtonSet();
             }
         }

@@ -63,6 +63,13 @@ namespace Android.App
             IsFinishing = true;
             AndroidHost.Finish(this);
         }
+        /// <summary>The system ends the activity (no history): its own Finish override is not called, as on Android.</summary>
+        internal void FinishBySystem()
+        {
+            if (IsFinishing) return;
+            IsFinishing = true;
+            AndroidHost.Finish(this);
+        }
         public void FinishAffinity() { foreach (var a in AndroidHost.Activities) a.Finish(); }
 
         public void StartActivityForResult(Intent intent, int requestCode) => AndroidHost.StartActivity(this, intent, requestCode);

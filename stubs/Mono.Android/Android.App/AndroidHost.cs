@@ -145,7 +145,7 @@ namespace Android.App
                     below.PerformStop();
                     var attr = below.GetType().GetCustomAttributes(typeof(ActivityAttribute), true).OfType<ActivityAttribute>().FirstOrDefault();
                     if ((attr != null && attr.NoHistory) || (below.Intent != null && (below.Intent.Flags & ActivityFlags.NoHistory) != 0))
-                        below.Finish();
+                        below.FinishBySystem();
                 }
             };
             if (now) launch(); else Looper.MainLooper.Enqueue(launch, 0);

@@ -591,13 +591,13 @@ namespace DalviTor.InterfaceLayer.Pages
                         sName = "Login";
                         break;
                     case ValidationResult.FailedNoClient:
-                    case ValidationResult.InvalidClient:
                         sName = "NoLogin";
                         break;
                     case ValidationResult.NoConnection:
                         sName = "NoConnection";
                         break;
                     case ValidationResult.FailedUnableToDiscoverURL:
+                    case ValidationResult.InvalidClient:
                         sName = "LocateServer";
                         break;
                     case ValidationResult.NoAppAccess:
