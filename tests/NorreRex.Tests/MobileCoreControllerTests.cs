@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.App;
+using NorreRex.Configuration;
 using NorreRex.Controllers;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
@@ -31,6 +33,11 @@ namespace NorreRex.Tests
             public readonly MobileCoreController Controller;
             public readonly SystemUser User = new SystemUser { Username = "jdoe", GivenName = "Jane", FamilyName = "Doe", PartyGuid = Guid.NewGuid() };
 
+            // Mono's System.Web takes over the process's configuration system when the SOAP discovery
+            // client is first built; Dispose gives the first one back for the tests that follow.
+            static readonly FieldInfo s_configSystem = typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            readonly object m_configSystem = s_configSystem?.GetValue(null);
+
             public OfflineStart()
             {
                 AndroidHost.DataDirectory = Path.Combine(Path.GetTempPath(), "nrandroid" + Guid.NewGuid().ToString("N"));
@@ -59,6 +66,10 @@ namespace NorreRex.Tests
             public void Dispose()
             {
                 Controller.Stop();
+                // Later tests find the settings where a program without an Android context does.
+                FileSystem.ApplicationContext = null;
+                ConfigurationManager.ClearConfiguration();
+                s_configSystem?.SetValue(null, m_configSystem);
             }
         }
 
@@ -167,6 +178,56 @@ namespace NorreRex.Tests
 
             Assert.True(mcc.BlobManager.FileExsits(media, ImageStoreFileType.Drawing));
             Assert.Contains(mcc.GetOutboundQueue(), r => r.MethodName == "PersistBlob");
+        }
+
+        [Fact]
+        public void ListTypeWithItsGroupAndValueComesBackThroughTheListManager()
+        {
+            ListManager lists = m_start.Controller.ListManager;
+            var group = new ListTypeGroup { Name = "Materials", GroupType = ListTypeGroupType.UserDefined };
+            lists.Persist(group);
+            var list = new ListType { Name = "Wood", ParentObjectGuid = group.Guid };
+            lists.Persist(list);
+            lists.Persist(new ListValue { Value = "Oak", ListTypeGuid = list.Guid });
+
+            Assert.Equal("Wood", lists.GetListType(list.Guid).Name);
+            Assert.Equal("Materials", lists.GetListTypeGroup(group.Guid).Name);
+            ListTypeGroup userGroup = lists.GetUserGroupsWithHierarchy(lists.GetListTypeGroups(), lists.GetListTypes())[group.Guid];
+            Assert.True(userGroup.ListTypes.ContainsKey(list.Guid));
+            Assert.Equal("Oak", lists.GetListValuesByType(list.Guid).Values.Single().Value);
+        }
+
+        [Fact]
+        public void PartySavedComesBackAmongAllParties()
+        {
+            PartyManager parties = m_start.Controller.PartyManager;
+            var crew = new Party { Name = "North crew" };
+            parties.Persist(crew);
+
+            Assert.Equal("North crew", parties.GetParty(crew.Guid).Name);
+            Assert.True(parties.GetAllParties().ContainsKey(crew.Guid));
+        }
+
+        [Fact]
+        public void PartySettingReplacesAClientSettingButNotAUserSetting()
+        {
+            var party = new Party { Name = "South crew" };
+            Guid mapType = Guid.NewGuid(), unitsType = Guid.NewGuid();
+            var clientMap = new Setting { SettingTypeGuid = mapType, SettingLevel = SettingOverrideLevel.Client };
+            var userUnits = new Setting { SettingTypeGuid = unitsType, SettingLevel = SettingOverrideLevel.User };
+            party.DirectSettings.Add(clientMap);
+            party.DirectSettings.Add(userUnits);
+
+            SettingManager settings = m_start.Controller.SettingManager;
+            var partyMap = new Setting { SettingTypeGuid = mapType, SettingLevel = SettingOverrideLevel.Party };
+            var partyUnits = new Setting { SettingTypeGuid = unitsType, SettingLevel = SettingOverrideLevel.Party };
+            settings.AddSettingToParty(partyMap, party);
+            settings.AddSettingToParty(partyUnits, party);
+
+            Assert.False(party.DirectSettings.ContainsKey(clientMap.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(partyMap.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(userUnits.Guid));
+            Assert.True(party.DirectSettings.ContainsKey(partyUnits.Guid));
         }
     }
 }

@@ -14,9 +14,7 @@ namespace NorreRex.Enums
         ExternalIdentifier = 2,
         Description = 3,
         ReportInfo = 4,
-
-        // Names the reporting helpers (010) use for the members above.
-        ValueText = Value,
-        ValueObject = ExternalIdentifier
+        ValueText = 5,
+        ValueObject = 6
     }
 }

@@ -30,6 +30,12 @@ namespace NorreRex.Enums
         GreatherThanOrEqual = GreaterThanOrEqual,
         NotContains = NotContainsText,
         IsNotSet = Null,
+        IsContainedWithin = 16,
+        IsNotContainedWithin = 17,
+        DoesNotInclude = 18,
+        CannedListNotIn = 19,
+        Includes = IncludesAny,
+        CannedListIn = IncludesAll,
 
         // Names the reporting helpers (010) use for the members above.
         IsNotEmpty = NotNull

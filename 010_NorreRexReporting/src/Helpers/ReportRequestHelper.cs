@@ -150,8 +150,8 @@ namespace NorreRex.Reporting.Helpers
         /// </summary>
         public static NorreRex.Objects.Constants.Status ApplyParamDocToRequest(ReportRenderRequest _request, AbstractDocumentType _docType, AbstractDocument _doc)
         {
-            if (_doc.Status != NorreRex.Objects.Constants.Status.Completed)
-                return NorreRex.Objects.Constants.Status.Cancelled;
+            if (_doc.Status != NorreRex.Objects.Constants.Status.Complete)
+                return NorreRex.Objects.Constants.Status.OperatorCancelled;
 
             //Make a BiomeDictionary of questions using the QTG as the alternative ID
             var reportQuestions = _doc.AllQuestions;
@@ -232,7 +232,7 @@ namespace NorreRex.Reporting.Helpers
             }
 
 
-            return NorreRex.Objects.Constants.Status.Completed;
+            return NorreRex.Objects.Constants.Status.Complete;
         }
         #endregion
     }
