@@ -68,6 +68,7 @@ namespace NorreRex.Tests
             {
                 AndroidHost.Quit();
                 AndroidHost.DataDirectory = oldData;
+                try { Directory.Delete(data, true); } catch (IOException) { }
             }
         }
     }
