@@ -4,6 +4,9 @@ using NorreRex.Objects;
 using NorreRex.Objects.Constants;
 using Xunit;
 
+// The core keeps process-wide state (settings, managers, agents): the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NorreRex.Tests
 {
     public class QueuedObjectTests
