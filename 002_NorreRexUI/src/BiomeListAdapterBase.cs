@@ -129,7 +129,7 @@ namespace
 
                             BlobManager bm = MobileCoreController.GetInstance().BlobManager;
                             
-							BlobPointer pointer = new BlobPointer(MIMETypes.Jpg);
+							BlobPointer pointer = new BlobPointer(MIMETypes.JPG);
                             pointer.FileBlobGuid = m.FileBlobGuid;
 
 							// The empty-image guid gets a 1x1 transparent bitmap instead of a file
@@ -142,7 +142,7 @@ namespace
 								m.InMemoryMedia = new BitmapDrawable(btmp);
 								btmp.Dispose();
 							}
-							else if (bm.LoadBlob(pointer, m.Type, MediaReferenceType.BitmapObject))
+							else if (bm.LoadBlob(pointer, m.Type, MediaReferenceType.InMemory))
 							{
                                 MediaReference mr = pointer.GetMediaReference(m.Type);
 								if (mr.InMemoryObject != null)

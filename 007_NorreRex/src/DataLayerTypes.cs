@@ -24,8 +24,4 @@ public enum DataLayerTypes
     PrimaryDataLayer,
 
     // Other spellings the callers use for the values above.
-    SQLServerCE = SQLServerCe,
-    sqlServerCe = SQLServerCe,
-    MSSqlCompact = SQLServerCe,
-    sqlServer = SQLServer
 }

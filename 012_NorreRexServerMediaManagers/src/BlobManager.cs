@@ -46,13 +46,13 @@ namespace NorreRex.ServerMedia.Managers
 
         public void Delete(Guid _keySetGuid, Guid _guid, bool _deleteFromStorage)
         {
-            var blob = GetBlob(_keySetGuid, _guid, ImageStoreFileType.OrigImage);
+            var blob = GetBlob(_keySetGuid, _guid, ImageStoreFileType.Original);
             if (blob != null)
-                Delete(blob, _deleteFromStorage, ImageStoreFileType.OrigImage);
+                Delete(blob, _deleteFromStorage, ImageStoreFileType.Original);
 
-            var drawing = GetBlob(_keySetGuid, _guid, ImageStoreFileType.DWG);
+            var drawing = GetBlob(_keySetGuid, _guid, ImageStoreFileType.Drawing);
             if (drawing != null)
-                Delete(drawing, _deleteFromStorage, ImageStoreFileType.DWG);
+                Delete(drawing, _deleteFromStorage, ImageStoreFileType.Drawing);
         }
 
         public void Delete(DBBlob _blob, bool _deleteFromStorage)

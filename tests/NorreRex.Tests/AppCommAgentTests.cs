@@ -41,7 +41,7 @@ namespace NorreRex.Tests
                 Assert.Equal("PUT", method);
                 Assert.Equal("/appcomm/changeuserpassword", path);
                 Assert.Equal(user.ToString(), userGuid);
-                Assert.Equal(MIMETypeHelper.MIMETypeToString(MIMETypes.ContentTypeXMLOctetStream), contentType);
+                Assert.Equal(MIMETypeHelper.MIMETypeToString(MIMETypes.QO), contentType);
                 Assert.Equal(Guid.Empty.ToString(), session);
                 Assert.Equal(Encoding.Unicode.GetBytes("pässword"), body);
             }

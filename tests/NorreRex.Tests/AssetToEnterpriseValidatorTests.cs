@@ -24,7 +24,7 @@ namespace NorreRex.Tests
                 Assert.Throws<Exception>(() => new AssetToEnterpriseValidator(som, keyset, keyset, Guid.Empty));
 
                 var client = new Client { Guid = keyset, Name = "Client", Active = true, EnforceA2E = true };
-                var query = new NorreRex.Objects.Query { QueryType = QueryTypes.Asset, AffectInstanceData = true };
+                var query = new NorreRex.Objects.Query { QueryType = QueryTypes.Item, AffectInstanceData = true };
                 query.ObjectTypeGuids.Add(assigned);
                 client.ItemInstanceAssignments.Add(new ItemInstanceAssignment { Guid = Guid.NewGuid(), Query = query });
                 som.PersistAbstractObject(keyset, client);
@@ -35,7 +35,7 @@ namespace NorreRex.Tests
                 Assert.True(validator.EnforceA2E);
                 Assert.True(validator.IsObjectAllowed(som.GetServerObject(BiomeObjectTypeID.ItemType, keyset, assigned)));
                 Assert.False(validator.IsObjectAllowed(som.GetServerObject(BiomeObjectTypeID.ItemType, keyset, other)));
-                Assert.Equal(new List<string> { assigned.ToString() }, validator.GetTypeGuidsThatAllowInstances(BiomeObjectTypeID.Asset));
+                Assert.Equal(new List<string> { assigned.ToString() }, validator.GetTypeGuidsThatAllowInstances(BiomeObjectTypeID.Item));
             }
         }
     }

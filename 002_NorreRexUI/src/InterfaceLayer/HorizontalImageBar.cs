@@ -50,7 +50,7 @@ namespace NorreRex.UI.InterfaceLayer
                 button.FileBlobGuid = bp.Guid;
                 try
                 {
-                    if (bm.LoadBlob(bp, ImageStoreFileType.Thumbnail, MediaReferenceType.Drawing))
+                    if (bm.LoadBlob(bp, ImageStoreFileType.DrawingThumbnail, MediaReferenceType.Path))
                     {
                         button.LoadImage(bp.DrawingMediaReference.InMemoryObject as Bitmap);
                         bp.DrawingMediaReference.InMemoryObject = null;

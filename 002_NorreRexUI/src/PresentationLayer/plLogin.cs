@@ -132,7 +132,7 @@ namespace NorreRex.UI.PresentationLayer
 
             if (m_viCurrentValInfo != null)
             {
-                if (m_viCurrentValInfo.ValidationResult == ValidationResult.ValidationSuccess)
+                if (m_viCurrentValInfo.ValidationResult == ValidationResult.Success)
                 {
                     m_viCurrentValInfo.Name = "Primary";
 
@@ -226,7 +226,7 @@ namespace NorreRex.UI.PresentationLayer
         {
             if (_val != null)
             {
-                if (_val.ValidationResult == ValidationResult.ValidationSuccess && !_val.PrecachingRequired)
+                if (_val.ValidationResult == ValidationResult.Success && !_val.PrecachingRequired)
                 {
                     if (_val.ResetDataRequested)
                     {
@@ -257,7 +257,7 @@ namespace NorreRex.UI.PresentationLayer
                         result = Login(client, user, password, _appGuid, _demo, _versionNumber,
                             LoginHelper.GetDeviceDescription(), LoginHelper.GetOSVersion());
 
-                        if (result.ValidationResult == ValidationResult.ValidationSuccess)
+                        if (result.ValidationResult == ValidationResult.Success)
                         {
                             return result;
                         }
@@ -513,7 +513,7 @@ namespace NorreRex.UI.PresentationLayer
 
             CheckForAutoResetData(result);
 
-            if (result.ValidationResult == ValidationResult.ValidationSuccess)
+            if (result.ValidationResult == ValidationResult.Success)
             {
                 SaveValidationCreds(credentials);
             }
@@ -590,23 +590,23 @@ namespace NorreRex.UI.PresentationLayer
         {
             switch (_result)
             {
-                case ValidationResult.ValidationSuccess:
+                case ValidationResult.Success:
                     return "Success.";
-                case ValidationResult.ValidationFailed:
+                case ValidationResult.Failure:
                     return "Login failed.";
-                case ValidationResult.ValidationFailedConnection:
+                case ValidationResult.NoConnection:
                     return "Login failed due to no connection.";
-                case ValidationResult.ValidationFailedLocalCred:
+                case ValidationResult.FailureCachedCredentialsDoNotMatch:
                     return "Login failed local credentials do not match.";
-                case ValidationResult.ValidationFailedException:
+                case ValidationResult.FailedDueToException:
                     return "Login failed due to an unexpected error.";
-                case ValidationResult.ValidationFailedNoWebServices:
+                case ValidationResult.FailedUnableToDiscoverURL:
                     return "Was not able to find web services.";
-                case ValidationResult.ValidationFailedAccess:
+                case ValidationResult.NoAppAccess:
                     return "Your user account is does not have access to the application.";
-                case ValidationResult.ValidationFailedInvalidClientVersion:
+                case ValidationResult.FailedDueToBadVersion:
                     return "Incompatible version. Please upgrade to the current version of the application and login again.";
-                case ValidationResult.ValidationFailedNoCachePresent:
+                case ValidationResult.FailedDueToNoCache:
                     return "The data cache is not available yet. Please try again later.";
                 case ValidationResult.ValidationSyncInProgress:
                     return "Your application is not ready to be logged into yet. Please try again later.";

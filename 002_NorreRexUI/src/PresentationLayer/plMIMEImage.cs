@@ -16,8 +16,8 @@ namespace NorreRex.UI.PresentationLayer
 
             switch (_type)
             {
-                case MIMETypes.APP1:
-                case MIMETypes.APP2:
+                case MIMETypes.APPBIN:
+                case MIMETypes.BIN:
                     type = "Misc\\MediaFile\\img_APPBIN";
                     break;
                 case MIMETypes.AVI:
@@ -41,11 +41,11 @@ namespace NorreRex.UI.PresentationLayer
                 case MIMETypes.GIF:
                     type = "Misc\\MediaFile\\img_GIF";
                     break;
-                case MIMETypes.THREE_GPP:
+                case MIMETypes.G3P:
                     type = "Misc\\MediaFile\\img_3GP";
                     break;
                 case MIMETypes.JPEG:
-                case MIMETypes.JPEG2:
+                case MIMETypes.JPG:
                     type = "Misc\\MediaFile\\img_JPEG";
                     break;
                 case MIMETypes.MOV:
@@ -54,7 +54,7 @@ namespace NorreRex.UI.PresentationLayer
                 case MIMETypes.MP3:
                     type = "Misc\\MediaFile\\img_MP3";
                     break;
-                case MIMETypes.MP4VIDEO:
+                case MIMETypes.M4V:
                 case MIMETypes.MP4VIDEO2:
                     type = "Misc\\MediaFile\\img_MP4_VIDEO";
                     break;
@@ -62,8 +62,8 @@ namespace NorreRex.UI.PresentationLayer
                     type = "Misc\\MediaFile\\img_MP4";
                     break;
                 case MIMETypes.MPEG:
-                case MIMETypes.MPEG2:
-                case MIMETypes.MPEG3:
+                case MIMETypes.MPE:
+                case MIMETypes.MPG:
                     type = "Misc\\MediaFile\\img_MPEG";
                     break;
                 case MIMETypes.WMV:
@@ -79,7 +79,7 @@ namespace NorreRex.UI.PresentationLayer
                     type = "Misc\\MediaFile\\img_PNG";
                     break;
                 case MIMETypes.PPTX:
-                case MIMETypes.Powerpoint:
+                case MIMETypes.PPT:
                     type = "Misc\\MediaFile\\img_PPTX";
                     break;
                 case MIMETypes.RA:
@@ -111,17 +111,17 @@ namespace NorreRex.UI.PresentationLayer
                     type = "Misc\\MediaFile\\img_XLSX";
                     break;
                 case MIMETypes.XML:
-                case MIMETypes.XML1:
-                case MIMETypes.XML2:
-                case MIMETypes.XML3:
-                case MIMETypes.XML4:
+                case MIMETypes.XSL:
+                case MIMETypes.XSLT:
+                case MIMETypes.DTD:
+                case MIMETypes.XHT:
                     type = "Misc\\MediaFile\\img_XML";
                     break;
                 case MIMETypes.ZIP:
                     type = "Misc\\MediaFile\\img_ZIP";
                     break;
                 case MIMETypes.RDL:
-                case MIMETypes.RDL2:
+                case MIMETypes.RDLC:
                     type = "Misc\\MediaFile\\img_RDL";
                     break;
                 case MIMETypes.TIF:

@@ -101,7 +101,7 @@ namespace NorreRex.PositionProviders
 			}
 		}
 
-		private GPSDeviceState mGPSDeviceState = GPSDeviceState.INITIALIZING;
+		private GPSDeviceState mGPSDeviceState = GPSDeviceState.DeviceDetectionInProgress;
 		public GPSDeviceState DeviceState { get { return mGPSDeviceState; } }
 
 		#endregion
@@ -142,7 +142,7 @@ namespace NorreRex.PositionProviders
 		        mInterpreter.IsFixRequired = true;
                 string deviceName = mInterpreter.DeviceName;
                 TraceFileHelper.Verbose(String.Format("GPS Device - {0}", deviceName));
-                mGPSDeviceState = GPSDeviceState.FOUND; 
+                mGPSDeviceState = GPSDeviceState.DeviceFound; 
 
 		        if (mInterpreter != null)
 		        {
@@ -153,7 +153,7 @@ namespace NorreRex.PositionProviders
 			{
                 if (RetryCount > 3)
                 {
-                    mGPSDeviceState = GPSDeviceState.NOT_FOUND;
+                    mGPSDeviceState = GPSDeviceState.DeviceNotPresent;
                     stop();
                     if (GPSDeviceNotFound != null)
                     {
@@ -172,7 +172,7 @@ namespace NorreRex.PositionProviders
 
 		private void Devices_DeviceDetected(object sender, DeviceEventArgs e)
 		{
-            mGPSDeviceState = GPSDeviceState.FOUND;
+            mGPSDeviceState = GPSDeviceState.DeviceFound;
 			TraceFileHelper.Info ( "GPS Device Found" );
 		}
 
@@ -290,7 +290,7 @@ namespace NorreRex.PositionProviders
 
                         Position NewPosition = new Position()
                                                               {
-                                                                  DataSource = PositionDataSource.GPS,
+                                                                  DataSource = PositionDataSource.GPSDevice,
                                                                   Latitude = position.Latitude.DecimalDegrees,
                                                                   Longitude = position.Longitude.DecimalDegrees,
                                                                   Elevation = mInterpreter.Altitude.ToMeters().Value,

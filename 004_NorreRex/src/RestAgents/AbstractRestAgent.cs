@@ -88,7 +88,7 @@ namespace NorreRex.RestAgents
 
         public virtual LoginResult Login()
         {
-            var retVal = LoginResult.UnknownError;
+            var retVal = LoginResult.FailedDueToException;
 
             // Discovery is retried here because it may have returned no URL when the agent was
             // constructed.

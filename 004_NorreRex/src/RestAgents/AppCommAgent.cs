@@ -1122,7 +1122,7 @@ namespace NorreRex.RestAgents
 
         protected override string GetContentType()
         {
-            return MIMETypeHelper.MIMETypeToString(MIMETypes.ContentTypeXMLOctetStream);
+            return MIMETypeHelper.MIMETypeToString(MIMETypes.QO);
         }
 
 

@@ -228,7 +228,7 @@ namespace NorreRex.Database
 
 			switch (type)
 			{
-				case DataLayerTypes.SQLServerCE:
+				case DataLayerTypes.SQLServerCe:
 					datapath = Path.Combine(datapath, "login.sdf");
 					break;
 				case DataLayerTypes.SQLite:
@@ -357,7 +357,7 @@ namespace NorreRex.Database
 					return ".effi";
 				case DataLayerTypes.SQLite:
 					return ".db";
-				case DataLayerTypes.SQLServerCE:
+				case DataLayerTypes.SQLServerCe:
 					return ".sdf";
 				case DataLayerTypes.SQLServer:
 					return ".mdf";

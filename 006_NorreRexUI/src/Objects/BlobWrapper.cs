@@ -72,12 +72,12 @@ namespace NorreRex.UI.Objects
       _ptrBlob.RemoveAllButFileLocation();
 
       // Load actual drawing resolution & original resolution
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Drawing);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Path);
       // The drawing and original references are each loaded at low and then high resolution, after
       // the clear above dropped earlier media.
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Drawing);
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Actual);
-      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Actual);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Path);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Mini, MediaReferenceType.Path);
+      blobManager.LoadBlob(_ptrBlob, ImageStoreFileType.Original, MediaReferenceType.Path);
 
       return blobWrapper;
     }

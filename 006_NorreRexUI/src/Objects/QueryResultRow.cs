@@ -154,7 +154,7 @@ namespace NorreRex.UI.Objects
 
                 // Only the thumbnail variant is requested. When LoadBlob returns false, nothing is
                 // cached and null is returned.
-                if (MobileCoreController.GetInstance().BlobManager.LoadBlob(ptr, NorreRex.Enums.ImageStoreFileType.Thumbnail, NorreRex.Enums.MediaReferenceType.Drawing))
+                if (MobileCoreController.GetInstance().BlobManager.LoadBlob(ptr, NorreRex.Enums.ImageStoreFileType.DrawingThumbnail, NorreRex.Enums.MediaReferenceType.Path))
                 {
 					// The media stream is disposed once read, so the byte array is the only copy
 					// this row keeps.

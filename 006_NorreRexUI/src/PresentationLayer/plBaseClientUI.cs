@@ -418,7 +418,7 @@ namespace NorreRex.UI.PresentationLayer
         /// </summary>
         public void HandleDeletedObject(DeletedObject _delObject)
         {
-            if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.LIST_TYPE)
+            if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.ListType)
             {
                 if (AllListTypes.ContainsKey(_delObject.Guid))
                 {
@@ -433,49 +433,49 @@ namespace NorreRex.UI.PresentationLayer
                     AllUserDefinedLists.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.LIST_TYPE_GROUP)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.ListTypeGroup)
             {
                 if (AllListTypeGroups.ContainsKey(_delObject.Guid))
                 {
                     AllListTypeGroups.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.ITEM_TYPE)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.ItemType)
             {
                 if (AllItemTypes.ContainsKey(_delObject.Guid))
                 {
                     AllItemTypes.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.WORKFLOW_TYPE)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.WorkflowType)
             {
                 if (AllWorkflowTypes.ContainsKey(_delObject.Guid))
                 {
                     AllWorkflowTypes.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.INSPECTION_TYPE)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.InspectionType)
             {
                 if (AllInspectionTypes.ContainsKey(_delObject.Guid))
                 {
                     AllInspectionTypes.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.FORM_TYPE)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.FormType)
             {
                 if (AllFormTypes.ContainsKey(_delObject.Guid))
                 {
                     AllFormTypes.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.DOCUMENT_TYPE_GROUP)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentTypeGroup)
             {
                 if (AllDocumentGroups.ContainsKey(_delObject.Guid))
                 {
                     AllDocumentGroups.Remove(_delObject.Guid);
                 }
             }
-            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.SYSTEM_USER)
+            else if (_delObject.ObjectTypeID == NorreRex.Objects.Constants.BiomeObjectTypeID.SystemUser)
             {
                 if (AllSystemUsers.ContainsKey(_delObject.Guid))
                 {

@@ -445,7 +445,7 @@ namespace NorreRex.UI.PresentationLayer
                     // When the media is not set, the blob is loaded first. The drawing stream is
                     // disposed and cleared after reading. If loading fails, the copy ends with no
                     // pointer and an unchanged LegacyTable.
-                    if (MobileCoreController.GetInstance().BlobManager.LoadBlob(bp, ImageStoreFileType.Original, MediaReferenceType.FullMediaReference, true))
+                    if (MobileCoreController.GetInstance().BlobManager.LoadBlob(bp, ImageStoreFileType.Original, MediaReferenceType.Path, true))
                     {
                         byte[] serializedTable = StreamHelper.ReadToEnd(bp.DrawingMediaReference.MediaStream);
                         bp.DrawingMediaReference.MediaStream.Dispose();

@@ -206,7 +206,7 @@ namespace NorreRex.UI.PresentationLayer
         if (pos != null)
         {
           // A position from the core is tagged GPS. The settings fallback is tagged Generated.
-          pos.DataSource = PositionDataSource.GPS;
+          pos.DataSource = PositionDataSource.GPSDevice;
         }
         else if (_bDefaultIfNull)
         {
@@ -278,7 +278,7 @@ namespace NorreRex.UI.PresentationLayer
     /// </summary>
     public static bool IsDefaultPosition(Position _pos)
     {
-      return _pos.DataSource == PositionDataSource.Generated;
+      return _pos.DataSource == PositionDataSource.DefaultPosition;
     }
 
     public static void CacheOnNextTick()

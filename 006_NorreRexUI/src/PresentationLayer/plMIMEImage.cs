@@ -26,7 +26,7 @@ namespace NorreRex.UI.PresentationLayer
                 case MIMETypes.APPLICATION_APK: m_sIMGPath = @"Misc\MediaFile\img_UNKNOWN"; break;
                 case MIMETypes.APPLICATION_RPB:  m_sIMGPath = @"Misc\MediaFile\img_RDL"; break;
                 case MIMETypes.APPLICATION_CVW: m_sIMGPath = @"Misc\MediaFile\img_UNKNOWN"; break;
-                case MIMETypes.APPLICATION_PDF: m_sIMGPath = @"Misc\MediaFile\img_PDF"; break;
+                case MIMETypes.PDF: m_sIMGPath = @"Misc\MediaFile\img_PDF"; break;
                 case MIMETypes.APPLICATION_UDL: m_sIMGPath = @"Misc\MediaFile\img_RDL"; break;
                 case MIMETypes.APPLICATION_XPS: m_sIMGPath = @"Misc\MediaFile\img_RDL"; break;
                 case MIMETypes.APPLICATION_ZIP: m_sIMGPath = @"Misc\MediaFile\img_ZIP"; break;

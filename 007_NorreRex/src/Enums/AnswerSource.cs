@@ -15,6 +15,5 @@ namespace NorreRex.Enums
         Validated = 4,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        Keyboard = SetByUser
     }
 }

@@ -15,12 +15,7 @@ namespace NorreRex.Enums
         SameLevel = 4,
 
         // Names the Android UI callers use for the members above.
-        Inspection = ChildLevel,
-        StandaloneForm = SameLevel,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        ITEM = Item,
-        INSPECTION = Inspection,
-        Form = StandaloneForm
     }
 }

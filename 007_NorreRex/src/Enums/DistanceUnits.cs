@@ -19,12 +19,5 @@ namespace NorreRex.Enums
         NauticalMiles = 6,
 
         // Names the Android UI callers use for the members above.
-        METERS = Meters,
-        KILOMETERS = Kilometers,
-        KiloM = Kilometers,
-        FEET = Feet,
-        MILES = StatuteMiles,
-        Miles = StatuteMiles,
-        NautMiles = NauticalMiles
     }
 }

@@ -11,10 +11,6 @@ namespace NorreRex.Enums
         Form = 2,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        DRASSETS = Asset,
-        Item = Asset,
-        DRINSPECTIONS = Inspection,
-        DRFORMS = Form,
         Unknown = -1
     }
 

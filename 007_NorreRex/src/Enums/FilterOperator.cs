@@ -25,19 +25,11 @@ namespace NorreRex.Enums
         IncludesAll = 13,
         Like = 14,
         NotLike = 15,
-        Equal = Equals,
-        NotEqual = NotEquals,
-        GreatherThanOrEqual = GreaterThanOrEqual,
-        NotContains = NotContainsText,
-        IsNotSet = Null,
         IsContainedWithin = 16,
         IsNotContainedWithin = 17,
         DoesNotInclude = 18,
         CannedListNotIn = 19,
-        Includes = IncludesAny,
-        CannedListIn = IncludesAll,
 
         // Names the reporting helpers (010) use for the members above.
-        IsNotEmpty = NotNull
     }
 }

@@ -10,9 +10,6 @@ namespace NorreRex.Enums
     {
         DeviceFound = 1,
         DeviceNotPresent = 2,
-        DeviceDetectionInProgress = 3,
-        FOUND = DeviceFound,
-        NOT_FOUND = DeviceNotPresent,
-        INITIALIZING = DeviceDetectionInProgress
+        DeviceDetectionInProgress = 3
     }
 }

@@ -9,7 +9,6 @@ namespace NorreRex.Enums
         /// Inscribed is zero and is what a default value selects.
         /// </summary>
         Inscribed = 0,
-        Circumscribed = 1,
-        Orthogonal = Circumscribed
+        Circumscribed = 1
     }
 }

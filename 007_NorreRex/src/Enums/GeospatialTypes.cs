@@ -14,6 +14,5 @@ namespace NorreRex.Enums
         Polygon = 3,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        None = NotGeospatial
     }
 }

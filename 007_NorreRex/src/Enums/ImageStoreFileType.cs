@@ -24,43 +24,10 @@ namespace NorreRex.Enums
         Micro = 5,
         Undefined = -1,
 
-        // Other names the callers use for the files above.
-        OriginalData = Original,
-        ImageOriginal = Original,
-        OrigImage = Original,
-        Image = Original,
-        JPEG = Original,
-        Media = Original,
-        Blob = Original,
-        Device = Original,
-        External = Original,
-        DrawingData = Drawing,
-        ImageDrawing = Drawing,
-        DWG = Drawing,
-        Primary = Drawing,
-        OriginalThumb = OriginalThumbnail,
-        ImageOriginalThumb = OriginalThumbnail,
-        DrawingThumb = DrawingThumbnail,
-        ImageDrawingThumb = DrawingThumbnail,
-        Thumbnail = DrawingThumbnail,
 
         // Names the Android UI callers use for the members above.
-        Ref = Original,
-        Preview = DrawingThumbnail,
-        LargePreview = Mini,
-        Icon = Micro,
-        BikePin = Micro,
-        List = DrawingThumbnail,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        UNTOUCHED = Original,
-        OriginalStoreFile = Original,
-        Report = Original,
-        Fullsize = Drawing,
-        Photo = Drawing,
-        DrawingMediaFile = Drawing,
-        DrawingStoreFileSmall = DrawingThumbnail,
-        Thumb = DrawingThumbnail
     }
 
 }

@@ -14,7 +14,5 @@ namespace NorreRex.Enums
         NotExists = 2,
         LimitToOne = 4,
         UpdatesWhenMultipleDest = 8,
-        Creates = NotExists,
-        Updates = Exists,
     }
 }

@@ -11,7 +11,5 @@ namespace NorreRex.Enums
         /// </summary>
         New = 1,
         Update = 2,
-        Creates = New,
-        Updates = Update,
     }
 }

@@ -27,19 +27,5 @@ namespace NorreRex.Enums
         /// Other names the client and server code use for the values above: the server sends the
         /// number and the client compares it under its own name.
         /// </summary>
-        OK = Success,
-        LoggedIn = Success,
-        LOGIN_SUCCESS = Success,
-        BadCredentials = Failure,
-        BadLoginCredentials = Failure,
-        BadPassword = Failure,
-        LOGIN_ERROR_INVALID_PASSWORD = Failure,
-        NoConnectivity = NoConnection,
-        ExceptionEncountered = FailedDueToException,
-        Error = FailedDueToException,
-        InternalError = FailedDueToException,
-        UnknownError = FailedDueToException,
-        BadVersion = SuccessBadVersion,
-        NoCache = SuccessNoCache
     }
 }

@@ -475,38 +475,6 @@ namespace NorreRex.Enums
         QO, // Queryobject
 
         // Names the callers use for the members above.
-        ContentTypeXMLOctetStream = QO,
-        OctetStream = BIN,
-        ApplicationPDF = PDF,
-        ImageJPEG = JPEG,
-        ImagePNG = PNG,
-        ImagePng = PNG,
-        Png = PNG,
-        ImageTIFF = TIFF,
-        MSWORD = DOC,
-        DocMSWordApplication = DOC,
-        MSEXCEL = XLS,
-        ApplicationExcel = XLS,
-        MSEXCELXLSX = XLSX,
-        ApplicationExcelOpenXML = XLSX,
-        WORDOPENXML = DOCX,
-        ApplicationWordOpenXML = DOCX,
-        APP1 = APPBIN,
-        APP2 = BIN,
-        THREE_GPP = G3P,
-        JPEG2 = JPG,
-        Jpg = JPG,
-        image_jpeg = JPEG,
-        MP4VIDEO = M4V,
-        MPEG2 = MPE,
-        MPEG3 = MPG,
-        Powerpoint = PPT,
-        RDL2 = RDLC,
-        XML1 = XSL,
-        XML2 = XSLT,
-        XML3 = DTD,
-        XML4 = XHT,
-        ifImage = Image,
 
         [EnumMember(Value = "image/*")]
         Image = QO + 1, // any image
@@ -524,13 +492,8 @@ namespace NorreRex.Enums
         ALL, // any format: none chosen yet
 
         // Names the Touch Mobile (017) callers use for the members above.
-        Pdf = PDF,
-        APPLICATION_PDF = PDF,
-        ImageJPG = JPG,
-        image = Image,
 
         // The name the desktop settings (006) use for a report type not fixed in advance.
-        ServiceDefined = ALL
     }
 
 }

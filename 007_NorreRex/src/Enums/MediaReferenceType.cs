@@ -12,18 +12,7 @@ namespace NorreRex.Enums
         Stream = 1,
         InMemory = 2,
 
-        // Other names the callers use for the kinds above.
-        File = Path,
-        Actual = Path,
-        FullMediaReference = Path,
-        Drawing = Path,
-        Transient = Path,
-        MediaStream = Stream,
-        InMemoryObject = InMemory,
 
         // Names the Android UI callers use for the members above.
-        Bitmap = InMemory,
-        BitmapObject = InMemory,
-        Thumbnail = InMemory
     }
 }

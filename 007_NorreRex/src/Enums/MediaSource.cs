@@ -20,6 +20,5 @@ namespace NorreRex.Enums
         FromMobileDevice = 4,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        Gallery = FileSystem
     }
 }

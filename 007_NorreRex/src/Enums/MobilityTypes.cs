@@ -12,6 +12,5 @@ namespace NorreRex.Enums
         Mobile = 1,
 
         // Names the reporting helpers (010) use for the members above.
-        Stationary = Fixed
     }
 }

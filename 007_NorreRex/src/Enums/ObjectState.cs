@@ -33,7 +33,5 @@ namespace NorreRex.Enums
         ReadOnly = 4,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        Create = Creating,
-        Update = Editing
     }
 }

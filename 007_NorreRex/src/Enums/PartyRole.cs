@@ -30,7 +30,6 @@ namespace NorreRex.Enums
         Vendor = 3,
         Department = 4,
         HumanContractor = 5,
-        HumanConstruction = 6,
-        PartyRoleTypeID_Client = Client
+        HumanConstruction = 6
     }
 }

@@ -47,7 +47,6 @@ namespace NorreRex.Enums
         /// The new password may be set (it meets the password constraint).
         /// </summary>
         Allow = 7,
-        PasswordMeetsRequirements = Allow,
 
         /// <summary>
         /// The new password does not meet the password constraint.
@@ -62,11 +61,5 @@ namespace NorreRex.Enums
         /// <summary>
         /// Other names the callers use for the values above.
         /// </summary>
-        UnknownFailure = Failure,
-        ErrorResult = Failure,
-        LostConnection = ConnectionError,
-        FailedToConnect = ConnectionError,
-        WrongCredentialsAtServer = PasswordIncorrect,
-        ValidationFailed = PasswordValidationFailed
     }
 }

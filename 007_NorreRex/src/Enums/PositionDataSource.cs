@@ -23,14 +23,9 @@ namespace NorreRex.Enums
         MultiPointAverage = 11,
         DeviceWithUnknownMethod = 12,
         DefaultPosition = 13,
-        GPS = GPSDevice,
 
         // Names the Android UI callers use for the members above.
-        Generated = DefaultPosition,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        Default = GPSDevice,
-        PhoneNetwork = CellTower,
-        OFFLINE_DISABLED = DefaultPosition
     }
 }

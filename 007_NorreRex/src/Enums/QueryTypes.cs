@@ -12,14 +12,9 @@ namespace NorreRex.Enums
         Inspection = 1,
         Form = 2,
         All = 3,
-        Asset = Item,
 
         // Names the Android UI callers use for the members above.
-        Assets = Item,
-        Inspections = Inspection,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        ASSET = Item,
-        Default = All
     }
 }

@@ -24,13 +24,5 @@ namespace NorreRex.Enums
         /// <summary>
         /// Other names the Android pages use for the values above.
         /// </summary>
-        EmptyName = FailedNoConnection,
-        NoConnection = FailedNoConnection,
-        IOError = FailedToWriteLog,
-        WriteFailure = FailedToWriteLog,
-        UnableToSendEmail = FailedToEmail,
-        NoEmailAgent = FailedToEmail,
-        LogNotCleared = FailedToRemoveLog,
-        SuccessButNotCleared = FailedToRemoveLog
     }
 }

@@ -9,8 +9,6 @@ namespace NorreRex.Enums
         /// Ascending is zero, so an unset order reads as Ascending.
         /// </summary>
         Ascending = 0,
-        Decending = 1,
-        Descending = Decending,
-        asc = Ascending
+        Decending = 1
     }
 }

@@ -36,13 +36,6 @@ namespace NorreRex.Enums
         InvoiceUpdate,
         APAccountVertSync,
         DebrisTrackerDistance,
-        PBC = PreBuilt,
-        ReportingIncremental = CloudReporting,
-        ElasticIndex = ElasticIndexing,
-        LibraryIndex = LibraryIndexing,
-        ClientIndex = ClientIndexing,
-        APAccountSync = APClientSync,
-        IronTracker = IronTracking,
     }
 
     [Serializable]
@@ -50,8 +43,5 @@ namespace NorreRex.Enums
     {
         FileSystem,
         AmazonS3,
-        Local = FileSystem,
-        S3 = AmazonS3,
-        Amazon = AmazonS3,
     }
 }

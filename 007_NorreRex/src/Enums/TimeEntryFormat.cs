@@ -16,10 +16,5 @@ namespace NorreRex.Enums
         TwentyFourHour_Milliseconds = 5,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        HHmm_meridian_spin = TwelveHour_NoSeconds,
-        HHmmss_meridian_spin = TwelveHour_Seconds,
-        HHmm_meridian_typed = TwelveHour_Milliseconds,
-        HHmm_24hr_typed = TwentyFourHour_NoSeconds,
-        HHmmss_24hr_spin = TwentyFourHour_Seconds
     }
 }

@@ -12,14 +12,9 @@ namespace NorreRex.Enums
         True = 0,
         False = 1,
         NA = 2,
-        Allow = True,
-        No = False,
 
         // Names the Android UI callers use for the members above.
-        e_TRUE = True,
-        e_FALSE = False,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        TRUE = True
     }
 }

@@ -25,29 +25,12 @@ namespace NorreRex.Enums
         AuthenticationCallFailed = 15,
         LicenseMeteringEnforced = 16,
         PermissionDenied = 17,
-        NoConnectivity = NoConnection,
 
         // Names the Android UI callers use for the members above.
-        ValidationSuccess = Success,
-        ValidationFailed = Failure,
-        ValidationFailedConnection = NoConnection,
-        ValidationFailedLocalCred = FailureCachedCredentialsDoNotMatch,
-        ValidationFailedException = FailedDueToException,
-        ValidationFailedNoWebServices = FailedUnableToDiscoverURL,
-        ValidationFailedAccess = NoAppAccess,
-        ValidationFailedInvalidClientVersion = FailedDueToBadVersion,
-        ValidationFailedNoCachePresent = FailedDueToNoCache,
 
         Unknown = 0,
         ValidationSyncInProgress = 18,
         NotLoggedIn = 19,
         // Names the Touch Mobile (017) callers use for the members above.
-        Successful = Success,
-        InvalidLogin = Failure,
-        NoDefaultAccountSet = FailedNoClient,
-        UnableToContactServer = FailedUnableToDiscoverURL,
-        NoAccessToProduct = NoAppAccess,
-        InvalidVersion = FailedDueToBadVersion,
-        NoValidCacheAvailable = FailedDueToNoCache
     }
 }

@@ -32,7 +32,5 @@ namespace NorreRex.Enums
         AssemblyWorker = 20,
         ReportAssemblyWorker = 21,
         None = 22,
-        PersistObject = Persist,
-        ReportRenderWorker = ReportRender,
     }
 }

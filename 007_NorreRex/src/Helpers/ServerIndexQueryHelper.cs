@@ -566,7 +566,7 @@ namespace NorreRex.Helpers
         private static string GetOrder(SortOrder _order)
         {
             // Any order other than asc becomes descending.
-            if (_order == SortOrder.asc)
+            if (_order == SortOrder.Ascending)
             {
                 return ASC;
             }

@@ -44,18 +44,8 @@ namespace NorreRex.Objects
             TopLeft = 10,
 
             // Names the Touch Mobile (017) callers use for the members above.
-            fontTopLeftLeft = TopLeft,
-            fontTopLeftCenter = TopCenter,
-            fontTopLeftRight = TopRight,
-            fontCenterLeftLeft = MiddleLeft,
-            fontCenterLeftCenter = MiddleCenter,
-            fontCenterLeftRight = MiddleRight,
-            fontBottomLeftLeft = BottomLeft,
-            fontBottomLeftCenter = BottomCenter,
-            fontBottomLeftRight = BottomRight,
 
             // Names the reporting helpers (010) use for the members above.
-            Left = MiddleLeft
         }
 
         public String MultiValueSeparator { get; set; }

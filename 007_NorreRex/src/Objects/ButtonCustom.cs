@@ -25,8 +25,6 @@ namespace NorreRex.Objects
             Position4,
 
             // Names the Touch Mobile (017) callers use for the members above.
-            MainPage = Position1,
-            Next = Position4
         }
 
 

@@ -783,7 +783,7 @@ namespace NorreRex.Controllers
                                             StartQueueing();
                                             StartCaching();
                                         }
-                                        else if (loginResult == LoginResult.ExceptionEncountered || loginResult == LoginResult.NoConnection)
+                                        else if (loginResult == LoginResult.FailedDueToException || loginResult == LoginResult.NoConnection)
                                         {
                                             TraceFileHelper.Verbose("Server login failed due to no connection or exception. Going to retry...");
                                             // No connection or an exception resets the connected
@@ -791,7 +791,7 @@ namespace NorreRex.Controllers
                                             // login again.
                                             m_Connection.ResetConnectedState();
                                         }
-                                        else if (loginResult == LoginResult.BadCredentials)
+                                        else if (loginResult == LoginResult.Failure)
                                         {
                                             // Bad credentials are reported as a server-side
                                             // password change. This sets PasswordChanged and
@@ -804,7 +804,7 @@ namespace NorreRex.Controllers
                                             // Any other failure result is stored as
                                             // BadCredentials. This stops further automatic
                                             // attempts until InvokeValidationCheck forces one.
-                                            m_ServerLoginResult = LoginResult.BadCredentials;
+                                            m_ServerLoginResult = LoginResult.Failure;
                                         }
                                     }
                                     catch (WebServiceAgents.Exceptions.InvalidSessionException isexc)
@@ -995,7 +995,7 @@ namespace NorreRex.Controllers
         /// </summary>
         public bool LoadBlobPointer(BlobPointer _pointer, string _fileLocation)
         {
-            if (BlobManager.LoadBlob(_pointer, ImageStoreFileType.OriginalData, MediaReferenceType.File))
+            if (BlobManager.LoadBlob(_pointer, ImageStoreFileType.Original, MediaReferenceType.Path))
             {
                 if (File.Exists(_fileLocation))
                 {

@@ -53,8 +53,8 @@ namespace NorreRex.Data
         {
             // Thumbnail is always attempted even if Primary fails; the export counts as done when
             // either file is copied.
-            bool _wasSuccessfull = HandleBlob(_bp, ImageStoreFileType.Primary);
-            if (HandleBlob(_bp, ImageStoreFileType.Thumbnail))
+            bool _wasSuccessfull = HandleBlob(_bp, ImageStoreFileType.Drawing);
+            if (HandleBlob(_bp, ImageStoreFileType.DrawingThumbnail))
                 _wasSuccessfull = true;
 
             return _wasSuccessfull;
@@ -63,7 +63,7 @@ namespace NorreRex.Data
         private bool HandleBlob(BlobPointer _bp, ImageStoreFileType _fileType)
         {
             // Nothing is written unless the provider could load this size of the blob.
-            if (m_dataProvider.LoadBlob(_bp, _fileType, MediaReferenceType.Actual))
+            if (m_dataProvider.LoadBlob(_bp, _fileType, MediaReferenceType.Path))
             {
                 string _fileLocation = GetBlobFileLocation(m_folderLocation, _bp, _bp.FileBlobGuid, _fileType);
 

@@ -50,8 +50,8 @@ namespace NorreRex.Data
 
             BlobPointer _bp = QueuedObject.GetObject<BlobPointer>(_qo);
 
-            HandleIncrementalSave(_qo, _bp, ImageStoreFileType.Primary);
-            HandleIncrementalSave(_qo, _bp, ImageStoreFileType.Thumbnail);
+            HandleIncrementalSave(_qo, _bp, ImageStoreFileType.Drawing);
+            HandleIncrementalSave(_qo, _bp, ImageStoreFileType.DrawingThumbnail);
 
         }
 
@@ -95,13 +95,13 @@ namespace NorreRex.Data
 
             // Mini and Micro are tried only when their base size, Primary or Thumbnail, was found;
             // their results do not affect the return value.
-            if (HandleBlob(_bp, ImageStoreFileType.Primary))
+            if (HandleBlob(_bp, ImageStoreFileType.Drawing))
             {
                 _wasSuccessfull = true;
                 HandleBlob(_bp, ImageStoreFileType.Mini);
             }
 
-            if (HandleBlob(_bp, ImageStoreFileType.Thumbnail))
+            if (HandleBlob(_bp, ImageStoreFileType.DrawingThumbnail))
             {
                 _wasSuccessfull = true;
                 HandleBlob(_bp, ImageStoreFileType.Micro);

@@ -576,10 +576,10 @@ namespace NorreRex.DisconnectedAgent
                             // The validation check fires only on the first change to
                             // NoConnectivity, so repeated relogin failures do not trigger it
                             // again.
-                            if (m_MCC.ServerLoginResult != LoginResult.NoConnectivity)
+                            if (m_MCC.ServerLoginResult != LoginResult.NoConnection)
                             {
                                 m_MCC.IsLoggedInToServer = false;
-                                m_MCC.ServerLoginResult = LoginResult.NoConnectivity;
+                                m_MCC.ServerLoginResult = LoginResult.NoConnection;
                                 m_MCC.InvokeValidationCheck(true);
                             }
 

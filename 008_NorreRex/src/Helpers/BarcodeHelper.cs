@@ -149,7 +149,7 @@ namespace NorreRex.Helpers
                 {
                     using (var stream = File.Open(filePath, FileMode.OpenOrCreate))
                     {
-                        ImageFormat imageFormat = MIMETypeHelper.MIMETypeToImageFormat(MIMETypes.ImagePng);
+                        ImageFormat imageFormat = MIMETypeHelper.MIMETypeToImageFormat(MIMETypes.PNG);
                         ImageHelper.SaveBitmap(convertedBitmap, stream, imageFormat, 100);
                     }
                 }

@@ -28,17 +28,17 @@ namespace NorreRex.Helpers
             string fileName = null;
             switch (fileType)
             {
-                case ImageStoreFileType.ImageOriginal:
+                case ImageStoreFileType.Original:
                     fileName = fileBlobGuid.ToString() + "Original";
                     break;
-                case ImageStoreFileType.ImageOriginalThumb:
+                case ImageStoreFileType.OriginalThumbnail:
                     fileName = fileBlobGuid.ToString() + "Original.thumb";
                     break;
 
-                case ImageStoreFileType.ImageDrawing:
+                case ImageStoreFileType.Drawing:
                     fileName = fileBlobGuid.ToString() + "Drawing";
                     break;
-                case ImageStoreFileType.ImageDrawingThumb:
+                case ImageStoreFileType.DrawingThumbnail:
                     fileName = fileBlobGuid.ToString() + "Drawing.thumb";
                     break;
             }
@@ -132,11 +132,11 @@ namespace NorreRex.Helpers
             // Types that are already thumbnails, or that are not listed, are looked up as given.
             switch (_fileType)
             {
-                case ImageStoreFileType.ImageOriginal:
-                    thumbType = ImageStoreFileType.ImageOriginalThumb;
+                case ImageStoreFileType.Original:
+                    thumbType = ImageStoreFileType.OriginalThumbnail;
                     break;
-                case ImageStoreFileType.ImageDrawing:
-                    thumbType = ImageStoreFileType.ImageDrawingThumb;
+                case ImageStoreFileType.Drawing:
+                    thumbType = ImageStoreFileType.DrawingThumbnail;
                     break;
             }
 

@@ -56,11 +56,11 @@ namespace NorreRex.Helpers
 		{
 			switch (_mimeType)
 			{
-				case MIMETypes.ImagePNG:
+				case MIMETypes.PNG:
 					return ImageFormat.Png;
-				case MIMETypes.ImageJPEG:
+				case MIMETypes.JPEG:
 					return ImageFormat.Jpeg;
-				case MIMETypes.ImageTIFF:
+				case MIMETypes.TIFF:
 					return ImageFormat.Tiff;
 				default:
 					return ImageFormat.Jpeg;
@@ -79,7 +79,7 @@ namespace NorreRex.Helpers
 
 		public static byte[] BlobPointerToBytes(BlobManager _im, BlobPointer _blobPointer, ImageStoreFileType _fileType)
 		{
-			_im.LoadBlob(_blobPointer, _fileType, MediaReferenceType.FullMediaReference);
+			_im.LoadBlob(_blobPointer, _fileType, MediaReferenceType.Path);
 			using (Stream strm = _blobPointer.GetMediaReference(_fileType).MediaStream)
 			{
 				if (strm != null)

@@ -18,7 +18,7 @@ namespace NorreRex.Helpers
 			try
 			{
 				System.Threading.Monitor.Enter(m_LockObject);
-				_dataCacheManager.Persist(null , BiomeObjectTypeID.Security_User, _client, GuidConstants.CachedClient);
+				_dataCacheManager.Persist(null , BiomeObjectTypeID.SystemUser, _client, GuidConstants.CachedClient);
 			}
 			finally
 			{
@@ -58,7 +58,7 @@ namespace NorreRex.Helpers
 			try
 			{
 				System.Threading.Monitor.Enter(m_LockObject);
-				_dataCacheManager.Persist(BiomeObjectTypeID.DocumentTypeItem, _itemType, _itemType.ParentObjectGuid);
+				_dataCacheManager.Persist(BiomeObjectTypeID.ItemType, _itemType, _itemType.ParentObjectGuid);
 			}
 			finally
 			{
@@ -87,7 +87,7 @@ namespace NorreRex.Helpers
 			try
 			{
 				System.Threading.Monitor.Enter(m_LockObject);
-				_dataCacheManager.Persist(null , BiomeObjectTypeID.DocumentTypeInspection, _inspectionType, _inspectionType.ParentObjectGuid);
+				_dataCacheManager.Persist(null , BiomeObjectTypeID.InspectionType, _inspectionType, _inspectionType.ParentObjectGuid);
 			}
 			finally
 			{
@@ -100,7 +100,7 @@ namespace NorreRex.Helpers
 			try
 			{
 				System.Threading.Monitor.Enter(m_LockObject);
-				_dataCacheManager.Persist(null , BiomeObjectTypeID.DocumentTypeForm, _formType, _formType.ParentObjectGuid);
+				_dataCacheManager.Persist(null , BiomeObjectTypeID.FormType, _formType, _formType.ParentObjectGuid);
 			}
 			finally
 			{

@@ -23,7 +23,7 @@ namespace NorreRex.Helpers
 				{
 					TraceFileHelper.Verbose("Attempting Login");
                     LoginResult _loginResult = _agent.Login();
-                    if (_loginResult == LoginResult.OK)
+                    if (_loginResult == LoginResult.Success)
 					{
 						TraceFileHelper.Verbose("Login successful");
 					}
@@ -42,7 +42,7 @@ namespace NorreRex.Helpers
 			catch (Exception _e)
 			{
                 TraceFileHelper.Exception(_e);
-                return LoginResult.Error;
+                return LoginResult.FailedDueToException;
 			}
 		}
 

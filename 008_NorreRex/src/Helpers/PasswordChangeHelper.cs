@@ -126,7 +126,7 @@ namespace NorreRex.Helpers
         /// <returns>The PasswordResult as to why it is returning false</returns>
         public static PasswordResult IsPasswordStringValid(object _settingValue, string _password, bool _throwException = false)
         {
-            PasswordResult passwordResult = PasswordResult.PasswordMeetsRequirements;
+            PasswordResult passwordResult = PasswordResult.Allow;
 
             if (_settingValue != null && !String.IsNullOrEmpty(_settingValue.ToString()))
             {
@@ -185,7 +185,7 @@ namespace NorreRex.Helpers
             {
                 if (mcc == null || currentUser == null)
                 {
-                    return PasswordResult.ErrorResult;
+                    return PasswordResult.Failure;
                 }
 
                 // Offline verification returns Failure, unlike the ErrorResult given for null
@@ -202,7 +202,7 @@ namespace NorreRex.Helpers
 
                 LoginResult result = appCommAgent.Login();
 
-                if (result == LoginResult.LOGIN_SUCCESS)
+                if (result == LoginResult.Success)
                 {
                     #region cache the password
                     updateCachedPassword(appCommAgent, currentUser.Guid, password);
@@ -218,13 +218,13 @@ namespace NorreRex.Helpers
 
                     return PasswordResult.Success;
                 }
-                else if (result == LoginResult.LOGIN_ERROR_INVALID_PASSWORD)
+                else if (result == LoginResult.Failure)
                 {
-                    return PasswordResult.WrongCredentialsAtServer;
+                    return PasswordResult.PasswordIncorrect;
                 }
                 else
                 {
-                    return PasswordResult.FailedToConnect;
+                    return PasswordResult.ConnectionError;
                 }
             }
             catch (Exception e)
@@ -233,7 +233,7 @@ namespace NorreRex.Helpers
                 TraceFileHelper.Exception(e);
             }
 
-            return PasswordResult.ErrorResult;
+            return PasswordResult.Failure;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace NorreRex.Helpers
 
                         if (_blobPointer == null)
                         {
-                            _blobPointer = new BlobPointer(MIMETypes.OctetStream);
+                            _blobPointer = new BlobPointer(MIMETypes.BIN);
                             _blobPointer.QueuePriority = _queuePriority;
                             _blobPointer.MediaSource = MediaSource.Team;
                         }
@@ -76,7 +76,7 @@ namespace NorreRex.Helpers
                 return true;
             }
 
-            if (MobileCoreController.GetInstance().BlobManager.LoadBlob(_blobPointer, ImageStoreFileType.Original, MediaReferenceType.Drawing))
+            if (MobileCoreController.GetInstance().BlobManager.LoadBlob(_blobPointer, ImageStoreFileType.Original, MediaReferenceType.Path))
             {
                 byte[] blobBytes = null;
                 using (var stream = _blobPointer.DrawingMediaReference.MediaStream)
@@ -159,7 +159,7 @@ namespace NorreRex.Helpers
         public static bool LoadTable(IDocumentType _docType, Guid _tableFileBlobBuid, out BiomeTable _table)
         {
             // Builds a temporary pointer holding only the blob Guid.
-            if (GetObject<BiomeTable>(new BlobPointer(MIMETypes.OctetStream) { FileBlobGuid = _tableFileBlobBuid }, out _table))
+            if (GetObject<BiomeTable>(new BlobPointer(MIMETypes.BIN) { FileBlobGuid = _tableFileBlobBuid }, out _table))
             {
                 return true;
             }

@@ -957,7 +957,7 @@ xmlns:xsl=""http://www.w3.org/1999/XSL/Transform"">
                             }
 
                             BlobPointer bp = a.Value as BlobPointer;
-                            if (controller.BlobManager.LoadBlob(bp, ImageStoreFileType.External, MediaReferenceType.Drawing))
+                            if (controller.BlobManager.LoadBlob(bp, ImageStoreFileType.Original, MediaReferenceType.Path))
                             {
                                 try
                                 {

@@ -112,11 +112,11 @@ namespace NorreRex.Managers
             // paths with the source.
             BlobPointer copy = _source.Copy();
 
-            if (_source.OriginalMediaReference != null && LoadBlob(_source, ImageStoreFileType.OriginalData, MediaReferenceType.File))
+            if (_source.OriginalMediaReference != null && LoadBlob(_source, ImageStoreFileType.Original, MediaReferenceType.Path))
             {
                 copy.OriginalMediaReference = CopyMediaReference(_source.OriginalMediaReference);
             }
-            if (_source.DrawingMediaReference != null && LoadBlob(_source, ImageStoreFileType.DrawingData, MediaReferenceType.File))
+            if (_source.DrawingMediaReference != null && LoadBlob(_source, ImageStoreFileType.Drawing, MediaReferenceType.Path))
             {
                 copy.DrawingMediaReference = CopyMediaReference(_source.DrawingMediaReference);
                 // A source that has only drawing data uses that drawing as the copy's original as
@@ -155,7 +155,7 @@ namespace NorreRex.Managers
                     }
 
                     AdjustOrigByConstraints(_blobPointer, _stamp);
-                    CreateThumbnail(_blobPointer, ImageStoreFileType.OriginalData, true);
+                    CreateThumbnail(_blobPointer, ImageStoreFileType.Original, true);
 
                     // This dereferences DrawingMediaReference without a null check, so a pointer
                     // that has an original must also carry a drawing reference object.
@@ -177,7 +177,7 @@ namespace NorreRex.Managers
                         }
                     }
 
-                    CreateThumbnail(_blobPointer, ImageStoreFileType.DrawingData, true);
+                    CreateThumbnail(_blobPointer, ImageStoreFileType.Drawing, true);
                 }
 
                 // This dereferences all four media references, so the pointer must carry all four
@@ -288,7 +288,7 @@ namespace NorreRex.Managers
 
             // An empty stamp expression is passed when stamping is turned off.
             string stampExpression = _stamp ? GetStampExpressionText(_ptr) : string.Empty;
-            Adjust(_ptr, ImageStoreFileType.OriginalData, downscale, quality, stampExpression);
+            Adjust(_ptr, ImageStoreFileType.Original, downscale, quality, stampExpression);
         }
 
         public int GetCompressionQuality(BlobPointer _ptr)
@@ -334,7 +334,7 @@ namespace NorreRex.Managers
             // the store.
             if (string.IsNullOrEmpty(_ptr.OriginalMediaReference.FileLocation) || !File.Exists(_ptr.OriginalMediaReference.FileLocation))
             {
-                string origPath = BinaryStoreHelper.GetFilePath(GetBinaryStore(), _ptr.FileBlobGuid, ImageStoreFileType.OriginalData);
+                string origPath = BinaryStoreHelper.GetFilePath(GetBinaryStore(), _ptr.FileBlobGuid, ImageStoreFileType.Original);
                 if (string.IsNullOrEmpty(origPath) || !File.Exists(origPath))
                 {
                     return false;
@@ -347,13 +347,13 @@ namespace NorreRex.Managers
         {
             try
             {
-                if (LoadBlob(_ptr, ImageStoreFileType.OriginalData, MediaReferenceType.File)
-                    && LoadBlob(_ptr, ImageStoreFileType.DrawingData, MediaReferenceType.File))
+                if (LoadBlob(_ptr, ImageStoreFileType.Original, MediaReferenceType.Path)
+                    && LoadBlob(_ptr, ImageStoreFileType.Drawing, MediaReferenceType.Path))
                 {
                     // Reverting overwrites the drawing with the original and then rebuilds only
                     // the drawing thumbnail.
                     File.Copy(_ptr.OriginalMediaReference.FileLocation, _ptr.DrawingMediaReference.FileLocation, true);
-                    CreateThumbnail(_ptr, ImageStoreFileType.DrawingData, false);
+                    CreateThumbnail(_ptr, ImageStoreFileType.Drawing, false);
                     return true;
                 }
             }
@@ -569,10 +569,10 @@ namespace NorreRex.Managers
 
         private void VerifyAllPersistPathsExist(BlobPointer _blobPointer)
         {
-            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.OriginalData);
-            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.OriginalThumb);
-            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.DrawingData);
-            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.DrawingThumb);
+            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.Original);
+            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.OriginalThumbnail);
+            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.Drawing);
+            VerifyPersistPathExists(_blobPointer, ImageStoreFileType.DrawingThumbnail);
         }
 
         private void VerifyPersistPathExists(BlobPointer _blobPointer, ImageStoreFileType _fileType)
@@ -595,19 +595,19 @@ namespace NorreRex.Managers
 
             string blobPath = BinaryStoreHelper.GetFilePath(GetBinaryStore(), _source.FileBlobGuid, _blobType);
             string existingPath = "";
-            if (_blobType == ImageStoreFileType.DrawingData && _source.DrawingMediaReference != null)
+            if (_blobType == ImageStoreFileType.Drawing && _source.DrawingMediaReference != null)
             {
                 existingPath = _source.DrawingMediaReference.FileLocation;
             }
-            else if (_blobType == ImageStoreFileType.DrawingThumb && _source.DrawingThumbnailMediaReference != null)
+            else if (_blobType == ImageStoreFileType.DrawingThumbnail && _source.DrawingThumbnailMediaReference != null)
             {
                 existingPath = _source.DrawingThumbnailMediaReference.FileLocation;
             }
-            else if (_blobType == ImageStoreFileType.OriginalData && _source.OriginalMediaReference != null)
+            else if (_blobType == ImageStoreFileType.Original && _source.OriginalMediaReference != null)
             {
                 existingPath = _source.OriginalMediaReference.FileLocation;
             }
-            else if (_blobType == ImageStoreFileType.OriginalThumb && _source.OriginalThumbnailMediaReference != null)
+            else if (_blobType == ImageStoreFileType.OriginalThumbnail && _source.OriginalThumbnailMediaReference != null)
             {
                 existingPath = _source.OriginalThumbnailMediaReference.FileLocation;
             }
@@ -627,7 +627,7 @@ namespace NorreRex.Managers
                 {
                     // Thumbnails take a separate path because they may have to be generated from
                     // the full-size data when no thumbnail is stored.
-                    if (_blobType == ImageStoreFileType.OriginalThumb || _blobType == ImageStoreFileType.DrawingThumb)
+                    if (_blobType == ImageStoreFileType.OriginalThumbnail || _blobType == ImageStoreFileType.DrawingThumbnail)
                     {
                         return LoadBlobThumb(_blobPointer, _blobType, _refType);
                     }
@@ -645,7 +645,7 @@ namespace NorreRex.Managers
 
                         MediaReference mediaRef;
                         mediaRef = _blobPointer.GetMediaReference(_blobType);
-                        if (_refType == MediaReferenceType.File)
+                        if (_refType == MediaReferenceType.Path)
                         {
                             // Asking for a decrypted copy means the reference ends up pointing at
                             // a temp plaintext file, not at the encrypted store file.
@@ -657,7 +657,7 @@ namespace NorreRex.Managers
                         }
                         // The stream and in-memory branches run after the file-path branch is
                         // skipped, so they do not require a path to be resolved first.
-                        if (_refType == MediaReferenceType.MediaStream)
+                        if (_refType == MediaReferenceType.Stream)
                         {
                             Stream mediaStream = GetMediaAsStream(_blobPointer, _blobType);
                             if (mediaStream != null)
@@ -669,7 +669,7 @@ namespace NorreRex.Managers
                                 return false;
                             }
                         }
-                        else if (_refType == MediaReferenceType.InMemoryObject)
+                        else if (_refType == MediaReferenceType.InMemory)
                         {
                             object mediaObject = GetMediaAsObject(_blobPointer, _blobType);
                             if (mediaObject != null)
@@ -824,13 +824,13 @@ namespace NorreRex.Managers
             }
             else if (_blobPointer.FileBlobGuid != Guid.Empty)
             {
-                if (_blobType == ImageStoreFileType.OriginalThumb)
+                if (_blobType == ImageStoreFileType.OriginalThumbnail)
                 {
-                    return LoadAndCreateThumb(_blobPointer, _refType, ImageStoreFileType.OriginalData, _blobType);
+                    return LoadAndCreateThumb(_blobPointer, _refType, ImageStoreFileType.Original, _blobType);
                 }
-                else if (_blobType == ImageStoreFileType.DrawingThumb)
+                else if (_blobType == ImageStoreFileType.DrawingThumbnail)
                 {
-                    return LoadAndCreateThumb(_blobPointer, _refType, ImageStoreFileType.DrawingData, _blobType);
+                    return LoadAndCreateThumb(_blobPointer, _refType, ImageStoreFileType.Drawing, _blobType);
                 }
                 // Only image store types other than the two thumbnail kinds reach this point, and
                 // the recursive call is guarded by the store check.
@@ -886,7 +886,7 @@ namespace NorreRex.Managers
                 // The in-memory stream is attached to the reference because GetMediaAsObject reads
                 // from it through GetMediaAsStream.
                 mediaRef.MediaStream = ms;
-                if (_refType == MediaReferenceType.InMemoryObject)
+                if (_refType == MediaReferenceType.InMemory)
                 {
                     try
                     {
@@ -899,7 +899,7 @@ namespace NorreRex.Managers
                         mediaRef.MediaStream = null;
                     }
                 }
-                else if (_refType == MediaReferenceType.MediaStream)
+                else if (_refType == MediaReferenceType.Stream)
                 {
                     return true;
                 }
@@ -931,7 +931,7 @@ namespace NorreRex.Managers
             {
                 // Loading as File fills FileLocation with a decrypted temp copy, which the next
                 // check then opens.
-                if (!LoadBlob(_blobPointer, _blobType, MediaReferenceType.File))
+                if (!LoadBlob(_blobPointer, _blobType, MediaReferenceType.Path))
                 {
                     return null;
                 }
@@ -1099,8 +1099,8 @@ namespace NorreRex.Managers
             {
                 // Drawing data is queued before original data; thumbnails are never queued for
                 // upload.
-                EnqueueBlob(_trans, _blobPointer, ImageStoreFileType.DrawingData);
-                EnqueueBlob(_trans, _blobPointer, ImageStoreFileType.OriginalData);
+                EnqueueBlob(_trans, _blobPointer, ImageStoreFileType.Drawing);
+                EnqueueBlob(_trans, _blobPointer, ImageStoreFileType.Original);
             }
             catch (Exception ex)
             {
@@ -1174,16 +1174,16 @@ namespace NorreRex.Managers
             BinaryStore bs = MobileCoreController.BlobBinaryStore;
 
             MediaReference mediaRef = _blob.OriginalMediaReference;
-            StoreReference(_blob, ref mediaRef, ImageStoreFileType.OriginalData, bs);
+            StoreReference(_blob, ref mediaRef, ImageStoreFileType.Original, bs);
 
             mediaRef = _blob.OriginalThumbnailMediaReference;
-            StoreReference(_blob, ref mediaRef, ImageStoreFileType.OriginalThumb, bs);
+            StoreReference(_blob, ref mediaRef, ImageStoreFileType.OriginalThumbnail, bs);
 
             mediaRef = _blob.DrawingMediaReference;
-            StoreReference(_blob, ref mediaRef, ImageStoreFileType.DrawingData, bs);
+            StoreReference(_blob, ref mediaRef, ImageStoreFileType.Drawing, bs);
 
             mediaRef = _blob.DrawingThumbnailMediaReference;
-            StoreReference(_blob, ref mediaRef, ImageStoreFileType.DrawingThumb, bs);
+            StoreReference(_blob, ref mediaRef, ImageStoreFileType.DrawingThumbnail, bs);
         }
 
         private static void StoreReference(BlobPointer _blob, ref MediaReference _mediaReference, ImageStoreFileType _imageStoreFileType, BinaryStore _bs)
@@ -1228,10 +1228,10 @@ namespace NorreRex.Managers
 
         public void DeleteLocalMedia(BlobPointer _ptr)
         {
-            CleanReferenceFiles(_ptr, ImageStoreFileType.OriginalData);
-            CleanReferenceFiles(_ptr, ImageStoreFileType.OriginalThumb);
-            CleanReferenceFiles(_ptr, ImageStoreFileType.DrawingData);
-            CleanReferenceFiles(_ptr, ImageStoreFileType.DrawingThumb);
+            CleanReferenceFiles(_ptr, ImageStoreFileType.Original);
+            CleanReferenceFiles(_ptr, ImageStoreFileType.OriginalThumbnail);
+            CleanReferenceFiles(_ptr, ImageStoreFileType.Drawing);
+            CleanReferenceFiles(_ptr, ImageStoreFileType.DrawingThumbnail);
         }
 
         public void CleanReferenceFiles(BlobPointer _ptr, ImageStoreFileType _fileType)
@@ -1410,7 +1410,7 @@ namespace NorreRex.Managers
                     {
                         // Images are reprocessed after a download so that their thumbnails and
                         // names are regenerated and stored, with the temp copies then deleted.
-                        if (MobileCoreController.BlobManager.LoadBlob(_fileDownload.BlobPointer, _fileDownload.FileType, MediaReferenceType.File)
+                        if (MobileCoreController.BlobManager.LoadBlob(_fileDownload.BlobPointer, _fileDownload.FileType, MediaReferenceType.Path)
                             && !string.IsNullOrEmpty(_fileDownload.BlobPointer.DrawingMediaReference.FileLocation)
                             && File.Exists(_fileDownload.BlobPointer.GetMediaReference(_fileDownload.FileType).FileLocation))
                         {

@@ -91,7 +91,7 @@ namespace NorreRex.Managers
             }
             try
             {
-                if (!BlobMgr.LoadBlob(archiveBlob, ImageStoreFileType.Media, MediaReferenceType.Drawing))
+                if (!BlobMgr.LoadBlob(archiveBlob, ImageStoreFileType.Original, MediaReferenceType.Path))
                 {
                     TraceFileHelper.Exception("Unable to load ReportDataPulldown FAT file FBG: " + _fileBlobGuid.ToString());
                     return false;
@@ -182,7 +182,7 @@ namespace NorreRex.Managers
                 {
                     // Any answer other than Undecided, including Denied or Deferred, ends the wait
                     // and keeps that answer.
-                    if (_statusObject.UserPermission != CachingUserPermission.Undecided)
+                    if (_statusObject.UserPermission != CachingUserPermission.Unknown)
                     {
                         return;
                     }

@@ -816,23 +816,23 @@ namespace NorreRex.Managers
                 Type type = _docTypeGroup.GetType();
                 if (type == typeof(ItemType))
                 {
-                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.ITEM_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.ItemType;
                 }
                 else if (type == typeof(InspectionType))
                 {
-                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.INSPECTION_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.InspectionType;
                 }
                 else if (type == typeof(FormType))
                 {
-                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.FORM_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.FormType;
                 }
                 else if (type == typeof(DocumentTypeGroup))
                 {
-                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.DOCUMENT_GROUP;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.DocumentTypeGroup;
                 }
                 else if (type == typeof(WorkflowType))
                 {
-                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.WORKFLOW_TYPE;
+                    objTypeId = NorreRex.Objects.Constants.BiomeObjectTypeID.WorkflowType;
                 }
                 else
                 {

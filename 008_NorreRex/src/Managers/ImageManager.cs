@@ -277,7 +277,7 @@ namespace NorreRex.Managers
 		    // intact and can be restored on failure or cleaned up once the re-encoded file is
 		    // written.
 		    _ptr.SetMediaReference(_type, originalReference);
-		    if (LoadBlob(_ptr, _type, MediaReferenceType.Transient))
+		    if (LoadBlob(_ptr, _type, MediaReferenceType.Path))
 		    {
 			var sourceReference = _ptr.GetMediaReference(_type);
                     

@@ -798,7 +798,7 @@ namespace NorreRex.Managers
             try
             {
                 Monitor.Enter(this.m_LockObject);
-                this.DataCacheManager.Persist(BiomeObjectTypeID.System, _system);
+                this.DataCacheManager.Persist(BiomeObjectTypeID.BiomeSystem, _system);
             }
             finally
             {

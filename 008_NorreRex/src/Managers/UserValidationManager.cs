@@ -385,7 +385,7 @@ namespace NorreRex.Managers
 
                 // Reached when there is no connection and the cache did not allow an offline
                 // sign-in.
-                _validationInfo.ValidationResult = ValidationResult.NoConnectivity;
+                _validationInfo.ValidationResult = ValidationResult.NoConnection;
                 _validationInfo.URL = appServerUrl;
                 return _validationInfo;
 

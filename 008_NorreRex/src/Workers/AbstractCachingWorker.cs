@@ -359,7 +359,7 @@ namespace NorreRex.Workers
                 if (AppCommAgent == null)
                     AppCommAgent = new AppCommAgent(ValidationInfo);
 
-                LoginResult status = LoginResult.NoConnectivity;
+                LoginResult status = LoginResult.NoConnection;
                 bool loginFailed = false;
                 int c = 0;
                 do
@@ -369,18 +369,18 @@ namespace NorreRex.Workers
                         loginFailed = false;
                         status = AppCommAgent.Login();
 
-                        if (status == LoginResult.OK)
+                        if (status == LoginResult.Success)
                         {
                             IsLoggedIn = true;
                             BadLoginCredentials = false;
                         }
-                        else if (status == LoginResult.NoConnectivity
-                            || status == LoginResult.BadLoginCredentials
+                        else if (status == LoginResult.NoConnection
+                            || status == LoginResult.Failure
                             || status == LoginResult.NonBiomeUser)
                         {
                             IsLoggedIn = false;
                             loginFailed = true;
-                            if (status == LoginResult.BadLoginCredentials)
+                            if (status == LoginResult.Failure)
                             {
                                 TraceFileHelper.Warning("Failed to login through caching worker. Result: {0}", status);
                             }

@@ -125,19 +125,19 @@ namespace NorreRex.Reporting.Helpers
                 case MIMETypes.PDF:
                     _outputformat = "PDF";
                     break;
-                case MIMETypes.MSEXCEL:
+                case MIMETypes.XLS:
                     _outputformat = "EXCEL";
                     break;
-                case MIMETypes.MSEXCELXLSX:
+                case MIMETypes.XLSX:
                     _outputformat = "EXCELOPENXML";
                     break;
                 case MIMETypes.JPEG:
                     _outputformat = "IMAGE";
                     break;
-                case MIMETypes.MSWORD:
+                case MIMETypes.DOC:
                     _outputformat = "WORD";
                     break;
-                case MIMETypes.WORDOPENXML:
+                case MIMETypes.DOCX:
                     _outputformat = "WORDOPENXML";
                     break;
                 // Any format without a mapping, including the default enum value, is exported as

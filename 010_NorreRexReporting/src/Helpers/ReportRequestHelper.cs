@@ -71,7 +71,7 @@ namespace NorreRex.Reporting.Helpers
             var request = GenerateEmptyRequest(_reportBlob, _outputMIME, _userGuid, _partyGuid);
 
             //Fill parameters
-            var result = MobileCoreController.GetInstance().BlobManager.LoadBlob(_reportBlob, ImageStoreFileType.Device, MediaReferenceType.Path);
+            var result = MobileCoreController.GetInstance().BlobManager.LoadBlob(_reportBlob, ImageStoreFileType.Original, MediaReferenceType.Path);
             if (!result)
                 throw new System.IO.FileNotFoundException("Unable to load report blob to gather parameters.");
 

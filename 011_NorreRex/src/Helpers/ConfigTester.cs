@@ -152,7 +152,7 @@ namespace NorreRex.Helpers
 				string path;
 				isValid &= TestIfValueIsSet("Base Media Path", GuidConstants.SYS_INFO_MEDIA_PATH, "MediaPath", out path);
 
-				if (mediaType == MediaStorage.S3.ToString())
+				if (mediaType == MediaStorage.AmazonS3.ToString())
 				{
 					string accessKey;
 					isValid &= TestIfValueIsSet("S3 Access Key", GuidConstants.SYS_INFO_S3_ACCESS_KEY, out accessKey);
@@ -176,7 +176,7 @@ namespace NorreRex.Helpers
 						Errors.Add("Error Testing S3 storage: " + ex.Message);
 					}
 				}
-				else if (mediaType == MediaStorage.Local.ToString())
+				else if (mediaType == MediaStorage.FileSystem.ToString())
 				{
 					TestDirectory("Media Server + Base Media Path", Path.Combine(mediaServer, path));
 					isValid &= TestDirectory("Media UPload Server and Path", @"C:\", GuidConstants.SYS_INFO_UPLOAD_MEDIA_SERVER);

@@ -628,22 +628,22 @@ namespace NorreRex.Reporting.Helpers
 
             switch (_type)
             {
-                case (NorreRex.Enums.MIMETypes.ApplicationPDF):
+                case (NorreRex.Enums.MIMETypes.PDF):
                     strType = "PDF";
                     break;
-                case (NorreRex.Enums.MIMETypes.ApplicationExcel):
+                case (NorreRex.Enums.MIMETypes.XLS):
                     strType = "EXCEL";
                     break;
-                case (NorreRex.Enums.MIMETypes.ApplicationExcelOpenXML):
+                case (NorreRex.Enums.MIMETypes.XLSX):
                     strType = "EXCELOPENXML";
                     break;
-                case (NorreRex.Enums.MIMETypes.ImageTIFF):
+                case (NorreRex.Enums.MIMETypes.TIFF):
                     strType = "IMAGE";
                     break;
-                case (NorreRex.Enums.MIMETypes.DocMSWordApplication):
+                case (NorreRex.Enums.MIMETypes.DOC):
                     strType = "WORD";
                     break;
-                case (NorreRex.Enums.MIMETypes.ApplicationWordOpenXML):
+                case (NorreRex.Enums.MIMETypes.DOCX):
                     strType = "WORDOPENXML";
                     break;
                 default:

@@ -87,7 +87,7 @@ namespace DalviTor.PresentationLayer
             row.Cells.Add("COL_STANDARD_LEFT_IMAGE", plMIMEImage.GetMIMETypeIconSkinPath(_request.ReportMimeType));
             // The download status is checked even when request_pointer is null, so FileExsits
             // receives null for pending requests.
-            row.Cells.Add("DOWNLOAD_STATUS", MobileCoreController.GetInstance().BlobManager.FileExsits(request_pointer, ImageStoreFileType.Report));
+            row.Cells.Add("DOWNLOAD_STATUS", MobileCoreController.GetInstance().BlobManager.FileExsits(request_pointer, ImageStoreFileType.Original));
             row.Cells.Add("BLOB_POINTER", request_pointer);
             row.Cells.Add("ANSWER_GUID", _request.Guid);
             row.Cells.Add("ALLOW_DELETE", _allowFileDeletion);

@@ -121,7 +121,7 @@ namespace DalviTor.PresentationLayer
                 plDocument.AddFakeGeoQuestion(dTypeGroup.QuestionTypes, document.Questions, document);
             }
 
-            document.ModifyState = NorreRex.Enums.ObjectState.Create;
+            document.ModifyState = NorreRex.Enums.ObjectState.Creating;
             // The controller receives the document only after the geo question and ModifyState are
             // in place. Flow setup and parameter answers come after this update.
             result = _controller.Update(document, dTypeGroup);
@@ -151,7 +151,7 @@ namespace DalviTor.PresentationLayer
 
             // An edit goes through the same steps as a create, but it uses the passed type as is,
             // with no group lookup.
-            _document.ModifyState = NorreRex.Enums.ObjectState.Update;
+            _document.ModifyState = NorreRex.Enums.ObjectState.Editing;
             DocumentProcessResult result = _documentController.Update(_document, _documentType);
 
             SetupDocFlow(_flowGuid, _documentType);
@@ -222,7 +222,7 @@ namespace DalviTor.PresentationLayer
 
         public static bool IsGeoSpatial(IDocumentType _docType)
         {
-            return _docType.GeospatialType != GeospatialTypes.None;
+            return _docType.GeospatialType != GeospatialTypes.NotGeospatial;
         }
 
         public static bool IsCoLocated(IDocumentType _docType, IDocument _doc)
@@ -290,7 +290,7 @@ namespace DalviTor.PresentationLayer
         public static Question ConvertParamsToQuestion(PageParameterDictionary _dic, Guid _nQuestionType, IDocument _doc)
         {
             Question q = QuestionHelper.CreateQuestion(_doc, _nQuestionType);
-            q.AnswerSource = AnswerSource.Keyboard;
+            q.AnswerSource = AnswerSource.SetByUser;
 
             q.LastModifiedBySystemUserGuid = MobileCoreController.GetInstance().MemoryCachedObjects.CurrentSystemUser.Guid;
 

@@ -258,7 +258,7 @@ namespace DalviTor.PresentationLayer
             // details page.
             if (doc is Item)
             {
-                plNavigation.NavToDetails(doc.ParentObjectGuid, doc.Guid, docType.Guid, DocTypeEnum.Item, true);
+                plNavigation.NavToDetails(doc.ParentObjectGuid, doc.Guid, docType.Guid, DocTypeEnum.Asset, true);
             }
             else if (doc is Inspection)
             {

@@ -63,13 +63,13 @@ namespace DalviTor.PresentationLayer
                 // At the client root the drilldown flag passed is INSPECTION. The page heading and
                 // sequence still come from the client branch of NavToCreateDoc, which does not
                 // read this flag.
-                NavToCreateDoc( _slDirection, Core.MemoryCachedObjects.CurrentClientGuid, typeof( Client ), Guid.Empty, Guid.Empty, BiomeObjectTypeFlags.INSPECTION, _bRapid, _bReplaceCurrentSequence, _skipToDocType );
+                NavToCreateDoc( _slDirection, Core.MemoryCachedObjects.CurrentClientGuid, typeof( Client ), Guid.Empty, Guid.Empty, BiomeObjectTypeFlags.ChildLevel, _bRapid, _bReplaceCurrentSequence, _skipToDocType );
             }
             else
             {
                // Under a parent asset, the ITEM flag selects the add-asset branch inside the
                // ItemType case of NavToCreateDoc.
-               NavToCreateDoc( _slDirection, _parentAssetTypeGuid, typeof( ItemType ), _parentAssetGuid, Guid.Empty, BiomeObjectTypeFlags.ITEM, _bRapid, _bReplaceCurrentSequence, _skipToDocType );
+               NavToCreateDoc( _slDirection, _parentAssetTypeGuid, typeof( ItemType ), _parentAssetGuid, Guid.Empty, BiomeObjectTypeFlags.Item, _bRapid, _bReplaceCurrentSequence, _skipToDocType );
             }
         }
 
@@ -107,7 +107,7 @@ namespace DalviTor.PresentationLayer
 					// No single inspection type could be chosen automatically, so the user drills
 					// down from the asset's type group instead. Both branches report success to
 					// the caller.
-					NavToCreateDoc( _slDirection, itemUltraLite.InternalObjectGuid, typeof( ItemType ), _assetGuid, Guid.Empty, BiomeObjectTypeFlags.INSPECTION );
+					NavToCreateDoc( _slDirection, itemUltraLite.InternalObjectGuid, typeof( ItemType ), _assetGuid, Guid.Empty, BiomeObjectTypeFlags.ChildLevel );
 
                return true;
             }
@@ -115,7 +115,7 @@ namespace DalviTor.PresentationLayer
 
         public static void NavToCreateForm( paSlide.Direction _slDirection, Guid? _assetGuid, Guid _inspectionGuid, Guid _inspectionTypeGuid )
         {
-            NavToCreateDoc(_slDirection, _inspectionTypeGuid, typeof(InspectionType), _inspectionGuid, _assetGuid, BiomeObjectTypeFlags.INSPECTION);
+            NavToCreateDoc(_slDirection, _inspectionTypeGuid, typeof(InspectionType), _inspectionGuid, _assetGuid, BiomeObjectTypeFlags.ChildLevel);
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace DalviTor.PresentationLayer
             {
                 // An ItemType root can lead to either a child asset or an inspection, and the
                 // drilldown flag decides which.
-                if( BiomeTypeHelper.TypeFlagContains( _drilldownType, BiomeObjectTypeFlags.ITEM ) )
+                if( BiomeTypeHelper.TypeFlagContains( _drilldownType, BiomeObjectTypeFlags.Item ) )
                 {
                     string strHeading = (string)SkinManager.Instance.LoadComponentValue( "PageBase\\TwoButtonPage\\FourButtonPage\\FourButtonListPage\\pDocTypeDDBase\\pDocTypeDDAsset\\txt_Name" );
                     pageState.PageParameters.Add( "PAGE_HEADING", strHeading );
@@ -495,7 +495,7 @@ namespace DalviTor.PresentationLayer
                 Position pos = plCore.GetGeoPositionForUIMap(1000);
                 // With a usable position, the list opens directly on a proximity query around it.
                 // Without one, the user is sent to pick a point by hand.
-                if( pos != null && pos.DataSource != PositionDataSource.OFFLINE_DISABLED)
+                if( pos != null && pos.DataSource != PositionDataSource.DefaultPosition)
                 {
                    string strHeadingLower = (string)SkinManager.Instance.LoadComponentValue("PageBase\\TwoButtonPage\\FourButtonPage\\FourButtonListPage\\pDocListBase\\pDocListAsset\\txt_ProximityMe");
 						 state.PageParameters.Add( "PAGE_HEADING_LOWER", strHeadingLower );
@@ -595,7 +595,7 @@ namespace DalviTor.PresentationLayer
 
                     // A usable position opens the map page directly. An offline position falls
                     // back to a hand-picked point on the list page.
-                    if (pos.DataSource != PositionDataSource.OFFLINE_DISABLED)
+                    if (pos.DataSource != PositionDataSource.DefaultPosition)
                     {
                         state.PageParameters.Add("QUERY_RUNNER", plQueryRunnerCreator.GenerateProximity(pos, plSettings.DefaultSearchProximity));
                         state.PageType = typeof(pDocMapAsset);
@@ -905,7 +905,7 @@ namespace DalviTor.PresentationLayer
             state.AnimationType = typeof(paSlide);
             state.AnimationConfigurationParams.Add(typeof(paSlide.Direction), paSlide.Direction.SLIDE_LEFT_IN);
 
-            if (_qtype == QueryTypes.ASSET)
+            if (_qtype == QueryTypes.Item)
             {
                 state.PageType = typeof(pDocMapAsset);
             }
@@ -923,7 +923,7 @@ namespace DalviTor.PresentationLayer
             state.AnimationType = typeof(paSlide);
             state.AnimationConfigurationParams.Add(typeof(paSlide.Direction), paSlide.Direction.SLIDE_LEFT_IN);
 
-            if (_query.QueryType == QueryTypes.ASSET)
+            if (_query.QueryType == QueryTypes.Item)
             {
                 state.PageType = typeof( pDocListAsset );
             }

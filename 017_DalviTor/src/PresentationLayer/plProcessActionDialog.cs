@@ -84,17 +84,17 @@ namespace DalviTor.PresentationLayer
         {
             var ptr = _dataRow.Cells["BLOB_POINTER"] as BlobPointer;
             m_blobManager = MobileCoreController.GetInstance().BlobManager;
-            ImageStoreFileType type = ImageStoreFileType.DrawingStoreFileSmall;
+            ImageStoreFileType type = ImageStoreFileType.DrawingThumbnail;
             try
             {
                 var filebucket = _context as pInputFileBucket;
                 if (
                     m_blobManager.FileExsits(ptr, type) ||
-                    m_blobManager.FileExsits(ptr, ImageStoreFileType.OriginalStoreFile))
+                    m_blobManager.FileExsits(ptr, ImageStoreFileType.Original))
                 {
                     try
                     {
-                        m_blobManager.LoadBlob(ptr, type, MediaReferenceType.Drawing);
+                        m_blobManager.LoadBlob(ptr, type, MediaReferenceType.Path);
                     }
                     catch (CryptographicException)
                     {
@@ -119,7 +119,7 @@ namespace DalviTor.PresentationLayer
                             }
                         }
                         //try again
-                        m_blobManager.LoadBlob(ptr, type, MediaReferenceType.Drawing);
+                        m_blobManager.LoadBlob(ptr, type, MediaReferenceType.Path);
                     }
 
                     //create temp file
@@ -217,7 +217,7 @@ namespace DalviTor.PresentationLayer
             var ptr = _dataRow.Cells["BLOB_POINTER"] as BlobPointer;
             // This downloads even when the blob is already stored; only a temporary original skips
             // it.
-            DownloadFile(ptr, _context, ImageStoreFileType.DrawingStoreFileSmall, _dlg, true);
+            DownloadFile(ptr, _context, ImageStoreFileType.DrawingThumbnail, _dlg, true);
         }
         
         private void RemoveFileAnswer(BiomeDataRow _dataRow, Context _context, Dialog _dlg)
@@ -263,7 +263,7 @@ namespace DalviTor.PresentationLayer
         {
             var ptr = _dataRow.Cells["BLOB_POINTER"] as BlobPointer;
             this.m_blobManager = MobileCoreController.GetInstance().BlobManager;
-            ImageStoreFileType type = ImageStoreFileType.DrawingStoreFileSmall;
+            ImageStoreFileType type = ImageStoreFileType.DrawingThumbnail;
             // If the blob is already in the store, or the drawing is temporary, the file is opened
             // straight away on the UI thread with no download.
             if (this.m_blobManager.IsBlobInStore(ptr, type) || ptr.DrawingMediaReference.IsTemp)
@@ -416,11 +416,11 @@ namespace DalviTor.PresentationLayer
             {
                 var filebucket = _context as pInputFileBucket;
                 if (m_blobManager.FileExsits(_ptr, _fileType) ||
-                    m_blobManager.FileExsits(_ptr, ImageStoreFileType.OriginalStoreFile))
+                    m_blobManager.FileExsits(_ptr, ImageStoreFileType.Original))
                 {
                     try
                     {
-                        m_blobManager.LoadBlob(_ptr, _fileType, MediaReferenceType.Drawing);
+                        m_blobManager.LoadBlob(_ptr, _fileType, MediaReferenceType.Path);
                     }
                     catch (CryptographicException)
                     {
@@ -445,7 +445,7 @@ namespace DalviTor.PresentationLayer
                             }
                         }
                         //try again
-                        m_blobManager.LoadBlob(_ptr, _fileType, MediaReferenceType.Drawing);
+                        m_blobManager.LoadBlob(_ptr, _fileType, MediaReferenceType.Path);
                     }
 
                     //create temp file

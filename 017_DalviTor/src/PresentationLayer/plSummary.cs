@@ -511,7 +511,7 @@ namespace DalviTor.PresentationLayer
                     }
 
                     if (blobManager.LoadBlob(pointer, NorreRex.Enums.ImageStoreFileType.Drawing,
-                        MediaReferenceType.File))
+                        MediaReferenceType.Path))
                     {
                         string path = pointer.DrawingMediaReference.FileLocation;
                         NorreRex.Helpers.TraceFileHelper.Debug("Image File: {0}", path);
@@ -681,39 +681,39 @@ namespace DalviTor.PresentationLayer
             Dictionary<string, string> ret = new Dictionary<string, string>();
             switch (_cell.Format.CellAlignment)
             {
-                case BiomeCellFormat.Alignment.fontTopLeftRight:
+                case BiomeCellFormat.Alignment.TopRight:
                     ret.Add(VERTICAL, "top");
                     ret.Add(HORIZONTAL, "right");
                     break;
-                case BiomeCellFormat.Alignment.fontTopLeftCenter:
+                case BiomeCellFormat.Alignment.TopCenter:
                     ret.Add(VERTICAL, "top");
                     ret.Add(HORIZONTAL, "center");
                     break;
-                case BiomeCellFormat.Alignment.fontTopLeftLeft:
+                case BiomeCellFormat.Alignment.TopLeft:
                     ret.Add(VERTICAL, "top");
                     ret.Add(HORIZONTAL, "left");
                     break;
-                case BiomeCellFormat.Alignment.fontBottomLeftRight:
+                case BiomeCellFormat.Alignment.BottomRight:
                     ret.Add(VERTICAL, "bottom");
                     ret.Add(HORIZONTAL, "right");
                     break;
-                case BiomeCellFormat.Alignment.fontBottomLeftCenter:
+                case BiomeCellFormat.Alignment.BottomCenter:
                     ret.Add(VERTICAL, "bottom");
                     ret.Add(HORIZONTAL, "center");
                     break;
-                case BiomeCellFormat.Alignment.fontBottomLeftLeft:
+                case BiomeCellFormat.Alignment.BottomLeft:
                     ret.Add(VERTICAL, "bottom");
                     ret.Add(HORIZONTAL, "left");
                     break;
-                case BiomeCellFormat.Alignment.fontCenterLeftLeft:
+                case BiomeCellFormat.Alignment.MiddleLeft:
                     ret.Add(VERTICAL, "middle");
                     ret.Add(HORIZONTAL, "left");
                     break;
-                case BiomeCellFormat.Alignment.fontCenterLeftRight:
+                case BiomeCellFormat.Alignment.MiddleRight:
                     ret.Add(VERTICAL, "middle");
                     ret.Add(HORIZONTAL, "right");
                     break;
-                case BiomeCellFormat.Alignment.fontCenterLeftCenter:
+                case BiomeCellFormat.Alignment.MiddleCenter:
                     ret.Add(VERTICAL, "middle");
                     ret.Add(HORIZONTAL, "center");
                     break;

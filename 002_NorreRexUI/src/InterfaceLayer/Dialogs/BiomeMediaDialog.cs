@@ -116,7 +116,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         /// </summary>
         public static BiomeMediaDialog Show(BlobPointer _blobPointer, Context _context)
         {
-            if ((_blobPointer != null) && MobileCoreController.GetInstance().BlobManager.LoadBlob(_blobPointer, Enums.ImageStoreFileType.LargePreview, Enums.MediaReferenceType.Drawing))
+            if ((_blobPointer != null) && MobileCoreController.GetInstance().BlobManager.LoadBlob(_blobPointer, Enums.ImageStoreFileType.Mini, Enums.MediaReferenceType.Path))
             {
                 BiomeMediaDialog dialog = new BiomeMediaDialog(_context);
                 dialog.m_blobPointer = _blobPointer;

@@ -223,7 +223,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                             m_txtTimer.Text = m_strTime;
                         });
                     }
-                    if (m_status.CachingState == Local.Enums.CachingState.FullyCached)
+                    if (m_status.CachingState == Local.Enums.CachingState.Complete)
                     {
                         // Fills the bar to the full count before the dialog closes.
                         m_progressBar.Progress = (int)m_status.ProcessCount;
@@ -235,7 +235,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                 }
                 else
                 {
-                    if (m_status.CachingState != Local.Enums.CachingState.NotCached)
+                    if (m_status.CachingState != Local.Enums.CachingState.Started)
                     {
                         m_CurrentActivity.RunOnUiThread(() =>
                         {
@@ -255,7 +255,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         {
             // Permission is recorded before the view switches. The next tick's FullyCached check
             // is what ends the dialog.
-            m_status.UserPermission = CachingUserPermission.Accept;
+            m_status.UserPermission = CachingUserPermission.Granted;
             DisableButtonsAndStartSyncing();
         }
 
@@ -281,7 +281,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
 
         private void OnConfirmWait()
         {
-            m_status.UserPermission = CachingUserPermission.Wait;
+            m_status.UserPermission = CachingUserPermission.Deferred;
             // Calls the static Hide, which dismisses and disposes whichever instance is in
             // m_instance.
             Hide();
@@ -305,7 +305,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
 
         private void OnConfirmCancel()
         {
-            m_status.UserPermission = CachingUserPermission.Cancel;
+            m_status.UserPermission = CachingUserPermission.Denied;
             Hide();
         }
 

@@ -101,7 +101,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
         public override void Show()
         {
             base.Show(0f, -1f);
-            SetStatus(CachingState.Starting);
+            SetStatus(CachingState.Started);
             BiomeBackgroundWorker bw = new BiomeBackgroundWorker();
             bw.DoWork += SyncNowDoWork;
             bw.RunWorkerAsync();//let's stop blocking
@@ -701,13 +701,13 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
 
                     switch (_csState)
                     {
-                        case CachingState.NotStarted:
-                        case CachingState.Starting:
-                        case CachingState.Ended:
-                        case CachingState.Process:
-                        case CachingState.Synchronizing:
-                        case CachingState.SynchronizingContents:
-                        case CachingState.CheckingUpdates:
+                        case CachingState.WaitingOnRequest:
+                        case CachingState.Started:
+                        case CachingState.Stopped:
+                        case CachingState.ProcessingData:
+                        case CachingState.DownloadingData:
+                        case CachingState.DownloadingIndex:
+                        case CachingState.GettingHeader:
                             {
                                 SetupDefaultLabel(m_txtStatus);
                                 m_txtStatus.Text = this.GetSyncText((String)SkinManager.Instance.LoadComponentValue("Dialog\\Sync\\Text\\txt_MessageSynchronizing"));
@@ -717,7 +717,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                         // is still queued or has failed, it keeps showing the animated
                         // "synchronizing" text. Only when no queue or errors remain does it switch
                         // to the completion message in the positive colour.
-                        case CachingState.Ended_WithErrors:
+                        case CachingState.Complete:
                             {
                                 if (plCore.IsCoreStarted)
                                 {
@@ -739,14 +739,14 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                                 break;
 
                             }
-                        case CachingState.ReloadRequired:
-                        case CachingState.Error:
+                        case CachingState.FailedToLogin:
+                        case CachingState.Failed:
                             {
                                 SetupDefaultLabel(m_txtStatus);
                                 m_txtStatus.Text = (String)SkinManager.Instance.LoadComponentValue("Dialog\\Sync\\Text\\txt_MessageReconnect");
                                 break;
                             }
-                        case CachingState.ContentExpired:
+                        case CachingState.FailedCacheTooOld:
                             {
                                 // SetupDefaultLabel runs before SetErrorLabel so that the error
                                 // colour is applied last and wins.
@@ -952,7 +952,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                     // The request step counts as running until a caching status exists and has
                     // moved past Starting. Any later state, including an error state, marks it
                     // complete.
-                    if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Starting)
+                    if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Started)
                     {
                         if (m_indicatorRequest != null)
                         {
@@ -993,7 +993,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                 { // cannot throw OBjectDisposedException
                     // The download row also keeps spinning while the state is Synchronizing, so
                     // the byte ratio below is only used in the later states.
-                    if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Starting || sic.CachingStatus.CachingState == CachingState.Synchronizing)
+                    if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Started || sic.CachingStatus.CachingState == CachingState.DownloadingData)
                     {
                         if (m_indicatorDownloading != null)
                         {
@@ -1046,7 +1046,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
             SyncStatusController sic = MobileCoreController.GetInstance().SyncStatus;
             try
             { // cannot throw OBjectDisposedException
-                if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Starting)
+                if (sic.CachingStatus == null || sic.CachingStatus.CachingState == CachingState.Started)
                 {
                     if (m_indicatorProcessing != null)
                     {
@@ -1075,7 +1075,7 @@ namespace NorreRex.UI.InterfaceLayer.Dialogs
                     // by zero.
                     m_proBarProcessing.Progress = (int)(((double)sic.CachingStatus.ProcessPosition / (double)sic.CachingStatus.ProcessCount) * 100);
                 }
-                else if (sic.CachingStatus.CachingState != CachingState.Ended && sic.CachingStatus.CachingState != CachingState.SynchronizingContents && sic.CachingStatus.CachingState != CachingState.Starting)
+                else if (sic.CachingStatus.CachingState != CachingState.Stopped && sic.CachingStatus.CachingState != CachingState.DownloadingIndex && sic.CachingStatus.CachingState != CachingState.Started)
                 {
                     if (m_indicatorProcessing != null)
                     {

@@ -56,7 +56,7 @@ namespace NorreRex.UI.InterfaceLayer.MediaBar
         /// Default constructor
         /// </summary>
         public BlobPointerWrapper()
-            : base(MIMETypes.image_jpeg)
+            : base(MIMETypes.JPEG)
         {
         }
 

@@ -115,7 +115,7 @@ namespace NorreRex.UI.InterfaceLayer.MediaBar
             {
                 // Loads the preview thumbnail into memory before wrapping, so the adapter has a
                 // bitmap to show.
-                Controllers.MobileCoreController.GetInstance().BlobManager.LoadBlob(_resultBlob, ImageStoreFileType.Preview, MediaReferenceType.Thumbnail);
+                Controllers.MobileCoreController.GetInstance().BlobManager.LoadBlob(_resultBlob, ImageStoreFileType.DrawingThumbnail, MediaReferenceType.InMemory);
 
                 BlobPointerWrapper _bpw = new BlobPointerWrapper(_resultBlob);
                 this.Add(_bpw);
@@ -155,7 +155,7 @@ namespace NorreRex.UI.InterfaceLayer.MediaBar
             {
                 Android.Graphics.Bitmap bmp = (Android.Graphics.Bitmap)SkinManager.Instance["Common\\Buttons\\Images\\img_X"];
                 BlobPointerWrapper btn = new BlobPointerWrapper();
-                btn.DrawingThumbnailMediaReference = new MediaReference(Enums.MIMETypes.image_jpeg);
+                btn.DrawingThumbnailMediaReference = new MediaReference(Enums.MIMETypes.JPEG);
                 btn.DrawingThumbnailMediaReference.InMemoryObject = bmp;
 
                 btn.IsButton = true;

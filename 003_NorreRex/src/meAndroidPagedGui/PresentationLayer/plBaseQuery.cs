@@ -158,13 +158,13 @@ namespace meAndroidPagedGui.PresentationLayer
             // Units not matched below fall through and return an empty string.
             string strDistance = "";
             // get the units as a string for the distance
-            if (_dstDistance.Units == DistanceUnits.Miles)
+            if (_dstDistance.Units == DistanceUnits.StatuteMiles)
             {
                 // Each branch rounds to one decimal place, e.g. 2.46 miles becomes "2.5" plus the
                 // plural unit name.
                 strDistance = Math.Round(_dstDistance.ToStatuteMiles(),1).ToString() + " " + GuiUtility.UnitToPluralString(_dstDistance.Units);
             }
-            else if (_dstDistance.Units == DistanceUnits.NautMiles)
+            else if (_dstDistance.Units == DistanceUnits.NauticalMiles)
             {
                 strDistance = Math.Round(_dstDistance.ToNauticalMiles(),1).ToString() + " " + GuiUtility.UnitToPluralString(_dstDistance.Units);
             }
@@ -176,7 +176,7 @@ namespace meAndroidPagedGui.PresentationLayer
             {
                 strDistance = Math.Round(_dstDistance.ToFeet(),1).ToString() + " " + GuiUtility.UnitToPluralString(_dstDistance.Units);
             }
-            else if (_dstDistance.Units == DistanceUnits.KiloM)
+            else if (_dstDistance.Units == DistanceUnits.Kilometers)
             {
                 strDistance = Math.Round(_dstDistance.ToKilometers(),1).ToString() + " " + GuiUtility.UnitToPluralString(_dstDistance.Units);
             }

@@ -95,7 +95,7 @@ namespace NorreRex.Database.SQLServer
         /// </summary>
         public override DataLayerTypes DBType
         {
-            get { return DataLayerTypes.sqlServer; }
+            get { return DataLayerTypes.SQLServer; }
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace NorreRex.Database.SQLServer
         /// </summary>
         public override DataLayerTypes DataLayerType
         {
-            get { return DataLayerTypes.sqlServer; }
+            get { return DataLayerTypes.SQLServer; }
         }
 
         /// <summary>

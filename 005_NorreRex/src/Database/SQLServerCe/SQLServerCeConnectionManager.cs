@@ -22,7 +22,7 @@ namespace NorreRex.Database.SQLServerCe
         {
             // Reports the compact edition, which the cache and data layer also use for their own
             // DBType.
-            get { return DataLayerTypes.sqlServerCe; }
+            get { return DataLayerTypes.SQLServerCe; }
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace NorreRex.Database.SQLServerCe
         /// </summary>
         public override DataLayerTypes DBType
         {
-            get { return DataLayerTypes.sqlServerCe; }
+            get { return DataLayerTypes.SQLServerCe; }
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace NorreRex.Database.SQLServerCe
         /// </summary>
         public override DataLayerTypes DataLayerType
         {
-            get { return DataLayerTypes.sqlServerCe; }
+            get { return DataLayerTypes.SQLServerCe; }
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace NorreRex.Database.SQLServerCe
         /// <value>The DB type.</value>
         public override DataLayerTypes DBType
         {
-            get { return DataLayerTypes.sqlServerCe; }
+            get { return DataLayerTypes.SQLServerCe; }
         }
         /// <summary>
         /// Contains the databases that are open.
@@ -129,7 +129,7 @@ namespace NorreRex.Database.SQLServerCe
             {
                 var connManager = new SQLServerCeConnectionManager();
                 using (var connect =
-                    connManager.GetConnection(new DatabaseConfig(String.Empty, _dbFile, (int)DataLayerTypes.sqlServerCe, String.Empty, String.Empty, _dbPassword, String.Empty, false)))
+                    connManager.GetConnection(new DatabaseConfig(String.Empty, _dbFile, (int)DataLayerTypes.SQLServerCe, String.Empty, String.Empty, _dbPassword, String.Empty, false)))
                 {
                     // Returns true only if the pool hands back an open connection; any failure to
                     // open, including a wrong password, is logged and returns false.
@@ -354,7 +354,7 @@ namespace NorreRex.Database.SQLServerCe
         public override DatabaseConfig GetDBConfig(String _dbLocation, String _dbName, String _password)
         {
            var dbFile = Path.Combine(_dbLocation, _dbName);
-           return new DatabaseConfig(_dbName, dbFile, (int)DataLayerTypes.sqlServerCe, String.Empty, String.Empty, _password, String.Empty, false);
+           return new DatabaseConfig(_dbName, dbFile, (int)DataLayerTypes.SQLServerCe, String.Empty, String.Empty, _password, String.Empty, false);
         }
 
         /// <summary>

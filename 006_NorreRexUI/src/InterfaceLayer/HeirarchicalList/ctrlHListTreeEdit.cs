@@ -697,7 +697,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                     
                     m_pictureImage.Visible = true;
                     // Loads the thumbnail, and hides the picture if loading fails.
-                    if (m_BlobManager.LoadBlob(_blobPointer, ImageStoreFileType.Thumbnail, MediaReferenceType.Drawing))
+                    if (m_BlobManager.LoadBlob(_blobPointer, ImageStoreFileType.DrawingThumbnail, MediaReferenceType.Path))
                     {
                         m_pictureImage.LoadAsync(_blobPointer.DrawingMediaReference.FileLocation);
                     }

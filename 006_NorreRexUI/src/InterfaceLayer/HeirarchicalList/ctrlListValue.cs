@@ -130,7 +130,7 @@ namespace NorreRex.UI.InterfaceLayer.HeirarchicalList
                 // Only the first active pointer is shown, loaded from the low image file.
                 BlobPointer bp = NorreRex.Helpers.DictionaryHelper.GetFirstActiveValue<Guid, BlobPointer>(m_listValue.BlobPointers);
                 Image im = null;
-                if (bp != null && BlobManager.LoadBlob(bp, NorreRex.Enums.ImageStoreFileType.Mini, NorreRex.Enums.MediaReferenceType.Actual))
+                if (bp != null && BlobManager.LoadBlob(bp, NorreRex.Enums.ImageStoreFileType.Mini, NorreRex.Enums.MediaReferenceType.Path))
                 {
                     im = bp.DrawingMediaReference.InMemoryObject as System.Drawing.Bitmap;
                     // The pointer's drawing reference is cleared once the bitmap is held in the

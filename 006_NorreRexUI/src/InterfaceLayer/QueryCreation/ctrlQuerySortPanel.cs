@@ -199,13 +199,13 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                 // A negative handle means no data row is focused.
                 DataRow dr = m_dtSort.Rows[iRow];
                 Sort sClicked = (Sort)dr["TAG"];
-                if (sClicked.SortOrder == SortOrder.Descending)
+                if (sClicked.SortOrder == SortOrder.Decending)
                 {
                     sClicked.SortOrder = SortOrder.Ascending;
                 }
                 else
                 {
-                    sClicked.SortOrder = SortOrder.Descending;
+                    sClicked.SortOrder = SortOrder.Decending;
                 }
                 // The Sort in TAG is changed in place, which the grid does not see, so the
                 // displayed Order text is rewritten to match. Sequences are untouched because row

@@ -95,18 +95,18 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Boolean":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "Boolean_NA":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "User":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 case "GPS Location":
@@ -115,15 +115,15 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     break;
                 case "Summary":
                 case "Informational":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.SelectedIndex = returnIndex();
                     break;
                 // The item order here must stay in step with returnIndex, which maps operators to
                 // these positions.
                 case "Text Entry" :
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN", FilterOperator.LessThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("GREATER THAN", FilterOperator.GreaterThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN OR EQUAL TO", FilterOperator.LessThanOrEqual));
@@ -135,12 +135,12 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
                     // This case sets no SelectedIndex from returnIndex, so the user has to pick
                     // the operator; the OK handler refuses a negative index.
                     case "Related Document by Query":
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("IN", FilterOperator.In));
                     break;
                 default:
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equal));
-                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEqual));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("EQUAL TO", FilterOperator.Equals));
+                    cbOperator.Properties.Items.Add(new ComboBoxItem("NOT EQUAL TO", FilterOperator.NotEquals));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN", FilterOperator.LessThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("GREATER THAN", FilterOperator.GreaterThan));
                     cbOperator.Properties.Items.Add(new ComboBoxItem("LESS THAN OR EQUAL TO", FilterOperator.LessThanOrEqual));
@@ -926,9 +926,9 @@ namespace NorreRex.UI.InterfaceLayer.QueryCreation
         {
             switch (m_filter.Operator)
             {
-                case FilterOperator.Equal:
+                case FilterOperator.Equals:
                     return 0;
-                case FilterOperator.NotEqual:
+                case FilterOperator.NotEquals:
                     return 1;
                 case FilterOperator.LessThan:
                     return 2;

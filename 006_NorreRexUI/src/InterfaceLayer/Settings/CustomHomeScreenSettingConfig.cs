@@ -409,7 +409,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
       List<NameValueParameter<MIMETypes>> customRequestTypes = new List<NameValueParameter<MIMETypes>>();
 
       //the user could pick to use the standard reporting type
-      customRequestTypes.Add(new NameValueParameter<MIMETypes>("Picked by the user", MIMETypes.ServiceDefined));
+      customRequestTypes.Add(new NameValueParameter<MIMETypes>("Picked by the user", MIMETypes.ALL));
 
       //add each supported report output type
       foreach (MIMETypes type in MIMETypeHelper.GetSupportedReportOutputMIMETypes())

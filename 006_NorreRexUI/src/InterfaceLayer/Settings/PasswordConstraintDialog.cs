@@ -38,7 +38,7 @@ namespace NorreRex.UI.InterfaceLayer.Settings
         private void cmdTest_Click(object sender, EventArgs e)
         {
             PasswordResult result = PasswordChangeHelper.IsPasswordStringValid(Expression, m_txtTestPassword.Text);
-            MessageBox.Show(this, result == PasswordResult.PasswordMeetsRequirements ? "The password meets the constraint." : "The password does not meet the constraint.", Text);
+            MessageBox.Show(this, result == PasswordResult.Allow ? "The password meets the constraint." : "The password does not meet the constraint.", Text);
         }
 
         private void cmdOk_Click(object sender, EventArgs e)

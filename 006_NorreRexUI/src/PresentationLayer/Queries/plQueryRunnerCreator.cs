@@ -114,7 +114,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             // Assets sort on DOC_SP_LAST_MODIFIED_DATE_TIME, while the inspection queries sort on
             // DOC_SP_AGG_LAST_MODIFIED_DATE_TIME.
             objMyAssetsSort.SortOn = StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_LAST_MODIFIED_DATE_TIME);
-            objMyAssetsSort.SortOrder = SortOrder.Descending;
+            objMyAssetsSort.SortOrder = SortOrder.Decending;
             objQuery.SortCriteria.Add(objMyAssetsSort);
 
             objQuery.QueryType = QueryTypes.Item;
@@ -133,7 +133,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             Sort objAllAssetsSort = new Sort();
             objAllAssetsSort.SequenceNumber = 1;
             objAllAssetsSort.SortOn = StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_LAST_MODIFIED_DATE_TIME);
-            objAllAssetsSort.SortOrder = SortOrder.Descending;
+            objAllAssetsSort.SortOrder = SortOrder.Decending;
             objQuery.SortCriteria.Add(objAllAssetsSort);
 
             objQuery.QueryType = QueryTypes.Item;
@@ -178,7 +178,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             Sort objMyAssetsSort = new Sort();
             objMyAssetsSort.SequenceNumber = 1;
             objMyAssetsSort.SortOn = StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_LAST_MODIFIED_DATE_TIME);
-            objMyAssetsSort.SortOrder = SortOrder.Descending;
+            objMyAssetsSort.SortOrder = SortOrder.Decending;
             objQuery.SortCriteria.Add(objMyAssetsSort);
 
             BiomeDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();
@@ -209,7 +209,7 @@ namespace NorreRex.UI.PresentationLayer.Queries
             Sort objAllAssetsSort = new Sort();
             objAllAssetsSort.SequenceNumber = 1;
             objAllAssetsSort.SortOn = StaticQuestionTypeHelper.GetInstance(GuidConstants.DOC_SP_AGG_LAST_MODIFIED_DATE_TIME);
-            objAllAssetsSort.SortOrder = SortOrder.Descending;
+            objAllAssetsSort.SortOrder = SortOrder.Decending;
             objQuery.SortCriteria.Add(objAllAssetsSort);
 
             BiomeDictionary<DataObject> inspectionTypes = Core.DocTypeManager.GetDocTypesUltraLite<InspectionType>();

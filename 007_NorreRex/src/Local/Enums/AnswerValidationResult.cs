@@ -33,9 +33,5 @@ namespace NorreRex.Local.Enums
         Valid,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        TOO_HIGH = High,
-        TOO_LOW = Low,
-        TOO_MANY_CHRS = TooManyCharacters,
-        TOO_FEW_CHRS = TooFewCharacters
     }
 }

@@ -230,40 +230,8 @@ namespace NorreRex.Objects.Constants
         IpAssociection = 91,
         OverviewItemType = 92,
         ReportingQueueItem = 93,
-        SystemUserArchived = 94,
+        SystemUserArchived = 94
 
-        // Other names the callers use for kinds above.
-        ITEM = Item,
-        INSPECTION = Inspection,
-        FORM = Form,
-        ITEM_TYPE = ItemType,
-        INSPECTION_TYPE = InspectionType,
-        FORM_TYPE = FormType,
-        WORKFLOW_TYPE = WorkflowType,
-        QUERY_RESULT = QueryResult,
-        SYSTEM_USER = SystemUser,
-        SYSTEM_USER_POSITION = SystemUserPosition,
-        LIST_TYPE = ListType,
-        LIST_TYPE_GROUP = ListTypeGroup,
-        DOCUMENT_GROUP = DocumentTypeGroup,
-        DOCUMENT_TYPE_GROUP = DocumentTypeGroup,
-        FormTypeGroup = DocumentTypeGroup,
-        Document_Item = Item,
-        Document_Inspection = Inspection,
-        Document_Form = Form,
-        DocumentTypeItem = ItemType,
-        DocumentTypeInspection = InspectionType,
-        DocumentTypeForm = FormType,
-        Application = BiomeApplication,
-        System = BiomeSystem,
-        SysInfo = SystemInfo,
-        SystemInformation = SystemInfo,
-        Security_User = SystemUser,
-        SystemUsers = SystemUser,
-        ClientType = Client,
-        PartyType = Party,
-        Blob = BlobPointer,
-        Asset = Item
     }
 
     /// <summary>

@@ -26,19 +26,5 @@ namespace NorreRex.Local.Enums
         FailedToLoginBadCredentials = 15,
 
         // Names the Android UI callers use for the members above.
-        Starting = Started,
-        NotStarted = WaitingOnRequest,
-        CheckingUpdates = GettingHeader,
-        SynchronizingContents = DownloadingIndex,
-        Synchronizing = DownloadingData,
-        Process = ProcessingData,
-        Ended = Stopped,
-        Ended_WithErrors = Complete,
-        FullyCached = Complete,
-        NotCached = Started,
-        Error = Failed,
-        ReloadRequired = FailedToLogin,
-        ContentExpired = FailedCacheTooOld,
-        Success = Complete
     }
 }

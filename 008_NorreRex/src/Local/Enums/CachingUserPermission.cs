@@ -9,17 +9,12 @@ namespace NorreRex.Local.Enums
     public enum CachingUserPermission
     {
         Unknown = 0,
-        Undecided = Unknown,
         Granted = 1,
         Deferred = 2,
         Denied = 3,
 
         // Names the Android UI callers use for the members above.
-        Accept = Granted,
-        Wait = Deferred,
-        Cancel = Denied,
 
         // Names the Touch Mobile (017) callers use for the members above.
-        AA_PERMANENT_PERMISSION = Granted
     }
 }

@@ -159,7 +159,7 @@ namespace NorreRex.LocalStorage.Query
                             // the full document.
                             qr.InternalDocument.IncrementalPerist = true;
                             this.DataCacheManager.Persist(null,
-                                NorreRex.Objects.Constants.BiomeObjectTypeID.QUERY_RESULT, 
+                                NorreRex.Objects.Constants.BiomeObjectTypeID.QueryResult, 
                                 qr, 
                                 qr.InternalDocument.ParentObjectGuid, 
                                 null);

@@ -2810,8 +2810,8 @@ namespace NorreRex.LocalStorage.DAOs
                     throw new Exception("Minimum distance greater than maximum distance");
                 }
 
-                GeoBox innerGeoBox = new GeoBox(_center, _minDistance, GeoBoxGeometry.Orthogonal);
-                GeoBox outerGeoBox = new GeoBox(_center, _maxDistance, GeoBoxGeometry.Orthogonal);
+                GeoBox innerGeoBox = new GeoBox(_center, _minDistance, GeoBoxGeometry.Circumscribed);
+                GeoBox outerGeoBox = new GeoBox(_center, _maxDistance, GeoBoxGeometry.Circumscribed);
                 List<QueryResult> dataObjects = new List<QueryResult>();
 
                 StringBuilder sb = new StringBuilder();

@@ -595,7 +595,7 @@ namespace NorreRex.LocalStorage.DAOs
 
 			// Columns are dropped only when the data layer is not SQL Server Compact. On Compact,
 			// stale columns stay in the table and are filled with null on writes.
-			if (DataLayer.DataLayerType != DataLayerTypes.MSSqlCompact)
+			if (DataLayer.DataLayerType != DataLayerTypes.SQLServerCe)
 			{
 				var removeColumns = GetRemoveColumns(_transaction, allQTypes);
 				RemoveColumns(removeColumns, _transaction);

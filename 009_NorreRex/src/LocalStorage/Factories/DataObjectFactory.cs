@@ -705,7 +705,7 @@ namespace NorreRex.LocalStorage.Factories
 
             switch(_objectTypeID)
             {
-                case BiomeObjectTypeID.Application:
+                case BiomeObjectTypeID.BiomeApplication:
                     return GetDataObject(_abstractObject as BiomeApplication, _parentGuid);
                 case BiomeObjectTypeID.BiomeSystem:
                     return GetDataObject(_abstractObject as BiomeSystem, _parentGuid);

@@ -136,13 +136,13 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.ClientType),
+                    new RequestFilter(BiomeObjectTypeID.Client),
                     new RequestFilter(BiomeObjectTypeID.ItemType),
                     new RequestFilter(BiomeObjectTypeID.InspectionType),
-                    new RequestFilter(BiomeObjectTypeID.FormTypeGroup),
+                    new RequestFilter(BiomeObjectTypeID.DocumentTypeGroup),
                     new RequestFilter(BiomeObjectTypeID.FormType),
-                    new RequestFilter(BiomeObjectTypeID.PartyType),
-                    new RequestFilter(BiomeObjectTypeID.SystemUsers),
+                    new RequestFilter(BiomeObjectTypeID.Party),
+                    new RequestFilter(BiomeObjectTypeID.SystemUser),
                     new RequestFilter(BiomeObjectTypeID.Setting),
                     new RequestFilter(BiomeObjectTypeID.Item),
                     new RequestFilter(BiomeObjectTypeID.Inspection),
@@ -181,20 +181,20 @@ namespace NorreRex.LocalStorage.Helpers
                 {
                     new RequestFilter(BiomeObjectTypeID.SystemSetting, _cacheInfo.SystemLastVersion),
                     new RequestFilter(BiomeObjectTypeID.Setting, _cacheInfo.ApplicationLastVersion),
-                    new RequestFilter(BiomeObjectTypeID.ClientType, _cacheInfo.ClientLastVersion),
+                    new RequestFilter(BiomeObjectTypeID.Client, _cacheInfo.ClientLastVersion),
                     new RequestFilter(BiomeObjectTypeID.ReportTrigger, _cacheInfo.ReportTriggerLastVersion),
                     new RequestFilter(BiomeObjectTypeID.ItemType, _cacheInfo.ItemTypeLastVersion),
                     new RequestFilter(BiomeObjectTypeID.InspectionType, _cacheInfo.InspectionTypeLastVersion),
-                    new RequestFilter(BiomeObjectTypeID.FormTypeGroup, _cacheInfo.FormTypeGroupLastVersion),
+                    new RequestFilter(BiomeObjectTypeID.DocumentTypeGroup, _cacheInfo.FormTypeGroupLastVersion),
                     new RequestFilter(BiomeObjectTypeID.FormType, _cacheInfo.FormTypeLastVersion),
                     new RequestFilter(BiomeObjectTypeID.Item, _cacheInfo.ItemLastVersion),
                     new RequestFilter(BiomeObjectTypeID.Inspection, _cacheInfo.InspectionLastVersion),
                     new RequestFilter(BiomeObjectTypeID.Form, _cacheInfo.FormLastVersion),
                     new RequestFilter(BiomeObjectTypeID.ListTypeGroup, _cacheInfo.ListTypeGroupLastVersion),
                     new RequestFilter(BiomeObjectTypeID.ListType, _cacheInfo.ListTypeLastVersion),
-                    new RequestFilter(BiomeObjectTypeID.PartyType, _cacheInfo.PartyLastVersion),
+                    new RequestFilter(BiomeObjectTypeID.Party, _cacheInfo.PartyLastVersion),
                     new RequestFilter(BiomeObjectTypeID.SettingType, _cacheInfo.SettingTypeLastVersion),
-                    new RequestFilter(BiomeObjectTypeID.SystemUsers, _cacheInfo.SystemUsersLastVersion),
+                    new RequestFilter(BiomeObjectTypeID.SystemUser, _cacheInfo.SystemUsersLastVersion),
                     new RequestFilter(BiomeObjectTypeID.ListValue, _cacheInfo.ListValueLastVersion),
                     new RequestFilter(BiomeObjectTypeID.InstantiationGroup, _cacheInfo.InstantiationGroupVersion),
                     new RequestFilter(BiomeObjectTypeID.InstantiationMap, _cacheInfo.InstantiationMapVersion),
@@ -210,7 +210,7 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.ClientType),
+                    new RequestFilter(BiomeObjectTypeID.Client),
                     new RequestFilter(BiomeObjectTypeID.Setting),
                     new RequestFilter(BiomeObjectTypeID.SettingType),
                     new RequestFilter(BiomeObjectTypeID.SystemSetting)
@@ -224,13 +224,13 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.ClientType),
+                    new RequestFilter(BiomeObjectTypeID.Client),
                     new RequestFilter(BiomeObjectTypeID.ItemType),
                     new RequestFilter(BiomeObjectTypeID.InspectionType),
-                    new RequestFilter(BiomeObjectTypeID.FormTypeGroup),
+                    new RequestFilter(BiomeObjectTypeID.DocumentTypeGroup),
                     new RequestFilter(BiomeObjectTypeID.FormType),
-                    new RequestFilter(BiomeObjectTypeID.PartyType),
-                    new RequestFilter(BiomeObjectTypeID.SystemUsers),
+                    new RequestFilter(BiomeObjectTypeID.Party),
+                    new RequestFilter(BiomeObjectTypeID.SystemUser),
                     new RequestFilter(BiomeObjectTypeID.Item),
                     new RequestFilter(BiomeObjectTypeID.Inspection),
                     new RequestFilter(BiomeObjectTypeID.Form),
@@ -252,13 +252,13 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.ClientType),
+                    new RequestFilter(BiomeObjectTypeID.Client),
                     new RequestFilter(BiomeObjectTypeID.ItemType),
                     new RequestFilter(BiomeObjectTypeID.InspectionType),
-                    new RequestFilter(BiomeObjectTypeID.FormTypeGroup),
+                    new RequestFilter(BiomeObjectTypeID.DocumentTypeGroup),
                     new RequestFilter(BiomeObjectTypeID.FormType),
-                    new RequestFilter(BiomeObjectTypeID.PartyType),
-                    new RequestFilter(BiomeObjectTypeID.SystemUsers),
+                    new RequestFilter(BiomeObjectTypeID.Party),
+                    new RequestFilter(BiomeObjectTypeID.SystemUser),
                     new RequestFilter(BiomeObjectTypeID.ListType),
                     new RequestFilter(BiomeObjectTypeID.ListTypeGroup),
                     new RequestFilter(BiomeObjectTypeID.ListValue),
@@ -285,7 +285,7 @@ namespace NorreRex.LocalStorage.Helpers
                 {
                     new RequestFilter(BiomeObjectTypeID.ItemType),
                     new RequestFilter(BiomeObjectTypeID.InspectionType),
-                    new RequestFilter(BiomeObjectTypeID.FormTypeGroup),
+                    new RequestFilter(BiomeObjectTypeID.DocumentTypeGroup),
                     new RequestFilter(BiomeObjectTypeID.FormType)
                 };
         }
@@ -312,7 +312,7 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.ClientType),
+                    new RequestFilter(BiomeObjectTypeID.Client),
                     new RequestFilter(BiomeObjectTypeID.SettingType)
                 };
         }
@@ -321,7 +321,7 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.SystemUsers)
+                    new RequestFilter(BiomeObjectTypeID.SystemUser)
                 };
         }
 
@@ -329,7 +329,7 @@ namespace NorreRex.LocalStorage.Helpers
         {
             return new List<RequestFilter>
                 {
-                    new RequestFilter(BiomeObjectTypeID.PartyType)
+                    new RequestFilter(BiomeObjectTypeID.Party)
                 };
         }
 

@@ -441,7 +441,7 @@ namespace NorreRex.LocalStorage.Helpers
                 {
                     // The JPEG request is always sent first. The original file is requested as
                     // well only when DownloadOriginalMedia is on and the pointer is not CacheData.
-                    _disconnectedAgent.GetBlob(_transaction, _blobPointer.FileBlobGuid, ImageStoreFileType.JPEG, _blobPointer.QueuePriority, _blobPointer.AutoDownload, _blobPointer.CacheData);
+                    _disconnectedAgent.GetBlob(_transaction, _blobPointer.FileBlobGuid, ImageStoreFileType.Original, _blobPointer.QueuePriority, _blobPointer.AutoDownload, _blobPointer.CacheData);
                     if (m_bDownloadOriginalMedia.Value && !_blobPointer.CacheData)
                     {
                         _disconnectedAgent.GetBlob(_transaction, _blobPointer.FileBlobGuid, ImageStoreFileType.Original, _blobPointer.QueuePriority, _blobPointer.AutoDownload, _blobPointer.CacheData);

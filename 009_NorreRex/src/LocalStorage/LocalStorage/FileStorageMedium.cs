@@ -77,7 +77,7 @@ namespace NorreRex.LocalStorage.LocalStorage
                         fileName = blobGuid + "Original";
                         break;
                     }
-                case ImageStoreFileType.OriginalThumb:
+                case ImageStoreFileType.OriginalThumbnail:
                     {
                         fileName = blobGuid + "Original.thumb";
                         break;
@@ -87,7 +87,7 @@ namespace NorreRex.LocalStorage.LocalStorage
                         fileName = blobGuid + "Drawing";
                         break;
                     }
-                case ImageStoreFileType.DrawingThumb:
+                case ImageStoreFileType.DrawingThumbnail:
                     {
                         fileName = blobGuid + "Drawing.thumb";
                         break;

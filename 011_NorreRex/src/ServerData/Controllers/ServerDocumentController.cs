@@ -130,7 +130,7 @@ namespace NorreRex.ServerData.Controllers {
             // that is too long or has the wrong characters, and then no file is written.
             using (Bitmap tempImg = writer.Write(_value))
             {
-                BlobPointer newBlobPointer = new BlobPointer(MIMETypes.Png);
+                BlobPointer newBlobPointer = new BlobPointer(MIMETypes.PNG);
                 newBlobPointer.Description = _value;
                 // A new GUID as the file name keeps concurrent barcode renders from overwriting
                 // each other's temp files.
@@ -228,7 +228,7 @@ namespace NorreRex.ServerData.Controllers {
                 copy.HasEverBeenPersisted = false;
                 if (m_blobManager != null)
                 {
-                    foreach (ImageStoreFileType fileType in new[] { ImageStoreFileType.OrigImage, ImageStoreFileType.DWG })
+                    foreach (ImageStoreFileType fileType in new[] { ImageStoreFileType.Original, ImageStoreFileType.Drawing })
                     {
                         DBBlob blob = m_blobManager.GetBlob(m_ClientGuid, _source.Guid, fileType);
                         if (blob != null)

@@ -46,7 +46,7 @@ namespace NorreRex.ServerData.Factories
                     {
                         return ServerObjectManager.GetObject<InspectionType>(_serverObject);
                     }
-                case BiomeObjectTypeID.FormTypeGroup:
+                case BiomeObjectTypeID.DocumentTypeGroup:
                     {
                         return ServerObjectManager.GetObject<DocumentTypeGroup>(_serverObject);
                     }

@@ -550,7 +550,7 @@ namespace NorreRex.ServerData.Factories
 				CreatedDateTime = _item.CreatedDateTime,
 				LastModifiedBySystemUserGuid = _item.LastModifiedBySystemUserGuid,
 				LastModifiedDateTime = _item.LastModifiedDateTime,
-				ObjectType = BiomeObjectTypeID.Document_Item,
+				ObjectType = BiomeObjectTypeID.Item,
 				Data = GetByteData(_item),
 				StorageFormat = DataStorageFormat.QueuedObjectSerialized
 			};
@@ -560,7 +560,7 @@ namespace NorreRex.ServerData.Factories
 			if (!GuidHelper.IsNullOrEmpty(_item.ParentObjectGuid))
 			{
 				so.ParentGuid = _item.ParentObjectGuid;
-				so.ParentObjectType = BiomeObjectTypeID.Document_Item;
+				so.ParentObjectType = BiomeObjectTypeID.Item;
 			}
 
 			return so;
@@ -577,10 +577,10 @@ namespace NorreRex.ServerData.Factories
 				CreatedDateTime = _inspection.CreatedDateTime,
 				LastModifiedBySystemUserGuid = _inspection.LastModifiedBySystemUserGuid,
 				LastModifiedDateTime = _inspection.LastModifiedDateTime,
-				ObjectType = BiomeObjectTypeID.Document_Inspection,
+				ObjectType = BiomeObjectTypeID.Inspection,
 				Data = GetByteData(_inspection),
 				ParentGuid = _inspection.ParentObjectGuid,
-				ParentObjectType = BiomeObjectTypeID.Document_Item,
+				ParentObjectType = BiomeObjectTypeID.Item,
 				StorageFormat = DataStorageFormat.QueuedObjectSerialized
 			};
 			return so;
@@ -597,12 +597,12 @@ namespace NorreRex.ServerData.Factories
 				CreatedDateTime = _form.CreatedDateTime,
 				LastModifiedBySystemUserGuid = _form.LastModifiedBySystemUserGuid,
 				LastModifiedDateTime = _form.LastModifiedDateTime,
-				ObjectType = BiomeObjectTypeID.Document_Form,
+				ObjectType = BiomeObjectTypeID.Form,
 				Data = GetByteData(_form),
 				ParentGuid = _form.ParentObjectGuid,
-				ParentObjectType = BiomeObjectTypeID.Document_Inspection,
+				ParentObjectType = BiomeObjectTypeID.Inspection,
 				GrandparentGuid = Guid.Empty,
-				GrandparentObjectType = BiomeObjectTypeID.Document_Item,
+				GrandparentObjectType = BiomeObjectTypeID.Item,
 				StorageFormat = DataStorageFormat.QueuedObjectSerialized
 			};
 			return so;
@@ -624,12 +624,12 @@ namespace NorreRex.ServerData.Factories
 				CreatedDateTime = DateTime.UtcNow,
 				LastModifiedBySystemUserGuid = Guid.Empty,
 				LastModifiedDateTime = DateTime.UtcNow,
-				ObjectType = BiomeObjectTypeID.SystemInformation,
+				ObjectType = BiomeObjectTypeID.SystemInfo,
 				Data = BinarySerializationHelper.SerializeAndCompressObject(_systemInfo),
 				ParentGuid = Guid.Empty,
-				ParentObjectType = BiomeObjectTypeID.SystemInformation,
+				ParentObjectType = BiomeObjectTypeID.SystemInfo,
 				GrandparentGuid = Guid.Empty,
-				GrandparentObjectType = BiomeObjectTypeID.SystemInformation,
+				GrandparentObjectType = BiomeObjectTypeID.SystemInfo,
 				StorageFormat = DataStorageFormat.BinarySerialized
 			};
 			return so;

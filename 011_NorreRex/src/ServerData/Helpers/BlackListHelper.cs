@@ -161,7 +161,7 @@ namespace NorreRex.ServerData.Helpers
             switch (objectTypeID)
             {
                 case BiomeObjectTypeID.ItemType:
-                    ProcessChildObjects(BiomeObjectTypeID.FormTypeGroup, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
+                    ProcessChildObjects(BiomeObjectTypeID.DocumentTypeGroup, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
                     // ItemType nests under ItemType, and Item and Party nest under themselves, so
                     // the depth of the walk is bounded only by how deep the stored hierarchy goes.
                     ProcessChildObjects(BiomeObjectTypeID.ItemType, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
@@ -169,7 +169,7 @@ namespace NorreRex.ServerData.Helpers
                     break;
 
                 case BiomeObjectTypeID.InspectionType:
-                    ProcessChildObjects(BiomeObjectTypeID.FormTypeGroup, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
+                    ProcessChildObjects(BiomeObjectTypeID.DocumentTypeGroup, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
                     ProcessChildObjects(BiomeObjectTypeID.FormType, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
                     break;
 
@@ -188,7 +188,7 @@ namespace NorreRex.ServerData.Helpers
                 case BiomeObjectTypeID.Form:
                     break;
                 
-                case BiomeObjectTypeID.FormTypeGroup:
+                case BiomeObjectTypeID.DocumentTypeGroup:
                     ProcessChildObjects(BiomeObjectTypeID.ItemType, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
                     ProcessChildObjects(BiomeObjectTypeID.InspectionType, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);
                     ProcessChildObjects(BiomeObjectTypeID.FormType, _keysetGuid, _so.Guid, _som, _childGuids, _childMedia);

@@ -98,7 +98,7 @@ namespace NorreRex.ServerData.Helpers
                         settingValuesEnumerator.MoveNext();
                         Tristate tristate = (Tristate)System.Enum.Parse(typeof(Tristate), settingValuesEnumerator.Current.Value.Value.ToString());
                         settingValuesEnumerator.Dispose();
-                        if (tristate == Tristate.Allow) return true;
+                        if (tristate == Tristate.True) return true;
                     }
                     // Only the first matching setting type is considered, even if it has no
                     // effective setting.

@@ -62,12 +62,12 @@ namespace NorreRex.ServerData.Managers
             var summaries = new List<ClientUsageSummary>();
             // Each account document of the given type is treated as one admin; its child objects,
             // fetched by its own keyset and guid, are the organisations whose usage is added up.
-            var serverOm = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, _accountDocType.Guid );
+            var serverOm = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, _accountDocType.Guid );
             foreach( var so in serverOm )
             {
                 var enterprise = ServerObjectManager.GetObject<Item>( so );
                 var toRecurse = new List<Item>();
-                var subOrgs = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, so.KeysetGuid, so.Guid );
+                var subOrgs = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, so.KeysetGuid, so.Guid );
                 foreach( var subData in subOrgs )
                 {
                     var org = ServerObjectManager.GetObject<Item>( subData );

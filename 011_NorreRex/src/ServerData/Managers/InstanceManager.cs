@@ -120,11 +120,11 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public ServerObject GetDocumentServerObject( Guid _documentGuid )
         {
-            ServerObject handle = m_SOM.GetServerObject( BiomeObjectTypeID.ITEM, m_ClientGuid, _documentGuid );
+            ServerObject handle = m_SOM.GetServerObject( BiomeObjectTypeID.Item, m_ClientGuid, _documentGuid );
             if( handle == null )
-                handle = m_SOM.GetServerObject( BiomeObjectTypeID.INSPECTION, m_ClientGuid, _documentGuid );
+                handle = m_SOM.GetServerObject( BiomeObjectTypeID.Inspection, m_ClientGuid, _documentGuid );
             if( handle == null )
-                handle = m_SOM.GetServerObject( BiomeObjectTypeID.FORM, m_ClientGuid, _documentGuid );
+                handle = m_SOM.GetServerObject( BiomeObjectTypeID.Form, m_ClientGuid, _documentGuid );
 
             if( handle != null )
             {
@@ -138,7 +138,7 @@ namespace NorreRex.ServerData.Managers
 
         public Item GetItem( Guid _itemGuid )
         {
-            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.ITEM, m_ClientGuid, _itemGuid );
+            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.Item, m_ClientGuid, _itemGuid );
             if( so != null )
             {
                 if( Validated( so ) )
@@ -153,7 +153,7 @@ namespace NorreRex.ServerData.Managers
 
         public BiomeDictionary<Item> GetItems( string _identifier )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, m_ClientGuid, _identifier );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, m_ClientGuid, _identifier );
             return ProcessObjects<Item>( serverObjects );
         }
 
@@ -162,7 +162,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public BiomeDictionary<Item> GetItems( string _identifier, ulong _rowVersion )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, m_ClientGuid, _identifier, _rowVersion, ALL_ROWS );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, m_ClientGuid, _identifier, _rowVersion, ALL_ROWS );
             return ProcessObjects<Item>( serverObjects );
         }
         public BiomeDictionary<Item> GetItems( Guid _itemTypeGuid )
@@ -177,26 +177,26 @@ namespace NorreRex.ServerData.Managers
 
         public BiomeDictionary<Item> GetItems()
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, m_ClientGuid );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, m_ClientGuid );
             return ProcessObjects<Item>( serverObjects );
         }
 
 
         public BiomeDictionary<Item> GetItems( ulong _rowVersion, int _maxRows )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.ITEM, m_ClientGuid, _rowVersion, _maxRows );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Item, m_ClientGuid, _rowVersion, _maxRows );
             return ProcessObjects<Item>( serverObjects );
         }
 
         public BiomeDictionary<Inspection> GetInspections()
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.INSPECTION, m_ClientGuid );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Inspection, m_ClientGuid );
             return ProcessObjects<Inspection>( serverObjects );
         }
 
         public Inspection GetInspection( Guid _inspectionGuid )
         {
-            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.INSPECTION, m_ClientGuid, _inspectionGuid );
+            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.Inspection, m_ClientGuid, _inspectionGuid );
             if( so != null )
             {
                 return ProcessObject<Inspection>( so );
@@ -206,7 +206,7 @@ namespace NorreRex.ServerData.Managers
 
         public Form GetForm( Guid _formGuid )
         {
-            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.FORM, m_ClientGuid, _formGuid );
+            ServerObject so = m_SOM.GetServerObject( BiomeObjectTypeID.Form, m_ClientGuid, _formGuid );
             if( so != null )
             {
                 return ProcessObject<Form>( so );
@@ -216,43 +216,43 @@ namespace NorreRex.ServerData.Managers
 
         public BiomeDictionary<Inspection> GetInspections( ulong _rowVersion, int _maxRows )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.INSPECTION, m_ClientGuid, _rowVersion, _maxRows );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Inspection, m_ClientGuid, _rowVersion, _maxRows );
             return ProcessObjects<Inspection>( serverObjects );
         }
 
         public BiomeDictionary<Inspection> GetInspections( Guid _itemGuid )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.INSPECTION, m_ClientGuid, _itemGuid );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Inspection, m_ClientGuid, _itemGuid );
             return ProcessObjects<Inspection>( serverObjects );
         }
 
         public BiomeDictionary<Inspection> GetInspections( ulong _rowVersion )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.INSPECTION, m_ClientGuid, _rowVersion, ALL_ROWS );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Inspection, m_ClientGuid, _rowVersion, ALL_ROWS );
             return ProcessObjects<Inspection>( serverObjects );
         }
 
         public BiomeDictionary<Form> GetForms()
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.FORM, m_ClientGuid );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Form, m_ClientGuid );
             return ProcessObjects<Form>( serverObjects );
         }
 
         public BiomeDictionary<Form> GetForms( ulong _rowVersion, int _maxRows )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.FORM, m_ClientGuid, _rowVersion, _maxRows );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Form, m_ClientGuid, _rowVersion, _maxRows );
             return ProcessObjects<Form>( serverObjects );
         }
 
         public BiomeDictionary<Form> GetForms( Guid _inspectionGuid )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.FORM, m_ClientGuid, _inspectionGuid );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Form, m_ClientGuid, _inspectionGuid );
             return ProcessObjects<Form>( serverObjects );
         }
 
         public BiomeDictionary<Form> GetForms( ulong _rowVersion )
         {
-            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.FORM, m_ClientGuid, _rowVersion, ALL_ROWS );
+            List<ServerObject> serverObjects = m_SOM.GetServerObjects( BiomeObjectTypeID.Form, m_ClientGuid, _rowVersion, ALL_ROWS );
             return ProcessObjects<Form>( serverObjects );
         }
 

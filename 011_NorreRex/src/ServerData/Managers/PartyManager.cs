@@ -269,7 +269,7 @@ namespace NorreRex.ServerData.Managers
             client.RootPartyGuid = client.Guid;
             client.IsGeospatialEnabled = _isGeoSpatial;
             client.IsWorkflowUIEnabled = _isWorkflowUI;
-            client.PartyRole = PartyRole.PartyRoleTypeID_Client;
+            client.PartyRole = PartyRole.Client;
             client.Active = true;
             client.IntegrationInfo = _integrationInfo;
             client.DisableA2E = true;

@@ -47,21 +47,21 @@ namespace NorreRex.ServerData.Managers
 		{
 			// Every query is filtered by the SYSTEM_USER_POSITION type, so records of other types
 			// stored for the same client are never returned.
-			List<_meServerDataObjects_.ServerObject> retVal = m_SOM.GetServerObjects( _meObjectsConstants_.BiomeObjectTypeID.SYSTEM_USER_POSITION, _clientGuid, _systemUserGuid, _startDateTime, _endDateTime );
+			List<_meServerDataObjects_.ServerObject> retVal = m_SOM.GetServerObjects( _meObjectsConstants_.BiomeObjectTypeID.SystemUserPosition, _clientGuid, _systemUserGuid, _startDateTime, _endDateTime );
 
 			return ServerObjectManager.GetDictionary<_meObjectsParentClass_.SystemUserPosition>( retVal );
 		}
 
 		public _meObjectsParentClass_.SystemUserPosition GetSystemUserPosition( Guid _clientGuid, Guid _systemUserPositionGuid )
 		{
-			_meServerDataObjects_.ServerObject retVal = m_SOM.GetServerObject( _meObjectsConstants_.BiomeObjectTypeID.SYSTEM_USER_POSITION, _clientGuid, _systemUserPositionGuid );
+			_meServerDataObjects_.ServerObject retVal = m_SOM.GetServerObject( _meObjectsConstants_.BiomeObjectTypeID.SystemUserPosition, _clientGuid, _systemUserPositionGuid );
 
 			return ( ServerObjectManager.GetObject<_meObjectsParentClass_.SystemUserPosition>( retVal ) );
 		}
 
 		public _meObjectsParentClass_.BiomeDictionary<_meObjectsParentClass_.SystemUserPosition> GetSystemUserPositionByClient( Guid _clientGuid )
 		{
-			List<_meServerDataObjects_.ServerObject> retVal = m_SOM.GetServerObjects( _meObjectsConstants_.BiomeObjectTypeID.SYSTEM_USER_POSITION, _clientGuid );
+			List<_meServerDataObjects_.ServerObject> retVal = m_SOM.GetServerObjects( _meObjectsConstants_.BiomeObjectTypeID.SystemUserPosition, _clientGuid );
 
 			return ServerObjectManager.GetDictionary<_meObjectsParentClass_.SystemUserPosition>( retVal );
 		}

@@ -191,7 +191,7 @@ namespace NorreRex.ServerData.Managers
 
         public List<ServerObject> GetAllBiomeSystems()
         {
-            return m_ServerObjectDAO.GetList(BiomeObjectTypeID.System);
+            return m_ServerObjectDAO.GetList(BiomeObjectTypeID.BiomeSystem);
         }
 
         /// <summary>
@@ -867,9 +867,9 @@ namespace NorreRex.ServerData.Managers
         {
             switch (_serverObject.ObjectType)
             {
-                case BiomeObjectTypeID.Application:
+                case BiomeObjectTypeID.BiomeApplication:
                     return ServerObjectManager.GetObject<BiomeApplication>(_serverObject);
-                case BiomeObjectTypeID.System:
+                case BiomeObjectTypeID.BiomeSystem:
                     return ServerObjectManager.GetObject<BiomeSystem>(_serverObject);
                 case BiomeObjectTypeID.Client:
                     return ServerObjectManager.GetObject<Client>(_serverObject);
@@ -877,7 +877,7 @@ namespace NorreRex.ServerData.Managers
                     return ServerObjectManager.GetObject<Form>(_serverObject);
                 case BiomeObjectTypeID.FormType:
                     return ServerObjectManager.GetObject<FormType>(_serverObject);
-                case BiomeObjectTypeID.FormTypeGroup:
+                case BiomeObjectTypeID.DocumentTypeGroup:
                     return ServerObjectManager.GetObject<DocumentTypeGroup>(_serverObject);
                 case BiomeObjectTypeID.Inspection:
                     return ServerObjectManager.GetObject<Inspection>(_serverObject);
@@ -903,7 +903,7 @@ namespace NorreRex.ServerData.Managers
                     return ServerObjectManager.GetObject<SystemUser>(_serverObject);
                 case BiomeObjectTypeID.SystemUserPosition:
                     return ServerObjectManager.GetObject<SystemUserPosition>(_serverObject);
-                case BiomeObjectTypeID.Blob:
+                case BiomeObjectTypeID.BlobPointer:
                     return ServerObjectManager.GetObject<DBBlob>(_serverObject);
                 case BiomeObjectTypeID.InstantiationMap:
                     return ServerObjectManager.GetObject<InstantiationMap>(_serverObject);
@@ -995,7 +995,7 @@ namespace NorreRex.ServerData.Managers
             TraceFileHelper.Info("Rolling back FormTypes...");
             this.Rollback(_transaction, _keysetGuid, BiomeObjectTypeID.FormType, _rowVersions.FormTypeLastVersion);
             TraceFileHelper.Info("Rolling back DocTypeGroups...");
-            this.Rollback(_transaction, _keysetGuid, BiomeObjectTypeID.FormTypeGroup, _rowVersions.FormTypeGroupLastVersion);
+            this.Rollback(_transaction, _keysetGuid, BiomeObjectTypeID.DocumentTypeGroup, _rowVersions.FormTypeGroupLastVersion);
             TraceFileHelper.Info("Rolling back SystemUsers...");
             this.Rollback(_transaction, _keysetGuid, BiomeObjectTypeID.SystemUser, _rowVersions.SystemUsersLastVersion);
             TraceFileHelper.Info("Rolling back Parties...");

@@ -57,7 +57,7 @@ namespace NorreRex.ServerData.Managers
 
         public BiomeDictionary<BiomeApplication> GetApplications(Guid _systemGuid)
         {
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), _systemGuid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.BiomeApplication), _systemGuid);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -65,7 +65,7 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<BiomeApplication> GetApplications()
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), sys.Guid);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.BiomeApplication), sys.Guid);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -74,7 +74,7 @@ namespace NorreRex.ServerData.Managers
         {
             // Only objects newer than _lastRowVer are returned, which lets callers sync changes
             // incrementally. Passing 0 returns everything.
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), _systemGuid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.BiomeApplication), _systemGuid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
@@ -82,14 +82,14 @@ namespace NorreRex.ServerData.Managers
         public BiomeDictionary<BiomeApplication> GetApplications(ulong _lastRowVer)
         {
             BiomeSystem sys = GetSystem();
-            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.Application), sys.Guid, _lastRowVer, 0);
+            List<Objects.ServerObject> objs = m_SOM.GetServerObjects((NorreRex.Objects.Constants.BiomeObjectTypeID)((long)NorreRex.Objects.Constants.BiomeObjectTypeID.BiomeApplication), sys.Guid, _lastRowVer, 0);
 
             return ServerObjectManager.GetDictionary<BiomeApplication>(objs);
         }
 
         public BiomeApplication GetApplication(Guid _systemGuid, Guid _biomeApplicationGuid)
         {
-            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.Application, _systemGuid, _biomeApplicationGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.BiomeApplication, _systemGuid, _biomeApplicationGuid);
             return ServerObjectManager.GetObject<BiomeApplication>(obj);
         }
 
@@ -115,10 +115,10 @@ namespace NorreRex.ServerData.Managers
                     if (setting != null)
                     {
                         var values = setting.SettingValues.FirstOrDefault();
-                        return ((values.Value.Value is Tristate) && ((Tristate)values.Value.Value == Tristate.No));
+                        return ((values.Value.Value is Tristate) && ((Tristate)values.Value.Value == Tristate.False));
                     }
                     var defaultAnswers = st.Value.DefaultAnswers.FirstOrDefault();
-                    return ((defaultAnswers.Value.Value is Tristate) && ((Tristate)defaultAnswers.Value.Value == Tristate.No));
+                    return ((defaultAnswers.Value.Value is Tristate) && ((Tristate)defaultAnswers.Value.Value == Tristate.False));
                 }
             }
             return true;
@@ -234,7 +234,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         public KeyValuePair<Guid, string> GetSysInfo(Guid _systemGuid, Guid _sysInfoGuid)
         {
-            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SystemInfo, _systemGuid, _sysInfoGuid);
             if (obj != null)
             {
                 var ret = BinarySerializationHelper.DecompressAndDeserializeObject<KeyValuePair<Guid, string>>(obj.Data);
@@ -249,7 +249,7 @@ namespace NorreRex.ServerData.Managers
         /// </summary>
         private string InternalGetSysInfo(Guid _systemGuid, Guid _sysInfoGuid)
         {
-            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SysInfo, _systemGuid, _sysInfoGuid);
+            var obj = m_SOM.GetServerObject(NorreRex.Objects.Constants.BiomeObjectTypeID.SystemInfo, _systemGuid, _sysInfoGuid);
             if (obj != null)
             {
                 var ret = BinarySerializationHelper.DecompressAndDeserializeObject<KeyValuePair<Guid, string>>(obj.Data);

@@ -45,7 +45,7 @@ namespace NorreRex.ServerData.Validator
         private Dictionary<Guid, bool> m_allowInstancesForm = new Dictionary<Guid, bool>();
 
         private readonly List<BiomeObjectTypeID> m_A2EableObjects
-            = new List<BiomeObjectTypeID> { BiomeObjectTypeID.Asset, BiomeObjectTypeID.ItemType, BiomeObjectTypeID.Inspection, BiomeObjectTypeID.InspectionType, BiomeObjectTypeID.Form, BiomeObjectTypeID.FormType };
+            = new List<BiomeObjectTypeID> { BiomeObjectTypeID.Item, BiomeObjectTypeID.ItemType, BiomeObjectTypeID.Inspection, BiomeObjectTypeID.InspectionType, BiomeObjectTypeID.Form, BiomeObjectTypeID.FormType };
         /// <summary>
         /// Latest allow or deny result per document guid. TestDoc writes it and IsInstanceAllowed
         /// reads it.
@@ -113,7 +113,7 @@ namespace NorreRex.ServerData.Validator
             Dictionary<Guid, bool> allowInstances = null;
             switch (_typeId)
             {
-                case BiomeObjectTypeID.Asset:
+                case BiomeObjectTypeID.Item:
                     allowInstances = m_allowInstancesAsset;
                     break;
                 case BiomeObjectTypeID.Inspection:
@@ -141,7 +141,7 @@ namespace NorreRex.ServerData.Validator
             NorreRex.Objects.Query query = _assignment.Query;
             Dictionary<Guid, bool> allowInstances = null;
             // Any query type other than Asset or Inspection is tracked as a form type.
-            if (query.QueryType == QueryTypes.Asset) allowInstances = m_allowInstancesAsset;
+            if (query.QueryType == QueryTypes.Item) allowInstances = m_allowInstancesAsset;
             else if (query.QueryType == QueryTypes.Inspection) allowInstances = m_allowInstancesInspection;
             else allowInstances = m_allowInstancesForm;
 
@@ -397,7 +397,7 @@ namespace NorreRex.ServerData.Validator
                                     // "not contains" and "not in" accept a missing answer.
                                     if (!custom)
                                     {
-                                        if (filter.Operator == FilterOperator.NotEqual || filter.Operator == FilterOperator.IsNotSet || filter.Operator == FilterOperator.NotContains || filter.Operator == FilterOperator.NotIn)
+                                        if (filter.Operator == FilterOperator.NotEquals || filter.Operator == FilterOperator.Null || filter.Operator == FilterOperator.NotContainsText || filter.Operator == FilterOperator.NotIn)
                                         {
                                             testFilter = true;
                                         }
@@ -546,7 +546,7 @@ namespace NorreRex.ServerData.Validator
                 filterStatus = (NorreRex.Objects.Constants.Status)filterValue;
             }
             var result = _status == filterStatus;
-            if (_filter.Operator == FilterOperator.NotEqual)
+            if (_filter.Operator == FilterOperator.NotEquals)
             {
                 return !result;
             }
@@ -562,7 +562,7 @@ namespace NorreRex.ServerData.Validator
         {
             Tristate filterValue = (Tristate) _filter.Values[0].Value;
             var result = _value == filterValue;
-            if (_filter.Operator == FilterOperator.NotEqual)
+            if (_filter.Operator == FilterOperator.NotEquals)
             {
                 return !result;
             }
@@ -595,12 +595,12 @@ namespace NorreRex.ServerData.Validator
                 // and a form's parent as an inspection.
                 switch (_childObjectTypeID)
                 {
-                    case BiomeObjectTypeID.Asset:
-                        serverObject = m_ServerObjectManager.GetServerObject(BiomeObjectTypeID.Asset, m_ClientGuid,
+                    case BiomeObjectTypeID.Item:
+                        serverObject = m_ServerObjectManager.GetServerObject(BiomeObjectTypeID.Item, m_ClientGuid,
                             _parentInstanceGuid.Value);
                         break;
                     case BiomeObjectTypeID.Inspection:
-                        serverObject = m_ServerObjectManager.GetServerObject(BiomeObjectTypeID.Asset, m_ClientGuid,
+                        serverObject = m_ServerObjectManager.GetServerObject(BiomeObjectTypeID.Item, m_ClientGuid,
                             _parentInstanceGuid.Value);
                         break;
                     case BiomeObjectTypeID.Form:
@@ -693,7 +693,7 @@ namespace NorreRex.ServerData.Validator
                     DateTime theDateTime = (DateTime)_filter.Values[0].Value;
                     switch (_filter.Operator)
                     {
-                        case FilterOperator.Equal:
+                        case FilterOperator.Equals:
                             if (theDateTime.Equals(_testDateTime))
                             {
                                 return true;
@@ -711,7 +711,7 @@ namespace NorreRex.ServerData.Validator
                                 return true;
                             }
                             break;
-                        case FilterOperator.GreatherThanOrEqual:
+                        case FilterOperator.GreaterThanOrEqual:
                             if (_testDateTime >= theDateTime)
                             {
                                 return true;
@@ -742,14 +742,14 @@ namespace NorreRex.ServerData.Validator
                 {
                     Guid filterGuid = (Guid)_filter.Values[0].Value;
                     bool retVal = false;
-                    if (_filter.Operator == FilterOperator.Equal)
+                    if (_filter.Operator == FilterOperator.Equals)
                     {
                         if (filterGuid.Equals(_guid))
                         {
                             retVal = true;
                         }
                     }
-                    else if (_filter.Operator == FilterOperator.NotEqual)
+                    else if (_filter.Operator == FilterOperator.NotEquals)
                     {
                         if (!filterGuid.Equals(_guid))
                         {

@@ -193,7 +193,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
               WHERE [KeysetGuid] = @KeysetGuid AND
                     [RecipientGuid] = @RecipientGuid AND
                     [DBType] = @DBType AND
-                    [Type] = " + (int)CacheType.PBC + @" AND
+                    [Type] = " + (int)CacheType.PreBuilt + @" AND
                     [CacheVer] > @CacheVer
               ORDER BY [CacheVer] desc";
 
@@ -208,7 +208,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
               WHERE [KeysetGuid] = @KeysetGuid AND
                     [RecipientGuid] = @RecipientGuid AND
                     [DBType] = @DBType AND
-                    [Type] = " + (int)CacheType.PBC + @" AND
+                    [Type] = " + (int)CacheType.PreBuilt + @" AND
                     [CacheVer] > @CacheVer";
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
                     RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
                    ([Type] = " + (int)CacheType.Incremental + @" OR
-                   [Type] = " + (int)CacheType.PBC + @")
+                   [Type] = " + (int)CacheType.PreBuilt + @")
             ORDER by CacheVer DESC, Type ASC";
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
                     RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
                   ([Type] = " + (int)CacheType.Incremental + @" OR
-                   [Type] = " + (int)CacheType.PBC + @")
+                   [Type] = " + (int)CacheType.PreBuilt + @")
             ORDER by Type DESC, CacheVer DESC";
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
             WHERE [KeysetGuid] = @KeysetGuid AND
                   RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
-                  [Type] = " + (int)CacheType.ReportingIncremental + @"
+                  [Type] = " + (int)CacheType.CloudReporting + @"
             ORDER by CacheVer DESC";
 
         private readonly string INC_GET_PREV_ELASTIC_CACHE = @"
@@ -325,7 +325,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
             WHERE [KeysetGuid] = @KeysetGuid AND
                     RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
-                  [Type] = " + (int)CacheType.ElasticIndex + @"
+                  [Type] = " + (int)CacheType.ElasticIndexing + @"
             ORDER by CacheVer DESC";
 
         private readonly string INC_GET_PREV_AP_USAGE_SYNC_CACHE = @"
@@ -359,7 +359,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
             WHERE [KeysetGuid] = @KeysetGuid AND
                     RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
-                  [Type] = " + (int)CacheType.LibraryIndex + @"
+                  [Type] = " + (int)CacheType.LibraryIndexing + @"
             ORDER by CacheVer DESC";
 
         /// <summary>
@@ -380,7 +380,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
             WHERE [KeysetGuid] = @KeysetGuid AND
                     RecipientGuid = @RecipientGuid AND
                   [RecipientType] = @RecipientType AND
-                  [Type] = " + (int)CacheType.ClientIndex + @"
+                  [Type] = " + (int)CacheType.ClientIndexing + @"
             ORDER by CacheVer DESC";
         #endregion
 

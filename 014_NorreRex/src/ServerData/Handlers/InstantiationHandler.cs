@@ -323,8 +323,8 @@ namespace NorreRex.ServerData.Handlers
         {
             // Creates and Updates are flags. With both set, every trigger passes; with neither
             // set, none does.
-            if ((_sourceIsNew && _map.SourceState.HasFlag(InstantiationSourceState.Creates)) ||
-                (!_sourceIsNew && _map.SourceState.HasFlag(InstantiationSourceState.Updates)))
+            if ((_sourceIsNew && _map.SourceState.HasFlag(InstantiationSourceState.New)) ||
+                (!_sourceIsNew && _map.SourceState.HasFlag(InstantiationSourceState.Update)))
             {
                 return true;
             }
@@ -344,8 +344,8 @@ namespace NorreRex.ServerData.Handlers
             }
 
             //If the destination object was 'found,' then it must not be a new object.
-            if ((_destIsNew && _map.DestinationState.HasFlag(InstantiationDestinationState.Creates)) ||
-                (!_destIsNew && _map.DestinationState.HasFlag(InstantiationDestinationState.Updates)))
+            if ((_destIsNew && _map.DestinationState.HasFlag(InstantiationDestinationState.NotExists)) ||
+                (!_destIsNew && _map.DestinationState.HasFlag(InstantiationDestinationState.Exists)))
             {
                 //pass highest priority condition
                 if (!_map.DestinationState.HasFlag(InstantiationDestinationState.UpdatesWhenMultipleDest) ||
@@ -638,7 +638,7 @@ namespace NorreRex.ServerData.Handlers
                 CreatedDateTime = deepCopiedBlob.CreatedDateTime,
                 UniqueGuid = Guid.NewGuid(),
                 CreatedByDeviceId = DeviceHelper.GetDeviceID(),
-                FileType = ImageStoreFileType.Image,
+                FileType = ImageStoreFileType.Original,
                 Guid = deepCopiedBlob.FileBlobGuid,
                 IsPublic = false,
                 Name = deepCopiedBlob.FileBlobGuid.ToString(),
@@ -684,7 +684,7 @@ namespace NorreRex.ServerData.Handlers
 
             //Copy Drawing Bytes
             string drawingFileName;
-            byte[] drawingBytes = _dataProvider.BlobPointerToBytes(_bpOrig, ImageStoreFileType.Image);
+            byte[] drawingBytes = _dataProvider.BlobPointerToBytes(_bpOrig, ImageStoreFileType.Original);
 
             if (drawingBytes == null)
             {

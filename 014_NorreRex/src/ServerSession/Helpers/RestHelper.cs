@@ -58,7 +58,7 @@ namespace NorreRex.ServerSession.Helpers
             }
             else
             {
-                _fileType = ImageStoreFileType.Blob;
+                _fileType = ImageStoreFileType.Original;
             }
         }
 

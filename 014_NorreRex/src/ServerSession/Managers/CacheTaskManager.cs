@@ -187,7 +187,7 @@ namespace NorreRex.ServerSession.Managers
         {
             switch(_cacheType)
             {
-                case CacheType.PBC :
+                case CacheType.PreBuilt :
                     return CacheConstants.PBC_OPERATION;
                 case CacheType.Incremental :
                     return CacheConstants.INC_OPERATION;
@@ -205,13 +205,13 @@ namespace NorreRex.ServerSession.Managers
                     return CacheConstants.LIBRARY_INDEXING_OPERATION;
                 case CacheType.ClientIndexing :
                     return CacheConstants.CLIENT_INDEXING_OPERATION;
-                case CacheType.APAccountSync :
+                case CacheType.APClientSync :
                     return CacheConstants.AP_ACCOUNT_SYNC_OPERATION;
                 case CacheType.APAccountVertSync :
                     return CacheConstants.AP_ACCOUNT_VERT_SYNC_OPERATION;
                 case CacheType.APUsageSync :
                     return CacheConstants.AP_USAGE_SYNC_OPERATION;
-                case CacheType.IronTracker :
+                case CacheType.IronTracking :
                     return CacheConstants.IRON_TRACKER_OPERATION;
                 case CacheType.InvoiceUpdate:
                     return CacheConstants.INVOICE_OPERATION;

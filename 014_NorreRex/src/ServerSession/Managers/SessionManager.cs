@@ -93,7 +93,7 @@ namespace NorreRex.ServerSession.Managers
                     {
                         TraceFileHelper.Exception("Failed to match provided identity {0} with cognito identity ({1}).", _user, response.IdentityId);
                         _sessionToken = Guid.Empty;
-                        return LoginResult.BadPassword;
+                        return LoginResult.Failure;
                     }
                 }
                 catch (Exception _e)
@@ -101,7 +101,7 @@ namespace NorreRex.ServerSession.Managers
                     TraceFileHelper.Exception("Failed authentication attempt in LoginSSO(). User " + _user);
                     TraceFileHelper.Exception(_e);
                     _sessionToken = Guid.Empty;
-                    return LoginResult.BadPassword;
+                    return LoginResult.Failure;
                 }
 
                 //grab client 
@@ -115,7 +115,7 @@ namespace NorreRex.ServerSession.Managers
                     //this shouldn't be possible because keyset needs to exist in the remote session table
                     TraceFileHelper.Info("Failed authentication attempt in LoginSSO(). SystemUser doesn't exist yet. User " + _user);
                     _sessionToken = Guid.Empty;
-                    return LoginResult.NoCache;
+                    return LoginResult.SuccessNoCache;
                 }
                 // Passing systemUser with a null password makes Login treat the user as already
                 // validated.
@@ -131,7 +131,7 @@ namespace NorreRex.ServerSession.Managers
             // Reached only when an exception escaped, so every unexpected failure maps to
             // InternalError with an empty token.
             _sessionToken = Guid.Empty;
-            return LoginResult.InternalError;
+            return LoginResult.FailedDueToException;
         }
 
 
@@ -159,7 +159,7 @@ namespace NorreRex.ServerSession.Managers
         {
             // Starts as BadPassword so that a failed validation returns it unchanged; only the
             // validated branch can change it.
-            LoginResult result = LoginResult.BadPassword;
+            LoginResult result = LoginResult.Failure;
             _sessionToken = Guid.Empty;
 
             ServerData.Managers.PartyManager pMgr = new ServerData.Managers.PartyManager(DBConfig);
@@ -195,7 +195,7 @@ namespace NorreRex.ServerSession.Managers
 
             if (validated)
             {
-                result = LoginResult.LoggedIn;
+                result = LoginResult.Success;
 
                 //verify version
                 ServerData.Managers.SystemManager sysMan = new ServerData.Managers.SystemManager(DBConfig);
@@ -204,7 +204,7 @@ namespace NorreRex.ServerSession.Managers
                 if (_appGuid != NorreRex.Objects.Constants.BiomeApplicationIdentifier.WEB_SERVICE_KIT
                     && !sysMan.ValidateVersion(sys.Guid, _version, _appGuid))
                 {
-                    result = LoginResult.BadVersion;
+                    result = LoginResult.SuccessBadVersion;
 
                     string message = string.Format("Invalid version number given for user during login {0}", appendedMessage); ;
                     TraceFileHelper.Exception(message);
@@ -214,7 +214,7 @@ namespace NorreRex.ServerSession.Managers
                     && _systemUser != null 
                     && CRMgr.GetPBCCount(_systemUser.RootPartyGuid, _systemUser.PartyGuid, 0, _dataLayerTypes.Value) <= 0)
                 {
-                    result = LoginResult.NoCache;
+                    result = LoginResult.SuccessNoCache;
 
                     string message = string.Format("Failed to find a PBC for given user during login {0}", appendedMessage); ;
                     TraceFileHelper.Exception(message);
@@ -229,7 +229,7 @@ namespace NorreRex.ServerSession.Managers
 
             // A session is created and persisted only on LoggedIn; BadVersion and NoCache return
             // without a token.
-            if (_systemUser != null && result == LoginResult.LoggedIn)
+            if (_systemUser != null && result == LoginResult.Success)
             {
 
                 RemoteSession session = new RemoteSession
@@ -262,7 +262,7 @@ namespace NorreRex.ServerSession.Managers
                     {
                         string message = string.Format("Failed to impersonate keyset {0}", _impersonateKeyset.Value);
                         LogSUA("User Login failed", message, rs, _hostAddress);
-                        return LoginResult.BadPassword;
+                        return LoginResult.Failure;
                     }
                     else
                     {

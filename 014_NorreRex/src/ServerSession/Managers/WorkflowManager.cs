@@ -822,7 +822,7 @@ namespace NorreRex.ServerSession.Managers
 
             if (_workflow.TypeGuid == GuidConstants.WF_AUTO_PERSIST_GUID)
             {
-                return WorkflowProcess.PersistObject;
+                return WorkflowProcess.Persist;
             }
 
             if (_workflow.TypeGuid == GuidConstants.WF_AUTO_REQUEST_REPORT_BLOB_GUID)
@@ -832,7 +832,7 @@ namespace NorreRex.ServerSession.Managers
 
             if (_workflow.TypeGuid == GuidConstants.WF_AUTO_REPORT_RENDER_GUID)
             {
-                return WorkflowProcess.ReportRenderWorker;
+                return WorkflowProcess.ReportRender;
             }
 
             if (_workflow.TypeGuid != Guid.Empty && _workflow.CurrentQuestionTypeGuid != Guid.Empty)
@@ -971,13 +971,13 @@ namespace NorreRex.ServerSession.Managers
             }
             else if (obj is ReportRenderRequest)
             {
-                _workflow.Process   = WorkflowProcess.ReportRenderWorker;
+                _workflow.Process   = WorkflowProcess.ReportRender;
                 _workflow.TypeGuid  = GuidConstants.WF_AUTO_REPORT_RENDER_GUID;
             }
             else
             {
                 _workflow.TypeGuid  = GuidConstants.WF_AUTO_PERSIST_GUID;
-                _workflow.Process   = WorkflowProcess.PersistObject;
+                _workflow.Process   = WorkflowProcess.Persist;
             }
 
             PopulateWorkflow(_workflow, null, null);

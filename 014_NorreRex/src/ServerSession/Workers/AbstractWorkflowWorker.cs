@@ -470,7 +470,7 @@ namespace NorreRex.ServerSession.Workers
 
             m_blobManager = new BlobManager(DataDBConfig);
 
-            if (m_mediaServerType == MediaStorage.Amazon)
+            if (m_mediaServerType == MediaStorage.AmazonS3)
             {
                 // All three S3 settings must be present, or the call throws before any storage is
                 // set.

@@ -129,9 +129,9 @@ namespace DalviTor.InterfaceLayer.Pages
 			// A fresh presentation layer queries the child count on every click, so the choice
 			// reflects the current data rather than the count seen at load.
 			bool bHasChildren = (presentationLayer.GetChildCountByDocumentType(m_documentTypeGuid) > 0);
-			bool bSupportsInspect = BiomeTypeHelper.TypeFlagContains(m_documentType.ChildObjectFlag, BiomeObjectTypeFlags.Inspection);
+			bool bSupportsInspect = BiomeTypeHelper.TypeFlagContains(m_documentType.ChildObjectFlag, BiomeObjectTypeFlags.ChildLevel);
 
-			ButtonCustom btn = GetButtonAtPostion(ButtonCustom.ButtonPosition.Next);
+			ButtonCustom btn = GetButtonAtPostion(ButtonCustom.ButtonPosition.Position4);
 
 
 			// With both kinds of child, the Next action follows the custom button at the Next
@@ -195,10 +195,10 @@ namespace DalviTor.InterfaceLayer.Pages
 
 			plDocDetails presentationLayer = new plDocDetails();
 			bool bHasChildren = presentationLayer.GetChildCountByDocumentType(m_documentTypeGuid) > 0;
-			bool bSupportsInspect = BiomeTypeHelper.TypeFlagContains(m_documentType.ChildObjectFlag, BiomeObjectTypeFlags.Inspection);
+			bool bSupportsInspect = BiomeTypeHelper.TypeFlagContains(m_documentType.ChildObjectFlag, BiomeObjectTypeFlags.ChildLevel);
 
-			ButtonCustom btn1 = GetButtonAtPostion(ButtonCustom.ButtonPosition.MainPage);
-			ButtonCustom btn2 = GetButtonAtPostion(ButtonCustom.ButtonPosition.Next);
+			ButtonCustom btn1 = GetButtonAtPostion(ButtonCustom.ButtonPosition.Position1);
+			ButtonCustom btn2 = GetButtonAtPostion(ButtonCustom.ButtonPosition.Position4);
 
 			// With both children and inspections, the second bottle button gets one action and the
 			// Next button the other; their skins come from the document type's custom buttons at

@@ -247,7 +247,7 @@ namespace DalviTor.InterfaceLayer.Pages {
         }
 
         protected void RequestReport_Click(object sender, EventArgs e) {
-            m_reporting.NavToRequestUI((AbstractDocument)m_document, null, MIMETypes.Pdf);
+            m_reporting.NavToRequestUI((AbstractDocument)m_document, null, MIMETypes.PDF);
         }
 
         protected void DownloadImages_Click(object sender, EventArgs e) {
@@ -697,7 +697,7 @@ namespace DalviTor.InterfaceLayer.Pages {
                     }
 
                     TraceFileHelper.Verbose(string.Format("Downloading blob {0}", bp.FileBlobGuid));
-                    if (bm.DownloadBlob(bp, ImageStoreFileType.Thumb)) {
+                    if (bm.DownloadBlob(bp, ImageStoreFileType.DrawingThumbnail)) {
                         if (m_mediaThread != null && !m_mediaThread.CancellationPending) {
                             // The pane is refreshed after each successful download, so thumbnails
                             // appear as they arrive.

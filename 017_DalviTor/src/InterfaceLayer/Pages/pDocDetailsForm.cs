@@ -234,7 +234,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
 			AddTabButtons();
 
-			if (m_documentType.ChildObjectFlag.TypeFlagContains(BiomeObjectTypeFlags.Form))
+			if (m_documentType.ChildObjectFlag.TypeFlagContains(BiomeObjectTypeFlags.SameLevel))
 			{
 				SetNextButtonVisibility(ViewStates.Visible);
 				SetupTabButton(m_childDiffTypeTabButton, "PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\btn_ChildFormsTab", "PageBase\\TwoButtonPage\\FourButtonPage\\pDocDetailsBase\\pDocDetailsInspection\\btn_ChildFormsTabSelected", CHILD_DIFF_TYPE_PANE);

@@ -174,7 +174,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		{
 			if(m_qrQueryRunner != null)
 			{
-				plNavigation.NavToCustomQueryMapResults(m_qrQueryRunner, m_lQueryResult, QueryTypes.Default);
+				plNavigation.NavToCustomQueryMapResults(m_qrQueryRunner, m_lQueryResult, QueryTypes.All);
 			}
 		}
         

@@ -355,9 +355,9 @@ namespace DalviTor.InterfaceLayer.Pages
             }
             else
             {
-                BlobPointer nmPointer = new BlobPointer(MIMETypes.image);
+                BlobPointer nmPointer = new BlobPointer(MIMETypes.Image);
                 nmPointer.FileBlobGuid = _imageGuid.Value;
-                bmCurrent.LoadBlob(nmPointer, ImageStoreFileType.Thumbnail, MediaReferenceType.Drawing);
+                bmCurrent.LoadBlob(nmPointer, ImageStoreFileType.DrawingThumbnail, MediaReferenceType.Path);
 
                 bmpIcon = nmPointer.DrawingMediaReference.InMemoryObject as Bitmap;
 

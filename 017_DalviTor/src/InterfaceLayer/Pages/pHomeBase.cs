@@ -108,16 +108,16 @@ namespace DalviTor.InterfaceLayer.Pages
             var curPage = PageController.Instance.CurrentPage;
             switch (_result)
             {
-                case PasswordResult.LostConnection:
+                case PasswordResult.ConnectionError:
                     BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageLostConnection"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionLostConnection"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage);
                     break;
-                case PasswordResult.UnknownFailure:
+                case PasswordResult.Failure:
                     BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageUnknownFailure"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionUnknownFailure"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusOrange, curPage);
                     break;
                 case PasswordResult.PasswordIncorrect:
                     BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessagePasswordIncorrect"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionPasswordIncorrect"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
                     break;
-                case PasswordResult.ValidationFailed:
+                case PasswordResult.PasswordValidationFailed:
                     BiomeMessageDialog.Show((string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_MessageValidationFailed"), (string)LoadComponent(@"Dialog\Message\ChangePassword\Result\txt_CaptionValidationFailed"), BiomeMessageDialog.Buttons.OK, BiomeBaseDialog.Mode.StatusRed, curPage).PositiveEvent += mb_ResultIncorrectPositiveEvent;
                     break;
                 case PasswordResult.Success:
@@ -193,16 +193,16 @@ namespace DalviTor.InterfaceLayer.Pages
             MobileCoreController mCon = MobileCoreController.GetInstance();
             if (mCon.PhotoPlaceholder == null)
             {
-                mCon.PhotoPlaceholder = new BlobPointer(MIMETypes.image_jpeg)
+                mCon.PhotoPlaceholder = new BlobPointer(MIMETypes.JPEG)
                 {
-                    Guid = GuidConstants.PHOTO_PH_GUID, FileBlobGuid = GuidConstants.PHOTO_PH_GUID, MIMEType = MIMETypes.image_jpeg
+                    Guid = GuidConstants.PHOTO_PH_GUID, FileBlobGuid = GuidConstants.PHOTO_PH_GUID, MIMEType = MIMETypes.JPEG
                 };
-                var imgRef = new MediaReference(MIMETypes.image_jpeg) { InMemoryObject = SkinManager.Instance.LoadComponentValue(@"Misc\MediaFile\img_PhotoPlaceholder") };
-                mCon.PhotoPlaceholder.SetMediaReference(ImageStoreFileType.UNTOUCHED, imgRef);
+                var imgRef = new MediaReference(MIMETypes.JPEG) { InMemoryObject = SkinManager.Instance.LoadComponentValue(@"Misc\MediaFile\img_PhotoPlaceholder") };
+                mCon.PhotoPlaceholder.SetMediaReference(ImageStoreFileType.Original, imgRef);
 
                 // The file is deleted and recreated so an older image at the same path is
                 // replaced.
-                var filepath = BinaryStoreHelper.GetFilePath(MobileCoreController.GetInstance().BlobBinaryStore, mCon.PhotoPlaceholder.FileBlobGuid, ImageStoreFileType.UNTOUCHED);
+                var filepath = BinaryStoreHelper.GetFilePath(MobileCoreController.GetInstance().BlobBinaryStore, mCon.PhotoPlaceholder.FileBlobGuid, ImageStoreFileType.Original);
                 if (File.Exists(filepath)) File.Delete(filepath);
 
                 FileSystem.BuildFolderIfMissing(filepath);
@@ -221,14 +221,14 @@ namespace DalviTor.InterfaceLayer.Pages
             // own GUID and skin image.
             if (mCon.SignaturePlaceholder == null)
             {
-                mCon.SignaturePlaceholder = new BlobPointer(MIMETypes.image_jpeg)
+                mCon.SignaturePlaceholder = new BlobPointer(MIMETypes.JPEG)
                 {
-                    Guid = GuidConstants.SIG_PH_GUID, FileBlobGuid = GuidConstants.SIG_PH_GUID, MIMEType = MIMETypes.image_jpeg
+                    Guid = GuidConstants.SIG_PH_GUID, FileBlobGuid = GuidConstants.SIG_PH_GUID, MIMEType = MIMETypes.JPEG
                 };
-                var imgRef = new MediaReference(MIMETypes.image_jpeg) { InMemoryObject = SkinManager.Instance.LoadComponentValue(@"Misc\MediaFile\img_SigPlaceholder") };
-                mCon.SignaturePlaceholder.SetMediaReference(ImageStoreFileType.UNTOUCHED, imgRef);
+                var imgRef = new MediaReference(MIMETypes.JPEG) { InMemoryObject = SkinManager.Instance.LoadComponentValue(@"Misc\MediaFile\img_SigPlaceholder") };
+                mCon.SignaturePlaceholder.SetMediaReference(ImageStoreFileType.Original, imgRef);
 
-                var filepath = BinaryStoreHelper.GetFilePath(MobileCoreController.GetInstance().BlobBinaryStore, mCon.SignaturePlaceholder.FileBlobGuid, ImageStoreFileType.UNTOUCHED);
+                var filepath = BinaryStoreHelper.GetFilePath(MobileCoreController.GetInstance().BlobBinaryStore, mCon.SignaturePlaceholder.FileBlobGuid, ImageStoreFileType.Original);
                 if (File.Exists(filepath)) File.Delete(filepath);
 
                 FileSystem.BuildFolderIfMissing(filepath);

@@ -420,7 +420,7 @@ namespace DalviTor.InterfaceLayer.Pages
 
         private void LoginAttemptComplete()
         {
-            if (m_validationInfo != null && m_validationInfo.ValidationResult == ValidationResult.Successful)
+            if (m_validationInfo != null && m_validationInfo.ValidationResult == ValidationResult.Success)
             {
                 // Once a login succeeds the contact-form flag is stored, so ShowContactDialog
                 // skips the form on later logins unless AlwaysShowDemoContact is set.
@@ -450,7 +450,7 @@ namespace DalviTor.InterfaceLayer.Pages
             // The contact form appears when the config forces it, or when the flag has never been
             // saved and this login succeeded. A failed login goes straight to
             // LoginAttemptComplete, which shows the error.
-            if (Config.GetBoolean(@"AlwaysShowDemoContact", false) || ((showContactForm == null) && (m_validationInfo.ValidationResult == ValidationResult.Successful)))
+            if (Config.GetBoolean(@"AlwaysShowDemoContact", false) || ((showContactForm == null) && (m_validationInfo.ValidationResult == ValidationResult.Success)))
             {
                 m_contactDialog = BiomeContactDialog.ShowDialog(this, m_mainLayout);
                 // Login completion waits for the contact form's positive button, so dismissing the
@@ -740,12 +740,12 @@ namespace DalviTor.InterfaceLayer.Pages
             string sMessage = String.Empty;
             string sCaption = String.Empty;
 
-            if (_valResult.ValidationResult == ValidationResult.InvalidLogin)
+            if (_valResult.ValidationResult == ValidationResult.Failure)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageLogin");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionLogin");
             }
-            else if (_valResult.ValidationResult == ValidationResult.NoDefaultAccountSet)
+            else if (_valResult.ValidationResult == ValidationResult.FailedNoClient)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageNoLogin");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionNoLogin");
@@ -755,22 +755,22 @@ namespace DalviTor.InterfaceLayer.Pages
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageNoConnection");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionNoConnection");
             }
-            else if (_valResult.ValidationResult == ValidationResult.UnableToContactServer)
+            else if (_valResult.ValidationResult == ValidationResult.FailedUnableToDiscoverURL)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageLocateServer");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionLocateServer");
             }
-            else if (_valResult.ValidationResult == ValidationResult.NoAccessToProduct)
+            else if (_valResult.ValidationResult == ValidationResult.NoAppAccess)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageApplicationAccess");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionApplicationAccess");
             }
-            else if (_valResult.ValidationResult == ValidationResult.InvalidVersion)
+            else if (_valResult.ValidationResult == ValidationResult.FailedDueToBadVersion)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageFailedVersion");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionFailedVersion");
             }
-            else if (_valResult.ValidationResult == ValidationResult.NoValidCacheAvailable)
+            else if (_valResult.ValidationResult == ValidationResult.FailedDueToNoCache)
             {
                 sMessage = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_MessageNoCache");
                 sCaption = (string)LoadComponent(Locator.LOGIN_PAGE_DIALOG + @"\txt_CaptionNoCache");

@@ -45,7 +45,7 @@ namespace DalviTor.InterfaceLayer.Pages
 		/// <summary>
 		/// Defaults to PDF when no MIME_TYPE page parameter is supplied.
 		/// </summary>
-		private MIMETypes m_mimeType = MIMETypes.APPLICATION_PDF;
+		private MIMETypes m_mimeType = MIMETypes.PDF;
 
 		protected override void CreateLayout()
 		{

@@ -32,7 +32,7 @@ namespace DalviTor.InterfaceLayer.Panes
 		/// </summary>
 		public override DocTypeEnum GetDocTypeEnum()
 		{
-			return DocTypeEnum.DRASSETS;
+			return DocTypeEnum.Asset;
 		}
 		#endregion
 	}

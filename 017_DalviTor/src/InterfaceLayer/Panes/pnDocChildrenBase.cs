@@ -229,7 +229,7 @@ namespace DalviTor.InterfaceLayer.Panes
 
 			switch (docTypeEnum)
 			{
-				case DocTypeEnum.DRASSETS:
+				case DocTypeEnum.Asset:
 					{
 						string m_skinComponentsPath = @"PageBase\TwoButtonPage\FourButtonPage\FourButtonListPage\pDocListBase\pDocListAsset\Colors\" + @"Default\";
 						result.SetValue(GetSkinColorFromString(m_skinComponentsPath + "color_Text1"), 0);
@@ -242,7 +242,7 @@ namespace DalviTor.InterfaceLayer.Panes
 						result.SetValue(GetSkinColorFromString(m_skinComponentsPath + "color_Text8"), 7);
 					}
 					break;
-				case DocTypeEnum.DRINSPECTIONS:
+				case DocTypeEnum.Inspection:
 					{
 						string m_skinComponentsPath = @"PageBase\TwoButtonPage\FourButtonPage\FourButtonListPage\pDocListBase\pDocListInspection\Colors\" + @"Default\";
 						result.SetValue(GetSkinColorFromString(m_skinComponentsPath + "color_Text1"), 0);
@@ -255,7 +255,7 @@ namespace DalviTor.InterfaceLayer.Panes
 						result.SetValue(GetSkinColorFromString(m_skinComponentsPath + "color_Text8"), 7);
 					}
 					break;
-				case DocTypeEnum.DRFORMS:
+				case DocTypeEnum.Form:
 					{
 						string m_skinComponentsPath = @"PageBase\TwoButtonPage\FourButtonPage\FourButtonListPage\pDocListBase\pDocListForm\Colors\" + @"Default\";
 						result.SetValue(GetSkinColorFromString(m_skinComponentsPath + "color_Text1"), 0);

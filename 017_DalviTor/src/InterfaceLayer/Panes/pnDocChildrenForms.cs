@@ -31,7 +31,7 @@ namespace DalviTor.InterfaceLayer.Panes
 		/// </summary>
 		public override DocTypeEnum GetDocTypeEnum()
 		{
-			return DocTypeEnum.DRFORMS;
+			return DocTypeEnum.Form;
 		}
 		#endregion
 	}

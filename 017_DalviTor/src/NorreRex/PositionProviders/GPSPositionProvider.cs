@@ -145,11 +145,11 @@ namespace NorreRex.PositionProviders
 
                         if (location.Provider == LocationManager.NetworkProvider)
                         {
-                            m_lastPosition.DataSource = PositionDataSource.PhoneNetwork;
+                            m_lastPosition.DataSource = PositionDataSource.CellTower;
                         }
                         else
                         {
-                            m_lastPosition.DataSource = PositionDataSource.Default;
+                            m_lastPosition.DataSource = PositionDataSource.GPSDevice;
                         }
 
                         // Adds data from the latest NMEA sentences to the position.

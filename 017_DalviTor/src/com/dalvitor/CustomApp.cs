@@ -95,7 +95,7 @@ namespace com.dalvitor
             {
                 // Without a safe page to ask on, the refresh gets permanent permission rather than
                 // waiting on the user.
-                _statusObject.UserPermission = CachingUserPermission.AA_PERMANENT_PERMISSION;
+                _statusObject.UserPermission = CachingUserPermission.Granted;
             }
         }
 

@@ -92,9 +92,9 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.Dialogs
                     if (GuidHelper.IsNullOrEmpty(asset.ToggleQuestionType) == false)
                         m_lButtons.Add(new KeyValuePair<string, object>(TOGGLE, null));
                     m_lButtons.Add(new KeyValuePair<string, object>(DETAILS, null));
-                    if (BiomeTypeHelper.TypeFlagContains(asset.ChildObjectFlag, NorreRex.Enums.BiomeObjectTypeFlags.Inspection))
+                    if (BiomeTypeHelper.TypeFlagContains(asset.ChildObjectFlag, NorreRex.Enums.BiomeObjectTypeFlags.ChildLevel))
                         m_lButtons.Add(new KeyValuePair<string, object>(INSPECT, null));
-                    if (BiomeTypeHelper.TypeFlagContains(asset.ChildObjectFlag, NorreRex.Enums.BiomeObjectTypeFlags.StandaloneForm))
+                    if (BiomeTypeHelper.TypeFlagContains(asset.ChildObjectFlag, NorreRex.Enums.BiomeObjectTypeFlags.SameLevel))
                         m_lButtons.Add(new KeyValuePair<string, object>(ADD_CHILD, null));
 
                 }

@@ -239,7 +239,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
             if (DataRow.Cells[COL_ANSWER_IMG_GUID] != null)
             {
                 Guid gFileGuid = (Guid)DataRow.Cells[COL_ANSWER_IMG_GUID];
-                NorreRex.UI.InterfaceLayer.Dialogs.BiomeMediaDialog.Show(new BlobPointer(NorreRex.Enums.MIMETypes.ifImage) { FileBlobGuid = gFileGuid }, Context);
+                NorreRex.UI.InterfaceLayer.Dialogs.BiomeMediaDialog.Show(new BlobPointer(NorreRex.Enums.MIMETypes.Image) { FileBlobGuid = gFileGuid }, Context);
             }
         }
 
@@ -400,7 +400,7 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
             // row's image view.
             if ((_bdr[COL_ANSWER_IMG_GUID] != null))
             {
-                NorreRex.UI.ControlLayer.BiomeListViews.BiomeListMedia bm = new NorreRex.UI.ControlLayer.BiomeListViews.BiomeListMedia((Guid)_bdr[COL_ANSWER_IMG_GUID], m_imageView, NorreRex.Enums.ImageStoreFileType.List, _bdr);
+                NorreRex.UI.ControlLayer.BiomeListViews.BiomeListMedia bm = new NorreRex.UI.ControlLayer.BiomeListViews.BiomeListMedia((Guid)_bdr[COL_ANSWER_IMG_GUID], m_imageView, NorreRex.Enums.ImageStoreFileType.DrawingThumbnail, _bdr);
                  
                 returnLst.Add(bm);
 

@@ -489,14 +489,14 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 			// standard right button
 			if (_bdr [COL_STANDARD_RIGHT_BUTTON_GUID] != null)
 			{
-				BiomeListMedia loStandardRight = new BiomeListMedia((System.Guid)_bdr [COL_STANDARD_RIGHT_BUTTON_GUID], m_btnStandardRightButton, ImageStoreFileType.Media, _bdr);
+				BiomeListMedia loStandardRight = new BiomeListMedia((System.Guid)_bdr [COL_STANDARD_RIGHT_BUTTON_GUID], m_btnStandardRightButton, ImageStoreFileType.Original, _bdr);
 				loListMedia.Add(loStandardRight);
 			}
 
             // standard pushpin
             if (_bdr[COL_PUSHPIN_GUID] != null)
             {
-                BiomeListMedia loStandardRight = new BiomeListMedia((System.Guid)_bdr[COL_PUSHPIN_GUID], m_ivStandardPushPin, ImageStoreFileType.Thumbnail , _bdr);
+                BiomeListMedia loStandardRight = new BiomeListMedia((System.Guid)_bdr[COL_PUSHPIN_GUID], m_ivStandardPushPin, ImageStoreFileType.DrawingThumbnail , _bdr);
                 loListMedia.Add(loStandardRight);
             }
 

@@ -325,9 +325,9 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 					BitmapDrawable bd = null;
 					// The icon reaches the button only if the blob loads and has an in-memory
 					// object. Otherwise the button is visible with no image.
-					if (bblob.LoadBlob(bp, ImageStoreFileType.Icon, MediaReferenceType.Bitmap))
+					if (bblob.LoadBlob(bp, ImageStoreFileType.Micro, MediaReferenceType.InMemory))
 					{
-						MediaReference mr = bp.GetMediaReference(ImageStoreFileType.Icon);
+						MediaReference mr = bp.GetMediaReference(ImageStoreFileType.Micro);
 						if (mr.InMemoryObject != null)
 						{
 							// The drawable is built from the loaded bitmap before that bitmap
@@ -386,9 +386,9 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 						bp.FileBlobGuid = (Guid)_bdr.Cells[COL_PUSHPIN_GUID];
 
 						BitmapDrawable bdPushPin = null;
-						if (bblob.LoadBlob(bp, ImageStoreFileType.BikePin, MediaReferenceType.Bitmap))
+						if (bblob.LoadBlob(bp, ImageStoreFileType.Micro, MediaReferenceType.InMemory))
 						{
-							MediaReference mr = bp.GetMediaReference(ImageStoreFileType.BikePin);
+							MediaReference mr = bp.GetMediaReference(ImageStoreFileType.Micro);
 							if (mr.InMemoryObject != null)
 							{
 								bdPushPin = new BitmapDrawable(mr.InMemoryObject as Bitmap);
@@ -940,12 +940,12 @@ namespace NorreRex.UI.InterfaceLayer.BiomeListViews.RowViews
 			if (_bdr[COL_STANDARD_RIGHT_BUTTON_GUID] != null)
 			{
 				// The cast throws if the cell holds a non-null value that is not a Guid.
-				BiomeListMedia blm = new BiomeListMedia((System.Guid)_bdr[COL_STANDARD_RIGHT_BUTTON_GUID], m_btnStandardRightButton, ImageStoreFileType.Icon, _bdr);
+				BiomeListMedia blm = new BiomeListMedia((System.Guid)_bdr[COL_STANDARD_RIGHT_BUTTON_GUID], m_btnStandardRightButton, ImageStoreFileType.Micro, _bdr);
 				lstRet.Add(blm);
 			}
 			if (_bdr[COL_PUSHPIN_GUID] != null)
 			{
-				BiomeListMedia blm = new BiomeListMedia((System.Guid)_bdr[COL_PUSHPIN_GUID], m_ivStandardPushPin, ImageStoreFileType.BikePin, _bdr);
+				BiomeListMedia blm = new BiomeListMedia((System.Guid)_bdr[COL_PUSHPIN_GUID], m_ivStandardPushPin, ImageStoreFileType.Micro, _bdr);
 				lstRet.Add(blm);
 			}
 

@@ -174,11 +174,11 @@ namespace Biome.meDataManager.PresentationLayer
 					return "<";
 				case FilterOperator.LessThanOrEqual:
 					return "<=";
-				case FilterOperator.Includes:
+				case FilterOperator.IncludesAny:
 					return "Includes (Any)";
 				case FilterOperator.DoesNotInclude:
 					return "Does not include";
-				case FilterOperator.CannedListIn:
+				case FilterOperator.IncludesAll:
 					return "Includes (All)";
 				case FilterOperator.CannedListNotIn:
 					return "Includes (Any)";

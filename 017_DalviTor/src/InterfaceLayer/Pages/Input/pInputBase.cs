@@ -480,19 +480,19 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 
 			if (m_bdtType != null && objValue != null){
 				switch (QuestionAnswerHelper.ValidateAnswer(m_bdtType.InputMethod, objValue, ref objBoundValue)){
-					case AnswerValidationResult.TOO_HIGH:
+					case AnswerValidationResult.High:
 						BiomeMessageDialog.Show(string.Format((string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_MessageMax"), QuestionAnswerHelper.GetAnswerString(m_bdtType, objBoundValue)), (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_CaptionHigh"), BiomeMessageDialog.Buttons.Okay, BiomeMessageDialog.Mode.NOTIFICATION, this);
 						bValidated = false;
 						break;
-					case AnswerValidationResult.TOO_LOW:
+					case AnswerValidationResult.Low:
 						BiomeMessageDialog.Show(string.Format((string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_MessageMin"), QuestionAnswerHelper.GetAnswerString(m_bdtType, objBoundValue)), (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_CaptionLow"), BiomeMessageDialog.Buttons.Okay, BiomeMessageDialog.Mode.NOTIFICATION, this);
 						bValidated = false;
 						break;
-					case AnswerValidationResult.TOO_MANY_CHRS:
+					case AnswerValidationResult.TooManyCharacters:
 						BiomeMessageDialog.Show(string.Format((string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_MessageMaxTxtLength"), QuestionAnswerHelper.GetAnswerString(m_bdtType, objBoundValue)), (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_CaptionMaxTxtLength"), BiomeMessageDialog.Buttons.Okay, BiomeMessageDialog.Mode.NOTIFICATION, this);
 						bValidated = false;
 						break;
-					case AnswerValidationResult.TOO_FEW_CHRS:
+					case AnswerValidationResult.TooFewCharacters:
 						BiomeMessageDialog.Show(string.Format((string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_MessageMinTxtLength"), QuestionAnswerHelper.GetAnswerString(m_bdtType, objBoundValue)), (string)LoadComponent("PageBase\\TwoButtonPage\\FourButtonPage\\pInputBase\\Validation\\txt_CaptionMinTxtLength"), BiomeMessageDialog.Buttons.Okay, BiomeMessageDialog.Mode.NOTIFICATION, this);
 						bValidated = false;
 						break;

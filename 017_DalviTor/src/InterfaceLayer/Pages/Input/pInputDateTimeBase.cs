@@ -94,15 +94,15 @@ namespace DalviTor.InterfaceLayer.Pages.Input
         {
             switch (_format)
             {
-                case TimeEntryFormat.HHmm_meridian_spin:
-                case TimeEntryFormat.HHmmss_meridian_spin:
-                case TimeEntryFormat.HHmm_meridian_typed:
+                case TimeEntryFormat.TwelveHour_NoSeconds:
+                case TimeEntryFormat.TwelveHour_Seconds:
+                case TimeEntryFormat.TwelveHour_Milliseconds:
                     {
                         m_b12HourMode = true;
                         break;
                     }
-                case TimeEntryFormat.HHmm_24hr_typed:
-                case TimeEntryFormat.HHmmss_24hr_spin:
+                case TimeEntryFormat.TwentyFourHour_NoSeconds:
+                case TimeEntryFormat.TwentyFourHour_Seconds:
                     {
                         m_b12HourMode = false;
                         break;

@@ -80,7 +80,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
         {
             PageParameterDictionary ppd = new PageParameterDictionary();
             // An instruction has nothing to enter, so viewing it always records TRUE.
-            ppd.AddInputParameter(m_strFieldName, Tristate.TRUE);
+            ppd.AddInputParameter(m_strFieldName, Tristate.True);
 
             return ppd;
         }

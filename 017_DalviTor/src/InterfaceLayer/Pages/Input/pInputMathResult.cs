@@ -117,7 +117,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                     BlobPointer bp =  m_objValue as BlobPointer;
                     // Only the thumbnail is loaded. On failure the page shows a fixed message, and
                     // the label and scroll view stay visible.
-                    if (bm.LoadBlob(bp, ImageStoreFileType.Thumbnail, MediaReferenceType.Drawing))
+                    if (bm.LoadBlob(bp, ImageStoreFileType.DrawingThumbnail, MediaReferenceType.Path))
                     {
 #pragma warning disable 612, 618
                         // The bitmap is read and the pointer's reference to it is cleared at once,

@@ -406,7 +406,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 				BlobPointer bp = m_objValue as BlobPointer;
 
 				this.m_ivPicture.CommitChanges();
-				if (bm.LoadBlob(bp, ImageStoreFileType.DrawingMediaFile, MediaReferenceType.MediaStream))
+				if (bm.LoadBlob(bp, ImageStoreFileType.Drawing, MediaReferenceType.Stream))
 				{
 					using (bp.DrawingMediaReference.MediaStream)
 					{
@@ -521,7 +521,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 System.IO.FileInfo fi = new System.IO.FileInfo(m_strPhotoPath);
 
                 TraceFileHelper.Warning("!!!! Readonly is " + fi.IsReadOnly.ToString());
-                m_objValue = new BlobPointer(MIMETypes.ImageJPG);
+                m_objValue = new BlobPointer(MIMETypes.JPG);
                 ((BlobPointer)m_objValue).MediaSource = MediaSource.Camera;
                 ((BlobPointer)m_objValue).OriginalMediaReference.FileLocation = m_strPhotoPath;
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
@@ -535,7 +535,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             }
             else if (m_strPreviousPhotoPath != "") { // If scratch exist but no scratch to put in scratch [return from a save] lets load it from blob manager.
                 BlobManager bm = MobileCoreController.GetInstance().BlobManager;
-                if ((saveM != null) && (CheckBlob(bm, BlobPointer.FromXML((string)saveM as string), ImageStoreFileType.DrawingMediaFile, MediaReferenceType.InMemory))) {
+                if ((saveM != null) && (CheckBlob(bm, BlobPointer.FromXML((string)saveM as string), ImageStoreFileType.Drawing, MediaReferenceType.InMemory))) {
                     this.Action("Initialize", "We have m_strPreviousPhotoPath: " + m_strPreviousPhotoPath + " and SavedValue from _psState (" + (saveM as string) + ") - but we are not messing with state..." );
                     this.Action("Initialize", "m_strPhotoPath should: " + m_strPhotoPath );
                     this.Action("Initialize", "m_objValue should: " + m_objValue );
@@ -585,7 +585,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 
                     // A drawing bitmap held in memory is used once and then detached from the
                     // blob, so the view owns it.
-                    if (CheckBlob(bm, (BlobPointer)m_objValue, ImageStoreFileType.DrawingMediaFile, MediaReferenceType.InMemoryObject))
+                    if (CheckBlob(bm, (BlobPointer)m_objValue, ImageStoreFileType.Drawing, MediaReferenceType.InMemory))
                     {
                         bmp = ((BlobPointer)m_objValue).DrawingMediaReference.InMemoryObject as Bitmap;
                         ((BlobPointer)m_objValue).DrawingMediaReference.InMemoryObject = null;
@@ -853,7 +853,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                         TraceFileHelper.Warning("Failed to adjust image");
                     }
                 }
-                m_objValue = new BlobPointer(MIMETypes.ImageJPG);
+                m_objValue = new BlobPointer(MIMETypes.JPG);
                 ((BlobPointer)m_objValue).MediaSource = MediaSource.Camera;
                 ((BlobPointer)m_objValue).OriginalMediaReference.FileLocation = m_strPhotoPath;
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
@@ -930,8 +930,8 @@ namespace DalviTor.InterfaceLayer.Pages.Input
                 System.IO.FileInfo fi = new System.IO.FileInfo(m_strPhotoPath);
 
                 TraceFileHelper.Warning("!!!! Readonly is " + fi.IsReadOnly.ToString());
-                m_objValue = new BlobPointer(MIMETypes.ImageJPG);
-                ((BlobPointer)m_objValue).MediaSource = MediaSource.Gallery;
+                m_objValue = new BlobPointer(MIMETypes.JPG);
+                ((BlobPointer)m_objValue).MediaSource = MediaSource.FileSystem;
                 ((BlobPointer)m_objValue).OriginalMediaReference.FileLocation = m_strPhotoPath;
                 ((BlobPointer)m_objValue).OriginalMediaReference.IsTemp = true;
                 TraceFileHelper.Verbose("New blob location: " + m_strPhotoPath);

@@ -217,7 +217,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 				//Otherwise we have a valid blob and need to check inmemory, then exist style
 				else
 				{
-					if (CheckBlob(mgr, _ptrBlob, ImageStoreFileType.Fullsize, MediaReferenceType.Drawing))//Drawing
+					if (CheckBlob(mgr, _ptrBlob, ImageStoreFileType.Drawing, MediaReferenceType.Path))//Drawing
 					{
 						// The in-memory drawing is taken over here and the reference cleared, so
 						// this page becomes the only holder of that bitmap.
@@ -225,7 +225,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 						_ptrBlob.DrawingMediaReference.InMemoryObject = null;
 					}
 					else
-						if (!mgr.FileExsits(_ptrBlob, ImageStoreFileType.Fullsize))
+						if (!mgr.FileExsits(_ptrBlob, ImageStoreFileType.Drawing))
 						{
 							//Load the default, assume we are going to overwrite it,
 							//however if no pokes, we want the original

@@ -235,7 +235,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
 
 			using (System.IO.Stream os = File.Open(filename, FileMode.OpenOrCreate))
 			{
-				ImageFormat format = MIMETypeHelper.MIMETypeToImageFormat(MIMETypes.ImagePNG);
+				ImageFormat format = MIMETypeHelper.MIMETypeToImageFormat(MIMETypes.PNG);
 				// The file is named .jpg but the image is written in the format mapped from the
 				// PNG MIME type at quality 100.
 				ImageHelper.SaveBitmap(bitmap, os, format, 100);

@@ -53,7 +53,7 @@ namespace DalviTor.InterfaceLayer.Pages.Input
             {
                 ViewedSinglePhotoInputMethod im = m_bdtType == null ? null : m_bdtType.InputMethod as ViewedSinglePhotoInputMethod;
                 BlobManager bm = MobileCoreController.GetInstance().BlobManager;
-                if (im != null && im.Blob != null && CheckBlob(bm, im.Blob, ImageStoreFileType.DrawingMediaFile, MediaReferenceType.InMemoryObject))
+                if (im != null && im.Blob != null && CheckBlob(bm, im.Blob, ImageStoreFileType.Drawing, MediaReferenceType.InMemory))
                 {
                     bmp = im.Blob.DrawingMediaReference.InMemoryObject as Bitmap;
                     im.Blob.DrawingMediaReference.InMemoryObject = null;

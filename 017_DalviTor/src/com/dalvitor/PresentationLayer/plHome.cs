@@ -560,22 +560,22 @@ namespace com.dalvitor.PresentationLayer
                     title = "Success!";
                     mode = BiomeMessageDialog.Mode.Squirrel;
                     break;
-                case SendLogResult.NoConnection:
+                case SendLogResult.FailedNoConnection:
                     message = "Unable to send logs due to no connection please try again when connected to the internet.";
                     title = "No Connection";
                     mode = BiomeMessageDialog.Mode.Warning;
                     break;
-                case SendLogResult.NoEmailAgent:
+                case SendLogResult.FailedToEmail:
                     message = "Unable to send email please verify that you have an active internet connection.";
                     title = "Unable to send email";
                     mode = BiomeMessageDialog.Mode.Warning;
                     break;
-                case SendLogResult.WriteFailure:
+                case SendLogResult.FailedToWriteLog:
                     message = "Unable to write log file to storage device.";
                     title = "Unable to write log";
                     mode = BiomeMessageDialog.Mode.Error;
                     break;
-                case SendLogResult.SuccessButNotCleared:
+                case SendLogResult.FailedToRemoveLog:
                     message = "Log was emailed but logs were not able to be cleared out.";
                     title = "Log sent but not cleared";
                     mode = BiomeMessageDialog.Mode.Squirrel;

@@ -145,7 +145,7 @@ namespace NorreRex.UI.ControlLayer.Pages
             var blobPointers = DocumentHelper.GetAllBlobPointers(_document as AbstractDocument);
             // Only auto-download blobs count, so a missing blob that would not download on its own
             // does not make this true.
-            return blobPointers.Any(x => !blobManager.IsBlobInStore(x, ImageStoreFileType.Ref) && x.AutoDownload);
+            return blobPointers.Any(x => !blobManager.IsBlobInStore(x, ImageStoreFileType.Original) && x.AutoDownload);
         }
 
         public PageState CurrentState

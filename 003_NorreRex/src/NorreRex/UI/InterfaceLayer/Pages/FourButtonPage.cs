@@ -120,22 +120,22 @@ namespace NorreRex.UI.InterfaceLayer.Pages
                     mode = BiomeBaseDialog.Mode.Info;
                     break;
                 // An EmptyName result is shown to the user as a lost connection.
-                case SendLogResult.EmptyName:
+                case SendLogResult.FailedNoConnection:
                     message = "Unable to send logs due to no connection please try again when connected to the internet.";
                     title = "No Connection";
                     mode = BiomeBaseDialog.Mode.Warning;
                     break;
-                case SendLogResult.UnableToSendEmail:
+                case SendLogResult.FailedToEmail:
                     message = "Unable to send email please verify that you have an active internet connection.";
                     title = "Unable to send email";
                     mode = BiomeBaseDialog.Mode.Warning;
                     break;
-                case SendLogResult.IOError:
+                case SendLogResult.FailedToWriteLog:
                     message = "Unable to write log file to storage device.";
                     title = "Unable to write log";
                     mode = BiomeBaseDialog.Mode.Error;
                     break;
-                case SendLogResult.LogNotCleared:
+                case SendLogResult.FailedToRemoveLog:
                     message = "Log was emailed but logs were not able to be cleared out.";
                     title = "Log sent but not cleared";
                     mode = BiomeBaseDialog.Mode.Info;

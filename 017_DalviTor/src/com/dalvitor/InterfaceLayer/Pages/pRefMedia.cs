@@ -241,7 +241,7 @@ namespace com.dalvitor.InterfaceLayer.Pages
                     // running out of memory on large pictures.
                     GC.Collect();
                     // Try to load the image
-                    if (bp != null && bm.LoadBlob(bp, ImageStoreFileType.Photo, MediaReferenceType.Drawing))
+                    if (bp != null && bm.LoadBlob(bp, ImageStoreFileType.Drawing, MediaReferenceType.Path))
                     {
 						// The bitmap is taken off the pointer and the pointer's reference is
 						// cleared, so only the image view holds the decoded picture.

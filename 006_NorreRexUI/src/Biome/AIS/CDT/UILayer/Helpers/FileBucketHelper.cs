@@ -137,7 +137,7 @@ namespace Biome.AIS.CDT.UILayer.Helpers
                     type = ImageStoreFileType.Original;
                 }
 
-                if (blobPointer != null && blobManager.LoadBlob(blobPointer, type, MediaReferenceType.Transient))
+                if (blobPointer != null && blobManager.LoadBlob(blobPointer, type, MediaReferenceType.Path))
                 {
                     MediaReference mediaReference = blobPointer.GetMediaReference( type );
                     string path = mediaReference.FileLocation;
