@@ -13,7 +13,5 @@ namespace NorreRex.Enums
         SetBySystem = 2,
         SetByExternalProvider = 3,
         Validated = 4,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -13,9 +13,5 @@ namespace NorreRex.Enums
         Item = 1,
         ChildLevel = 2,
         SameLevel = 4,
-
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

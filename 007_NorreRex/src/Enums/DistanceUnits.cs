@@ -17,7 +17,5 @@ namespace NorreRex.Enums
         Feet = 4,
         StatuteMiles = 5,
         NauticalMiles = 6,
-
-        // Names the Android UI callers use for the members above.
     }
 }

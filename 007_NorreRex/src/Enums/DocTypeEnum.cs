@@ -10,7 +10,6 @@ namespace NorreRex.Enums
         Inspection = 1,
         Form = 2,
 
-        // Names the Touch Mobile (017) callers use for the members above.
         Unknown = -1
     }
 

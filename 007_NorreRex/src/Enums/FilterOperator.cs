@@ -29,7 +29,5 @@ namespace NorreRex.Enums
         IsNotContainedWithin = 17,
         DoesNotInclude = 18,
         CannedListNotIn = 19,
-
-        // Names the reporting helpers (010) use for the members above.
     }
 }

@@ -12,7 +12,5 @@ namespace NorreRex.Enums
         SinglePoint = 1,
         Polyline = 2,
         Polygon = 3,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -25,9 +25,6 @@ namespace NorreRex.Enums
         Undefined = -1,
 
 
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 
 }

@@ -22,10 +22,5 @@ namespace NorreRex.Enums
         ContractExpired = 11,
         LicenseMeteringEnforced = 12,
         DatabaseNotFound = 13,
-
-        /// <summary>
-        /// Other names the client and server code use for the values above: the server sends the
-        /// number and the client compares it under its own name.
-        /// </summary>
     }
 }

@@ -474,7 +474,6 @@ namespace NorreRex.Enums
         [EnumMember(Value = "application/octet-stream")]
         QO, // Queryobject
 
-        // Names the callers use for the members above.
 
         [EnumMember(Value = "image/*")]
         Image = QO + 1, // any image
@@ -491,7 +490,6 @@ namespace NorreRex.Enums
         [EnumMember(Value = "*/*")]
         ALL, // any format: none chosen yet
 
-        // Names the Touch Mobile (017) callers use for the members above.
 
         // The name the desktop settings (006) use for a report type not fixed in advance.
     }

@@ -11,8 +11,5 @@ namespace NorreRex.Enums
         Path = 0,
         Stream = 1,
         InMemory = 2,
-
-
-        // Names the Android UI callers use for the members above.
     }
 }

@@ -18,7 +18,5 @@ namespace NorreRex.Enums
         [EnumMember(Value = "team")]
         Team = 3,
         FromMobileDevice = 4,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

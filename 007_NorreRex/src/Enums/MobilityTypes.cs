@@ -10,7 +10,5 @@ namespace NorreRex.Enums
         /// </summary>
         Fixed = 0,
         Mobile = 1,
-
-        // Names the reporting helpers (010) use for the members above.
     }
 }

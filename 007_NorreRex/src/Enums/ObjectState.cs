@@ -31,7 +31,5 @@ namespace NorreRex.Enums
         /// modified at all. The exception to use this state is when the document is Bypassed.
         /// </summary>
         ReadOnly = 4,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

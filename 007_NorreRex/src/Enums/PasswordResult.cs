@@ -57,9 +57,5 @@ namespace NorreRex.Enums
         /// The new password is empty or the same as the current one.
         /// </summary>
         InvalidPassword = 9,
-
-        /// <summary>
-        /// Other names the callers use for the values above.
-        /// </summary>
     }
 }

@@ -23,9 +23,5 @@ namespace NorreRex.Enums
         MultiPointAverage = 11,
         DeviceWithUnknownMethod = 12,
         DefaultPosition = 13,
-
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -12,9 +12,5 @@ namespace NorreRex.Enums
         Inspection = 1,
         Form = 2,
         All = 3,
-
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -20,9 +20,5 @@ namespace NorreRex.Enums
         FailedToEmail = 3,
         FailedToRemoveLog = 4,
         FailedOther = 5,
-
-        /// <summary>
-        /// Other names the Android pages use for the values above.
-        /// </summary>
     }
 }

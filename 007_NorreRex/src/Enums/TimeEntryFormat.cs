@@ -14,7 +14,5 @@ namespace NorreRex.Enums
         TwentyFourHour_NoSeconds = 3,
         TwentyFourHour_Seconds = 4,
         TwentyFourHour_Milliseconds = 5,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -12,9 +12,5 @@ namespace NorreRex.Enums
         True = 0,
         False = 1,
         NA = 2,
-
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -26,11 +26,9 @@ namespace NorreRex.Enums
         LicenseMeteringEnforced = 16,
         PermissionDenied = 17,
 
-        // Names the Android UI callers use for the members above.
 
         Unknown = 0,
         ValidationSyncInProgress = 18,
         NotLoggedIn = 19,
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

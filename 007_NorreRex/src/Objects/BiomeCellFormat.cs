@@ -42,10 +42,6 @@ namespace NorreRex.Objects
             TopCenter = 8,
             TopRight = 9,
             TopLeft = 10,
-
-            // Names the Touch Mobile (017) callers use for the members above.
-
-            // Names the reporting helpers (010) use for the members above.
         }
 
         public String MultiValueSeparator { get; set; }

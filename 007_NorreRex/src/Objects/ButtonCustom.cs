@@ -23,8 +23,6 @@ namespace NorreRex.Objects
             Position2,
             Position3,
             Position4,
-
-            // Names the Touch Mobile (017) callers use for the members above.
         }
 
 

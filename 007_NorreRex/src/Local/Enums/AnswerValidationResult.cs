@@ -31,7 +31,5 @@ namespace NorreRex.Local.Enums
         ///	Value passed all acceptable ranges for associated QuestionType
         /// </summary>
         Valid,
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }

@@ -209,7 +209,6 @@ namespace NorreRex.Objects.Constants
         [System.ComponentModel.DescriptionAttribute("BlobPointer")]
         BlobPointer = 73,
 
-        // Kinds the callers name that the list above lacks.
         DOCUMENT_TYPE = 74,
         Setting = 75,
         Version = 76,

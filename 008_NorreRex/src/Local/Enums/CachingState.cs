@@ -24,7 +24,5 @@ namespace NorreRex.Local.Enums
         Stopped = 13,
         FailedCacheTooOld = 14,
         FailedToLoginBadCredentials = 15,
-
-        // Names the Android UI callers use for the members above.
     }
 }

@@ -12,9 +12,5 @@ namespace NorreRex.Local.Enums
         Granted = 1,
         Deferred = 2,
         Denied = 3,
-
-        // Names the Android UI callers use for the members above.
-
-        // Names the Touch Mobile (017) callers use for the members above.
     }
 }
