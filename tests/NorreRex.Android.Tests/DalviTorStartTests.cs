@@ -46,7 +46,11 @@ namespace NorreRex.Tests
 
                 // A device that has reached its company's server before (discovery keeps its address), with
                 // no server up now: company, user and password typed in, then Log In.
-                NorreRex.Helpers.RegistryHelper.Save("TIDiscovery", "TIDataURL", "http://localhost:8080/");
+                var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((System.Net.IPEndPoint) probe.LocalEndpoint).Port;
+                probe.Stop();
+                NorreRex.Helpers.RegistryHelper.Save("TIDiscovery", "TIDataURL", "http://127.0.0.1:" + port + "/");
                 LinearLayout form = Find<TextView>(login.ContentView, v => v.Text == "Company").Parent as LinearLayout;
                 var entries = Enumerable.Range(0, form.ChildCount).Select(form.GetChildAt).OfType<EditText>().ToList();
                 entries[0].Text = "Acme";
