@@ -11,13 +11,9 @@ using Xunit;
 
 namespace EnterpriseReporting.Tests
 {
-    [CollectionDefinition("Current directory", DisableParallelization = true)]
-    public class CurrentDirectoryCollection { }
-
     /// <summary>
     /// The service reads me.config from the folder it starts in, so each case runs in its own folder.
     /// </summary>
-    [Collection("Current directory")]
     public class EnterpriseReportingServiceTests
     {
         static string Run(string _appSettings, Action<EnterpriseReportingService> _act)
