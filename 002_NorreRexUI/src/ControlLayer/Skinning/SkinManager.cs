@@ -327,7 +327,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
             StreamWriter sw = new StreamWriter(stream);
             sw.Write(strSerialized);
             sw.Flush();
-            m_baArchive.PersistFile(stream, Skin.STORE_NAME, (ushort)EntryType.Unknown, false);
+            m_baArchive.PersistFile(stream, Skin.STORE_NAME, (ushort)BiomeArchive.FileType.Default, false);
 
             sw.Dispose();
             stream.Dispose();
@@ -640,19 +640,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                     {
                         if (_scComponent.Kind == SkinComponentType.Color)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.ColorBytes, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.Bitmap, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.String, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.GenericFile, false);
                         }
 
                         // Fires only after a successful write.
@@ -682,19 +682,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                     {
                         if (_scComponent.Kind == SkinComponentType.Color)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ColorConstant, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.ColorBytes, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.ImageFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.Bitmap, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.TextFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.String, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)EntryType.GenericFile, false);
+                            m_baArchive.PersistFile(aryFile, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.GenericFile, false);
                         }
 
                         if (OnComponentPersisted != null)

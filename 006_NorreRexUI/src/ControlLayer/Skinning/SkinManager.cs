@@ -275,7 +275,7 @@ namespace NorreRex.UI.ControlLayer.Skinning
             sw.Write(skinXML);
             sw.Flush();
 
-            m_baArchive.PersistFile(stSkin, "SKIN", (ushort)StoreType.Unknown, false);
+            m_baArchive.PersistFile(stSkin, "SKIN", (ushort)BiomeArchive.FileType.Default, false);
 
             sw.Dispose();
             stSkin.Dispose();
@@ -606,19 +606,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                         if (_scComponent.Kind == SkinComponentType.Color)
                         {
                             
-                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)StoreType.Color, false);
+                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.ColorBytes, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)StoreType.ImageData, false);
+                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.Bitmap, false);
                         }
                         else if (_scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)StoreType.Text, false);
+                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.String, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)StoreType.SkinComponent, false);
+                            m_baArchive.PersistFile(aryBytes, _scComponent.StoreValueName, (ushort)BiomeArchive.FileType.GenericFile, false);
                         }
 
                         if (OnComponentPersisted != null)
@@ -649,19 +649,19 @@ namespace NorreRex.UI.ControlLayer.Skinning
                         if (scComponent.Kind == SkinComponentType.Color)
                         {
 
-                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)StoreType.Color, false);
+                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)BiomeArchive.FileType.ColorBytes, false);
                         }
                         else if (scComponent.Kind == SkinComponentType.Image)
                         {
-                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)StoreType.ImageData, false);
+                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)BiomeArchive.FileType.Bitmap, false);
                         }
                         else if (scComponent.Kind == SkinComponentType.Text)
                         {
-                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)StoreType.Text, false);
+                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)BiomeArchive.FileType.String, false);
                         }
                         else
                         {
-                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)StoreType.SkinComponent, false);
+                            m_baArchive.PersistFile(aryBytes, scComponent.StoreValueName, (ushort)BiomeArchive.FileType.GenericFile, false);
                         }
 
                         if (OnComponentPersisted != null)
