@@ -49,11 +49,5 @@ namespace NorreRex.Objects.Constants
         OperatorCancelled,
         InProcess,
         StartedProcess,
-        Errored = Error,
-        FAILED = Failed,
-
-        // Names the reporting helpers (010) use for the members above.
-        Completed = Complete,
-        Cancelled = OperatorCancelled
     }
 }

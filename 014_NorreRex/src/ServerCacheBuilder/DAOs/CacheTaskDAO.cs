@@ -92,7 +92,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string RESET_STATUS_BY_GUID = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @"                    
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.Failed + @"                    
              WHERE Guid = @Guid";
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string REBUILD_BY_CLIENT = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @",
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.Failed + @",
                     [CompletionTime] = null,
                     [PreviousStartTime] = null,
                     [Retries] = 0
@@ -112,7 +112,7 @@ namespace NorreRex.ServerCacheBuilder.DAOs
         /// </summary>
         private readonly string REBUILD_BY_CLIENT_AND_OPERATION = @"
             UPDATE CacheTask
-               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.FAILED + @",
+               SET [Status] = " + (int)NorreRex.Objects.Constants.Status.Failed + @",
                     [CompletionTime] = null,
                     [PreviousStartTime] = null,
                     [Retries] = 0

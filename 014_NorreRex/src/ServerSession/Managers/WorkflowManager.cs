@@ -714,8 +714,8 @@ namespace NorreRex.ServerSession.Managers
                                           _workflow.CurrentQuestionStatus);
 
                 _workflow.Process                 = GetWorkflowProcessByStep(_workflow);
-                _workflow.Status                  = Status.Errored;
-                _workflow.CurrentQuestionStatus   = Status.Errored;
+                _workflow.Status                  = Status.Error;
+                _workflow.CurrentQuestionStatus   = Status.Error;
                 Persist(_workflow);
             }
         }
@@ -751,8 +751,8 @@ namespace NorreRex.ServerSession.Managers
                     TraceFileHelper.Verbose(_workflow.GetLog("Marking workflow as Dead"));
 
                     _workflow.ErrorRetries = 0;
-                    _workflow.Status = Status.Errored;
-                    _workflow.CurrentQuestionStatus = Status.Errored;
+                    _workflow.Status = Status.Error;
+                    _workflow.CurrentQuestionStatus = Status.Error;
                     _workflow.Process = GetWorkflowProcessByStep(_workflow);
                     Persist(_workflow);
 
