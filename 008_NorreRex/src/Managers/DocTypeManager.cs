@@ -50,7 +50,7 @@ namespace NorreRex.Managers
         {
             lock (m_LockObject)
             {
-                DataCacheManager.Persist(BiomeTypeHelper.GetBiomeObjectTypeID(_docTypeGroup.GetType()), _docTypeGroup, _docTypeGroup.ParentObjectGuid);
+                Cache(_docTypeGroup);
                 OnObjectPersisted(_docTypeGroup);
             }
         }
