@@ -81,7 +81,8 @@ namespace NorreRex.DisconnectedAgent
 
         /// <summary>
         /// Calls the callback method on a new instance of its class, with as many of the arguments
-        /// as the method takes.
+        /// as the method takes: through the delegate a FindInstanceMethod handler hands out, else
+        /// by reflection.
         /// </summary>
         private static object Call(CommandCallback _callback, params object[] _arguments)
         {
@@ -93,7 +94,8 @@ namespace NorreRex.DisconnectedAgent
             object target = method.IsStatic ? null : TypeFactory.GetInstance(_callback.TargetType);
             object[] arguments = new object[method.GetParameters().Length];
             Array.Copy(_arguments, arguments, Math.Min(arguments.Length, _arguments.Length));
-            return method.Invoke(target, arguments);
+            Delegate found = TypeFactory.GetInstanceMethod(target, _callback.TargetMethodName);
+            return found != null ? found.DynamicInvoke(arguments) : method.Invoke(target, arguments);
         }
     }
 }

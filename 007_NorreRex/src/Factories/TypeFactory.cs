@@ -71,6 +71,19 @@ namespace NorreRex.Factories
             return Activator.CreateInstance(_type, true);
         }
 
+        /// <summary>
+        /// The named method of the instance as a delegate from a FindInstanceMethod handler, or
+        /// null when no handler knows it.
+        /// </summary>
+        public static Delegate GetInstanceMethod(object _instance, string _methodName)
+        {
+            var handler = FindInstanceMethod;
+            if (_instance == null || handler == null) return null;
+            var args = new FindInstanceMethodEventArgs(_instance, _methodName);
+            handler(null, args);
+            return args.Method;
+        }
+
         private static Type ResolveType(Assembly _assembly, string _name, bool _ignoreCase)
         {
             if (_assembly != null) return _assembly.GetType(_name, false, _ignoreCase);
