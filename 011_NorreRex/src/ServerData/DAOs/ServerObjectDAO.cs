@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using NorreRex.Database;
 using NorreRex.Database.Configuration;
@@ -335,8 +336,8 @@ namespace NorreRex.ServerData.DAOs
         public List<ServerObject> GetList(BiomeObjectTypeID _objectType, Guid _keySetGuid)
         {
             List<ServerObject> result = Select(W(_objectType, _keySetGuid));
-            Guid? library = GetLibraryGuid(_keySetGuid);
-            if (library != null && _objectType != BiomeObjectTypeID.Client)
+            Guid? library = _objectType != BiomeObjectTypeID.Client ? GetLibraryGuid(_keySetGuid) : null;
+            if (library != null)
             {
                 List<ServerObject> shared = Select(W(_objectType, library.Value));
                 shared.ForEach(s => s.FromLibrary = true);
@@ -519,7 +520,8 @@ namespace NorreRex.ServerData.DAOs
         {
             List<ServerObject> rows = GetList(_objectType, _keyset, _internalIdentifier, _rowVersion, _maxRows);
             string field = SORT_FIELDS.FirstOrDefault(f => string.Equals(f, _sortField, StringComparison.OrdinalIgnoreCase)) ?? "RowVer";
-            Func<ServerObject, object> key = s => typeof(ServerObject).GetProperty(field).GetValue(s, null);
+            PropertyInfo property = typeof(ServerObject).GetProperty(field);
+            Func<ServerObject, object> key = s => property.GetValue(s, null);
             IEnumerable<ServerObject> sorted = string.Equals(_sortOrder, "DESC", StringComparison.OrdinalIgnoreCase) ? rows.OrderByDescending(key) : rows.OrderBy(key);
             return sorted.Skip(Math.Max(0, _pageIndex) * _pageSize).Take(_pageSize).ToList();
         }

@@ -308,7 +308,8 @@ namespace NorreRex.ServerData.Providers
         public double? GetChildDescriptorSum(Guid _parentGuid, Guid _typeGuid, int _descriptorNumber)
         {
             AbstractDocumentType documentType = GetDocumentType(_typeGuid) as AbstractDocumentType;
-            if (documentType == null)
+            var property = typeof(ObjectDescriptors).GetProperty("ObjectDescriptor" + _descriptorNumber);
+            if (documentType == null || property == null)
                 return null;
 
             double? sum = null;
@@ -321,9 +322,8 @@ namespace NorreRex.ServerData.Providers
                         continue;
 
                     ObjectDescriptors descriptors = ObjectDescriptorsHelper.GetObjectDescriptors(documentType, child);
-                    var property = typeof(ObjectDescriptors).GetProperty("ObjectDescriptor" + _descriptorNumber);
                     double value;
-                    if (descriptors != null && property != null && double.TryParse(property.GetValue(descriptors, null) as string, out value))
+                    if (descriptors != null && double.TryParse(property.GetValue(descriptors, null) as string, out value))
                         sum = (sum ?? 0) + value;
                 }
             }
