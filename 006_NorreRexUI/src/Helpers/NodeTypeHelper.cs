@@ -1,4 +1,3 @@
-using System.Drawing;
 using NorreRex.Objects;
 using NorreRex.UI.ControlLayer.TreeNodes;
 
@@ -14,10 +13,7 @@ namespace NorreRex.UI.Helpers
 
         public static void setToEnterprise(AbstractNode _node)
         {
-            SetImages(_node, "enterprise", false);
-            _node.SmallImage = ImageLibrary.GetImage("sumtIcon16_enterprise");
-            _node.isBaseNode = true;
-            _node.NodeTextColor = Color.White;
+            _node.useEnterpriseNode();
         }
 
         public static void SetToAssetType(AbstractNode _node)

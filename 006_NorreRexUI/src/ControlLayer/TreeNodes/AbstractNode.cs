@@ -628,7 +628,7 @@ namespace NorreRex.UI.ControlLayer.TreeNodes
                 }
             }
 
-        protected void useEnterpriseNode()
+        protected internal void useEnterpriseNode()
             {
             Image = ImageLibrary.GetImage( "aifIcon32_enterprise" );
             SmallImage = ImageLibrary.GetImage( "sumtIcon16_enterprise" );
