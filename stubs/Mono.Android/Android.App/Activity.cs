@@ -57,12 +57,7 @@ namespace Android.App
         }
         public void RunOnUiThread(Java.Lang.IRunnable action) => RunOnUiThread(action.Run);
 
-        public virtual void Finish()
-        {
-            if (IsFinishing) return;
-            IsFinishing = true;
-            AndroidHost.Finish(this);
-        }
+        public virtual void Finish() => FinishBySystem();
         /// <summary>The system ends the activity (no history): its own Finish override is not called, as on Android.</summary>
         internal void FinishBySystem()
         {
