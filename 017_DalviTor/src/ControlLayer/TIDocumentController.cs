@@ -54,21 +54,7 @@ namespace DalviTor.ControlLayer
             if (_action is SaveAction)
             {
                 // Unsaved documents with an empty Guid are not added to the recent caches.
-                if (Document != null && GuidHelper.IsNullOrEmpty(Document.Guid) == false)
-                {
-                    if (Document is Item)
-                        plRecentAssetCache.AddRecentAsset(Document);
-
-                    if (Document is Inspection)
-                        plRecentInspectionCache.AddRecentInspection(Document.Guid);
-
-                    if (Document is Form)
-                    {
-                        // A Form is recorded under its parent inspection, not under itself.
-                        if (((Form)Document).ParentObjectGuid != null)
-                            plRecentInspectionCache.AddRecentInspection(((Form)Document).ParentObjectGuid.Value);
-                    }
-                }
+                plRecentCache.AddRecentDocument(Document);
 
                 string strSaving = (string)SkinManager.Instance.LoadComponentValue(@"Dialog\Loading\Text\txt_SavingMessage");
                 
