@@ -69,7 +69,7 @@ namespace NorreRex.Tests
             Assert.Equal(30000, request.Timeout);
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

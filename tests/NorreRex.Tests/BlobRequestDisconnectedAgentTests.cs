@@ -43,7 +43,7 @@ namespace NorreRex.Tests
 
                     // Nothing listens on the port: the agent meets the network and the request fails.
                     var appComm = new AppCommAgent();
-                    appComm.SetAppCommBaseUrl("http://127.0.0.1:" + ClosedPort());
+                    appComm.SetAppCommBaseUrl("http://127.0.0.1:" + AppCommAgentTests.FreePort());
                     var dispatcher = new WebServiceRequestDispatcher(null, appComm);
 
                     Assert.Equal(DispatchResult.Failed, dispatcher.Dispatch(request, null));
@@ -61,15 +61,6 @@ namespace NorreRex.Tests
                 BlobRequestDisconnectedAgentCallback.RequestException -= onException;
                 Directory.Delete(dir, true);
             }
-        }
-
-        private static int ClosedPort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
         }
     }
 }

@@ -14,10 +14,7 @@ namespace NorreRex.Tests
         [Fact]
         public void ObjectIsReadFromTheXmlTheServerSends()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
+            int port = AppCommAgentTests.FreePort();
             Party party = new Party { Guid = Guid.NewGuid(), Name = "North yard" };
             string path = null;
             WebServer server = new WebServer(r =>
